@@ -1,0 +1,30 @@
+namespace BRIRITOR.DataManage
+{
+    using BRIRITOR.Common;
+    using System;
+    using System.Runtime.CompilerServices;
+
+    /// <summary>
+    /// Exception type for this data-management layer. It passes its arguments through to the shared
+    /// exception base.
+    /// </summary>
+    public sealed class DataManageException : ExceptionAbstrac
+    {
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public DataManageException(System.Exception ex, string message, ExceptionType type) : base(type, ex, message)
+        {
+            eIQAJ3BrGWBNhiB9AM.edJcH9OrQ64WNrbZRf.X9sXM36zHdv2p();
+        }
+
+        /// <summary>
+        /// The base is given the default type, and the real type is set only after base
+        /// construction.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public DataManageException(string message, ExceptionType type) : base(message, default(ExceptionType))
+        {
+            eIQAJ3BrGWBNhiB9AM.edJcH9OrQ64WNrbZRf.X9sXM36zHdv2p();
+            base.ExceptionType = type;
+        }
+    }
+}
