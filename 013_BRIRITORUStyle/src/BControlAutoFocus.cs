@@ -65,7 +65,7 @@ namespace BRIRITOR.UStyle
         public void StartControlFocusByEnter(Control myControl)
         {
             if (myControl == null)
-                throw new UStyleException(Common.ExceptionType.OtherError, "Control instance is null .");
+                throw new UStyleException(BRIRITOR.Common.ExceptionType.OtherError, "Control instance is null .");
 
             if (FocusCollect.ContainsKey(myControl))
             {
@@ -85,7 +85,7 @@ namespace BRIRITOR.UStyle
         public void StopControlFocusByEnter(Control myControl)
         {
             if (myControl == null)
-                throw new UStyleException(Common.ExceptionType.OtherError, "Control instance is null .");
+                throw new UStyleException(BRIRITOR.Common.ExceptionType.OtherError, "Control instance is null .");
 
             if (FocusCollect.ContainsKey(myControl))
             {
@@ -104,7 +104,7 @@ namespace BRIRITOR.UStyle
         public void DeleteControlFocusByEnter(Control myControl)
         {
             if (myControl == null)
-                throw new UStyleException(Common.ExceptionType.OtherError, "Control instance is null .");
+                throw new UStyleException(BRIRITOR.Common.ExceptionType.OtherError, "Control instance is null .");
 
             if (!FocusCollect.ContainsKey(myControl)) return;
 

@@ -35,7 +35,7 @@ namespace BRIRITOR.UStyle
             // Usage is allowed only strictly before midnight at the start of the end day. From
             // that moment on, every call throws until the flag is set.
             if (!(DateTime.Now.CompareTo(myete) < 0))
-                throw new UStyleException(BRIRITOR.UStyle.Properties.Resources.L_001, Common.ExceptionType.UsageExpired);
+                throw new UStyleException(BRIRITOR.UStyle.Properties.Resources.L_001, BRIRITOR.Common.ExceptionType.UsageExpired);
             else
                 IsEnableUse = true;
         }

@@ -12,6 +12,11 @@ namespace BRIRITOR.UStyle
         {
             base.ExceptionType = myType;
         }
+
+        public UStyleException(ExceptionType myType, string message)
+            : this(message, myType)
+        {
+        }
     }
 
 }

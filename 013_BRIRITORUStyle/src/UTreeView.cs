@@ -7,14 +7,12 @@ using System.Drawing.Drawing2D;
 using System.Linq;
 using System.Windows.Forms;
 using BRIRITOR.Common;
-using BRIRITOR.Common.Interface;
 using BRIRITOR.Common.IO;
 using BRIRITOR.Common.Text;
 using BRIRITOR.UStyle.Common;
 using BRIRITOR.UStyle.ControlEx;
 using BRIRITOR.UStyle.Model;
 using BRIRITOR.UStyle.StyleManage;
-using BRIRITOR.UStyle.Text;
 
 namespace BRIRITOR.UStyle
 {

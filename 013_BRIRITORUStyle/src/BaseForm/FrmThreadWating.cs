@@ -111,7 +111,7 @@ namespace BRIRITOR.UStyle.BaseForm
         {
             try
             {
-                this.t_lbl_Image.Image = SkinStyleManage.CurrentSkin.ReadImage(4508);
+                this.t_lbl_Image.Image = SkinStyleManage.CurrentSkin.ReadImage(StringDecryptHelper.GetString(4508));
                 AnonymityEventHandle myHandle = delegate()
                 {
                     MExecuteArgs myArgs = new MExecuteArgs();
