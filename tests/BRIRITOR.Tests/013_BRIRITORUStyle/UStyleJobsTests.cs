@@ -1,0 +1,183 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Resources;
+using System.Threading;
+using System.Windows.Forms;
+using BRIRITOR.UStyle;
+using BRIRITOR.UStyle.Model;
+using BRIRITOR.UStyle.StyleManage;
+using Xunit;
+
+namespace BRIRITOR.Tests.P013
+{
+    /// <summary>
+    /// The jobs of the base controls, each under Xvfb on the one UI thread.
+    /// </summary>
+    public class UStyleJobsTests
+    {
+        [Fact]
+        public void SkinnedFormWithTheCommonControlsOpensAndCloses()
+        {
+            UiThread.Run(() =>
+            {
+                UBaseForm form = new UBaseForm { Text = "013", Size = new Size(520, 360), ShowInTaskbar = false };
+                UButton button = new UButton { Text = "OK", Location = new Point(20, 50) };
+                UTextBox text = new UTextBox { Location = new Point(120, 50), Width = 150 };
+                UComboBox combo = new UComboBox { Location = new Point(300, 50) };
+                combo.Items.AddRange(new object[] { "one", "two" });
+                UDataGridView grid = new UDataGridView { Location = new Point(20, 100), Size = new Size(460, 200) };
+                grid.Columns.Add("a", "A");
+                grid.Rows.Add("1");
+                form.Controls.AddRange(new Control[] { button, text, combo, grid });
+
+                form.Show();
+                combo.SelectedIndex = 1;
+                for (int i = 0; i < 20; i++) { Application.DoEvents(); Thread.Sleep(10); }
+                Assert.True(form.Visible);
+                Assert.True(new Control[] { button, text, combo, grid }.All(c => c.IsHandleCreated && c.Visible));
+                Assert.Equal("two", combo.SelectedRecord);
+
+                form.Close();
+                Application.DoEvents();
+                Assert.True(form.IsDisposed);
+            });
+        }
+
+        [Fact]
+        public void MessageBoxShowsAndReturnsTheAnswerClicked()
+        {
+            UiThread.Run(() =>
+            {
+                string shownText = null;
+                System.Windows.Forms.Timer answer = new System.Windows.Forms.Timer { Interval = 300 };
+                answer.Tick += (s, e) =>
+                {
+                    Form box = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal);
+                    if (box == null) return;
+                    answer.Stop();
+                    shownText = box.Text;
+                    UButton no = Descendants(box).OfType<UButton>().First(b => b.Visible && (b.Tag as string) == "No");
+                    no.PerformClick();
+                };
+                answer.Start();
+
+                DialogResult result = UMessageBox.Ask("Delete it?");
+
+                answer.Stop();
+                Assert.Equal(DialogResult.No, result);
+                Assert.NotNull(shownText);
+            });
+        }
+
+        [Fact]
+        public void TextBoxInputRulesRefuseWhatTheyShould()
+        {
+            UiThread.Run(() =>
+            {
+                using (ProbeTextBox box = new ProbeTextBox())
+                {
+                    box.InputValueType = InputValueTypes.Numeric;
+                    Assert.False(box.Refuses('7'));
+                    Assert.True(box.Refuses('a'));
+
+                    box.InputValueType = InputValueTypes.All;
+                    box.DoubleByteControlMode = DoubleByteControlModes.DisAllow;
+                    Assert.True(box.Refuses('Ａ'));
+                    Assert.False(box.Refuses('A'));
+
+                    // Counted in bytes of the code page: a Chinese character takes two.
+                    box.MaxLengthControlMode = MaxLengthControlModes.CharNum;
+                    box.MaxLength = 4;
+                    box.Text = "ab汉字";
+                    Assert.Equal("ab汉", box.Text);
+                }
+            });
+        }
+
+        [Fact]
+        public void SkinLoadsFromAFolder()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "p013_skin_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            try
+            {
+                using (Bitmap button = new Bitmap(100, 30))
+                using (ResourceWriter writer = new ResourceWriter(Path.Combine(folder, "Blue.resources")))
+                {
+                    writer.AddResource(UStyleSkinConfig.CommonBackColor, "10,20,30");
+                    writer.AddResource(UStyleSkinConfig.Button, button);
+                    writer.Generate();
+                }
+                SkinStyleManage.CustomStyleDirectory = folder;
+                SkinStyleManage.CustomStyleName = "Blue";
+                try
+                {
+                    IUStyleSkin skin = SkinStyleManage.CurrentSkin;
+                    Assert.Equal(Color.FromArgb(10, 20, 30).ToArgb(), skin.CommonBackColor.ToArgb());
+                    // The button strip holds five states: 100 pixels give 20 a state.
+                    Assert.Equal(20, skin.CurrentButton.Width);
+                    // What the folder lacks comes from the default skin.
+                    Assert.NotNull(skin.CurrentCheckBox.ButtonBackImage);
+                    Assert.Equal(Color.White.ToArgb(), skin.NormalBackColor.ToArgb());
+                }
+                finally
+                {
+                    SkinStyleManage.CustomStyleName = null;
+                    SkinStyleManage.CustomStyleDirectory = null;
+                }
+                Assert.NotEqual(Color.FromArgb(10, 20, 30).ToArgb(), SkinStyleManage.CurrentSkin.CommonBackColor.ToArgb());
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+            }
+        }
+
+        [Fact]
+        public void WaitBoxRunsTheWorkerToItsEnd()
+        {
+            UiThread.Run(() =>
+            {
+                int steps = 0;
+                UThreadWatingBox box = new UThreadWatingBox();
+                object result = box.Start(args =>
+                {
+                    for (int i = 0; i < 3; i++)
+                    {
+                        args.ShowInfo("step " + i);
+                        Thread.Sleep(50);
+                        steps++;
+                    }
+                    return "done";
+                });
+                Assert.Equal("done", result);
+                Assert.Equal(3, steps);
+            });
+        }
+
+        private static System.Collections.Generic.IEnumerable<Control> Descendants(Control parent)
+        {
+            foreach (Control child in parent.Controls)
+            {
+                yield return child;
+                foreach (Control grandChild in Descendants(child)) yield return grandChild;
+            }
+        }
+
+        /// <summary>
+        /// Presses a key on a UTextBox the way the keyboard does.
+        /// </summary>
+        private sealed class ProbeTextBox : UTextBox
+        {
+            public bool Refuses(char key)
+            {
+                Text = string.Empty;
+                KeyPressEventArgs e = new KeyPressEventArgs(key);
+                OnKeyPress(e);
+                return e.Handled;
+            }
+        }
+    }
+}
