@@ -3,7 +3,6 @@ namespace BRIRITOR.Common
     using System;
     using System.Reflection;
     using System.Runtime.CompilerServices;
-    using BRIRITOR.Common.ExceptionService;
     using BRIRITOR.Common.Properties;
 
     /// <summary>

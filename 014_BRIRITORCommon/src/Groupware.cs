@@ -3,7 +3,6 @@ namespace BRIRITOR.Common
     using System.Collections.Generic;
     using System.ComponentModel;
     using System.Windows.Forms;
-    using BRIRITOR.Common.ExceptionService;
     using BRIRITOR.Common.DBUtility.RJEntity;
     using System.Runtime.CompilerServices;
 

@@ -5,6 +5,7 @@ namespace BRIRITOR.Common
     using BRIRITOR.Common.Properties;
     using BRIRITOR.Common.DBUtility;
     using BRIRITOR.Common.Device;
+    using BRIRITOR.Common.DBUtility.RJEntity.Model;
 
     /// <summary>
     /// 扩展公共的转换方法，提供自动类型转换
@@ -93,5 +94,14 @@ namespace BRIRITOR.Common
             }
         }
 
+    
+        /// <summary>
+        /// 类型名称转换为属性数据类型，不认识的类型按字符串处理
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static AttributeTypes ReadAttributeTypeName(string typeName)
+        {
+            return SwitchToEnumValue(typeName, AttributeTypes.String);
+        }
     }
 }

@@ -2,7 +2,6 @@ namespace BRIRITOR.Common.Security
 {
     using System;
     using BRIRITOR.Common.Logging;
-    using BRIRITOR.Common.ExceptionService;
     using System.Runtime.CompilerServices;
 
     /// <summary>

@@ -10,7 +10,7 @@ namespace BRIRITOR.Common.BarCode.PrintImplement
     /// Builds Code 128 set A width strings. Each symbol is six digits of alternating bar and space
     /// widths; the stop symbol has seven.
     /// </summary>
-    class PrintCode128A:PrintCode.AbstractPrintCode
+    class PrintCode128A:AbstractPrintCode
     {
         public PrintCode128A(bool isEANMode)
         {

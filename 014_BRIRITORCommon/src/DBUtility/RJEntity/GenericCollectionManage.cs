@@ -24,7 +24,6 @@ namespace BRIRITOR.Common.DBUtility.RJEntity
         /// <param name="nestType"></param>
         public GenericCollectionManage(string genericName, Type nestType)
         {
-            DynamicOperation.DynamicInvoke();
             Type openType = GetTypeByName(genericName);
             // A null nestType makes MakeGenericType throw; every element type is accepted here, so
             // any name not matched below still yields a usable closed list type.
@@ -35,6 +34,18 @@ namespace BRIRITOR.Common.DBUtility.RJEntity
             // unambiguous for either open type.
             m_AddMethod = closedType.GetMethod("Add");
         }
+
+        /// <summary>
+        /// 按关系属性创建集合（List 或 BindingList）
+        /// </summary>
+        public GenericCollectionManage(Model.MRelationInfo myRelation)
+            : this(myRelation.ObjectTypeName.Split('`')[0], myRelation.GetRelationObjectType()) { }
+
+        /// <summary>
+        /// 按集合类型创建集合
+        /// </summary>
+        public GenericCollectionManage(Type listType, Type nestType)
+            : this(listType.Name.Split('`')[0], nestType) { }
 
         /// <summary>
         /// 当前列表对象
