@@ -17,7 +17,7 @@ namespace BRIRITOR.NetLibrary.Download
             // ArgumentOutOfRange, so this never returns null.
             switch (myType)
             {
-                case Model.DownloaderType.WebClient:
+                case Model.DownloaderType.HttpWeb:
                     myDownloader = new BRIRITOR.NetLibrary.Download.HttpWeb.WebClientDownloader();
                     break;
                 default:
