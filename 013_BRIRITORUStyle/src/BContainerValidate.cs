@@ -223,7 +223,7 @@ namespace BRIRITOR.UStyle
             // through the fields; ObjectComparer reads that property by name, so renaming it
             // breaks the sort.
             ObjectComparer<Control>
-               ctrlComparer = new ObjectComparer<Control>(typeof(System.Windows.Forms.Control), "TabIndex");
+               ctrlComparer = new ObjectComparer<Control>(typeof(System.Windows.Forms.Control), "TabIndex", Direction.ASC);
             allCtrl.Sort(ctrlComparer);
 
             if (isSequence)
