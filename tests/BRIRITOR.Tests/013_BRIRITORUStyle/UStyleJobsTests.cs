@@ -157,6 +157,36 @@ namespace BRIRITOR.Tests.P013
             });
         }
 
+        [Fact]
+        public void RequiredFieldCheckFindsTheFirstEmptyFieldInTabOrder()
+        {
+            UiThread.Run(() =>
+            {
+                using (UBaseForm form = new UBaseForm { ShowInTaskbar = false })
+                {
+                    UPanel panel = new UPanel { Dock = DockStyle.Fill };
+                    UTextBox filled = new UTextBox { TabIndex = 0, MustInput = true, Text = "x" };
+                    UComboBox combo = new UComboBox { TabIndex = 1, MustInput = true };
+                    combo.Items.AddRange(new object[] { "one", "two" });
+                    UTextBox empty = new UTextBox { TabIndex = 2, MustInput = true };
+                    UComboBox readOnly = new UComboBox { TabIndex = 3, MustInput = true, ReadOnly = true };
+                    // Added out of tab order: the check must follow TabIndex, not the order of Controls.
+                    panel.Controls.AddRange(new Control[] { readOnly, empty, combo, filled });
+                    form.Controls.Add(panel);
+                    form.Show();
+                    Application.DoEvents();
+
+                    Assert.Same(combo, panel.GetEmptyMustInputControl());
+                    combo.SelectedIndex = 0;
+                    Assert.Same(empty, panel.GetEmptyMustInputControl());
+                    empty.Text = "y";
+                    // A read-only field is never reported, though it is required and empty.
+                    Assert.Null(panel.GetEmptyMustInputControl());
+                    form.Close();
+                }
+            });
+        }
+
         private static System.Collections.Generic.IEnumerable<Control> Descendants(Control parent)
         {
             foreach (Control child in parent.Controls)
