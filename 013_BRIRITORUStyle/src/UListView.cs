@@ -129,7 +129,7 @@ namespace BRIRITOR.UStyle
         protected override void OnDrawColumnHeader(DrawListViewColumnHeaderEventArgs e)
         {
             base.OnDrawColumnHeader(e);
-            using (var g = e.Graphics)
+            var g = e.Graphics; // the event's Graphics is the caller's: Mono paints on with it after the event
             {
                 g.SmoothingMode = SmoothingMode.AntiAlias;
 
@@ -153,7 +153,7 @@ namespace BRIRITOR.UStyle
             if (e.ItemIndex == -1) return;
             if (!(this.View == View.Details)) return;
 
-            using (var g = e.Graphics)
+            var g = e.Graphics; // the event's Graphics is the caller's: Mono paints on with it after the event
             {
                 // Check box and icon are drawn first because whether they were drawn decides how
                 // far the background and text move right.

@@ -471,7 +471,7 @@ namespace BRIRITOR.UStyle
             Brush b;
             if (this.Enabled)
             {
-                if (this.IsFollowParentBackColor)
+                if (this.IsFollowParentBackColor && this.Parent != null)
                     b = new SolidBrush(this.Parent.BackColor);
                 else
                     b = SkinStyleManage.CurrentSkin.TabControlBackColor;

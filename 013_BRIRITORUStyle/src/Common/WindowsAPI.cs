@@ -334,9 +334,20 @@ namespace BRIRITOR.UStyle.Common
             return hdc;
         }
 
+        /// <summary>
+        /// Where user32 is absent, the window's default handling of WM_PAINT marks the paint done,
+        /// as BeginPaint validates the update region; else the paint message would come again at once.
+        /// </summary>
         public static IntPtr BeginPaint(IntPtr hWnd, ref PAINTSTRUCT lpPaint)
         {
-            return IsWin32 ? Native.BeginPaint(hWnd, ref lpPaint) : IntPtr.Zero;
+            if (IsWin32) return Native.BeginPaint(hWnd, ref lpPaint);
+            NativeWindow window = NativeWindow.FromHandle(hWnd);
+            if (window != null)
+            {
+                Message m = Message.Create(hWnd, WM_PAINT, IntPtr.Zero, IntPtr.Zero);
+                window.DefWndProc(ref m);
+            }
+            return IntPtr.Zero;
         }
 
         public static bool EndPaint(IntPtr hWnd, ref PAINTSTRUCT lpPaint)
