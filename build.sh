@@ -15,7 +15,7 @@ for p in $PARTS; do
   dir=$(ls -d ${p}_*/ | head -1); dir=${dir%/}
   dotnet build "$dir/$dir.csproj" -c "$CONF" -nologo -v q -clp:ErrorsOnly
 done
-dotnet build tests/BRIRITOR.Tests/BRIRITOR.Tests.csproj -c "$CONF" -nologo -v q -clp:ErrorsOnly -p:Parts="${PARTS// /;}"
+dotnet build tests/BRIRITOR.Tests/BRIRITOR.Tests.csproj -c "$CONF" -nologo -v q -clp:ErrorsOnly -p:Parts="${PARTS// /%3B}"
 [ "${1:-}" = test ] || exit 0
 
 # MariaDB for the MySQL tests: a server on 127.0.0.1 with a test database.
