@@ -17,5 +17,22 @@ namespace BRIRITOR.Common.XmlEngine
             // as the given type.
             ExceptionType = type;
         }
+
+        /// <summary>
+        /// ReportEngineException（类型在前的调用形式）
+        /// </summary>
+        public ReportEngineException(ExceptionType type, string message)
+            : this(message, type)
+        {
+        }
+
+        /// <summary>
+        /// ReportEngineException（来源和说明：回调未分配）
+        /// </summary>
+        public ReportEngineException(string source, string message)
+            : this(message, ExceptionType.InvalidCall)
+        {
+            Source = source;
+        }
     }
 }

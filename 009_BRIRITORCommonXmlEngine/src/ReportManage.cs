@@ -4,6 +4,7 @@ using System.Data;
 using System.Xml;
 using BRIRITOR.Common.XmlEngine;
 using BRIRITOR.Common.XmlEngine.Model;
+using BRIRITOR.Common.XmlEngine.Properties;
 using BRIRITOR.Common.XmlEngine.TemplateBll;
 using BRIRITOR.Common.XmlEngine.ReportBll;
 using BRIRITOR.Common.XmlEngine.ReportBll.ReadFromDB;
@@ -226,10 +227,10 @@ namespace BRIRITOR.Common.XmlEngine
                 TempleteConfig myConfig = templetTable as TempleteConfig;
                 string field = myConfig.GetMainTablePrimaryField();
                 // A condition without '=' is taken as a primary key value. Example: key field ID
-                // and condition A'1 give " WHERE ID = 'A''1'". If the template has no primary
-                // field, the value is passed on unchanged.
+                // and condition A'1 give "ID = 'A''1'" (the loader adds the WHERE). If the template
+                // has no primary field, the value is passed on unchanged.
                 if (!string.IsNullOrEmpty(field))
-                    condition = string.Format(" WHERE {0} = '{1}'", field, condition.Replace("'", "''"));
+                    condition = string.Format("{0} = '{1}'", field, condition.Replace("'", "''"));
             }
 
             ICreateReport myReport = GetCreateInstance(templetTable, SourceFromTypes.Condition);

@@ -2,7 +2,7 @@ using BRIRITOR.Common.DBUtility.RJEntity;
 
 namespace BRIRITOR.Log.Model
 {
-    internal abstract class ModelAbstract : IModelOperate
+    public abstract class ModelAbstract : IModelOperate
     {
         /// <summary>
         /// 构造函数

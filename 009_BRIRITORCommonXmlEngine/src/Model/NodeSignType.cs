@@ -12,6 +12,7 @@ namespace BRIRITOR.Common.XmlEngine.Model
         Field = 3,
         Object = 4,
         Root = 0,
-        Table = 2
+        Table = 2,
+        XTable = 5
     }
 }

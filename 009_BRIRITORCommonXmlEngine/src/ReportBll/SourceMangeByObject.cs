@@ -88,7 +88,7 @@ namespace BRIRITOR.Common.XmlEngine.ReportBll
                 else
                 {
                     //如果特性类型为子模型类，说明该子模型对应的字段存储在子类对应的表中，故采用递归分析
-                    IEasyModel subModel = obj as IEasyModel;
+                    DBUtility.RJEntity.IModelOperate subModel = obj as DBUtility.RJEntity.IModelOperate;
                     //值类型且不存储数据子类表中
                     if (subModel == null)
                         tableAttributes.Add(info, obj);

@@ -5,6 +5,16 @@ namespace BRIRITOR.Common.XmlEngine.ReportBll.WriteToDB
 {
     internal class RelationValueManage
     {
+        /// <summary>
+        /// 关联键列的后缀：DataSet读取嵌套XML时为表生成的关联列（节点名_Id）
+        /// </summary>
+        public static readonly string RelationKeyStringIgnoreSuffix = BRIRITOR.Common.TempQuery.Config.TempletConfigManage.SplitChar + DataPublicConfig.Field_RelationValue;
+
+        /// <summary>
+        /// 业务表主键列（系统自动生成的关联键列）
+        /// </summary>
+        public static readonly string BusinessTablePrimaryKey = RelationKeyStringIgnoreSuffix;
+
         private Dictionary<string, TempletNode> m_TableCollect = null;
 
         /// <summary>

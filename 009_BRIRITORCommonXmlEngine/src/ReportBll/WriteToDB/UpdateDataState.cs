@@ -277,7 +277,7 @@ namespace BRIRITOR.Common.XmlEngine.ReportBll.WriteToDB
         /// <param name="xmlSource"></param>
         private void UpdateRowStatusOfS(System.Data.DataSet xmlSource)
         {
-            System.Data.DataTable parentTable = xmlSource.Tables[m_BusinessRootNode.NodeName];
+            System.Data.DataTable parentTable = xmlSource.Tables[m_BusinessRootNode.DataTableName];
             if (parentTable == null || parentTable.Rows.Count == 0) return;
             parentTable.AcceptChanges();
             SetDeleteChildTableSql(parentTable.Rows[0]);
@@ -291,7 +291,7 @@ namespace BRIRITOR.Common.XmlEngine.ReportBll.WriteToDB
         {
             foreach (string key in m_TableCollect.Keys)
             {
-                System.Data.DataTable table = xmlSource.Tables[key];
+                System.Data.DataTable table = xmlSource.Tables[m_TableCollect[key].DataTableName];
                 if (table == null) return;
                 if (m_TableCollect[key].IsBusinessRootTable)
                 {
@@ -316,7 +316,7 @@ namespace BRIRITOR.Common.XmlEngine.ReportBll.WriteToDB
         {
             foreach (string key in m_TableCollect.Keys)
             {
-                System.Data.DataTable table = xmlSource.Tables[key];
+                System.Data.DataTable table = xmlSource.Tables[m_TableCollect[key].DataTableName];
                 if (table == null) return;
                 if (m_TableCollect[key].IsBusinessRootTable)
                 {
