@@ -24,14 +24,6 @@ namespace BRIRITOR.Log
         /// </summary>
         EntityExecute m_EntityHelper;
 
-        /// <summary>
-        /// 构造函数
-        /// </summary>
-        public BLogOperatorOfDB()
-        {
-            SupportDebugConfig = true;
-        }
-
         #region 属性
         /// <summary>
         /// 业务标记

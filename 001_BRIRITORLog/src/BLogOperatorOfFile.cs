@@ -25,14 +25,6 @@ namespace BRIRITOR.Log
         /// </summary>
         static readonly Encoding m_Encoding = new UTF8Encoding(false);
 
-        /// <summary>
-        /// 构造函数
-        /// </summary>
-        public BLogOperatorOfFile()
-        {
-            SupportDebugConfig = true;
-        }
-
         #region 属性
         /// <summary>
         /// 业务标记

@@ -97,6 +97,7 @@ namespace BRIRITOR.Tests.P001
             {
                 BLogDebug.InitBizMark(m_BizMark, false);
                 BLogOperatorOfFile myOperator = CreateOperator();
+                myOperator.SupportDebugConfig = true;
                 myOperator.WriteNormalLog("Hidden", "detail");
                 myOperator.StartFlowLog("Flow");
 
