@@ -21,6 +21,14 @@ namespace BRIRITOR.Tests.P001
         {
             if (Directory.Exists(LogDirectory))
                 Directory.Delete(LogDirectory, true);
+            DeleteIfEmpty(Path.GetDirectoryName(LogDirectory));
+            DeleteIfEmpty(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config"));
+        }
+
+        static void DeleteIfEmpty(string myDirectory)
+        {
+            if (Directory.Exists(myDirectory) && Directory.GetFileSystemEntries(myDirectory).Length == 0)
+                Directory.Delete(myDirectory);
         }
 
         BLogOperatorOfFile CreateOperator()
