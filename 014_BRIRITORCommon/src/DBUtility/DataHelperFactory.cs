@@ -47,6 +47,8 @@ namespace BRIRITOR.Common.DBUtility
                     return new ScriptDataHelperOfOledb(connectString);
                 case DatabaseTypes.SQLite:
                     return new ScriptDataHelperOfSqlite(connectString);
+                case DatabaseTypes.MySQL:
+                    return new ScriptDataHelperOfMySql(connectString);
                 default:
                     throw new DbHelperException(ExceptionType.NotSupported, dbType.ToString());
             }

@@ -27,6 +27,8 @@ namespace BRIRITOR.Common.DBUtility.RJEntity.Ado
                     return new CreateParamsOfSqlServer(fieldCollection);
                 case DatabaseTypes.SQLite:
                     return new CreateParamsOfSqlite(fieldCollection);
+                case DatabaseTypes.MySQL:
+                    return new CreateParamsOfMySql(fieldCollection);
                 default:
                     throw new RJEntityException(ExceptionType.NotSupported, dbType.ToString());
             }
