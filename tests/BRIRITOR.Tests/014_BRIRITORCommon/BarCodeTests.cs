@@ -1,0 +1,67 @@
+using System.Collections.Generic;
+using System.Drawing;
+using BRIRITOR.Common.BarCode;
+using Xunit;
+
+namespace BRIRITOR.Tests.P014
+{
+    public class BarCodeTests
+    {
+        private static List<int> BlackRuns(Bitmap bitmap, int y)
+        {
+            // Lengths of the alternating black and white runs along one row, starting with black.
+            List<int> runs = new List<int>();
+            bool black = true;
+            int length = 0;
+            for (int x = 0; x < bitmap.Width; x++)
+            {
+                Color c = bitmap.GetPixel(x, y);
+                bool isBlack = c.R < 128 && c.G < 128 && c.B < 128;
+                if (isBlack == black) length++;
+                else { runs.Add(length); black = isBlack; length = 1; }
+            }
+            runs.Add(length);
+            return runs;
+        }
+
+        private static Bitmap Print(CodeTypes type, string value, int width)
+        {
+            IPrintBarCode printer = new BarCodeFactory().CreateBarCodePrinter(type);
+            printer.DisplayValue = false;
+            printer.BothSideSpace = 0;
+            Bitmap bitmap = new Bitmap(width, 40);
+            using (Graphics g = Graphics.FromImage(bitmap))
+            {
+                g.Clear(Color.White);
+                printer.PrintBarCode(g, new Rectangle(0, 0, width, 40), value);
+            }
+            return bitmap;
+        }
+
+        [Fact]
+        public void Code128DrawnToBitmap()
+        {
+            // Start B, "A", "B", "C", check value 1 ((104 + 33 + 34*2 + 35*3) % 103), stop: 68 modules.
+            string pattern = "211214" + "111323" + "131123" + "131321" + "222122" + "2331112";
+            using (Bitmap bitmap = Print(CodeTypes.Code128B, "ABC", 68 * 3))
+            {
+                List<int> expected = new List<int>();
+                foreach (char c in pattern) expected.Add((c - '0') * 3);
+                Assert.Equal(expected, BlackRuns(bitmap, 20));
+            }
+        }
+
+        [Fact]
+        public void InvalidValueDrawsNoBars()
+        {
+            using (Bitmap bitmap = Print(CodeTypes.Code128C, "12A4", 200))
+            {
+                for (int x = 0; x < bitmap.Width; x++)
+                {
+                    Color c = bitmap.GetPixel(x, 2);
+                    Assert.False(c.R < 128 && c.G < 128 && c.B < 128, "bar drawn at " + x);
+                }
+            }
+        }
+    }
+}
