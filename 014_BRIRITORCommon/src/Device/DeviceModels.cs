@@ -25,9 +25,10 @@ namespace BRIRITOR.Common.Device
     /// </summary>
     public enum DeviceTypes
     {
-        USBSTOR,
-        HidUsb,
-        usbprint
+        /// <summary>
+        /// USB 存储设备。
+        /// </summary>
+        USBSTOR
     }
 
     /// <summary>

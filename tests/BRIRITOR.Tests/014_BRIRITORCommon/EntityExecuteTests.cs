@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
 using System.IO;
+using System.Linq;
 using BRIRITOR.Common.DBUtility;
 using BRIRITOR.Common.DBUtility.RJEntity;
 using Xunit;
@@ -140,6 +142,55 @@ namespace BRIRITOR.Tests.P014
             MStockItem read = m_Helper.GetModel<MStockItem>(tracked.ItemId);
             Assert.Equal(6, read.Qty);
             Assert.Equal("G", read.ItemName);
+        }
+
+        [Fact]
+        public void DetailLinesAreSavedReadAndRemovedWithTheirBill()
+        {
+            m_Helper.DbHelper.ExecuteCommand(MOrder.SQLITE);
+            MOrder order = new MOrder(true);
+            order.OrderId = "O1";
+            order.Title = "First";
+            order.Lines = new List<MOrderLine>();
+            foreach (int qty in new[] { 1, 2, 3 })
+            {
+                MOrderLine line = new MOrderLine(true);
+                line.LineId = "L" + qty;
+                line.OrderId = order.OrderId;
+                line.Qty = qty;
+                order.Lines.Add(line);
+            }
+            m_Helper.UpdateModel(order);
+
+            MOrder read = m_Helper.GetModel<MOrder>("O1");
+            Assert.Equal(new[] { 1, 2, 3 }, read.Lines.ConvertAll(l => l.Qty).ToArray());
+
+            read.Lines.RemoveAt(1);
+            read.Lines[0].Qty = 5;
+            m_Helper.UpdateModel(read);
+            Assert.Equal(new[] { 3, 5 }, m_Helper.GetModel<MOrder>("O1").Lines.ConvertAll(l => l.Qty).ToArray().OrderBy(q => q).ToArray());
+        }
+
+        [Fact]
+        public void BillCopiedFromDataSetGetsNewKeysLinkedToItsLines()
+        {
+            DataSet source = new DataSet();
+            DataTable orders = source.Tables.Add("MOrder");
+            orders.Columns.Add("OrderId");
+            orders.Columns.Add("Title");
+            orders.Rows.Add("O9", "Copied");
+            DataTable lines = source.Tables.Add("MOrderLine");
+            lines.Columns.Add("LineId");
+            lines.Columns.Add("OrderId");
+            lines.Columns.Add("Qty");
+            lines.Rows.Add("L1", "O9", "4");
+            lines.Rows.Add("L2", "O9", "6");
+
+            MOrder copy = m_Helper.GetModel<MOrder>(source, true);
+            Assert.Equal("Copied", copy.Title);
+            Assert.NotEqual("O9", copy.OrderId);
+            Assert.Equal(new[] { 4, 6 }, copy.Lines.ConvertAll(l => l.Qty).ToArray());
+            Assert.All(copy.Lines, l => Assert.Equal(copy.OrderId, l.OrderId));
         }
 
         [Fact]
