@@ -21,17 +21,17 @@ namespace BRIRITOR.Common.Compress
 			this.ExceptionType = type;
 		}
 
+		public CompressException(ExceptionType type, string message) : base(message, type)
+		{
+
+		}
+
 		/// <summary>
 		/// 构造函数
 		/// </summary>
 		/// <param name="type">异常类型:BRIRITOR.Common.ExceptionType</param>
 		/// <param name="ex">真实的异常类型</param>
 		/// <param name="message">消息通知</param>
-		public CompressException(ExceptionType type, string message) : base(message, type)
-		{
-
-		}
-
 		public CompressException(ExceptionType type, Exception ex, string message = "") : base(type, ex, message)
 		{
 
