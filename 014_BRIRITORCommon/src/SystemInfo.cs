@@ -4,25 +4,24 @@ using Microsoft.Win32;
 namespace BRIRITOR.Common
 {
     /// <summary>
-    /// Facts about the running operating system.
+    /// 操作系统信息。
     /// </summary>
     public static class SystemInfo
     {
         /// <summary>
-        /// Product name of the operating system ("Windows 7 Professional"); the version string where
-        /// the system keeps no product name.
+        /// 操作系统名称（如 "Windows 7 Professional"），读不到时为系统版本文本。
         /// </summary>
         public static string OSVersion
         {
             get
             {
-                string name = Registry.GetValue(@"HKEY_LOCAL_MACHINE\SOFTWARE\Microsoft\Windows NT\CurrentVersion", "ProductName", null) as string;
-                return name ?? Environment.OSVersion.VersionString;
+                object productName = Registry.GetValue(@"HKEY_LOCAL_MACHINE\SOFTWARE\Microsoft\Windows NT\CurrentVersion", "ProductName", null);
+                return productName == null ? Environment.OSVersion.VersionString : productName.ToString();
             }
         }
 
         /// <summary>
-        /// True in a 64-bit operating system.
+        /// 是否为64位操作系统。
         /// </summary>
         public static bool Is64BitAddress
         {
