@@ -1,8 +1,6 @@
 using System;
 using BRIRITOR.Common;
-using BRIRITOR.Common.Env;
 using BRIRITOR.CysaRel.FlowManage;
-using BRIRITOR.Common.EventArg;
 using BRIRITOR.Common.DBUtility;
 using BRIRITOR.CysaRel.Check;
 using System.ServiceProcess;
@@ -22,6 +20,22 @@ namespace BRIRITOR.CysaRel
             : base(message, default(BRIRITOR.Common.ExceptionType))
         {
             this.ExceptionType = type;
+        }
+
+        /// <summary>
+        /// 框架异常(类型在前)
+        /// </summary>
+        public CysaRelException(BRIRITOR.Common.ExceptionType type, string message)
+            : base(message, type)
+        {
+        }
+
+        /// <summary>
+        /// 框架异常(标题与消息)
+        /// </summary>
+        public CysaRelException(string caption, string message)
+            : base(caption + "\r\n" + message, default(BRIRITOR.Common.ExceptionType))
+        {
         }
 
         /// <summary>

@@ -69,8 +69,10 @@ namespace BRIRITOR.CysaRel
             {
                 if (m_LocalDefaultHelper == null)
                 {
+                    bool isNew = CreateAssistDBFile(m_AssistDirectroy + LOCAL_DEFINE_DATABASE_NAME);
                     string connString = string.Format(SQLITE_CONNECTION_FORMAT, m_AssistDirectroy + LOCAL_DEFINE_DATABASE_NAME);
-                    m_LocalDefaultHelper = DataHelperFactory.GetEntityExecute(DatabaseTypes.Sqlite, connString);                                        
+                    m_LocalDefaultHelper = DataHelperFactory.GetEntityExecute(DatabaseTypes.SQLite, connString);                                        
+                    if (isNew) m_LocalDefaultHelper.DbHelper.ExecuteCommand(Resources.LocalDefaultSchema);
                 }
                 return m_LocalDefaultHelper;
             }
@@ -168,9 +170,25 @@ namespace BRIRITOR.CysaRel
                 return;
             }
             m_AssistDirectroy = assistDirectroy;
+            bool isNew = CreateAssistDBFile(assistDirectroy + "LocalConfig.db3");
             string connString = string.Format(SQLITE_CONNECTION_FORMAT, assistDirectroy + "LocalConfig.db3");
-            LocalConfigHelper = DataHelperFactory.GetEntityExecute(DatabaseTypes.Sqlite, connString);
+            LocalConfigHelper = DataHelperFactory.GetEntityExecute(DatabaseTypes.SQLite, connString);
             LocalConfigHelper.AutoTransaction = false;
+            if (isNew) LocalConfigHelper.DbHelper.ExecuteCommand(Resources.LocalConfigSchema);
+        }
+        /// <summary>
+        /// 辅助库文件不存在时创建空库(空文件即空的Sqlite库)，返回是否新建
+        /// </summary>
+        /// <param name="dbFile"></param>
+        private static bool CreateAssistDBFile(string dbFile)
+        {
+            if (File.Exists(dbFile))
+            {
+                return false;
+            }
+            Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(dbFile)));
+            File.Create(dbFile).Dispose();
+            return true;
         }
         /// <summary>
         /// 添加资源文件读取方法

@@ -1,8 +1,6 @@
 using System;
 using BRIRITOR.Common;
-using BRIRITOR.Common.Env;
 using BRIRITOR.CysaRel.FlowManage;
-using BRIRITOR.Common.EventArg;
 using BRIRITOR.Common.DBUtility;
 using BRIRITOR.CysaRel.Check;
 using System.ServiceProcess;
@@ -206,7 +204,7 @@ namespace BRIRITOR.CysaRel
             DBConnectionConfig = new MClientConnect();
             // Unlike InitClientConnect, this path also configures DataAccess right away.
             DBConnectionConfig.DbConnectString = dbConection;
-            DBConnectionConfig.DbType = DatabaseTypes.Sqlite;
+            DBConnectionConfig.DbType = DatabaseTypes.SQLite;
             DBConnectionConfig.IsServer = true;
             //必须独立作为
             SoftwareDefine.IsReadFromRegister = false;
@@ -275,7 +273,7 @@ namespace BRIRITOR.CysaRel
                 return;
             }
             // Quotes are doubled to keep bizId inside the SQL literal.
-            string strWhere = string.Format("1=1 AND BizID='{0}'", bizId.Replace("'", "''"));
+            string strWhere = string.Format("1=1 AND Biz_Id='{0}'", bizId.Replace("'", "''"));
             MSoftwareActivity model = DataAccess.BizEntityHelper.GetModelByCondition<MSoftwareActivity>(strWhere, true, true);
             if (model == null)
             {

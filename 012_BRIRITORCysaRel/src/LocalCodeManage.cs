@@ -47,16 +47,16 @@ namespace BRIRITOR.CysaRel
         public static MUserCodeRule GetCodeRule(string moduleId)
         {
             string userId = UserLocalConfig.GetCurrentLocalCodeUserId();
-            string strMydu = string.Format(@"ModuleId='{0}' and UserId='{1}'", EscapeSqlValue(moduleId), EscapeSqlValue(userId));
+            string strMydu = string.Format(@"Module_Id='{0}' and User_Id='{1}'", EscapeSqlValue(moduleId), EscapeSqlValue(userId));
             MUserCodeRule myRule = null;
             myRule = DataAccess.BizEntityHelper.GetModelByCondition<MUserCodeRule>(strMydu, false, false);
             if (myRule == null)
             {
-                strMydu = string.Format(@"ModuleId='{0}' and UserId='{1}'", EscapeSqlValue(moduleId.Substring(0, 2)), EscapeSqlValue(userId));
+                strMydu = string.Format(@"Module_Id='{0}' and User_Id='{1}'", EscapeSqlValue(moduleId.Substring(0, 2)), EscapeSqlValue(userId));
                 myRule = DataAccess.BizEntityHelper.GetModelByCondition<MUserCodeRule>(strMydu, false, false);
                 if (myRule == null)
                 {
-                    strMydu = string.Format(@"RuleId='{0}'", EscapeSqlValue(moduleId.Substring(0,2)));
+                    strMydu = string.Format(@"Rule_UUID='{0}'", EscapeSqlValue(moduleId.Substring(0,2)));
                     BindingList<MStdCodeRule> lastList = DataAccess.BizEntityHelper.GetBindingList<MStdCodeRule>(strMydu, false, false);
                     if (lastList == null || lastList.Count == 0)
                     {
@@ -80,20 +80,20 @@ namespace BRIRITOR.CysaRel
         {
             DatabaseTypes databaseType = DataAccess.BizEntityHelper.DbHelper.DatabaseType;
             StringBuilder sqlSub = new StringBuilder();
-            sqlSub.AppendFormat("RuleId='{0}'", EscapeSqlValue(myRule.RuleId));
+            sqlSub.AppendFormat("Rule_UUID='{0}'", EscapeSqlValue(myRule.RuleId));
             string datetimeScript = string.Empty;
             if (myRule.CodeRuleType == CodeRuleTypes.WithTypeAndBizNo)
             {
-                datetimeScript = DateTimeScript.Instance.GetFilterSqlByFixedYear(databaseType, "NumberDate", DateTime.Now.Year);
+                datetimeScript = DateTimeScript.Instance.GetFilterSqlByFixedYear(databaseType, "Number_Date", DateTime.Now.Year);
             }
             else
             {
-                datetimeScript = DateTimeScript.Instance.GetFilterSqlByDay(databaseType, "NumberDate");
+                datetimeScript = DateTimeScript.Instance.GetFilterSqlByDay(databaseType, "Number_Date");
             }
             sqlSub.AppendFormat(" and {0}", datetimeScript);
             if (!string.IsNullOrEmpty(bizCode))
             {
-                sqlSub.AppendFormat(" and BizCode='{0}'", EscapeSqlValue(bizCode));
+                sqlSub.AppendFormat(" and Biz_Code='{0}'", EscapeSqlValue(bizCode));
             }
             MMaxCodeNum myNum = DataAccess.BizEntityHelper.GetModelByCondition<MMaxCodeNum>(sqlSub.ToString(), false, true);
             if (myNum == null)
@@ -119,7 +119,7 @@ namespace BRIRITOR.CysaRel
         internal static BindingList<MUserCodeRule> GetCodeRuleList()
         {
             string userId = UserLocalConfig.GetCurrentLocalCodeUserId();
-            string strMydu = string.Format(@"UserId='{0}'", EscapeSqlValue(userId));
+            string strMydu = string.Format(@"User_Id='{0}'", EscapeSqlValue(userId));
             BindingList<MUserCodeRule> list = DataAccess.BizEntityHelper.GetBindingList<MUserCodeRule>(strMydu, false, true);
             if (list == null || list.Count == 0)
             {

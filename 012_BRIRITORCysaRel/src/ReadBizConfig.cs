@@ -106,8 +106,8 @@ namespace BRIRITOR.CysaRel
                 return string.Empty;
             // Trailing backslashes are trimmed first so "C:\\app\\bin\\" yields "C:\\app" rather
             // than "C:\\app\\bin".
-            myDirectory = myDirectory.TrimEnd('\\');
-            int lastIndex = myDirectory.LastIndexOf('\\');
+            myDirectory = myDirectory.TrimEnd('\\', '/');
+            int lastIndex = myDirectory.LastIndexOfAny(new char[] { '\\', '/' });
             // No separator, or one only at index 0, gives an empty string, so ClientPath then
             // starts with a bare backslash.
             if (lastIndex <= 0)

@@ -2,8 +2,6 @@ using System;
 using BRIRITOR.Common;
 using BRIRITOR.CysaRel.LocalConfig;
 using BRIRITOR.CysaRel.FlowManage;
-using BRIRITOR.Common.Env;
-using BRIRITOR.Common.DataUtil;
 
 
 namespace BRIRITOR.CysaRel
@@ -198,7 +196,7 @@ namespace BRIRITOR.CysaRel
         {
             // The type is matched case-insensitively by upper-casing the column, so the stored
             // 'Upgrade' or 'upgrade' both match.
-            string strWhere = "1=1 AND UPPER(AddressType)='UPGRADE'";
+            string strWhere = "1=1 AND UPPER(Address_Type)='UPGRADE'";
             MLocalAddress addressModel = DataAccess.LocalDefaultHelper.GetModelByCondition<MLocalAddress>(strWhere, true, true);
             // An empty string, not null, means no address is configured.
             if (addressModel == null)
@@ -218,8 +216,8 @@ namespace BRIRITOR.CysaRel
             // Doubling single quotes keeps the value inside the SQL literal. The column is
             // upper-cased but the value is not, so a lower-case addressType never matches.
             string safeAddressType = addressType == null ? null : addressType.Replace("'", "''");
-            // A null addressType formats as an empty literal, giving AddressType=''.
-            string strWhere = string.Format("1=1 AND UPPER(AddressType)='{0}'", safeAddressType);
+            // A null addressType formats as an empty literal, giving Address_Type=''.
+            string strWhere = string.Format("1=1 AND UPPER(Address_Type)='{0}'", safeAddressType);
             MLocalAddress addressModel = DataAccess.LocalDefaultHelper.GetModelByCondition<MLocalAddress>(strWhere, true, true);
             if (addressModel == null)
             {

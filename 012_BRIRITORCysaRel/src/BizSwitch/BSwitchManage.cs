@@ -4,9 +4,8 @@ using BRIRITOR.Common;
 using BRIRITOR.Common.DBUtility;
 using BRIRITOR.Common.DBUtility.RJEntity;
 using BRIRITOR.Common.IO;
-using BRIRITOR.CysaRel.DataAccess;
+using static BRIRITOR.CysaRel.DataAccess;
 using BRIRITOR.CysaRel.Properties;
-using BRIRITOR.Common.TripleDES;
 
 namespace BRIRITOR.CysaRel.BizSwitch
 {

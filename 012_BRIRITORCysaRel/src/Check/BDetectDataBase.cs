@@ -39,7 +39,7 @@ namespace BRIRITOR.CysaRel.Check
             m_ClientConfig = myConfig;
             // Access is file-based, so there is no service to check or start, and the connection
             // is not tested either.
-            if (m_ClientConfig.DbType == DatabaseTypes.ACCESS)
+            if (m_ClientConfig.DbType == DatabaseTypes.Access)
             {
                 return true;
             }
@@ -93,7 +93,7 @@ namespace BRIRITOR.CysaRel.Check
 
             switch (m_ClientConfig.DbType)
             {
-                case DatabaseTypes.SQLSERVER:
+                case DatabaseTypes.SqlServer:
                     // Both the default instance and a named instance are required. If either is
                     // not installed, DetectServerAndStart fails.
                     tmpList.Add("MSSQLSERVER");
@@ -112,7 +112,7 @@ namespace BRIRITOR.CysaRel.Check
                     }
 
                     break;
-                case DatabaseTypes.MYSQL:
+                case DatabaseTypes.MySQL:
                     tmpList.Add("MySQL");
                     break;
             }

@@ -7,9 +7,7 @@ using BRIRITOR.CysaRel.DataUtil;
 using BRIRITOR.CysaRel.Model;
 using BRIRITOR.Common.Config;
 using BRIRITOR.Common.DBUtility;
-using BRIRITOR.CysaRel.Assist;
 using System.Reflection;
-using BRIRITOR.Common.Data;
 using BRIRITOR.CysaRel.Properties;
 
 namespace BRIRITOR.CysaRel.FlowManage

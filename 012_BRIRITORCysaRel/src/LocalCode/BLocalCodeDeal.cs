@@ -6,7 +6,7 @@ using BRIRITOR.CysaRel.AuthInfo;
 using System.ComponentModel;
 using BRIRITOR.Common;
 using BRIRITOR.Common.DBUtility.RJEntity;
-using DataAccess;
+using static BRIRITOR.CysaRel.DataAccess;
 using BRIRITOR.CysaRel.Properties;
 using System.Runtime.CompilerServices;
 

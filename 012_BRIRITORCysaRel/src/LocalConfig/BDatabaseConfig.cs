@@ -12,10 +12,7 @@ namespace BRIRITOR.CysaRel.LocalConfig
     using BRIRITOR.Common;
     using BRIRITOR.Common.Config;
     using BRIRITOR.Common.DBUtility;
-    using BRIRITOR.Common.Resource;
-    using BRIRITOR.Common.Safety;
     using BRIRITOR.CysaRel;
-    using BRIRITOR.Common.Debug;
 
     public class BDatabaseConfig
     {

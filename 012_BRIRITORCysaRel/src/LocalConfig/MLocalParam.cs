@@ -15,7 +15,7 @@ namespace BRIRITOR.CysaRel.LocalConfig
         /// <summary>
         /// 参数ID
         /// </summary>
-        [DBField("Params_Id", DBFieldUsages.IsPrimaryKey)]
+        [DBField("Params_Id", DBFieldUsages.PrimaryKey)]
         public string ParamsId { get; set; }
         /// <summary>
         /// 参数值 采用 DataSecurity.Rc4Encrypt(myValue) 加密后 存储

@@ -161,7 +161,7 @@ namespace BRIRITOR.CysaRel.VerManage
                 return false;
             });
             // Newest CreateTime first, so index 0 is the latest usable version.
-            ObjectComparer<MTemplateVersion> myComp = new ObjectComparer<MTemplateVersion>(typeof(MTemplateVersion), "CreateTime", Direction.Desc);
+            ObjectComparer<MTemplateVersion> myComp = new ObjectComparer<MTemplateVersion>(typeof(MTemplateVersion), "CreateTime", Direction.DESC);
             myTempCollect.Sort(myComp);
             if (myTempCollect == null || myTempCollect.Count == 0)
             {

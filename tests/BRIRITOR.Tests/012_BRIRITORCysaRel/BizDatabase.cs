@@ -1,0 +1,68 @@
+using System;
+using System.IO;
+using BRIRITOR.Common.DBUtility;
+using BRIRITOR.CysaRel;
+using BRIRITOR.CysaRel.Check;
+using Mono.Data.Sqlite;
+
+namespace BRIRITOR.Tests.P012
+{
+    /// <summary>
+    /// A temp folder with a SQLite business database (tables given by the test) and the framework's
+    /// assist folder, both handed to DataAccess.InitConfig. Deleted on Dispose.
+    /// </summary>
+    internal sealed class BizDatabase : IDisposable
+    {
+        public string Folder { get; }
+        public string AssistFolder { get; }
+        public string BizFile { get; }
+
+        public BizDatabase(params string[] ddl)
+        {
+            Folder = Path.Combine(Path.GetTempPath(), "p012_" + Guid.NewGuid().ToString("N")) + "/";
+            AssistFolder = Folder + "Assist/";
+            Directory.CreateDirectory(Folder);
+            BizFile = Folder + "Biz.db";
+            SqliteConnection.CreateFile(BizFile);
+            foreach (string sql in ddl)
+            {
+                Execute(BizFile, sql);
+            }
+            MClientConnect connect = new MClientConnect();
+            connect.DbType = DatabaseTypes.SQLite;
+            connect.DbConnectString = string.Format(DataAccess.SQLITE_CONNECTION_FORMAT, BizFile);
+            connect.IsServer = true;
+            DataAccess.InitConfig(connect, AssistFolder);
+        }
+
+        public static void Execute(string file, string sql)
+        {
+            using (SqliteConnection conn = new SqliteConnection("Data Source=" + file + ";Version=3;"))
+            {
+                conn.Open();
+                using (SqliteCommand cmd = new SqliteCommand(sql, conn))
+                {
+                    cmd.ExecuteNonQuery();
+                }
+            }
+        }
+
+        public static object Scalar(string file, string sql)
+        {
+            using (SqliteConnection conn = new SqliteConnection("Data Source=" + file + ";Version=3;"))
+            {
+                conn.Open();
+                using (SqliteCommand cmd = new SqliteCommand(sql, conn))
+                {
+                    return cmd.ExecuteScalar();
+                }
+            }
+        }
+
+        public void Dispose()
+        {
+            SqliteConnection.ClearAllPools();
+            try { Directory.Delete(Folder, true); } catch (IOException) { }
+        }
+    }
+}
