@@ -124,6 +124,9 @@ namespace BRIRITOR.CysaRel
         public static Stream ReadModelObjectMapping(string assemblyName,string objName)
         {
             Stream result = null;
+            // The mapping reader passes the module file name (BRIRITOR.CysaRel.dll); the readers are registered by its last name part (CysaRel, Manage).
+            assemblyName = Path.GetFileNameWithoutExtension(assemblyName);
+            assemblyName = assemblyName.Substring(assemblyName.LastIndexOf('.') + 1);
             if (assemblyName.Equals("CysaRel", StringComparison.CurrentCultureIgnoreCase))
             {
                 string myResult = ObjectMapping.ResourceManager.GetObject(objName) as string;

@@ -109,7 +109,7 @@ namespace BRIRITOR.CysaRel.BizSwitch
                 UpdateLocalSwitch(mylst);
             }
             //返回内容
-            ObjectComparer<MUserSwitch> my = new ObjectComparer<MUserSwitch>(typeof(MUserSwitch), "SwitchId");
+            ObjectComparer<MUserSwitch> my = new ObjectComparer<MUserSwitch>(typeof(MUserSwitch), "SwitchId", Direction.ASC);
             // Rows come back sorted by SwitchId.
             mylst.Sort(my);
             return mylst;

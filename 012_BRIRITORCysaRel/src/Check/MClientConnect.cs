@@ -50,5 +50,9 @@ namespace BRIRITOR.CysaRel.Check
             get { return isServer; }
             set { isServer = value; }
         }
+        /// <summary>
+        /// 数据库实例名(SqlServer)
+        /// </summary>
+        public string DbPath { get; set; }
     }
 }

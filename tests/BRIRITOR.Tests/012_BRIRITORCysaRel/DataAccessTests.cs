@@ -8,7 +8,7 @@ namespace BRIRITOR.Tests.P012
 {
     public class DataAccessTests
     {
-        internal const string UsersTable = "CREATE TABLE T_SD_USERS (UserId TEXT PRIMARY KEY, UserAccount TEXT, UserName TEXT, UserPassword TEXT, CloudAccount TEXT, DepartmentId TEXT, LevelCode TEXT, UserState INTEGER, DataAuthority INTEGER, AccountType INTEGER, IsSystemUser INTEGER, Remark TEXT, CreateTime DATETIME, ModifySign TEXT)";
+        internal const string UsersTable = "CREATE TABLE T_SD_USERS (UserId TEXT PRIMARY KEY, UserAccount TEXT, UserName TEXT, UserPassword TEXT, CloudAccount TEXT, DepartmentId TEXT, LevelCode TEXT, UserState INT, DataAuthority INT, AccountType INT, IsSystemUser INT, Remark TEXT, CreateTime DATETIME, ModifySign TEXT)";
         internal const string UserRoleTable = "CREATE TABLE T_SD_USERROLE (UserRoleId TEXT PRIMARY KEY, UserId TEXT, RoleId TEXT)";
 
         [Fact]

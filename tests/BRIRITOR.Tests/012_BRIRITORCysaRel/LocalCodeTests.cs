@@ -8,9 +8,9 @@ namespace BRIRITOR.Tests.P012
 {
     public class LocalCodeTests
     {
-        const string StdRuleTable = "CREATE TABLE Sys_C_Code_Rule (Rule_UUID TEXT PRIMARY KEY, Module_Id TEXT, Rule_Type INTEGER, Code_Prefix TEXT, Start_Number INTEGER, Number_Length INTEGER, Is_System INTEGER, Is_Visible INTEGER, Update_Sign TEXT)";
-        const string UserRuleTable = "CREATE TABLE Sys_L_Code_Rule (Record_Id TEXT PRIMARY KEY, Rule_UUID TEXT, Module_Id TEXT, Rule_Type INTEGER, Code_Prefix TEXT, Start_Number INTEGER, Number_Length INTEGER, Is_System INTEGER, Is_Visible INTEGER, User_Id TEXT, Update_Sign TEXT)";
-        const string MaxNumberTable = "CREATE TABLE Sys_L_Max_Number (Number_Id TEXT PRIMARY KEY, Rule_UUID TEXT, Number_Date DATETIME, Max_Number INTEGER, Biz_Code TEXT, Number_Prefix TEXT)";
+        const string StdRuleTable = "CREATE TABLE Sys_C_Code_Rule (Rule_UUID TEXT PRIMARY KEY, Module_Id TEXT, Rule_Type INT, Code_Prefix TEXT, Start_Number INT, Number_Length INT, Is_System INT, Is_Visible INT, Update_Sign TEXT)";
+        const string UserRuleTable = "CREATE TABLE Sys_L_Code_Rule (Record_Id TEXT PRIMARY KEY, Rule_UUID TEXT, Module_Id TEXT, Rule_Type INT, Code_Prefix TEXT, Start_Number INT, Number_Length INT, Is_System INT, Is_Visible INT, User_Id TEXT, Update_Sign TEXT)";
+        const string MaxNumberTable = "CREATE TABLE Sys_L_Max_Number (Number_Id TEXT PRIMARY KEY, Rule_UUID TEXT, Number_Date DATETIME, Max_Number INT, Biz_Code TEXT, Number_Prefix TEXT)";
 
         [Fact]
         public void CodeRule_IsSeededFromTheStandardRule_AndNumbersFollowOneAnother()

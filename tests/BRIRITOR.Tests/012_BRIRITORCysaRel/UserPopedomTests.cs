@@ -6,7 +6,7 @@ namespace BRIRITOR.Tests.P012
 {
     public class UserPopedomTests
     {
-        const string RoleTable = "CREATE TABLE T_SD_ROLES (RoleId TEXT PRIMARY KEY, RoleName TEXT, IsSystemRole INTEGER, Remark TEXT)";
+        const string RoleTable = "CREATE TABLE T_SD_ROLES (RoleId TEXT PRIMARY KEY, RoleName TEXT, IsSystemRole INT, Remark TEXT)";
         const string RightTable = "CREATE TABLE T_SD_RIGHT (PopedomId TEXT PRIMARY KEY, RoleID TEXT, ModuleId TEXT)";
 
         static List<MModuleDefine> Modules()
