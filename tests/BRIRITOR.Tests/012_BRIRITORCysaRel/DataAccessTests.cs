@@ -36,6 +36,17 @@ namespace BRIRITOR.Tests.P012
         }
 
         [Fact]
+        public void LocalDefault_IsCreatedWithItsSchema_AndAnAddressIsReadByType()
+        {
+            using (BizDatabase db = new BizDatabase())
+            {
+                Assert.Equal(string.Empty, UserLocalConfig.GetUpgradeAddress());
+                BizDatabase.Execute(db.AssistFolder + "LocalDefault.db", "INSERT INTO Sys_C_Address VALUES ('1','http://127.0.0.1:8080/upgrade','Upgrade')");
+                Assert.Equal("http://127.0.0.1:8080/upgrade", UserLocalConfig.GetAddress("UPGRADE"));
+            }
+        }
+
+        [Fact]
         public void LocalParam_IsStoredEncrypted_AndReadBackPlain()
         {
             using (BizDatabase db = new BizDatabase())
