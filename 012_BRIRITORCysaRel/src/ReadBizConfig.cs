@@ -104,7 +104,7 @@ namespace BRIRITOR.CysaRel
         {
             if (string.IsNullOrEmpty(myDirectory))
                 return string.Empty;
-            // Trailing backslashes are trimmed first so "C:\\app\\bin\\" yields "C:\\app" rather
+            // Trailing separators (\\ or /) are trimmed first so "C:\\app\\bin\\" yields "C:\\app" rather
             // than "C:\\app\\bin".
             myDirectory = myDirectory.TrimEnd('\\', '/');
             int lastIndex = myDirectory.LastIndexOfAny(new char[] { '\\', '/' });
