@@ -1,4 +1,4 @@
-using System;
+﻿using System;
 using System.Linq;
 using System.Text;
 using System.IO;
@@ -11,6 +11,11 @@ namespace BRIRITOR.ClientUpdate.Bll
     /// </summary>
     static class BReadSpecialScript
     {
+        /// <summary>
+        /// 特殊语句的分隔标记:两个标记之间的语句单独执行,出错不影响其余脚本
+        /// </summary>
+        public const string SPLIT_SPECIAL = "#SPECIAL#";
+
         /// <summary>
         /// 策略：读取脚本中所有可操作内容，这部分内容的有如下策略：
         ///   1：如果是配置指定的标签，根据数据库类型先匹配类型，匹配类型不成功继续查找，匹配数据库成功，则获取内容添加

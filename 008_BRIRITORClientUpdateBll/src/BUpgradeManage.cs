@@ -1164,7 +1164,7 @@ namespace BRIRITOR.ClientUpdate.Bll
                         case EditionTypes.Normal:
                             isContinue = true;
                             break;
-                        case EditionTypes.Preview:
+                        case EditionTypes.Previewed:
                             string previewHint = string.Format(Resources.H_517, edition.AppConfig.ClientVersion, mainClient.AssemblyVersion);
                             this.m_LogManager.AddProccessLogContent(previewHint, LogStates.Normal);
 

@@ -50,7 +50,7 @@ namespace BRIRITOR.ClientUpdate.Bll
                     myIsNeedUpgrade = IsNeedForceUpadateAssembly(myModel.Official, appConfig);
                     if (!myIsNeedUpgrade) myModel.Official = null;
                 }
-                else if (BConfigInfo.StartMode == StartModes.Normal)
+                else if (BConfigInfo.StartMode == StartModes.NormalStart)
                 {
                     //<<<<<处理终端非强制升级的版本是"不再提示"的检验
                     Version serverAssemblyVersion = new Version(myModel.Official.AssemblyVersion);
@@ -109,7 +109,7 @@ namespace BRIRITOR.ClientUpdate.Bll
                     myModel.Official.UpdgradeMode = UpgradeModes.EnterpriseUpgrade;
                     myIsNeedUpgrade = true;
                 }
-                if (BConfigInfo.StartMode == StartModes.Normal)
+                if (BConfigInfo.StartMode == StartModes.NormalStart)
                 {
                     //<<<<<处理终端非强制升级的版本是"不再提示"的检验
                     Version serverAssemblyVersion = new Version(myModel.Official.AssemblyVersion);

@@ -245,7 +245,7 @@ namespace BRIRITOR.ClientUpdate.Bll.BizComm
                     case EditionTypes.Beta:
                         myUpgradeModel.Beta = CompareAssembly(item, myUpgradeModel.Beta);
                             break;
-                    case EditionTypes.Preview:
+                    case EditionTypes.Previewed:
                         myUpgradeModel.Previewed = CompareAssembly(item, myUpgradeModel.Previewed);
                         break;
                     case EditionTypes.Official:

@@ -327,7 +327,7 @@ namespace BRIRITOR.ClientUpdate.Bll.BizComm
             myParam.AppType = myConfig.AppType;
             // A full check always asks in Normal mode, whatever requestMode the caller passed,
             // because requestMode only reaches the standard path.
-            myParam.StartMode = StartModes.Normal;
+            myParam.StartMode = StartModes.NormalStart;
             // An empty list is sent when the config has no tools. Otherwise each configured tool
             // adds its ToolId.
             myParam.ToolCollection = new List<string>();

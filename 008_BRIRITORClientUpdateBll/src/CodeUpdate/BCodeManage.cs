@@ -56,7 +56,7 @@ namespace BRIRITOR.ClientUpdate.Bll.CodeUpdate
             {
                 BConfigInfo.DeleteDirectory(BConfigInfo.PackageTempDir);
                 this.m_LogManager.AddProgressValue(80f); 
-                return ExecResultTypes.NoUpdate;
+                return ExecResultTypes.None;
             }
             this.m_LogManager.AddProccessLogContent(string.Format(Properties.Resources.H_480,
                     this.m_AppConfig.CodeVersion, myModel.CodeInfo.CodeVersion), LogStates.Normal);
@@ -66,7 +66,7 @@ namespace BRIRITOR.ClientUpdate.Bll.CodeUpdate
                 this.m_LogManager.AddComplateLog(Properties.Resources.H_478);
                 return ExecResultTypes.Success;
             }
-            return ExecResultTypes.Fail;
+            return ExecResultTypes.Failure;
         }
 
         /// <summary>
@@ -89,7 +89,7 @@ namespace BRIRITOR.ClientUpdate.Bll.CodeUpdate
             {
                 this.IsCodeUpgradeWarning = !isOk;
                 CodeUpgradeWarningInfo = string.Format(Properties.Resources.H_471, myCodeInfo.AssemblyVesion);
-                this.m_LogManager.AddProccessLogContent(CodeUpgradeWarningInfo, LogStates.Faile);
+                this.m_LogManager.AddProccessLogContent(CodeUpgradeWarningInfo, LogStates.Failure);
                 return isOk;
             }
 
@@ -97,7 +97,7 @@ namespace BRIRITOR.ClientUpdate.Bll.CodeUpdate
             if (isOk == false)
             {
                 string error = string.Format(Properties.Resources.H_479, myCodeInfo.AreaCode);
-                this.m_LogManager.AddProccessLogContent(error, LogStates.Faile);
+                this.m_LogManager.AddProccessLogContent(error, LogStates.Failure);
                 return isOk;
             }
 
@@ -105,7 +105,7 @@ namespace BRIRITOR.ClientUpdate.Bll.CodeUpdate
             if (isOk == false)
             {
                 string error = string.Format(Properties.Resources.H_482, myCodeInfo.OrgCode);
-                this.m_LogManager.AddProccessLogContent(error, LogStates.Faile);
+                this.m_LogManager.AddProccessLogContent(error, LogStates.Failure);
                 return isOk;
             }
 
@@ -114,7 +114,7 @@ namespace BRIRITOR.ClientUpdate.Bll.CodeUpdate
                 isOk = this.JudgeScriptVerson(myCodeInfo);
                 if (isOk == false)
                 {
-                    this.m_LogManager.AddProccessLogContent(string.Format(Properties.Resources.H_481, myCodeInfo.ScriptVersion), LogStates.Faile);
+                    this.m_LogManager.AddProccessLogContent(string.Format(Properties.Resources.H_481, myCodeInfo.ScriptVersion), LogStates.Failure);
                     return false;
                 }
             }
@@ -133,7 +133,7 @@ namespace BRIRITOR.ClientUpdate.Bll.CodeUpdate
             if (isOk == false)
             {
                 //不符合更新条件
-                this.m_LogManager.AddProccessLogContent(Properties.Resources.H_406, LogStates.Faile);
+                this.m_LogManager.AddProccessLogContent(Properties.Resources.H_406, LogStates.Failure);
                 return false;
             }
             if (isCodeFile)

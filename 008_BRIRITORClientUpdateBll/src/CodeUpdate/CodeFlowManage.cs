@@ -77,7 +77,7 @@ namespace BRIRITOR.ClientUpdate.Bll.CodeUpdate
             {
                 // Credits 10 to the code block so progress still advances when nothing is applied.
                 m_LogManager.AddProgressValue(10.0F, BlockTypes.UpdateCode);
-                return ExecResultTypes.NotKnow;  //无需升级.
+                return ExecResultTypes.None;  //无需升级.
             }
 
             //4.下载脚本（之前是同步代码文件时进行，现在改成不同模块）.
@@ -86,12 +86,12 @@ namespace BRIRITOR.ClientUpdate.Bll.CodeUpdate
             // any code file is downloaded or applied.
             isResult = scriptManage.UpdateScriptByCode(scriptBaseUrl, myCodeInfo.ScriptVersion);
             if (!isResult)
-                return ExecResultTypes.Exception;
+                return ExecResultTypes.Failure;
 
             //5.更新代码.
             isResult = SubBeginUpdateCode(myCodeInfo);
             if (!isResult )
-                return ExecResultTypes.Exception;  //更新失败.
+                return ExecResultTypes.Failure;  //更新失败.
 
             //升级结束.
             m_LogManager.AddProccessLogContent(String.Format(Resources.H_459, m_AppConfig.AppTitle), LogStates.Normal);

@@ -6,6 +6,7 @@ using BRIRITOR.Log;
 using BRIRITOR.Common.IO;
 using BRIRITOR.Common.Hash;
 using BRIRITOR.Common.Net;
+using BRIRITOR.NetLibrary;
 
 namespace BRIRITOR.ClientUpdate.Bll.FileDownload
 {
@@ -58,7 +59,7 @@ namespace BRIRITOR.ClientUpdate.Bll.FileDownload
             foreach (MCodeTable item in sender.Items)
             {
                 ObjectComparer<MCodeFile> comparer = new ObjectComparer<MCodeFile>(
-                    typeof(MCodeFile), "SerialNum", BRIRITOR.Common.IO.Direction.Ascending
+                    typeof(MCodeFile), "FileIndex", BRIRITOR.Common.IO.Direction.Ascending
                     );
                 item.Items.Sort(comparer);
 

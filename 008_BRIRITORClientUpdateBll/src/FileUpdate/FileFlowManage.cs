@@ -285,7 +285,7 @@ namespace BRIRITOR.ClientUpdate.Bll.FileUpdate
             {
                 bool flag = m_ScriptManager.UpdateScript(m_LatestScriptVersion);
                 if (!flag)
-                    return ExecResultTypes.ExceptionScript; // 更新数据脚本异常
+                    return ExecResultTypes.Failure; // 更新数据脚本异常
             }
 
              // 移动升级主客户端
@@ -353,7 +353,7 @@ namespace BRIRITOR.ClientUpdate.Bll.FileUpdate
             }
 
             // This result tells the caller that a self-upgrade was prepared in SelfUpgrade.
-            return ExecResultTypes.ExceptionSelfUpgrade; // 自升级包装异常
+            return ExecResultTypes.WaitExit; // 自升级包装异常
         }
 
 
@@ -660,7 +660,7 @@ namespace BRIRITOR.ClientUpdate.Bll.FileUpdate
             SelfUpgrade.LogId = m_LogManager.LogId;
             // The self-upgrade takes silent mode from the start mode and reuses the current log
             // id.
-            SelfUpgrade.IsSlient = BConfigInfo.StartMode == StartModes.SlientUpdate;
+            SelfUpgrade.IsSlient = BConfigInfo.StartMode == StartModes.SilentStart;
             SelfUpgrade.UpgradeTempDir = m_AppConfig.AssemblyTempDir;
             
             return true;

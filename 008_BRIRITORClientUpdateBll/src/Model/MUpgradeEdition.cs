@@ -101,7 +101,7 @@ namespace BRIRITOR.ClientUpdate.Bll.Model
             // With no check result there is nothing to refresh, and the current selections are
             // left untouched.
             if (UpgradeInfo == null) return;
-            if (AssemblyResult == ExecResultTypes.UpdateSuccess) //程序集升级
+            if (AssemblyResult == ExecResultTypes.Success) //程序集升级
             {
                 if (SelectedMainClient != null)
                 {

@@ -1118,6 +1118,69 @@ namespace BRIRITOR.ClientUpdate.Bll.Properties {
             }
         }
         
+        internal static string E_10011 {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get {
+                return ResourceManager.GetString("E_10011", resourceCulture);
+            }
+        }
+        
+        internal static string H_20215 {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get {
+                return ResourceManager.GetString("H_20215", resourceCulture);
+            }
+        }
+        
+        internal static string H_564 {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get {
+                return ResourceManager.GetString("H_564", resourceCulture);
+            }
+        }
+        
+        internal static string N_12004 {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get {
+                return ResourceManager.GetString("N_12004", resourceCulture);
+            }
+        }
+        
+        internal static string X_2004 {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get {
+                return ResourceManager.GetString("X_2004", resourceCulture);
+            }
+        }
+        
+        internal static string X_5000 {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get {
+                return ResourceManager.GetString("X_5000", resourceCulture);
+            }
+        }
+        
+        internal static string XmlSele_CreateMapping {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get {
+                return ResourceManager.GetString("XmlSele_CreateMapping", resourceCulture);
+            }
+        }
+        
+        internal static string XmlSele_SelectMapping {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get {
+                return ResourceManager.GetString("XmlSele_SelectMapping", resourceCulture);
+            }
+        }
+        
+        internal static string XmlSele_MappingFilter {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get {
+                return ResourceManager.GetString("XmlSele_MappingFilter", resourceCulture);
+            }
+        }
+        
         /// <summary>
         ///   查找 BRIRITOR.ClientUpdate.Bll.Properties.Resources 类的本地化字符串。
         /// </summary>

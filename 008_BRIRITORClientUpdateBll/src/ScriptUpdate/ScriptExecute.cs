@@ -68,15 +68,15 @@ namespace BRIRITOR.ClientUpdate.Bll.ScriptUpdate
                     break;
                 }
 
-                int second = myText.IndexOf(BReadSpecialScript.SPLIT_SPECIAL, index);
+                int second = myText.IndexOf(BReadSpecialScript.SPLIT_SPECIAL, index + 9);
                 if (second == -1)
                 {
                     break;
                 }
 
-                string mySpecial = myText.Substring(index + 9, second - index - 8);
+                string mySpecial = myText.Substring(index + 9, second - index - 9);
 
-                myText = myText.Remove(index, second - index + 1);
+                myText = myText.Remove(index, second - index + 9);
 
                 try
                 {

@@ -6,6 +6,7 @@ using BRIRITOR.Common.DBUtility;
 using BRIRITOR.ClientUpdate.Model;
 using BRIRITOR.ClientUpdate.Bll.Properties;
 using BRIRITOR.ClientUpdate.Bll.FileDownload;
+using BRIRITOR.NetLibrary;
 using System.Threading;
 
 namespace BRIRITOR.ClientUpdate.Bll.ScriptUpdate
@@ -145,7 +146,7 @@ namespace BRIRITOR.ClientUpdate.Bll.ScriptUpdate
                         m_Downloader.SetDownloadBaseUrl(baseUrl);
                         m_Downloader.Download(startVersion, endVersion);
                         m_LogManager.AddProgressValue(5, BlockTypes.Main);
-                        m_LogManager.AddProccessLogContent(string.Format(Resources.H_404, m_AppConfig.AppTitle), LogStates.Stata);
+                        m_LogManager.AddProccessLogContent(string.Format(Resources.H_404, m_AppConfig.AppTitle), LogStates.State_Info);
                     });
             }
             catch (Exception ex)
@@ -247,7 +248,7 @@ namespace BRIRITOR.ClientUpdate.Bll.ScriptUpdate
                     m_LogManager.AddProccessLogContent(Resources.H_406, LogStates.Error);
                 else
                 {
-                    m_LogManager.AddProccessLogContent(String.Format(Resources.H_405, 3), LogStates.Stata);
+                    m_LogManager.AddProccessLogContent(String.Format(Resources.H_405, 3), LogStates.State_Info);
                     Thread.Sleep(180000);
                 }
                 // Params are reread after each failed try so a lock released or a version raised
@@ -269,7 +270,7 @@ namespace BRIRITOR.ClientUpdate.Bll.ScriptUpdate
             if (!isNeedUpdate)
             {
                 if (downloadMethod == null)
-                    m_LogManager.AddProccessLogContent(string.Format(Resources.H_402, m_AppConfig.AppTitle), LogStates.Stata);
+                    m_LogManager.AddProccessLogContent(string.Format(Resources.H_402, m_AppConfig.AppTitle), LogStates.State_Info);
                 // With a download, 5 units here plus 5 from the scripts equal the 10 added when no
                 // upgrade is needed.
                 m_LogManager.AddProgressValue(10, BlockTypes.Main);
@@ -289,7 +290,7 @@ namespace BRIRITOR.ClientUpdate.Bll.ScriptUpdate
                 return false;
             ExecScriptUpdate(myLocalVersion, myLatestVersion, myScriptParams);
             BConfigInfo.DeleteDirectory(m_AppConfig.ScriptTempDir);
-            m_LogManager.AddProccessLogContent(string.Format(Resources.H_408, m_AppConfig.AppTitle), LogStates.Stata);
+            m_LogManager.AddProccessLogContent(string.Format(Resources.H_408, m_AppConfig.AppTitle), LogStates.State_Info);
             return true;
         }
 

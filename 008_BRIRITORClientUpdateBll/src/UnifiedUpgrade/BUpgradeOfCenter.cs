@@ -112,12 +112,12 @@ namespace BRIRITOR.ClientUpdate.Bll.UnifiedUpgrade
                 else
                 {
                     string myFileName = null;
-                    if (myParam.StartMode == StartModes.ToolMode)
+                    if (myParam.StartMode == StartModes.ExtendTools)
                         myFileName = myConfig.ToolPolicyDir + myParam.AssemblyId + RJSpecialString.CONFIG_FILE_NAME;
                     else
                         myFileName = myConfig.AssemblyPolicyDir + RJSpecialString.UPDATE_XML_FILE;
 
-                    bool isInside = myParam.StartMode == StartModes.ToolMode
+                    bool isInside = myParam.StartMode == StartModes.ExtendTools
                         ? IsUnderDirectory(myConfig.ToolPolicyDir, myFileName)
                         : IsUnderDirectory(myConfig.AssemblyPolicyDir, myFileName);
 
@@ -203,7 +203,7 @@ namespace BRIRITOR.ClientUpdate.Bll.UnifiedUpgrade
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void CreateMainClientInfo(XmlTextWriter myWriter, MAppConfig myConfig, MUnifiedParams myParam, XmlNode myNode)
         {
-            if (myParam.StartMode == StartModes.ToolMode)
+            if (myParam.StartMode == StartModes.ExtendTools)
                 return;
 
             myWriter.WriteStartElement("RJCLient"); //<RJCLient></RJCLient>

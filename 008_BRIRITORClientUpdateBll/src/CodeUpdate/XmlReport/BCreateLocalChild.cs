@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Text;
 using System.Xml;
-using AppConfig.BizDBHelper;
 using BRIRITOR.ClientUpdate.Bll.Properties;
 using BRIRITOR.ClientUpdate.Model;
 using BRIRITOR.Common;
@@ -106,7 +105,7 @@ namespace BRIRITOR.ClientUpdate.Bll.CodeUpdate.XmlReport
                 // Keeps the reader going so that every matching parent row is collected.
                 isContinue = true;
             };
-            DbHelper.ExecuteDataReader(eventHandle, sql);
+            AppConfig.BizDBHelper.DbHelper.ExecuteDataReader(eventHandle, sql);
             return localParentPrimaryValues;
         }
 
@@ -195,7 +194,7 @@ namespace BRIRITOR.ClientUpdate.Bll.CodeUpdate.XmlReport
             {
                 string sql = string.Format("select {0},{1},{2} from {3}",
                      TableConfig.LocalPrimary, TableConfig.LocalParentPrimary, TableConfig.TablePrimary, TableConfig.LocalTableName);
-                m_LocalTableCache = DbHelper.GetDataTable(sql);
+                m_LocalTableCache = AppConfig.BizDBHelper.DbHelper.GetDataTable(sql);
             }
             // Both the parent key and the standard key must match. When several rows match, only
             // the first one's local key is used.

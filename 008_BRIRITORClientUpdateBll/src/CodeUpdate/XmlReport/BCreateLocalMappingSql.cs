@@ -44,7 +44,7 @@ namespace BRIRITOR.ClientUpdate.Bll.CodeUpdate.XmlReport
                 string tablePrimaryValue = ReadNodeValueOfString(forceAlterNode, myPrimaryAlias);
                 // A node without its primary value cannot be matched to local rows, so the whole
                 // file is rejected as not matching the sender's data.
-                if(tablePrimaryValue.IsNullOrEmpty())
+                if(string.IsNullOrEmpty(tablePrimaryValue))
                     throw new ClientUpdateException(string.Format(Resources.H_466, TableConfig.TableName),
                         ExceptionTypes.SenderDataIsNotMatch);
  
@@ -73,19 +73,19 @@ namespace BRIRITOR.ClientUpdate.Bll.CodeUpdate.XmlReport
                     }
                     string localPrimaryValue = GetLocalPrimaryValue(myPrimaryValue, userMarkItem.UserMark, sortValue);
                     string resultSql;
-                    if(localPrimaryValue.IsNullOrEmpty())
+                    if(string.IsNullOrEmpty(localPrimaryValue))
                     {
                         string insertFieldValue = GetLocalInsertFieldValueString(TableConfig, myParent, userMarkItem.UserMark);
                         // The sort column goes after the configured local fields, and its value
                         // goes last in the value list to line up with it.
-                        resultSql = string.Format(Resources.XmlSele_Insert, TableConfig.LocalTableName, m_LocalFieldNames + "," + TableConfig.LocalSortName, insertFieldValue + ",'" + EscapeSqlValue(sortValue) + "'");
+                        resultSql = string.Format(LOCAL_INSERT_FORMAT, TableConfig.LocalTableName, m_LocalFieldNames + "," + TableConfig.LocalSortName, insertFieldValue + ",'" + EscapeSqlValue(sortValue) + "'");
 
                     }
                     else
                     {
                         // Forced updates carry no update sign, so an empty one is passed.
                         string updateFieldValue = GetLocalUpdateFieldValueString(TableConfig, myParent, userMarkItem.UserMark, "");
-                        resultSql = string.Format(Resources.XmlSele_Update, TableConfig.LocalTableName, updateFieldValue, TableConfig.LocalPrimary, EscapeSqlValue(localPrimaryValue));
+                        resultSql = string.Format(LOCAL_UPDATE_FORMAT, TableConfig.LocalTableName, updateFieldValue, TableConfig.LocalPrimary, EscapeSqlValue(localPrimaryValue));
                     }
                     resultSqlList.Add(resultSql);
                 }
@@ -145,12 +145,12 @@ namespace BRIRITOR.ClientUpdate.Bll.CodeUpdate.XmlReport
                 foreach(string sortValue in userMarkItem.SortItems)
                 {
                     string localPrimaryValue = GetLocalPrimaryValue(myPrimaryValue, userMarkItem.UserMark, sortValue);
-                    if(localPrimaryValue.IsNullOrEmpty())
+                    if(string.IsNullOrEmpty(localPrimaryValue))
                     {
                         continue;
                     }
                     string updateFieldValue = GetLocalUpdateFieldValueString(TableConfig, myNode, userMarkItem.UserMark, myUpdateSign);
-                    string sql = string.Format(Resources.XmlSele_UDateTo, TableConfig.LocalTableName,
+                    string sql = string.Format(LOCAL_ONCE_UPDATE_FORMAT, TableConfig.LocalTableName,
                         updateFieldValue, TableConfig.LocalPrimary, EscapeSqlValue(localPrimaryValue), TableConfig.LocalOneSignName,
                         EscapeSqlValue(myUpdateSign));
                     onceUpdateList.Add(sql);
@@ -168,7 +168,7 @@ namespace BRIRITOR.ClientUpdate.Bll.CodeUpdate.XmlReport
             foreach(XmlNode newNode in myNewNodes)
             {
                 string tablePrimaryValue = ReadNodeValueOfString(newNode, myPrimaryAlias);
-                if(tablePrimaryValue.IsNullOrEmpty())
+                if(string.IsNullOrEmpty(tablePrimaryValue))
                     throw new ClientUpdateException(string.Format(Resources.H_466, TableConfig.TableName),
                         ExceptionTypes.SenderDataIsNotMatch);
                 
@@ -205,7 +205,7 @@ namespace BRIRITOR.ClientUpdate.Bll.CodeUpdate.XmlReport
                     //如果不包含则，生成此映射记录
                     if(!existList.Contains(userMarkItem.UserMark))
                     {
-                        sql = string.Format(Resources.XmlSele_Insert, TableConfig.LocalTableName, m_LocalFieldNames + "," + TableConfig.LocalSortName, insertFieldValue + ",'" + EscapeSqlValue(sortValue) + "'");
+                        sql = string.Format(LOCAL_INSERT_FORMAT, TableConfig.LocalTableName, m_LocalFieldNames + "," + TableConfig.LocalSortName, insertFieldValue + ",'" + EscapeSqlValue(sortValue) + "'");
                         resultSqlList.Add(sql);
                     }
                     

@@ -1,4 +1,3 @@
-using AppConfig.BizDBHelper;
 using BRIRITOR.ClientUpdate.Bll.Properties;
 using BRIRITOR.ClientUpdate.Model;
 using BRIRITOR.Common;

@@ -1,6 +1,4 @@
-using AppConfig.BizDBHelper;
 using BRIRITOR.ClientUpdate.Bll.Properties;
-using BRIRITOR.ClientUpdate.IBLL.Task;
 using BRIRITOR.ClientUpdate.Model;
 using BRIRITOR.Common;
 using BRIRITOR.NetLibrary;
