@@ -46,16 +46,16 @@ namespace BRIRITOR.ClientUpdate.Bll.CodeUpdate
         }
 
         /// <summary>
-        /// fileName is appended straight onto the directory, so the directory value must already
-        /// end with a separator. Decompression happens only when ".zip" appears after the first
-        /// character of the name.
+        /// The package directory has no trailing separator, so one is added before fileName;
+        /// CodeTempDir already ends with one. Decompression happens only when ".zip" appears after
+        /// the first character of the name.
         /// </summary>
         protected byte[] ReadCodePackageBody(string fileName)
         {
             string codeFile = string.Empty;
             //导入基础代码包会作此判断 导入领导人的时候 不需要这么繁琐
             if(IsCodeFile)
-                codeFile= BConfigInfo.PackageTempDir + fileName;
+                codeFile= BConfigInfo.PackageTempDir + "\\" + fileName;
             else
                 codeFile = AppConfig.CodeTempDir + fileName;
 

@@ -66,7 +66,7 @@ namespace BRIRITOR.ClientUpdate.Bll.FileDownload
         {
             for (int myVersion = startVersion; myVersion <= endVersion; myVersion++)
             {
-                string myPackagePath = string.Format(BConfigInfo.PackageTempDir + @"C{0}.pkg", myVersion);
+                string myPackagePath = string.Format(BConfigInfo.PackageTempDir + @"\C{0}.pkg", myVersion);
                 if (!File.Exists(myPackagePath))
                     throw new ClientUpdateException(string.Format(Resources.H_410, myVersion), ExceptionTypes.Data);
 

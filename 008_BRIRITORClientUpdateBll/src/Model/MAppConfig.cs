@@ -250,7 +250,7 @@ namespace BRIRITOR.ClientUpdate.Bll.Model
         public MUpgradeParams GetScriptParams()
         {
             string myName = UpdateParams.ScriptVersion.ToString();
-            MUpgradeParams myModel = GetUpgradeParams(myName, "?(BRIRITOR)?");
+            MUpgradeParams myModel = GetUpgradeParams(myName, "0");
             return myModel;
         }
         /// <summary>
@@ -259,7 +259,7 @@ namespace BRIRITOR.ClientUpdate.Bll.Model
         public MUpgradeParams GetCodeParams()
         {
             string myName = UpdateParams.CodeVersion.ToString();
-            MUpgradeParams myModel = GetUpgradeParams(myName, "?(BRIRITOR)?");
+            MUpgradeParams myModel = GetUpgradeParams(myName, "0");
             return myModel;
         }
 
@@ -439,7 +439,7 @@ namespace BRIRITOR.ClientUpdate.Bll.Model
             {
                 myModel = new MUpgradeParams();
                 myModel.ParamsId = UpdateParams.CodeVersion.ToString();
-                myModel.ParamsValue = "?(BRIRITOR)?";
+                myModel.ParamsValue = "0";
                 myModel.ModifyTime = DateTime.Now;
                 myModel.ModelInstance.SetAdd();
                 BizDBHelper.UpdateModel(myModel);
