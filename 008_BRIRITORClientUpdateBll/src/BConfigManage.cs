@@ -14,7 +14,6 @@ using BRIRITOR.ClientUpdate.IBLL;
 using BRIRITOR.ClientUpdate.Model;
 
 using BRIRITOR.NetLibrary;
-using BRIRITOR.Common.FileHandler;
 
 namespace BRIRITOR.ClientUpdate.Bll
 {

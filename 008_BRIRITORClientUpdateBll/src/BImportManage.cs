@@ -8,6 +8,7 @@ using BRIRITOR.Common.Compress;
 using BRIRITOR.Common.IO;
 
 using BRIRITOR.ClientUpdate.Model;
+using BRIRITOR.Log.ClientProvideLib;
 using BRIRITOR.ClientUpdate.Bll.Model;
 using BRIRITOR.ClientUpdate.Bll.CodeUpdate;
 using BRIRITOR.ClientUpdate.Bll.BizComm;
@@ -35,7 +36,7 @@ namespace BRIRITOR.ClientUpdate.Bll
         {
             // All packages are unpacked with the ZipLib compressor.
             this.m_LogManager = logManager;
-            this.m_Compressor = BRIRITOR.Common.Compress.CompressorFactory.GetCompressor(CompressorType.ZipLib);
+            this.m_Compressor = BRIRITOR.Common.Compress.CompressorFactory.GetCompressor(CompressorType.SharpZip);
         }
 
         #endregion
@@ -53,15 +54,15 @@ namespace BRIRITOR.ClientUpdate.Bll
         public MUpgradeInfo ReadUpgradeInfo(MImportPackage myPackage)
         {
             //输入进度日志及输出升级基本信息
-            m_LogManager.AddProccessLogContent(Properties.Resources.H_011, LogStates.State_Info);
+            m_LogManager.AddProccessLogContent(Properties.Resources.H_011, LogStates.Info);
             // The package name is logged before AppConfig is checked, so it appears even for
             // rejected packages.
-            m_LogManager.AddProccessLogContent(string.Format(Properties.Resources.H_485, myPackage.PackageName), LogStates.State_Info);
+            m_LogManager.AddProccessLogContent(string.Format(Properties.Resources.H_485, myPackage.PackageName), LogStates.Info);
             // A package without AppConfig clears the temp directory, returns null, and adds no
             // progress.
             if (myPackage.AppConfig == null)
             {
-                m_LogManager.AddProccessLogContent(Properties.Resources.H_486, LogStates.State_Info);
+                m_LogManager.AddProccessLogContent(Properties.Resources.H_486, LogStates.Info);
                 //清除中间文件
                 BConfigInfo.DeleteDirectory(BConfigInfo.PackageTempDir);
                 return null;
@@ -93,18 +94,18 @@ namespace BRIRITOR.ClientUpdate.Bll
         private MUpgradeInfo ReadUpgradeInfoOfCode(MImportPackage myPackage)
         {
             //解压Code.bin文件
-            m_LogManager.AddProccessLogContent(Properties.Resources.H_476, LogStates.State_Info);
+            m_LogManager.AddProccessLogContent(Properties.Resources.H_476, LogStates.Info);
             // This unpacks into PackageTempDir. The checks below expect Updater.exe.config and
             // UpdateMapping.xml in that directory.
             m_Compressor.FolderDeCompress(myPackage.PackagePath, BConfigInfo.PackageTempDir, "Updater.exe");
 
             //判断并检查升级信息
-            m_LogManager.AddProccessLogContent(Properties.Resources.H_477, LogStates.State_Info);
+            m_LogManager.AddProccessLogContent(Properties.Resources.H_477, LogStates.Info);
             string updateMainfest = BConfigInfo.PackageTempDir + "\\Updater.exe.config";
             // A missing manifest returns null and leaves the unpacked files in place.
             if (!File.Exists(updateMainfest))
             {
-                m_LogManager.AddProccessLogContent(Properties.Resources.H_474, LogStates.State_Info);
+                m_LogManager.AddProccessLogContent(Properties.Resources.H_474, LogStates.Info);
                 return null;
             }
 
@@ -144,12 +145,12 @@ namespace BRIRITOR.ClientUpdate.Bll
         private MUpgradeInfo ReadUpgradeInfoOfAssembly(MImportPackage myPackage)
         {
             //解压Client.bin文件
-            m_LogManager.AddProccessLogContent(Properties.Resources.H_487, LogStates.State_Info);
+            m_LogManager.AddProccessLogContent(Properties.Resources.H_487, LogStates.Info);
             // This unpacks into the same PackageTempDir that the code path uses.
             m_Compressor.FolderDeCompress(myPackage.PackagePath, BConfigInfo.PackageTempDir, "Assembly.bin");
 
             //校验本地版本
-            m_LogManager.AddProccessLogContent(Properties.Resources.H_488, LogStates.State_Info);
+            m_LogManager.AddProccessLogContent(Properties.Resources.H_488, LogStates.Info);
             MUpgradeInfo upgradeModel = new MUpgradeInfo();
             upgradeModel.AppConfig = myPackage.AppConfig;
 
@@ -183,7 +184,7 @@ namespace BRIRITOR.ClientUpdate.Bll
             // A missing client file returns null, and the caller still returns the package info.
             if (!File.Exists(assemblyPacageFile))
             {
-                m_LogManager.AddProccessLogContent(Properties.Resources.H_489, LogStates.State_Info);
+                m_LogManager.AddProccessLogContent(Properties.Resources.H_489, LogStates.Info);
                 return null;
             }
 
@@ -216,12 +217,12 @@ namespace BRIRITOR.ClientUpdate.Bll
             // An equal version counts as not newer.
             if (resVersion <= curVersion)
             {
-                m_LogManager.AddProccessLogContent(Properties.Resources.H_337, LogStates.State_Info);
+                m_LogManager.AddProccessLogContent(Properties.Resources.H_337, LogStates.Info);
                 return null;
             }
 
             //打印已成功下载的日志
-            m_LogManager.AddProccessLogContent(string.Format(Properties.Resources.H_513, myPackage.AppConfig.ClientVersion, serverDll.AssemblyVersion), LogStates.State_Info);
+            m_LogManager.AddProccessLogContent(string.Format(Properties.Resources.H_513, myPackage.AppConfig.ClientVersion, serverDll.AssemblyVersion), LogStates.Info);
 
             //读取统一规范脚本文件的版本
             string sqlPath = BConfigInfo.PackageTempDir + "\\Script";
@@ -301,7 +302,7 @@ namespace BRIRITOR.ClientUpdate.Bll
                 {
                     //打印已成功下载的日志
                     m_LogManager.AddProccessLogContent(string.Format(Properties.Resources.H_515, 
-                        item.ToolId, item.AssemblyVersion, serverDll.AssemblyVersion), LogStates.State_Info);
+                        item.ToolId, item.AssemblyVersion, serverDll.AssemblyVersion), LogStates.Info);
 
                     serverDlls.Add(serverDll);
                 }

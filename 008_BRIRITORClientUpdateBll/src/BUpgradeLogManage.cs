@@ -5,6 +5,7 @@ using BRIRITOR.Log;
 using System.Diagnostics;
 using BRIRITOR.Log.Model;
 using BRIRITOR.ClientUpdate.Model;
+using BRIRITOR.Log.ClientProvideLib;
 using BRIRITOR.ClientUpdate.Bll.Properties;
 using BRIRITOR.NetLibrary;
 
@@ -198,9 +199,9 @@ namespace BRIRITOR.ClientUpdate.Bll
 
       // When both bounds are MinValue, no date filter is applied.
       if (startTime == DateTime.MinValue && endTime == DateTime.MinValue)
-        myQuery.DateRange = DateRanges.AllDate;
+        myQuery.DateRange = DateRanges.All;
       else
-        myQuery.DateRange = DateRanges.User;
+        myQuery.DateRange = DateRanges.Custom;
 
       List<MLogInfo> myInfoList = m_LogManager.GetNormalLog(myQuery);
 

@@ -12,6 +12,7 @@ using BRIRITOR.ClientUpdate.Bll.Model;
 using BRIRITOR.ClientUpdate.Bll.Properties;
 using BRIRITOR.ClientUpdate.IBLL;
 using BRIRITOR.ClientUpdate.Model;
+using BRIRITOR.Log.ClientProvideLib;
 using BRIRITOR.Common.IO;
 using BRIRITOR.NetLibrary;
 
@@ -174,7 +175,7 @@ namespace BRIRITOR.ClientUpdate.Bll
                 MUpgradeInfo upgradeInfo = bUpgrade.ToolUpgradeResponse(toolId, appConfig);
                 upgradeInfo.AppConfig = appConfig;
                 upgradeInfo.IsLatestVersion = false;
-                this.m_LogManager.AddProccessLogContent(Resources.H_303, LogStates.Normal);
+                this.m_LogManager.AddProccessLogContent(Resources.H_303, LogStates.Info);
 
                 if (upgradeInfo.IsValidated)
                 {
@@ -226,7 +227,7 @@ namespace BRIRITOR.ClientUpdate.Bll
                 MUpgradeInfo upgradeInfo = bUpgrade.SoftwareUpgradeResponse(appConfig);
                 upgradeInfo.AppConfig = appConfig;
                 upgradeInfo.IsLatestVersion = false;
-                this.m_LogManager.AddProccessLogContent(Resources.H_303, LogStates.Normal);
+                this.m_LogManager.AddProccessLogContent(Resources.H_303, LogStates.Info);
 
                 if (upgradeInfo.IsValidated)
                 {
@@ -277,7 +278,7 @@ namespace BRIRITOR.ClientUpdate.Bll
         public ExecResultTypes BeginNormalUpgrade(List<MUpgradeEdition> myEditions, UpgradeHintEventHandle upgradeHintMethod)
         {
             BUpdateResultLog.InitLog();
-            this.m_LogManager.AddProccessLogContent(Resources.H_011, LogStates.Start);
+            this.m_LogManager.AddProccessLogContent(Resources.H_011, LogStates.Info);
 
 
             // 设置进度比
@@ -351,7 +352,7 @@ namespace BRIRITOR.ClientUpdate.Bll
             AssemblyUpgradeHintEventHandle upgradeHintMethod)
         {
             BUpdateResultLog.InitLog();
-            this.m_LogManager.AddProccessLogContent(Resources.H_011, LogStates.Start);
+            this.m_LogManager.AddProccessLogContent(Resources.H_011, LogStates.Info);
 
 
             // 设置进度比
@@ -456,7 +457,7 @@ namespace BRIRITOR.ClientUpdate.Bll
         public ExecResultTypes BeginSoftwareUpgrade(MUpgradeEdition myEdition)
         {
             BUpdateResultLog.InitLog();
-            this.m_LogManager.AddProccessLogContent(Resources.H_011, LogStates.Start);
+            this.m_LogManager.AddProccessLogContent(Resources.H_011, LogStates.Info);
 
 
             // BeginCodeUpgrade has already logged the exception and stored it on the edition.
@@ -633,7 +634,7 @@ namespace BRIRITOR.ClientUpdate.Bll
             bool hasVerify = myCollect.Exists(ca => !ca.IsLatestVersion);
             if (!hasVerify)
             {
-                this.m_LogManager.AddProccessLogContent(Resources.H_320, LogStates.Ignore);
+                this.m_LogManager.AddProccessLogContent(Resources.H_320, LogStates.Info);
                 return;
             }
 
@@ -643,9 +644,9 @@ namespace BRIRITOR.ClientUpdate.Bll
                 if (info.IsValidated)
                 {
                     if (info.IsNeedUpgradeCode || info.Official != null)
-                        this.m_LogManager.AddProccessLogContent(string.Format(Resources.H_307, info.AppConfig.AppTitle), LogStates.Ignore);
+                        this.m_LogManager.AddProccessLogContent(string.Format(Resources.H_307, info.AppConfig.AppTitle), LogStates.Info);
                     else if (info.IsNeedUpgradeCode || info.IsNeedUpgradeAssembly)
-                        this.m_LogManager.AddProccessLogContent(string.Format(Resources.H_309, info.AppConfig.AppTitle), LogStates.Ignore);
+                        this.m_LogManager.AddProccessLogContent(string.Format(Resources.H_309, info.AppConfig.AppTitle), LogStates.Info);
                     else this.m_LogManager.AddComplateLog(string.Format(Resources.H_308, info.AppConfig.AppTitle));
                 }
                 else this.m_LogManager.AddExceptionLogContent(Resources.H_021, info.ResultDesc);
@@ -659,9 +660,9 @@ namespace BRIRITOR.ClientUpdate.Bll
             if (myModel.IsValidated)
             {
                 if (myModel.IsNeedUpgradeCode || myModel.Official != null)
-                    this.m_LogManager.AddProccessLogContent(string.Format(Resources.H_307, myModel.AppConfig.AppTitle), LogStates.Ignore);
+                    this.m_LogManager.AddProccessLogContent(string.Format(Resources.H_307, myModel.AppConfig.AppTitle), LogStates.Info);
                 else if (myModel.IsNeedUpgradeCode || myModel.IsNeedUpgradeAssembly)
-                    this.m_LogManager.AddProccessLogContent(string.Format(Resources.H_309, myModel.AppConfig.AppTitle), LogStates.Ignore);
+                    this.m_LogManager.AddProccessLogContent(string.Format(Resources.H_309, myModel.AppConfig.AppTitle), LogStates.Info);
                 else this.m_LogManager.AddComplateLog(string.Format(Resources.H_308, myModel.AppConfig.AppTitle));
             }
             else this.m_LogManager.AddProccessLogContent(myModel.ResultDesc, LogStates.Failure);
@@ -703,7 +704,7 @@ namespace BRIRITOR.ClientUpdate.Bll
                             this.m_LogManager.AddProgressValue(i * 100 + 100, BlockTypes.Single);
                             break;
                         case ExecResultTypes.WaitExit:
-                            this.m_LogManager.AddProccessLogContent(Resources.H_314, LogStates.Normal);
+                            this.m_LogManager.AddProccessLogContent(Resources.H_314, LogStates.Info);
                             break;
                     }
                 }
@@ -995,7 +996,7 @@ namespace BRIRITOR.ClientUpdate.Bll
                             this.m_LogManager.AddComplateLog(string.Format(Resources.H_333, edition.AppConfig.AppTitle));
                             break;
                         case ExecResultTypes.WaitExit:
-                            this.m_LogManager.AddProccessLogContent(Resources.H_314, LogStates.Normal);
+                            this.m_LogManager.AddProccessLogContent(Resources.H_314, LogStates.Info);
                             break;
                     }
 
@@ -1166,7 +1167,7 @@ namespace BRIRITOR.ClientUpdate.Bll
                             break;
                         case EditionTypes.Previewed:
                             string previewHint = string.Format(Resources.H_517, edition.AppConfig.ClientVersion, mainClient.AssemblyVersion);
-                            this.m_LogManager.AddProccessLogContent(previewHint, LogStates.Normal);
+                            this.m_LogManager.AddProccessLogContent(previewHint, LogStates.Info);
 
                             // 改为下载预览版本
                             List<MAssembleInfo> tools = null;
@@ -1349,7 +1350,7 @@ namespace BRIRITOR.ClientUpdate.Bll
             // The log model is reopened with the LogId stored before the restart, so results are
             // added to the log of the run that started the self-upgrade.
             this.m_LogManager.InitLogModel(selfUpgrade.LogId);
-            this.m_LogManager.AddProccessLogContent(Resources.H_508, LogStates.Normal);
+            this.m_LogManager.AddProccessLogContent(Resources.H_508, LogStates.Info);
 
 
             // The temp directory and the self-upgrade file are deleted as soon as they are read. A
@@ -1478,7 +1479,7 @@ namespace BRIRITOR.ClientUpdate.Bll
         /// <param name="myModel">自升级配置</param>
         private void WriteSelfUpgradeResult(MSelfUpgrade myModel)
         {
-            this.m_LogManager.AddProccessLogContent(Resources.H_011, LogStates.Start);
+            this.m_LogManager.AddProccessLogContent(Resources.H_011, LogStates.Info);
             foreach (MSelfUpgradeInfo info in myModel.AppCollection)
             {
                 // Entries whose application type is no longer configured are skipped.

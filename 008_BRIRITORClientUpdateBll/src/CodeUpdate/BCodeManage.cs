@@ -3,14 +3,12 @@ using System.Threading;
 using BRIRITOR.ClientUpdate.Bll;
 using BRIRITOR.ClientUpdate.IBLL;
 using BRIRITOR.ClientUpdate.Model;
+using BRIRITOR.Log.ClientProvideLib;
 using BRIRITOR.Common;
 using BRIRITOR.Common.DBUtility;
 using BRIRITOR.Common.DBUtility.RJEntity;
-using BRIRITOR.Common.DBUtility.SqlCmdUtility;
-using BRIRITOR.Common.EnumTypes;
 using BRIRITOR.Common.IO;
 using BRIRITOR.Log;
-using BRIRITOR.Model;
 using BRIRITOR.NetLibrary;
 
 namespace BRIRITOR.ClientUpdate.Bll.CodeUpdate
@@ -59,7 +57,7 @@ namespace BRIRITOR.ClientUpdate.Bll.CodeUpdate
                 return ExecResultTypes.None;
             }
             this.m_LogManager.AddProccessLogContent(string.Format(Properties.Resources.H_480,
-                    this.m_AppConfig.CodeVersion, myModel.CodeInfo.CodeVersion), LogStates.Normal);
+                    this.m_AppConfig.CodeVersion, myModel.CodeInfo.CodeVersion), LogStates.Info);
             isOk = this.BeginUpdateCode(myModel.CodeInfo, true);
             if (isOk)
             {
@@ -137,9 +135,9 @@ namespace BRIRITOR.ClientUpdate.Bll.CodeUpdate
                 return false;
             }
             if (isCodeFile)
-                this.m_LogManager.AddProccessLogContent(Properties.Resources.H_344, LogStates.Normal);
+                this.m_LogManager.AddProccessLogContent(Properties.Resources.H_344, LogStates.Info);
             else
-                this.m_LogManager.AddProccessLogContent(string.Format(Properties.Resources.H_458, this.m_AppConfig.AppTitle), LogStates.Normal);
+                this.m_LogManager.AddProccessLogContent(string.Format(Properties.Resources.H_458, this.m_AppConfig.AppTitle), LogStates.Info);
             BUpdateResultLog.BeginCodeUpdate(myCodeList, this.m_AppConfig, isCodeFile);
             ExecCodeUpgrade(myCodeList, myCodeModel, isCodeFile); //开始执行数据更新
             BUpdateResultLog.EndCodeUpdate();
@@ -251,7 +249,7 @@ namespace BRIRITOR.ClientUpdate.Bll.CodeUpdate
                 if (isOk == false)
                 {
                     this.m_LogManager.AddProccessLogContent(
-                        string.Format(Properties.Resources.H_457, 3), LogStates.Normal);
+                        string.Format(Properties.Resources.H_457, 3), LogStates.Info);
                     Thread.Sleep(180000); // 3分钟后再试
                 }
                 else

@@ -5,11 +5,8 @@ using BRIRITOR.Common;
 using BRIRITOR.Common.Compress;
 using BRIRITOR.Common.DBUtility;
 using BRIRITOR.Common.DBUtility.RJEntity;
-using BRIRITOR.Common.EnumTypes;
 using BRIRITOR.Common.IO;
-using BRIRITOR.Common.Serialize;
 using BRIRITOR.Log;
-using BRIRITOR.Model;
 using BRIRITOR.NetLibrary;
 using System;
 using System.IO;
@@ -42,7 +39,7 @@ namespace BRIRITOR.ClientUpdate.Bll.CodeUpdate
 
         public BPackageAbstract()
         {
-            this.m_Compressor = BRIRITOR.Common.Compress.CompressorFactory.GetCompressor(BRIRITOR.Common.Compress.CompressorType.SharpZipLibDeflaterTypeCompressor);
+            this.m_Compressor = BRIRITOR.Common.Compress.CompressorFactory.GetCompressor(BRIRITOR.Common.Compress.CompressorType.SharpZip);
         }
 
         /// <summary>

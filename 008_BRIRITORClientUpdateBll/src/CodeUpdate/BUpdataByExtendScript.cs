@@ -126,7 +126,7 @@ namespace BRIRITOR.ClientUpdate.Bll.CodeUpdate
                 throw new ClientUpdateException(ExceptionTypes.Exception, Resources.H_461);
 
             // 脚本排序（新版本后面）.
-            ObjectComparer<MCodeFile> comparer = new ObjectComparer<MCodeFile>(typeof(MCodeFile), "FileIndex", Direction.Ascending);
+            ObjectComparer<MCodeFile> comparer = new ObjectComparer<MCodeFile>(typeof(MCodeFile), "FileIndex", Direction.ASC);
             // Ascending order is required because ExecuteMoreScript treats the last item as the
             // newest file.
             myTable.Items.Sort(comparer);

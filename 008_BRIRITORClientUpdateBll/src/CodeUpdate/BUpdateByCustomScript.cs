@@ -82,7 +82,7 @@ namespace BRIRITOR.ClientUpdate.Bll.CodeUpdate
             this.InitTableConfig(myTable);
 
             //脚本排序(新版本后面)
-            ObjectComparer<MCodeFile> comparer = new ObjectComparer<MCodeFile>(typeof(MCodeFile), "FileIndex", Direction.Ascending);
+            ObjectComparer<MCodeFile> comparer = new ObjectComparer<MCodeFile>(typeof(MCodeFile), "FileIndex", Direction.ASC);
             myTable.Items.Sort(comparer);
 
             //前置SQL脚本.

@@ -19,7 +19,7 @@ namespace BRIRITOR.ClientUpdate.Bll.CodeUpdate
                 throw new ClientUpdateException(ExceptionTypes.Exception, Resources.H_461);
 
             // 脚本排序(新版本后面)
-            ObjectComparer<MCodeFile> comparer = new ObjectComparer<MCodeFile>(typeof(MCodeFile), "FileIndex", Direction.Ascending);
+            ObjectComparer<MCodeFile> comparer = new ObjectComparer<MCodeFile>(typeof(MCodeFile), "FileIndex", Direction.ASC);
             // Older files run first. Each file is passed whole as one script, with no "---go" or
             // "---next" splitting in this class.
             myTable.Items.Sort(comparer);

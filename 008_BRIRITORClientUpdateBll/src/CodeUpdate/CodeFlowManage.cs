@@ -4,6 +4,7 @@ using BRIRITOR.ClientUpdate.Bll.FileDownload;
 using BRIRITOR.ClientUpdate.Bll.Properties;
 using BRIRITOR.ClientUpdate.Bll.ScriptUpdate;
 using BRIRITOR.ClientUpdate.Model;
+using BRIRITOR.Log.ClientProvideLib;
 using BRIRITOR.NetLibrary;
 
 namespace BRIRITOR.ClientUpdate.Bll.CodeUpdate
@@ -64,7 +65,7 @@ namespace BRIRITOR.ClientUpdate.Bll.CodeUpdate
 
             //1.升级开始.
             m_LogManager.AddProccessLogContent(String.Format(Resources.H_451
-                                               , m_AppConfig.AppTitle, m_AppConfig.CodeVersion, myCodeInfo.CodeVersion), LogStates.Normal);
+                                               , m_AppConfig.AppTitle, m_AppConfig.CodeVersion, myCodeInfo.CodeVersion), LogStates.Info);
 
             //3.检查是否允许更新.
             Boolean isResult = m_CodeManager.IsEnableUpdate(myCodeInfo, false);
@@ -94,7 +95,7 @@ namespace BRIRITOR.ClientUpdate.Bll.CodeUpdate
                 return ExecResultTypes.Failure;  //更新失败.
 
             //升级结束.
-            m_LogManager.AddProccessLogContent(String.Format(Resources.H_459, m_AppConfig.AppTitle), LogStates.Normal);
+            m_LogManager.AddProccessLogContent(String.Format(Resources.H_459, m_AppConfig.AppTitle), LogStates.Info);
 
             return ExecResultTypes.Success;  //Sucess.
         }
@@ -159,7 +160,7 @@ namespace BRIRITOR.ClientUpdate.Bll.CodeUpdate
         //开始更新.
         private Boolean SubBeginUpdateCode(MCodeTableCollection myCodeList)
         {
-            m_LogManager.AddProccessLogContent(String.Format(Resources.H_456, m_AppConfig.AppTitle), LogStates.Normal);
+            m_LogManager.AddProccessLogContent(String.Format(Resources.H_456, m_AppConfig.AppTitle), LogStates.Info);
 
             //下载代码文件.
             CodeDownload codeDown = new CodeDownload(m_LogManager, m_AppConfig);

@@ -4,9 +4,7 @@ using System.IO;
 using BRIRITOR.ClientUpdate.Model;
 using BRIRITOR.Log;
 using BRIRITOR.Common.IO;
-using BRIRITOR.Common.Hash;
 using BRIRITOR.Common.Compress;
-using BRIRITOR.Common.Net;
 using BRIRITOR.NetLibrary;
 using FileInfo = System.IO.FileInfo;
 

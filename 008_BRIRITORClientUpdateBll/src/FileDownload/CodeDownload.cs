@@ -4,8 +4,6 @@ using System.IO;
 using BRIRITOR.ClientUpdate.Model;
 using BRIRITOR.Log;
 using BRIRITOR.Common.IO;
-using BRIRITOR.Common.Hash;
-using BRIRITOR.Common.Net;
 using BRIRITOR.NetLibrary;
 
 namespace BRIRITOR.ClientUpdate.Bll.FileDownload
@@ -59,7 +57,7 @@ namespace BRIRITOR.ClientUpdate.Bll.FileDownload
             foreach (MCodeTable item in sender.Items)
             {
                 ObjectComparer<MCodeFile> comparer = new ObjectComparer<MCodeFile>(
-                    typeof(MCodeFile), "FileIndex", BRIRITOR.Common.IO.Direction.Ascending
+                    typeof(MCodeFile), "FileIndex", BRIRITOR.Common.IO.Direction.ASC
                     );
                 item.Items.Sort(comparer);
 

@@ -28,7 +28,7 @@ namespace BRIRITOR.ClientUpdate.Bll.FileDownload
         {
             m_CycleIndex = 3;
             m_TempDir = tempDir;
-            m_Downloader = DownloaderFactory.CreateDownloader(BRIRITOR.NetLibrary.Download.Model.DownloaderType.Custom);
+            m_Downloader = DownloaderFactory.CreateDownloader(BRIRITOR.NetLibrary.Download.Model.DownloaderType.HttpWeb);
             m_Downloader.Proxy = appConfig.Proxy;
             m_Compressor = CompressorFactory.GetCompressor(CompressorType.SharpZip);
         }

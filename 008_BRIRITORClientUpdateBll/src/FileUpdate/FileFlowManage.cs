@@ -211,7 +211,7 @@ namespace BRIRITOR.ClientUpdate.Bll.FileUpdate
                     m_ScriptManager.ImportScript(m_LocalScriptVersion, m_LatestScriptVersion);
                 }
             }
-            m_LogManager.AddProccessLogContent(Resources.H_343, LogStates.Normal);
+            m_LogManager.AddProccessLogContent(Resources.H_343, LogStates.Info);
 
             // 下载最新的程序集文件
             if(m_ClientAssembly != null)
@@ -245,7 +245,7 @@ namespace BRIRITOR.ClientUpdate.Bll.FileUpdate
             else
                 m_LogManager.AddProgressValue(5, BlockTypes.Single);
 
-            m_LogManager.AddProccessLogContent(Resources.H_345, LogStates.Normal);
+            m_LogManager.AddProccessLogContent(Resources.H_345, LogStates.Info);
         }
 
         /// <summary> 
@@ -290,7 +290,7 @@ namespace BRIRITOR.ClientUpdate.Bll.FileUpdate
 
              // 移动升级主客户端
              m_LogManager.AddProgressValue(10, BlockTypes.Single);
-             m_LogManager.AddProccessLogContent(string.Format(Resources.H_505, m_AppConfig.AppTitle), LogStates.Normal);
+             m_LogManager.AddProccessLogContent(string.Format(Resources.H_505, m_AppConfig.AppTitle), LogStates.Info);
             
             if(m_UpdateClientFiles != null)
             {
@@ -406,7 +406,7 @@ namespace BRIRITOR.ClientUpdate.Bll.FileUpdate
         /// </summary>
         private void DownloadAssemblyFiles(List<MAssembleInfo> toolCollection )
         {
-            m_LogManager.AddProccessLogContent(string.Format(Resources.H_503, m_AppConfig.AppTitle), LogStates.Normal);
+            m_LogManager.AddProccessLogContent(string.Format(Resources.H_503, m_AppConfig.AppTitle), LogStates.Info);
             if (m_ClientAssembly != null) 
             { 
                 // 下载主客户端的程序集文件
@@ -445,8 +445,8 @@ namespace BRIRITOR.ClientUpdate.Bll.FileUpdate
                 m_LogManager.AddProgressValue(5, BlockTypes.Single);
             }
 
-            m_LogManager.AddProccessLogContent(string.Format(Resources.H_506, m_AppConfig.AppTitle), LogStates.Normal);
-            m_LogManager.AddProccessLogContent(Resources.H_011, LogStates.Normal);
+            m_LogManager.AddProccessLogContent(string.Format(Resources.H_506, m_AppConfig.AppTitle), LogStates.Info);
+            m_LogManager.AddProccessLogContent(Resources.H_011, LogStates.Info);
         }
 
 

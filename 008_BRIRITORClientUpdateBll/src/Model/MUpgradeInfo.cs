@@ -189,7 +189,7 @@ namespace BRIRITOR.ClientUpdate.Bll.Model
                 //需要代码更新,即发布系统表结构、数据变更时,给予提示
                 for (int i = 0; i < CodeInfo.Items.Count; i++)
                 {
-                    builder.AppendFormat("{0}．{1} {2.7s}；\r\n", (i + 1), CodeInfo.Items[i].ModifyDate,
+                    builder.AppendFormat("{0}．{1} {2}；\r\n", (i + 1), CodeInfo.Items[i].ModifyDate,
                                          CodeInfo.Items[i].TableCaption);
                 }
                 hint.UpdateHint = builder.ToString();

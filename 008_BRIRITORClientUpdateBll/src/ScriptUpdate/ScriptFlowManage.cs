@@ -4,6 +4,7 @@ using BRIRITOR.ClientUpdate.Bll.Model;
 using BRIRITOR.Common.DBUtility.RJEntity;
 using BRIRITOR.Common.DBUtility;
 using BRIRITOR.ClientUpdate.Model;
+using BRIRITOR.Log.ClientProvideLib;
 using BRIRITOR.ClientUpdate.Bll.Properties;
 using BRIRITOR.ClientUpdate.Bll.FileDownload;
 using BRIRITOR.NetLibrary;
@@ -142,11 +143,11 @@ namespace BRIRITOR.ClientUpdate.Bll.ScriptUpdate
                     delegate(int startVersion, int endVersion)
                     {
                         string msg = string.Format(Resources.H_403, m_AppConfig.AppTitle, startVersion, endVersion);
-                        m_LogManager.AddProccessLogContent(msg, LogStates.Downloading);
+                        m_LogManager.AddProccessLogContent(msg, LogStates.Info);
                         m_Downloader.SetDownloadBaseUrl(baseUrl);
                         m_Downloader.Download(startVersion, endVersion);
                         m_LogManager.AddProgressValue(5, BlockTypes.Main);
-                        m_LogManager.AddProccessLogContent(string.Format(Resources.H_404, m_AppConfig.AppTitle), LogStates.State_Info);
+                        m_LogManager.AddProccessLogContent(string.Format(Resources.H_404, m_AppConfig.AppTitle), LogStates.Info);
                     });
             }
             catch (Exception ex)
@@ -245,10 +246,10 @@ namespace BRIRITOR.ClientUpdate.Bll.ScriptUpdate
                 if (isEnable)
                     break;
                 if (currentCount == count)
-                    m_LogManager.AddProccessLogContent(Resources.H_406, LogStates.Error);
+                    m_LogManager.AddProccessLogContent(Resources.H_406, LogStates.Failure);
                 else
                 {
-                    m_LogManager.AddProccessLogContent(String.Format(Resources.H_405, 3), LogStates.State_Info);
+                    m_LogManager.AddProccessLogContent(String.Format(Resources.H_405, 3), LogStates.Info);
                     Thread.Sleep(180000);
                 }
                 // Params are reread after each failed try so a lock released or a version raised
@@ -270,7 +271,7 @@ namespace BRIRITOR.ClientUpdate.Bll.ScriptUpdate
             if (!isNeedUpdate)
             {
                 if (downloadMethod == null)
-                    m_LogManager.AddProccessLogContent(string.Format(Resources.H_402, m_AppConfig.AppTitle), LogStates.State_Info);
+                    m_LogManager.AddProccessLogContent(string.Format(Resources.H_402, m_AppConfig.AppTitle), LogStates.Info);
                 // With a download, 5 units here plus 5 from the scripts equal the 10 added when no
                 // upgrade is needed.
                 m_LogManager.AddProgressValue(10, BlockTypes.Main);
@@ -290,7 +291,7 @@ namespace BRIRITOR.ClientUpdate.Bll.ScriptUpdate
                 return false;
             ExecScriptUpdate(myLocalVersion, myLatestVersion, myScriptParams);
             BConfigInfo.DeleteDirectory(m_AppConfig.ScriptTempDir);
-            m_LogManager.AddProccessLogContent(string.Format(Resources.H_408, m_AppConfig.AppTitle), LogStates.State_Info);
+            m_LogManager.AddProccessLogContent(string.Format(Resources.H_408, m_AppConfig.AppTitle), LogStates.Info);
             return true;
         }
 

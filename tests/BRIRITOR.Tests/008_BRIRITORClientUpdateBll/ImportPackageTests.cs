@@ -1,8 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Threading;
-using BRIRITOR.ClientUpdate.Bll;
-using BRIRITOR.ClientUpdate.Bll.Model;
 using BRIRITOR.ClientUpdate.Model;
 using BRIRITOR.Common.DBUtility;
 using Xunit;
@@ -22,18 +19,6 @@ namespace BRIRITOR.Tests.P008
             m_Fixture = fixture;
         }
 
-        ExecResultTypes Import(BUpgradeManage manager, string packagePath)
-        {
-            var package = new MImportPackage
-            {
-                AppConfig = m_Fixture.AppConfig,
-                PackageName = "Code",
-                PackagePath = packagePath,
-                IsCodePackage = true
-            };
-            return manager.BeginImprotPackage(new List<MImportPackage> { package }, null, null);
-        }
-
         string StoredCodeVersion()
         {
             return m_Fixture.Column("SELECT PARAMS_VALUE FROM CMPT_UPGRADE_PARAMS WHERE PARAMS_ID = 'CodeVersion'")[0];
@@ -42,7 +27,7 @@ namespace BRIRITOR.Tests.P008
         [Fact]
         public void ImportAppliesScriptPackageAndCodeTableAndRecordsVersion()
         {
-            int version = m_Fixture.AppConfig.GetCodeVersion() + 1;
+            int version = m_Fixture.Driver.CodeVersion() + 1;
             string path = new CodePackage()
                 .Script("SCRIPT_A", "StandardScript", "script_a.sql",
                     "CREATE TABLE T_AREA_A (AREA_CODE VARCHAR(10), AREA_NAME VARCHAR(50));")
@@ -51,19 +36,19 @@ namespace BRIRITOR.Tests.P008
                     "<Record IsForceUpdate=\"0\" IsNew=\"1\"><Code>02</Code><Name>South</Name></Record></Update>")
                 .Save(m_Fixture.TempRoot, "CodeA", version);
 
-            ExecResultTypes result = Import(new BUpgradeManage(), path);
+            ExecResultTypes result = m_Fixture.Driver.Import(path);
 
             Assert.Equal(ExecResultTypes.Success, result);
             Assert.Equal(new[] { "01 North", "02 South" },
                 m_Fixture.Column("SELECT AREA_CODE || ' ' || AREA_NAME FROM T_AREA_A ORDER BY AREA_CODE"));
             Assert.Equal(version.ToString(), StoredCodeVersion());
-            Assert.Equal(version, m_Fixture.AppConfig.GetCodeVersion());
+            Assert.Equal(version, m_Fixture.Driver.CodeVersion());
         }
 
         [Fact]
         public void ScriptWithOrmBlocksRunsOnlyTheSqliteBlock()
         {
-            int version = m_Fixture.AppConfig.GetCodeVersion() + 1;
+            int version = m_Fixture.Driver.CodeVersion() + 1;
             string script =
                 "INSERT INTO T_ORM_B VALUES ('body');\n" +
                 "---next\n" +
@@ -79,7 +64,7 @@ namespace BRIRITOR.Tests.P008
                 .Script("SCRIPT_B", "ExtendScript", "script_b.sql", script)
                 .Save(m_Fixture.TempRoot, "CodeB", version);
 
-            ExecResultTypes result = Import(new BUpgradeManage(), path);
+            ExecResultTypes result = m_Fixture.Driver.Import(path);
 
             Assert.Equal(ExecResultTypes.Success, result);
             Assert.Equal(new[] { "body", "sqlite" }, m_Fixture.Column("SELECT DB FROM T_ORM_B ORDER BY DB"));
@@ -88,12 +73,12 @@ namespace BRIRITOR.Tests.P008
         [Fact]
         public void PackageNotNewerThanTheDatabaseIsNotImported()
         {
-            int version = m_Fixture.AppConfig.GetCodeVersion();
+            int version = m_Fixture.Driver.CodeVersion();
             string path = new CodePackage()
                 .Script("SCRIPT_D", "StandardScript", "script_d.sql", "CREATE TABLE T_OLD_D (X VARCHAR(10));")
                 .Save(m_Fixture.TempRoot, "CodeD", version);
 
-            ExecResultTypes result = Import(new BUpgradeManage(), path);
+            ExecResultTypes result = m_Fixture.Driver.Import(path);
 
             Assert.Equal(ExecResultTypes.None, result);
             Assert.False(m_Fixture.TableExists("T_OLD_D"));
@@ -103,38 +88,28 @@ namespace BRIRITOR.Tests.P008
         [Fact]
         public void LockHeldByAnotherUpgradeRefusesTheImport()
         {
-            MAppConfig app = m_Fixture.AppConfig;
-            int version = app.GetCodeVersion();
+            UpgradeDriver driver = m_Fixture.Driver;
+            int version = driver.CodeVersion();
             string path = new CodePackage()
                 .Script("SCRIPT_C", "StandardScript", "script_c.sql", "CREATE TABLE T_LOCK_C (X VARCHAR(10));")
                 .Save(m_Fixture.TempRoot, "CodeC", version + 1);
 
             // Another workstation took the lock a moment ago.
-            MUpgradeParams lockRow = app.GetCodeParams();
-            lockRow.LockTime = DateTime.Now;
-            app.UpdateUpgradeParams(lockRow);
-
-            var manager = new BUpgradeManage();
-            var waiting = new ManualResetEventSlim();
-            manager.OnCreateLogText += msg => { if (msg == BRIRITOR.ClientUpdate.Bll.Properties.Resources.H_457) waiting.Set(); };
-            ExecResultTypes result = ExecResultTypes.None;
-            var worker = new Thread(() => result = Import(manager, path)) { IsBackground = true };
-            worker.Start();
+            driver.SetCodeLock(DateTime.Now);
+            driver.BeginImport(path);
+            ExecResultTypes result;
             try
             {
                 // The import waits for the lock instead of applying the package.
-                Assert.True(waiting.Wait(TimeSpan.FromSeconds(60)));
+                Assert.True(driver.WaitForLock(TimeSpan.FromSeconds(60)));
                 Assert.False(m_Fixture.TableExists("T_LOCK_C"));
                 Assert.Equal(version.ToString(), StoredCodeVersion());
             }
             finally
             {
                 // Cuts the wait short; the import then ends as a failure.
-                worker.Interrupt();
-                worker.Join(TimeSpan.FromSeconds(60));
-                MUpgradeParams row = app.GetCodeParams();
-                row.LockTime = DateTime.MinValue;
-                app.UpdateUpgradeParams(row);
+                result = driver.EndImport();
+                driver.SetCodeLock(DateTime.MinValue);
             }
             Assert.Equal(ExecResultTypes.Failure, result);
             Assert.False(m_Fixture.TableExists("T_LOCK_C"));

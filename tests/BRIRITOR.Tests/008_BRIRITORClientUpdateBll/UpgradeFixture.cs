@@ -1,69 +1,39 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Text;
-using System.Threading;
-using BRIRITOR.ClientUpdate.Bll;
-using BRIRITOR.ClientUpdate.Bll.Model;
-using BRIRITOR.ClientUpdate.Model;
 using Mono.Data.Sqlite;
 
 namespace BRIRITOR.Tests.P008
 {
     /// <summary>
-    /// Starts the updater once for the process, as its front end does: configuration.xml in the run
-    /// directory names this test assembly as the client's realizeComponent, and
-    /// BConfigInfo.InitBizData reads it. The business database is a SQLite file in a temp folder.
+    /// The updater started once for the test class, in its own AppDomain, over a SQLite business
+    /// database in a temp folder.
     /// </summary>
     public class UpgradeFixture : IDisposable
     {
+        readonly AppDomain m_Domain;
+        readonly string m_RunDirectory;
+        readonly bool m_CreatedCommon;
+        readonly bool m_CreatedConfig;
+
         public string TempRoot { get; private set; }
         public string BizDbPath { get; private set; }
-        public string RunDirectory { get; private set; }
-        bool m_CreatedCommon;
+        public UpgradeDriver Driver { get; private set; }
 
         public UpgradeFixture()
         {
             TempRoot = Path.Combine(Path.GetTempPath(), "briritor008-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(TempRoot);
-            // The updater keeps its work folders under ApplicationData, which follows XDG_CONFIG_HOME.
-            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(TempRoot, "config"));
-
             BizDbPath = Path.Combine(TempRoot, "Business.db");
             Execute("CREATE TABLE CMPT_UPGRADE_PARAMS (PARAMS_ID VARCHAR(100) PRIMARY KEY, PARAMS_VALUE VARCHAR(200), MODIFY_TIME DATETIME, LOCK_TIME DATETIME)");
-            Environment.SetEnvironmentVariable(TestBizConfig.BIZ_DB_VARIABLE, "Data Source=" + BizDbPath);
 
-            RunDirectory = AppDomain.CurrentDomain.BaseDirectory;
-            string commonDir = Path.Combine(RunDirectory, "Common");
-            m_CreatedCommon = !Directory.Exists(commonDir);
-            Directory.CreateDirectory(commonDir);
-
-            // The client sits in the run directory here; its path is written the way the updater
-            // splits paths, with a backslash before the last folder.
-            string runDir = RunDirectory.TrimEnd('/');
-            string clientPath = runDir.Substring(0, runDir.LastIndexOf('/')) + "\\" + Path.GetFileName(runDir) + "/";
-            string configFile = Path.Combine(RunDirectory, "configuration.xml");
-            File.WriteAllText(configFile,
-                "<configuration><appSettings>" +
-                "<clientPath>" + clientPath + "</clientPath>" +
-                "<clientTitle>TestClient</clientTitle>" +
-                "<clientMainName>System.Resources.Extensions.dll</clientMainName>" +
-                "<realizeComponent>BRIRITOR.Tests.dll</realizeComponent>" +
-                "<realizeNameSpace>" + typeof(TestBizConfig).FullName + "</realizeNameSpace>" +
-                "</appSettings></configuration>");
-            try
-            {
-                BConfigInfo.InitBizData("");
-            }
-            finally
-            {
-                File.Delete(configFile);
-            }
-        }
-
-        public MAppConfig AppConfig
-        {
-            get { return BConfigInfo.MainAppConfig; }
+            m_RunDirectory = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/') + "/";
+            m_CreatedCommon = !Directory.Exists(m_RunDirectory + "Common");
+            m_CreatedConfig = !Directory.Exists(m_RunDirectory + "Config");
+            var setup = new AppDomainSetup { ApplicationBase = m_RunDirectory };
+            m_Domain = AppDomain.CreateDomain("Upgrade", null, setup);
+            Driver = (UpgradeDriver)m_Domain.CreateInstanceAndUnwrap(typeof(UpgradeDriver).Assembly.FullName, typeof(UpgradeDriver).FullName);
+            Driver.Start("Data Source=" + BizDbPath, Path.Combine(TempRoot, "config"));
         }
 
         public void Execute(string sql)
@@ -102,10 +72,14 @@ namespace BRIRITOR.Tests.P008
 
         public void Dispose()
         {
+            try { AppDomain.Unload(m_Domain); } catch { }
             try { Directory.Delete(TempRoot, true); } catch { }
-            try { File.Delete(Path.Combine(RunDirectory, BRIRITOR.ClientUpdate.Bll.Properties.Resources.N_12004)); } catch { }
+            try { File.Delete(m_RunDirectory + BRIRITOR.ClientUpdate.Bll.Properties.Resources.N_12004); } catch { }
+            // The user settings go to Common, the log's debug settings to Config.
             if (m_CreatedCommon)
-                try { Directory.Delete(Path.Combine(RunDirectory, "Common"), true); } catch { }
+                try { Directory.Delete(m_RunDirectory + "Common", true); } catch { }
+            if (m_CreatedConfig)
+                try { Directory.Delete(m_RunDirectory + "Config", true); } catch { }
         }
     }
 }
