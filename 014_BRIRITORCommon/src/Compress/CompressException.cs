@@ -21,6 +21,11 @@ namespace BRIRITOR.Common.Compress
 			this.ExceptionType = type;
 		}
 
+		public CompressException(ExceptionType type, string message) : base(message, type)
+		{
+
+		}
+
 		/// <summary>
 		/// 构造函数
 		/// </summary>
