@@ -274,7 +274,7 @@ namespace BRIRITOR.ClientUpdate.Bll
             myConfig.IsMainApp = true;
             myConfig.BizClientRoot = s_ConfigManage.GetParentDirectory(RunDirectory);
             MClientXmlConfig myClientXmlConfig = s_ConfigManage.GetClientConfigData(RunDirectory, myConfig.BizClientRoot);
-            if (myClientXmlConfig == null) throw new ClientUpdateException(Resources.H_007, NetLibrary.ExceptionTypes.DLConfig);
+            if (myClientXmlConfig == null) throw new ClientUpdateException(Resources.H_007, NetLibrary.ExceptionTypes.BizDeal);
             myConfig.AppType = myClientXmlConfig.ClientMainName;
             myConfig.ClientXmlConfig = myClientXmlConfig;
 
@@ -301,9 +301,9 @@ namespace BRIRITOR.ClientUpdate.Bll
         private static void InitBizConfigInfo(IBizConfig myBizManager, MAppConfig myConfig, string relativeDir)
         {
             MSoftware mySoftware = myBizManager.GetSoftwareInfo();
-            if (mySoftware == null) throw new ClientUpdateException(Resources.H_014, NetLibrary.ExceptionTypes.WebError);
+            if (mySoftware == null) throw new ClientUpdateException(Resources.H_014, NetLibrary.ExceptionTypes.Comm);
             myConfig.UpgradeUrl = myBizManager.UpgradeUrl;
-            if (string.IsNullOrEmpty(myConfig.UpgradeUrl)) throw new ClientUpdateException(Resources.H_028, NetLibrary.ExceptionTypes.WebError);
+            if (string.IsNullOrEmpty(myConfig.UpgradeUrl)) throw new ClientUpdateException(Resources.H_028, NetLibrary.ExceptionTypes.Comm);
             myConfig.BizSoftware = s_ConfigManage.CopySoftware(mySoftware);
             MRunConfig myRunConfig = myBizManager.GetRunConfig();
             myConfig.BizRunConfig = s_ConfigManage.CopyRunConfig(myRunConfig);

@@ -49,7 +49,7 @@ namespace BRIRITOR.ClientUpdate.Bll
                     // Text must appear on both sides of the marker. For example, "-- #ORM# 2"
                     // passes, but "#ORM# 2" gives one part and throws.
                     string[] moduelSplit = readLine.Split(new string[] { "#ORM#" }, StringSplitOptions.RemoveEmptyEntries);
-                    if (moduelSplit == null || moduelSplit.Length != 2) throw new ClientUpdateException(Properties.Resources.H_483, BRIRITOR.NetLibrary.ExceptionTypes.Common);
+                    if (moduelSplit == null || moduelSplit.Length != 2) throw new ClientUpdateException(Properties.Resources.H_483, BRIRITOR.NetLibrary.ExceptionTypes.BizDeal);
 
                     //判断当前行是否在模块中
                     string moduelExpression = moduelSplit[1].Trim();

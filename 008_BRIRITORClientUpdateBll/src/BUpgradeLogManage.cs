@@ -125,7 +125,7 @@ namespace BRIRITOR.ClientUpdate.Bll
     {
       // A null or empty id is rejected before it replaces LogId.
       if (String.IsNullOrEmpty(logId))
-        throw new ClientUpdateException(ExceptionTypes.Incorrect, Resources.E_10011);
+        throw new ClientUpdateException(ExceptionTypes.Argument, Resources.E_10011);
 
       LogId = logId;
     }

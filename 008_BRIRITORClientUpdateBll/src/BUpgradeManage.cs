@@ -796,7 +796,7 @@ namespace BRIRITOR.ClientUpdate.Bll
                 MUpgradeInfo info = myEdition.UpgradeInfo;
                 // This throw is caught below, so a missing upgrade info is logged and returned as
                 // Failure.
-                if (info == null) throw new ClientUpdateException(ExceptionTypes.Code, "无升级信息时，不允许进行代码升级。");
+                if (info == null) throw new ClientUpdateException(ExceptionTypes.BizDeal, "无升级信息时，不允许进行代码升级。");
 
 
                 // 1: 当不需要代码升级的时候，直接返回
@@ -1341,12 +1341,12 @@ namespace BRIRITOR.ClientUpdate.Bll
         private MSelfUpgrade GetSelfUpgradeModel()
         {
             if (!File.Exists(BConfigInfo.UpgradeSelfFilePath))
-                throw new ClientUpdateException(Resources.H_507, ExceptionTypes.File);
+                throw new ClientUpdateException(Resources.H_507, ExceptionTypes.BizDeal);
             byte[] content = File.ReadAllBytes(BConfigInfo.UpgradeSelfFilePath);
 
 
             MSelfUpgrade selfUpgrade = Serializer.DeserializeObjectFromXml<MSelfUpgrade>(content);
-            if (selfUpgrade == null) throw new ClientUpdateException(ExceptionTypes.File, "不能识别的自升级配置");
+            if (selfUpgrade == null) throw new ClientUpdateException(ExceptionTypes.BizDeal, "不能识别的自升级配置");
             // The log model is reopened with the LogId stored before the restart, so results are
             // added to the log of the run that started the self-upgrade.
             this.m_LogManager.InitLogModel(selfUpgrade.LogId);

@@ -59,7 +59,7 @@ namespace BRIRITOR.ClientUpdate.Bll
         public void UpdateUserSetting(MUserSetting model)
         {
             if (model == null)
-                throw new ClientUpdateException(NetLibrary.ExceptionTypes.ServerException, "用户配置设置实体类不能为空");
+                throw new ClientUpdateException(NetLibrary.ExceptionTypes.ArgumentNull, "用户配置设置实体类不能为空");
 
             #region 生成XML数据
             var newByte = new byte[] { };

@@ -33,7 +33,7 @@ namespace BRIRITOR.ClientUpdate.Bll.BizComm
         public byte[] CreateToolUpgradeRequest(string toolId, MAppConfig myConfig)
         {
             if (string.IsNullOrEmpty(toolId))
-                throw new ClientUpdateException(ExceptionTypes.WARN, "toolId");
+                throw new ClientUpdateException(ExceptionTypes.Argument, "toolId");
 
             List<MToolDefine> allTools = new List<MToolDefine>();
             MToolDefine tool = new MToolDefine();
@@ -71,7 +71,7 @@ namespace BRIRITOR.ClientUpdate.Bll.BizComm
             // sensitive.
             XmlNode nRoot = doc.SelectSingleNode("UpgradeInfo");
             if (nRoot == null)
-                throw new ClientUpdateException(string.Format(Resources.H_009, "UpgradeInfo"), ExceptionTypes.ERROR);
+                throw new ClientUpdateException(string.Format(Resources.H_009, "UpgradeInfo"), ExceptionTypes.BizDeal);
             MUpgradeInfo myInfo = ReadUpgradeInfo(nRoot);
             // EndInit is called only after every field, channel and list has been filled.
             myInfo.EndInit();

@@ -92,7 +92,7 @@ namespace BRIRITOR.ClientUpdate.Bll.BizComm
             // sent.
             if (String.IsNullOrEmpty(toolId))
             {
-                throw new ClientUpdateException(ExceptionTypes.PARAMS_ERROR, "您指定的工具ID为空，不能执行工具升级。");
+                throw new ClientUpdateException(ExceptionTypes.Argument, "您指定的工具ID为空，不能执行工具升级。");
             }
             string strResponse = null;
             if (BConfigInfo.UnifiedSetting.EnterpriseEditon
@@ -320,7 +320,7 @@ namespace BRIRITOR.ClientUpdate.Bll.BizComm
             if (BConfigInfo.ClientHelper == null)
             {
                 throw new ClientUpdateException(
-                    Properties.Resources.H_023, BRIRITOR.NetLibrary.ExceptionTypes.UNIFIED_DATA_ERROR);
+                    Properties.Resources.H_023, BRIRITOR.NetLibrary.ExceptionTypes.Comm);
             }
 
             MUnifiedParams myParam = new MUnifiedParams();
@@ -358,7 +358,7 @@ namespace BRIRITOR.ClientUpdate.Bll.BizComm
             if (BConfigInfo.ClientHelper == null)
             {
                 throw new ClientUpdateException(
-                    Properties.Resources.H_023, BRIRITOR.NetLibrary.ExceptionTypes.UNIFIED_DATA_ERROR);
+                    Properties.Resources.H_023, BRIRITOR.NetLibrary.ExceptionTypes.Comm);
             }
 
             MUnifiedParams myParam = new MUnifiedParams();
@@ -384,7 +384,7 @@ namespace BRIRITOR.ClientUpdate.Bll.BizComm
             if (BConfigInfo.ClientHelper == null)
             {
                 throw new ClientUpdateException(
-                    Properties.Resources.H_023, BRIRITOR.NetLibrary.ExceptionTypes.UNIFIED_DATA_ERROR);
+                    Properties.Resources.H_023, BRIRITOR.NetLibrary.ExceptionTypes.Comm);
             }
 
             MUnifiedParams myParam = new MUnifiedParams();

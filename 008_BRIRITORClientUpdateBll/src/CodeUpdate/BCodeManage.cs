@@ -213,7 +213,7 @@ namespace BRIRITOR.ClientUpdate.Bll.CodeUpdate
             catch (System.Exception ex)
             {
                 string error = string.Format(Properties.Resources.H_516, this.m_AppConfig.BizDBHelper.DbHelper.Connection.Database, ex.Message);
-                throw new ClientUpdateException(error, ex, ExceptionTypes.NormalException);
+                throw new ClientUpdateException(error, ex, ExceptionTypes.BizDeal);
             }
             finally
             {

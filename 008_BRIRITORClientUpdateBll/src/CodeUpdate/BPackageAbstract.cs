@@ -88,7 +88,7 @@ namespace BRIRITOR.ClientUpdate.Bll.CodeUpdate
             catch (Exception ex)
             {
                 string error = string.Format(Properties.Resources.H_460, tableName, fileName);
-                throw new ClientUpdateException(error, ex,ExceptionTypes.NormalException);
+                throw new ClientUpdateException(error, ex,ExceptionTypes.BizDeal);
             }
         }
     }

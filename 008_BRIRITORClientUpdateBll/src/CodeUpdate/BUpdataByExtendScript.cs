@@ -29,7 +29,7 @@ namespace BRIRITOR.ClientUpdate.Bll.CodeUpdate
             // and SQL to run after. Any other count is rejected as a warning.
             String[] arrText = contString.Split(new String[] { "---next" }, StringSplitOptions.None);
             if (arrText.Length != 3)
-                throw new ClientUpdateException(String.Format(Resources.H_473, tableName), ExceptionTypes.Warning);
+                throw new ClientUpdateException(String.Format(Resources.H_473, tableName), ExceptionTypes.BizDeal);
 
             // These fields are overwritten on every call, so they always hold the sections of the
             // file read last.
@@ -123,7 +123,7 @@ namespace BRIRITOR.ClientUpdate.Bll.CodeUpdate
         {
             // 检查.
             if (null == myTable)
-                throw new ClientUpdateException(ExceptionTypes.Exception, Resources.H_461);
+                throw new ClientUpdateException(ExceptionTypes.BizDeal, Resources.H_461);
 
             // 脚本排序（新版本后面）.
             ObjectComparer<MCodeFile> comparer = new ObjectComparer<MCodeFile>(typeof(MCodeFile), "FileIndex", Direction.ASC);

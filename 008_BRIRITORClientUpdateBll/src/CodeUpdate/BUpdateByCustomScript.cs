@@ -35,7 +35,7 @@ namespace BRIRITOR.ClientUpdate.Bll.CodeUpdate
             // after. A count other than three is rejected as a warning.
             String[] texts = fileText.Split(new String[] { "---next" }, StringSplitOptions.None);
             if (texts.Length != 3)
-                throw new ClientUpdateException(String.Format(Resources.H_473, myTable.TableName), ExceptionTypes.Warning);
+                throw new ClientUpdateException(String.Format(Resources.H_473, myTable.TableName), ExceptionTypes.BizDeal);
 
             m_ConfigFileName = configFile.FileName;
             m_InsertFieldNames = texts[0];
@@ -76,7 +76,7 @@ namespace BRIRITOR.ClientUpdate.Bll.CodeUpdate
         {
             // 检查.
             if (null == myTable)
-                throw new ClientUpdateException(ExceptionTypes.Exception, Resources.H_461);
+                throw new ClientUpdateException(ExceptionTypes.BizDeal, Resources.H_461);
 
             //参考文件配置.
             this.InitTableConfig(myTable);

@@ -16,7 +16,7 @@ namespace BRIRITOR.ClientUpdate.Bll.CodeUpdate
         {
             // 检查.
             if (null == myTable)
-                throw new ClientUpdateException(ExceptionTypes.Exception, Resources.H_461);
+                throw new ClientUpdateException(ExceptionTypes.BizDeal, Resources.H_461);
 
             // 脚本排序(新版本后面)
             ObjectComparer<MCodeFile> comparer = new ObjectComparer<MCodeFile>(typeof(MCodeFile), "FileIndex", Direction.ASC);

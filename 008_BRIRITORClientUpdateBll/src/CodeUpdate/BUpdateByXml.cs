@@ -18,7 +18,7 @@ namespace BRIRITOR.ClientUpdate.Bll.CodeUpdate
         {
             // 检查.
             if (null == myTable)
-                throw new ClientUpdateException(ExceptionTypes.Exception, Resources.H_461);
+                throw new ClientUpdateException(ExceptionTypes.BizDeal, Resources.H_461);
 
             // 更新代码文件.
             foreach (MCodeFile itemModel in myTable.Items)
@@ -92,7 +92,7 @@ namespace BRIRITOR.ClientUpdate.Bll.CodeUpdate
             {
                 //异常.
                 String errInfo = String.Format(Resources.H_467, myCodeFile.FileName);
-                throw new ClientUpdateException(errInfo, ex, ExceptionTypes.Error);
+                throw new ClientUpdateException(errInfo, ex, ExceptionTypes.BizDeal);
             }
         }
     }

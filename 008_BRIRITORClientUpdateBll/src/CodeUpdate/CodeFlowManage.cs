@@ -61,7 +61,7 @@ namespace BRIRITOR.ClientUpdate.Bll.CodeUpdate
         {
             //检查.
             if (String.IsNullOrEmpty(scriptBaseUrl))
-                throw new ClientUpdateException(ExceptionTypes.Exception, Resources.H_457);
+                throw new ClientUpdateException(ExceptionTypes.BizDeal, Resources.H_457);
 
             //1.升级开始.
             m_LogManager.AddProccessLogContent(String.Format(Resources.H_451

@@ -67,7 +67,7 @@ namespace BRIRITOR.ClientUpdate.Bll.FileDownload
             #region 读取策略文件
             MAssembleInfo policyFile = ReadPolicyFile(filePath);
             if (policyFile == null)
-                throw new ClientUpdateException(ExceptionTypes.Other, Consts.ConstsMsg.Unkown);
+                throw new ClientUpdateException(ExceptionTypes.BizDeal, Consts.ConstsMsg.Unkown);
             #endregion
 
             #region 关键内容返回
@@ -95,7 +95,7 @@ namespace BRIRITOR.ClientUpdate.Bll.FileDownload
         public List<MAssembleFile> Download(MAssembleInfo sender, string tempSaveDir, bool isExtendTools, float totalBlock)
         {
             if (sender == null)
-                throw new ClientUpdateException(ExceptionTypes.ArgumentInvalidity, "未找到有效的包资源");
+                throw new ClientUpdateException(ExceptionTypes.Argument, "未找到有效的包资源");
 
             List<MAssembleFile> downloadList = GetUpdateFileList(sender, isExtendTools);
 
@@ -120,7 +120,7 @@ namespace BRIRITOR.ClientUpdate.Bll.FileDownload
         public List<MAssembleFile> Import(MAssembleInfo sender, string tempSaveDir, bool isExtendTools, float totalBlock)
         {
             if (sender == null)
-                throw new ClientUpdateException(ExceptionTypes.ArgumentInvalidity, "未找到有效的包资源");
+                throw new ClientUpdateException(ExceptionTypes.Argument, "未找到有效的包资源");
 
             List<MAssembleFile> downloadList = GetUpdateFileList(sender, isExtendTools);
             if (downloadList.Count == 0)
@@ -147,7 +147,7 @@ namespace BRIRITOR.ClientUpdate.Bll.FileDownload
                 string saveDir = string.Format(@"{0}{1}\", tempSaveDir, item.RelationPath);
                 string targetFile = saveDir + item.FileName;
                 if (!IsInsideDirectory(tempSaveDir, targetFile))
-                    throw new ClientUpdateException(ExceptionTypes.ArgumentInvalidity, "文件路径超出保存目录");
+                    throw new ClientUpdateException(ExceptionTypes.Argument, "文件路径超出保存目录");
 
                 if (!Directory.Exists(saveDir))
                     Directory.CreateDirectory(saveDir);
@@ -186,7 +186,7 @@ namespace BRIRITOR.ClientUpdate.Bll.FileDownload
         private MAssembleInfo ReadPolicyFile(string filePath)
         {
             if (!File.Exists(filePath))
-                throw new ClientUpdateException(ExceptionTypes.Other, "策略文件下载出错");
+                throw new ClientUpdateException(ExceptionTypes.BizDeal, "策略文件下载出错");
 
             byte[] data = File.ReadAllBytes(filePath);
             MAssembleInfo policyFile = Serializer.DeserializeObjectFromXml<MAssembleInfo>(data);
@@ -344,7 +344,7 @@ namespace BRIRITOR.ClientUpdate.Bll.FileDownload
         private void DownloadPolicyOfUnified(int myType, MAssembleInfo myAssembly, string tempSaveDir)
         {
             if (BConfigInfo.ClientHelper == null)
-                throw new ClientUpdateException(Properties.Resources.H_023, ExceptionTypes.Config);
+                throw new ClientUpdateException(Properties.Resources.H_023, ExceptionTypes.BizDeal);
 
             MUnifiedParams myParams = new MUnifiedParams();
             myParams.AppType = m_AppConfig.AppType;
@@ -364,7 +364,7 @@ namespace BRIRITOR.ClientUpdate.Bll.FileDownload
         private void DownloadFileOfUnified(MAssembleInfo myAssembly, string tempSaveDir, List<MAssembleFile> myUpdateList, bool isExtendTools)
         {
             if (BConfigInfo.ClientHelper == null)
-                throw new ClientUpdateException(Properties.Resources.H_023, ExceptionTypes.Config);
+                throw new ClientUpdateException(Properties.Resources.H_023, ExceptionTypes.BizDeal);
 
             MUnifiedParams myParams = new MUnifiedParams();
             myParams.AppType = m_AppConfig.AppType;

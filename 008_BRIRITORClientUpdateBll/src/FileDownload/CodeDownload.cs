@@ -33,7 +33,7 @@ namespace BRIRITOR.ClientUpdate.Bll.FileDownload
         public void Download(MCodeTableCollection sender)
         {
             if (sender == null)
-                throw new ClientUpdateException(ExceptionTypes.ArgumentInvalidity, "未找到有效代码必须的参数");
+                throw new ClientUpdateException(ExceptionTypes.Argument, "未找到有效代码必须的参数");
 
             if (sender.Items == null || sender.Items.Count == 0)
             {

@@ -114,7 +114,7 @@ namespace BRIRITOR.ClientUpdate.Bll.FileDownload
                         break;
 
                     string exStr = string.Format(Properties.Resources.H_002, saveName, m_CycleIndex, exceInfo);
-                    ex = new ClientUpdateException(exStr, ExceptionTypes.Config);
+                    ex = new ClientUpdateException(exStr, ExceptionTypes.BizDeal);
                     #endregion
                 }
                 catch (Exception exx)
@@ -187,15 +187,15 @@ namespace BRIRITOR.ClientUpdate.Bll.FileDownload
         {
             #region 基本验证
             if (string.IsNullOrEmpty(url))
-                throw new ClientUpdateException(ExceptionTypes.ArgumentInvalidity, "下载路径不能为空");
+                throw new ClientUpdateException(ExceptionTypes.Argument, "下载路径不能为空");
 
             if (string.IsNullOrEmpty(fileName))
-                throw new ClientUpdateException(ExceptionTypes.ArgumentInvalidity, "未找到待下载的文件名");
+                throw new ClientUpdateException(ExceptionTypes.Argument, "未找到待下载的文件名");
             #endregion
 
             string filePath = m_TempDir + fileName;
             if (!IsInsideDirectory(m_TempDir, filePath))
-                throw new ClientUpdateException(ExceptionTypes.ArgumentInvalidity, "文件路径超出下载目录");
+                throw new ClientUpdateException(ExceptionTypes.Argument, "文件路径超出下载目录");
 
             #region 检验校验
             string exceInfo;
@@ -212,7 +212,7 @@ namespace BRIRITOR.ClientUpdate.Bll.FileDownload
                     throw ex;
 
                 string exStr = string.Format(Properties.Resources.H_001, fileName, m_CycleIndex, ex.Message);
-                throw new ClientUpdateException(exStr, ex, ExceptionTypes.Unble);
+                throw new ClientUpdateException(exStr, ex, ExceptionTypes.Comm);
             }
             #endregion
         }

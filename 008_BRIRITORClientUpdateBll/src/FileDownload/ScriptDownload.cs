@@ -33,7 +33,7 @@ namespace BRIRITOR.ClientUpdate.Bll.FileDownload
         public void SetDownloadBaseUrl(string baseUrl)
         {
             if (string.IsNullOrEmpty(baseUrl))
-                throw new ClientUpdateException(ExceptionTypes.Program, $@"Http url is null or empty");
+                throw new ClientUpdateException(ExceptionTypes.Argument, $@"Http url is null or empty");
             m_BaseUrl = baseUrl;
         }
 
@@ -43,7 +43,7 @@ namespace BRIRITOR.ClientUpdate.Bll.FileDownload
         public void Download(int startVersion, int endVersion)
         {
             if (startVersion < 0 || endVersion < startVersion)
-                throw new ClientUpdateException(Resources.H_003, ExceptionTypes.Data);
+                throw new ClientUpdateException(Resources.H_003, ExceptionTypes.BizDeal);
 
             if (!Directory.Exists(m_AppConfig.ScriptTempDir))
                 Directory.CreateDirectory(m_AppConfig.ScriptTempDir);
@@ -68,7 +68,7 @@ namespace BRIRITOR.ClientUpdate.Bll.FileDownload
             {
                 string myPackagePath = string.Format(BConfigInfo.PackageTempDir + @"\C{0}.pkg", myVersion);
                 if (!File.Exists(myPackagePath))
-                    throw new ClientUpdateException(string.Format(Resources.H_410, myVersion), ExceptionTypes.Data);
+                    throw new ClientUpdateException(string.Format(Resources.H_410, myVersion), ExceptionTypes.BizDeal);
 
                 byte[] myFileBytes = File.ReadAllBytes(myPackagePath);
                 byte[] myBytes = m_Compressor.DeCompress(myFileBytes);
@@ -85,7 +85,7 @@ namespace BRIRITOR.ClientUpdate.Bll.FileDownload
             string myTargetVersion = scriptVersion.ToString();
             MScriptInfo myScriptInfo = m_ScriptPackageList.Find(myItem => myItem.ScriptVersion == myTargetVersion);
             if (myScriptInfo == null)
-                throw new ClientUpdateException(string.Format(Resources.H_409, myTargetVersion), ExceptionTypes.Data);
+                throw new ClientUpdateException(string.Format(Resources.H_409, myTargetVersion), ExceptionTypes.BizDeal);
             return myScriptInfo;
         }
 

@@ -272,7 +272,7 @@ namespace BRIRITOR.ClientUpdate.Bll.Model
             // A null model is rejected before the database is touched. BizDBHelper must already be
             // set.
             if (model == null)
-                throw new ClientUpdateException(ExceptionTypes.ModelInvalid, "ＭＵｐｇｒａｄｅＰａｒａｍｓ类型参数对象不能为空!");
+                throw new ClientUpdateException(ExceptionTypes.ArgumentNull, "ＭＵｐｇｒａｄｅＰａｒａｍｓ类型参数对象不能为空!");
             BizDBHelper.UpdateModel(model);
         }
         #endregion

@@ -79,7 +79,7 @@ namespace BRIRITOR.ClientUpdate.Bll.ScriptUpdate
         public void DownloadScript(string baseUrl, int myLocalVersion, int latestVersion)
         {
             if (String.IsNullOrEmpty(baseUrl))
-                throw new ClientUpdateException(ExceptionTypes.Pause, Resources.H_564);
+                throw new ClientUpdateException(ExceptionTypes.Argument, Resources.H_564);
             try
             {
                 m_Downloader.SetDownloadBaseUrl(baseUrl);
@@ -134,7 +134,7 @@ namespace BRIRITOR.ClientUpdate.Bll.ScriptUpdate
         public bool UpdateScriptByCode(string baseUrl, string latestVersion)
         {
            if (String.IsNullOrEmpty(baseUrl))
-             throw new ClientUpdateException(ExceptionTypes.Pause, Resources.H_564);
+             throw new ClientUpdateException(ExceptionTypes.Argument, Resources.H_564);
             MUpgradeParams scriptParams = null;
             try
             {
@@ -352,7 +352,7 @@ namespace BRIRITOR.ClientUpdate.Bll.ScriptUpdate
                 // BizDBHelper still points at the failing user database here, because the finally
                 // block runs after this catch.
                 string message = String.Format(Resources.H_516,m_AppConfig.BizDBHelper.DbHelper.Connection.Database, ex.Message);
-                throw new ClientUpdateException(message,ex,ExceptionTypes.Script);
+                throw new ClientUpdateException(message,ex,ExceptionTypes.BizDeal);
             }
             finally
             {

@@ -20,11 +20,11 @@ namespace BRIRITOR.ClientUpdate.Bll.UnifiedUpgrade
         {
             string serverIp = BConfigInfo.UnifiedSetting.ControlIP;
             if (string.IsNullOrEmpty(serverIp))
-                throw new ClientUpdateException(Properties.Resources.H_034, ExceptionTypes.UnifiedServerControlError);
+                throw new ClientUpdateException(Properties.Resources.H_034, ExceptionTypes.Comm);
 
             string serverPort = BConfigInfo.UnifiedSetting.ControlPort.ToString();
             if (string.IsNullOrEmpty(serverPort) || serverPort == RJSpecialString.EMPTY_STRING)
-                throw new ClientUpdateException(Properties.Resources.H_034, ExceptionTypes.UnifiedServerControlError);
+                throw new ClientUpdateException(Properties.Resources.H_034, ExceptionTypes.Comm);
 
             string titleUrl = string.Format(@"tcp://{0}:{1}", serverIp, serverPort);
             IChannel myChanel = ChannelServices.GetChannel(titleUrl);
@@ -36,7 +36,7 @@ namespace BRIRITOR.ClientUpdate.Bll.UnifiedUpgrade
 
             m_UnifiedUpgrade = (IUnifiedUpgrade)Activator.GetObject(typeof(IUnifiedUpgrade), titleUrl);
             if (m_UnifiedUpgrade == null)
-                throw new ClientUpdateException(Properties.Resources.H_022, ExceptionTypes.UnifiedServerControlError);
+                throw new ClientUpdateException(Properties.Resources.H_022, ExceptionTypes.Comm);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -45,7 +45,7 @@ namespace BRIRITOR.ClientUpdate.Bll.UnifiedUpgrade
             MUnifiedFileInfo myUploadInfo = m_UnifiedUpgrade.GetUpgradeInfo(myParam);
 
             if (!myUploadInfo.IsSuccess)
-                throw new ClientUpdateException(myUploadInfo.ErrorInfo, ExceptionTypes.UnifiedServerControlError);
+                throw new ClientUpdateException(myUploadInfo.ErrorInfo, ExceptionTypes.Comm);
 
             string strRequest = Encoding.UTF8.GetString(myUploadInfo.FileBody);
             return strRequest;
@@ -56,7 +56,7 @@ namespace BRIRITOR.ClientUpdate.Bll.UnifiedUpgrade
         {
             MUnifiedFileInfo myUploadInfo = m_UnifiedUpgrade.GetPolicyFile(myParam);
             if (!myUploadInfo.IsSuccess)
-                throw new ClientUpdateException(myUploadInfo.ErrorInfo, ExceptionTypes.UnifiedServerControlError);
+                throw new ClientUpdateException(myUploadInfo.ErrorInfo, ExceptionTypes.Comm);
 
             if (!Directory.Exists(tempSaveDir))
                 Directory.CreateDirectory(tempSaveDir);
@@ -73,7 +73,7 @@ namespace BRIRITOR.ClientUpdate.Bll.UnifiedUpgrade
         {
             MUnifiedFileInfo myUploadInfo = m_UnifiedUpgrade.GetAssemblyFile(myParam);
             if (!myUploadInfo.IsSuccess)
-                throw new ClientUpdateException(myUploadInfo.ErrorInfo, ExceptionTypes.UnifiedServerControlError);
+                throw new ClientUpdateException(myUploadInfo.ErrorInfo, ExceptionTypes.Comm);
 
             if (!Directory.Exists(tempSaveDir + myFile.RelationPath))
                 Directory.CreateDirectory(tempSaveDir + myFile.RelationPath);

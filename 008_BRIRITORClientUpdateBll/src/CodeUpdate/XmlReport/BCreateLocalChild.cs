@@ -70,7 +70,7 @@ namespace BRIRITOR.ClientUpdate.Bll.CodeUpdate.XmlReport
             // this is treated as a config error.
             if (string.IsNullOrEmpty(s))
             {
-                throw new ClientUpdateException(string.Format(Resources.H_468, myTable.TableName), ExceptionTypes.Intensive);
+                throw new ClientUpdateException(string.Format(Resources.H_468, myTable.TableName), ExceptionTypes.BizDeal);
             }
             // Example: LocalPrimary "ID", LocalParentPrimary "PID" and fields A, B give
             // "ID,PID,A,B". The first two columns take the GUID and the parent value made in
@@ -231,7 +231,7 @@ namespace BRIRITOR.ClientUpdate.Bll.CodeUpdate.XmlReport
                 // whole table with an exception.
                 if (string.IsNullOrEmpty(standardPrimaryValue))
                 {
-                    throw new ClientUpdateException(string.Format(Resources.H_466, TableConfig.TableName), ExceptionTypes.Intensive);
+                    throw new ClientUpdateException(string.Format(Resources.H_466, TableConfig.TableName), ExceptionTypes.BizDeal);
                 }
                 List<string> dayList = GetLocalParentPrimaryValues(node);
                 List<string> list = CreateLocalUpdateSqlByOne(dayList, node, standardPrimaryValue);
@@ -262,7 +262,7 @@ namespace BRIRITOR.ClientUpdate.Bll.CodeUpdate.XmlReport
                 string standardPrimaryValue = ReadNodeValueOfString(node, myPrimaryAlias);
                 if (string.IsNullOrEmpty(standardPrimaryValue))
                 {
-                    throw new ClientUpdateException(string.Format(Resources.H_466, TableConfig.TableName), ExceptionTypes.Intensive);
+                    throw new ClientUpdateException(string.Format(Resources.H_466, TableConfig.TableName), ExceptionTypes.BizDeal);
                 }
                 List<string> dayList = GetLocalParentPrimaryValues(node);
                 List<string> list = CreateLocalNewRecordSqlByOne(dayList, node, standardPrimaryValue);
@@ -325,7 +325,7 @@ namespace BRIRITOR.ClientUpdate.Bll.CodeUpdate.XmlReport
                 string standardPrimaryValue = ReadNodeValueOfString(node, myPrimaryAlias);
                 if (string.IsNullOrEmpty(standardPrimaryValue))
                 {
-                    throw new ClientUpdateException(string.Format(Resources.H_466, TableConfig.TableName), ExceptionTypes.Intensive);
+                    throw new ClientUpdateException(string.Format(Resources.H_466, TableConfig.TableName), ExceptionTypes.BizDeal);
                 }
                 // The node must carry an UpdateSign attribute. If it is missing, the indexer
                 // returns null and reading Value throws.

@@ -46,7 +46,7 @@ namespace BRIRITOR.ClientUpdate.Bll.CodeUpdate.XmlReport
                 // file is rejected as not matching the sender's data.
                 if(string.IsNullOrEmpty(tablePrimaryValue))
                     throw new ClientUpdateException(string.Format(Resources.H_466, TableConfig.TableName),
-                        ExceptionTypes.SenderDataIsNotMatch);
+                        ExceptionTypes.BizDeal);
  
 
                 List<string> insertSqlList = CreateLocalMappingOrInsertSql(forceAlterNode, myMarkList, tablePrimaryValue);
@@ -170,7 +170,7 @@ namespace BRIRITOR.ClientUpdate.Bll.CodeUpdate.XmlReport
                 string tablePrimaryValue = ReadNodeValueOfString(newNode, myPrimaryAlias);
                 if(string.IsNullOrEmpty(tablePrimaryValue))
                     throw new ClientUpdateException(string.Format(Resources.H_466, TableConfig.TableName),
-                        ExceptionTypes.SenderDataIsNotMatch);
+                        ExceptionTypes.BizDeal);
                 
                 // New records only ever produce inserts, never updates.
                 List<string> insertSqlList = CreateJudgeInsertSql(TableConfig, newNode, myMarkList, tablePrimaryValue);

@@ -93,7 +93,7 @@ namespace BRIRITOR.ClientUpdate.Bll.CodeUpdate.XmlReport
                 //往数据库插入或更新。
                 string primaryValue = ReadNodeValueOfString(singleForceRecord, myPrimaryAlias);
                 if (string.IsNullOrEmpty(primaryValue))
-                    throw new ClientUpdateException(string.Format(Resources.H_466, TableConfig.TableName), ExceptionTypes.H);
+                    throw new ClientUpdateException(string.Format(Resources.H_466, TableConfig.TableName), ExceptionTypes.BizDeal);
 
                 //强制更新，取消以前的用户标识，创建新的记录
                 List<string> sqlCollection = CreateLocalUpdateOrInsertSql(singleForceRecord, myMarkList, primaryValue);
@@ -213,7 +213,7 @@ namespace BRIRITOR.ClientUpdate.Bll.CodeUpdate.XmlReport
                 //往数据库插入或更新
                 string primaryValue = ReadNodeValueOfString(singleNewRecord, myPrimaryAlias);
                 if (string.IsNullOrEmpty(primaryValue))
-                    throw new ClientUpdateException(string.Format(Resources.H_466, TableConfig.TableName), ExceptionTypes.H);
+                    throw new ClientUpdateException(string.Format(Resources.H_466, TableConfig.TableName), ExceptionTypes.BizDeal);
 
                 List<string> sqlCollection = CreateJudgeInsertSql(TableConfig, singleNewRecord, myMarkList, primaryValue);
                 mySqlCollection.AddRange(sqlCollection);
@@ -275,7 +275,7 @@ namespace BRIRITOR.ClientUpdate.Bll.CodeUpdate.XmlReport
             if (myField == null)
             {
                 string message = string.Format(Resources.H_469, TableConfig.TableName, TableConfig.LocalSortName);
-                throw new ClientUpdateException(message, ExceptionTypes.H);
+                throw new ClientUpdateException(message, ExceptionTypes.BizDeal);
             }
 
             string value = ReadNodeValueOfString(myParent, myField.FieldAlias);

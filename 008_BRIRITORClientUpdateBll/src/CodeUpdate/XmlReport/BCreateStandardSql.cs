@@ -45,7 +45,7 @@ namespace BRIRITOR.ClientUpdate.Bll.CodeUpdate.XmlReport
             //记录节点中的数据要导入数据库中。
             XmlNodeList allRecordNode = myXmlContent.SelectNodes("Update/Record");
             if (allRecordNode == null)
-                throw new ClientUpdateException(string.Format(Resources.H_464, TableConfig.TableName), ExceptionTypes.E);
+                throw new ClientUpdateException(string.Format(Resources.H_464, TableConfig.TableName), ExceptionTypes.BizDeal);
 
             myUpdateInfo = new MCodeUpdateInfo();
             foreach (XmlNode singleRecord in allRecordNode)
@@ -117,7 +117,7 @@ namespace BRIRITOR.ClientUpdate.Bll.CodeUpdate.XmlReport
                 // The one-time sign column is appended separately, so a configured field of the
                 // same name would be listed twice.
                 if (isExist)
-                    throw new ClientUpdateException(string.Format(Resources.H_484, myTable.TableCaption), ExceptionTypes.H);
+                    throw new ClientUpdateException(string.Format(Resources.H_484, myTable.TableCaption), ExceptionTypes.BizDeal);
 
                 columnName.AppendFormat(",{0}", myTable.LocalOneSignName);
             }
