@@ -29,7 +29,9 @@ namespace BRIRITOR.Tests.P008
 
         public void Start(string bizConnection, string configHome)
         {
-            // The updater keeps its work folders under ApplicationData, which follows XDG_CONFIG_HOME.
+            // The updater keeps its work folders under ApplicationData, which follows XDG_CONFIG_HOME;
+            // both variables are read while the updater starts and are put back afterwards.
+            string oldConfigHome = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", configHome);
             Environment.SetEnvironmentVariable(TestBizConfig.BIZ_DB_VARIABLE, bizConnection);
 
@@ -55,6 +57,8 @@ namespace BRIRITOR.Tests.P008
             finally
             {
                 File.Delete(configFile);
+                Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", oldConfigHome);
+                Environment.SetEnvironmentVariable(TestBizConfig.BIZ_DB_VARIABLE, null);
             }
         }
 
