@@ -4,13 +4,13 @@ using BRIRITOR.ClientUpdate.Model;
 namespace BRIRITOR.ClientUpdate.IBLL
 {
     /// <summary>
-    /// 带扩展升级配置的客户端配置
+    /// 带扩展应用程序的客户端配置:列出扩展应用程序的升级配置
     /// </summary>
-    public interface BizConfigEx : IBizConfig
+    public abstract class BizConfigEx
     {
         /// <summary>
         /// 扩展的升级配置
         /// </summary>
-        List<MExtendConfig> GetExtendUpgradeConfig();
+        public abstract List<MExtendConfig> GetExtendUpgradeConfig();
     }
 }
