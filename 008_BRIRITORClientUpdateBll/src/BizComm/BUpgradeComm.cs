@@ -92,7 +92,7 @@ namespace BRIRITOR.ClientUpdate.Bll.BizComm
             // sent.
             if (String.IsNullOrEmpty(toolId))
             {
-                throw new ClientUpdateException(ExceptionTypes.PARAMS_ERROR, "您指定的工具ID为空，不能执行工具升级。");
+                throw new ClientUpdateException(ExceptionTypes.Argument, "您指定的工具ID为空，不能执行工具升级。");
             }
             string strResponse = null;
             if (BConfigInfo.UnifiedSetting.EnterpriseEditon
@@ -320,14 +320,14 @@ namespace BRIRITOR.ClientUpdate.Bll.BizComm
             if (BConfigInfo.ClientHelper == null)
             {
                 throw new ClientUpdateException(
-                    Properties.Resources.H_023, BRIRITOR.NetLibrary.ExceptionTypes.UNIFIED_DATA_ERROR);
+                    Properties.Resources.H_023, BRIRITOR.NetLibrary.ExceptionTypes.Comm);
             }
 
             MUnifiedParams myParam = new MUnifiedParams();
             myParam.AppType = myConfig.AppType;
             // A full check always asks in Normal mode, whatever requestMode the caller passed,
             // because requestMode only reaches the standard path.
-            myParam.StartMode = StartModes.Normal;
+            myParam.StartMode = StartModes.NormalStart;
             // An empty list is sent when the config has no tools. Otherwise each configured tool
             // adds its ToolId.
             myParam.ToolCollection = new List<string>();
@@ -358,7 +358,7 @@ namespace BRIRITOR.ClientUpdate.Bll.BizComm
             if (BConfigInfo.ClientHelper == null)
             {
                 throw new ClientUpdateException(
-                    Properties.Resources.H_023, BRIRITOR.NetLibrary.ExceptionTypes.UNIFIED_DATA_ERROR);
+                    Properties.Resources.H_023, BRIRITOR.NetLibrary.ExceptionTypes.Comm);
             }
 
             MUnifiedParams myParam = new MUnifiedParams();
@@ -384,7 +384,7 @@ namespace BRIRITOR.ClientUpdate.Bll.BizComm
             if (BConfigInfo.ClientHelper == null)
             {
                 throw new ClientUpdateException(
-                    Properties.Resources.H_023, BRIRITOR.NetLibrary.ExceptionTypes.UNIFIED_DATA_ERROR);
+                    Properties.Resources.H_023, BRIRITOR.NetLibrary.ExceptionTypes.Comm);
             }
 
             MUnifiedParams myParam = new MUnifiedParams();

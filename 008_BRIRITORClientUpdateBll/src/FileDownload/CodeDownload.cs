@@ -4,8 +4,7 @@ using System.IO;
 using BRIRITOR.ClientUpdate.Model;
 using BRIRITOR.Log;
 using BRIRITOR.Common.IO;
-using BRIRITOR.Common.Hash;
-using BRIRITOR.Common.Net;
+using BRIRITOR.NetLibrary;
 
 namespace BRIRITOR.ClientUpdate.Bll.FileDownload
 {
@@ -34,7 +33,7 @@ namespace BRIRITOR.ClientUpdate.Bll.FileDownload
         public void Download(MCodeTableCollection sender)
         {
             if (sender == null)
-                throw new ClientUpdateException(ExceptionTypes.ArgumentInvalidity, "未找到有效代码必须的参数");
+                throw new ClientUpdateException(ExceptionTypes.Argument, "未找到有效代码必须的参数");
 
             if (sender.Items == null || sender.Items.Count == 0)
             {
@@ -58,7 +57,7 @@ namespace BRIRITOR.ClientUpdate.Bll.FileDownload
             foreach (MCodeTable item in sender.Items)
             {
                 ObjectComparer<MCodeFile> comparer = new ObjectComparer<MCodeFile>(
-                    typeof(MCodeFile), "SerialNum", BRIRITOR.Common.IO.Direction.Ascending
+                    typeof(MCodeFile), "FileIndex", BRIRITOR.Common.IO.Direction.ASC
                     );
                 item.Items.Sort(comparer);
 
