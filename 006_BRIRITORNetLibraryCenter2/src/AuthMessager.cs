@@ -53,7 +53,7 @@ namespace BRIRITOR.NetLibrary.Center2
         /// </summary>
         public void CreateAuth(MBizAuthInfo myConfig)
         {
-            if (myConfig == null) throw new CenterException(ExceptionTypes.Parameter, "myConfig");
+            if (myConfig == null) throw new CenterException(ExceptionTypes.Argument, "myConfig");
             //1.创建请求
             MCenterReport myRequest = m_RequestManager.CreateAuthRequest(myConfig);
             //2.访问中心
@@ -69,7 +69,7 @@ namespace BRIRITOR.NetLibrary.Center2
         /// </summary>
         public List<MBizAuthInfo> QueryAuthInfo(MBizAuthParam myConfig)
         {
-            if (myConfig == null) throw new CenterException(ExceptionTypes.Parameter, "myConfig");
+            if (myConfig == null) throw new CenterException(ExceptionTypes.Argument, "myConfig");
             //1.创建请求
             MCenterReport myRequest = m_RequestManager.CreateAuthQueryRequest(myConfig);
             //2.访问中心
@@ -85,7 +85,7 @@ namespace BRIRITOR.NetLibrary.Center2
         public void DeleteAuth(string authId, AuthApps authApp)
         {
             // Both null and empty IDs are rejected before a request is built.
-            if (string.IsNullOrEmpty(authId)) throw new CenterException(ExceptionTypes.Parameter, "authId");
+            if (string.IsNullOrEmpty(authId)) throw new CenterException(ExceptionTypes.Argument, "authId");
             //1.创建请求
             MCenterReport myRequest = m_RequestManager.CreateAuthDeleteRequest(authId, authApp);
             //2.访问中心
@@ -116,7 +116,7 @@ namespace BRIRITOR.NetLibrary.Center2
         public override object Send(IBizMessage model)
         {
             MBizAuthInfo myAuth = model as MBizAuthInfo;
-            if (myAuth == null) throw new CenterException(Resources.H003, ExceptionTypes.Parameter);
+            if (myAuth == null) throw new CenterException(Resources.H003, ExceptionTypes.Argument);
             CreateAuth(myAuth);
             return true;
         }

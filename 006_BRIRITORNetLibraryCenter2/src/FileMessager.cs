@@ -2,7 +2,6 @@
 using System;
 using System.Collections.Generic;
 //通用
-using BRIRITOR.NetLibrary.Common;
 //本库组件
 using BRIRITOR.NetLibrary.Center2.Model;
 using BRIRITOR.NetLibrary.Center2.Bll;
@@ -56,9 +55,9 @@ namespace BRIRITOR.NetLibrary.Center2
         /// <param name="myBatch">批次信息</param>
         public string SendFiles(MBatchInfo myBatch)
         {
-            if (myBatch == null) throw new CenterException(ExceptionTypes.Parameter, "myBatch");
+            if (myBatch == null) throw new CenterException(ExceptionTypes.Argument, "myBatch");
             // An empty batch is rejected before State is touched or anything is sent.
-            if (myBatch.Items.Count == 0) throw new CenterException(Resources.H119, ExceptionTypes.Communite);
+            if (myBatch.Items.Count == 0) throw new CenterException(Resources.H119, ExceptionTypes.Comm);
             string myDownloadCode = string.Empty;
             // The delegate writes into the captured local. If the upload never returns, the caller
             // gets the initial empty string.
@@ -76,7 +75,7 @@ namespace BRIRITOR.NetLibrary.Center2
         /// <param name="myConfig">接受配置</param>
         public List<MBatchResult> ReceiveFiles(MBatchDownload myConfig)
         {
-            if (myConfig == null) throw new CenterException(ExceptionTypes.Parameter, "myConfig");
+            if (myConfig == null) throw new CenterException(ExceptionTypes.Argument, "myConfig");
             // Stays null unless StartReceive returns a result.
             List<MBatchResult> myResult = null;
             BeginComm(delegate()
@@ -93,7 +92,7 @@ namespace BRIRITOR.NetLibrary.Center2
         /// <returns>文件批次数量</returns>
         public int GetBatchCount(MCenterQuery myQuery)
         {
-            if(myQuery == null) throw new CenterException(ExceptionTypes.Parameter, "myQuery");
+            if(myQuery == null) throw new CenterException(ExceptionTypes.Argument, "myQuery");
             ReportMessager myReport = CreateCommManager();
             // Unlike send and receive, this runs outside BeginComm, so State is not changed and
             // exceptions reach the caller unwrapped.
@@ -107,9 +106,9 @@ namespace BRIRITOR.NetLibrary.Center2
         {
             try
             {
-                // State becomes Processing before the operation runs. Completion or failure then
+                // State becomes Start before the operation runs. Completion or failure then
                 // replaces it.
-                this.State = CommStates.Processing;
+                this.State = CommStates.Start;
                 //处理文件操作
                 object sendResult = beginFileComm();
                 //设置成功状态(成功状态也可以处理部分未成功的操作)
@@ -128,9 +127,9 @@ namespace BRIRITOR.NetLibrary.Center2
             }
             catch (Exception ex)
             {
-                // Any other exception is wrapped as a Communite-type CenterException, with the
+                // Any other exception is wrapped as a Comm-type CenterException, with the
                 // original kept as the inner exception.
-                CenterException myEx = new CenterException(ex.Message, ex, ExceptionTypes.Communite);
+                CenterException myEx = new CenterException(ex.Message, ex, ExceptionTypes.Comm);
                 SetExceptionState(myEx, true);
             }
         }
@@ -178,7 +177,7 @@ namespace BRIRITOR.NetLibrary.Center2
         public override object Send(IBizMessage model)
         {
             MBatchInfo myBatch = model as MBatchInfo;
-            if (myBatch == null) throw new CenterException(Resources.H003, ExceptionTypes.Parameter);
+            if (myBatch == null) throw new CenterException(Resources.H003, ExceptionTypes.Argument);
             // Returns the download code produced by the upload.
             string myDownloadCode = SendFiles(myBatch);
             return myDownloadCode;
@@ -188,7 +187,7 @@ namespace BRIRITOR.NetLibrary.Center2
             MBatchDownload myConfig = sender as MBatchDownload;
             // Only MBatchDownload conditions are accepted. Any other type throws with the H004
             // message.
-            if (myConfig == null) throw new CenterException(Resources.H004, ExceptionTypes.Parameter);
+            if (myConfig == null) throw new CenterException(Resources.H004, ExceptionTypes.Argument);
             List<MBatchResult> myBatch = ReceiveFiles(myConfig);
             return myBatch;
         }

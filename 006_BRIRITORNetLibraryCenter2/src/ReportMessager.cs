@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 
-using BRIRITOR.Common.Utility.LogUtil;
 using BRIRITOR.NetLibrary;
 using BRIRITOR.NetLibrary.Center2.Bll;
 using BRIRITOR.NetLibrary.Center2.Model;
@@ -34,10 +33,10 @@ namespace BRIRITOR.NetLibrary.Center2
         {
             get
             {
-                // Reading this before a value is assigned throws IsNull rather than returning
+                // Reading this before a value is assigned throws AttributeNull rather than returning
                 // null.
                 if (m_CommAuth == null)
-                    throw new CenterException(StringX.H001, ExceptionTypes.IsNull);
+                    throw new CenterException(StringX.H001, ExceptionTypes.AttributeNull);
                 return m_CommAuth;
             }
             set
@@ -78,11 +77,11 @@ namespace BRIRITOR.NetLibrary.Center2
             // Only an explicit null array is rejected. An empty params array passes through to the
             // request builder.
             if (messageList == null)
-                throw new CenterException(ExceptionTypes.NoMessage, StringX.H002);
+                throw new CenterException(ExceptionTypes.ArgumentNull, StringX.H002);
 
             MCenterResult myResult = null;
             //开始通讯
-            BeginComm(CommRequestTypes.SendReport,
+            BeginComm(CommRequestTypes.Send,
                 () =>
                 {
                     return m_RequestManager.CreateSendReportRequest(this, messageList);
@@ -100,11 +99,11 @@ namespace BRIRITOR.NetLibrary.Center2
         public MCenterResult ReceiveReport(params MCenterQuery[] paramList)
         {
             if (paramList == null)
-                throw new CenterException(ExceptionTypes.NoMessage, StringX.H006);
+                throw new CenterException(ExceptionTypes.ArgumentNull, StringX.H006);
 
             MCenterResult myResult = null;
             //开始通讯
-            BeginComm(CommRequestTypes.ReceiveReport,
+            BeginComm(CommRequestTypes.Receive,
                 () =>
                 {
                     return m_RequestManager.CreateReceiveReportRequest(this, paramList);
@@ -122,13 +121,13 @@ namespace BRIRITOR.NetLibrary.Center2
         public int GetReportCount(params MCenterQuery[] paramList)
         {
             if (paramList == null)
-                throw new CenterException(ExceptionTypes.NoMessage, StringX.H006);
+                throw new CenterException(ExceptionTypes.ArgumentNull, StringX.H006);
 
             // This stays -1 when the response handler is not reached, which tells a failed
             // exchange apart from a real count of zero.
             int myTotalCount = -1;
             //开始通讯
-            BeginComm(CommRequestTypes.ReceiveReportCount,
+            BeginComm(CommRequestTypes.Query,
                 () =>
                 {
                     // The request body is the same as for ReceiveReport. Only the request type
@@ -152,11 +151,11 @@ namespace BRIRITOR.NetLibrary.Center2
         public void DeleteReport(List<MCenterDelete> paramList)
         {
             if (paramList == null)
-                throw new CenterException(ExceptionTypes.NoMessage, StringX.H006);
+                throw new CenterException(ExceptionTypes.ArgumentNull, StringX.H006);
 
             MCenterResult myResult = null;
             //开始通讯
-            BeginComm(CommRequestTypes.DeleteReport,
+            BeginComm(CommRequestTypes.Delete,
                 () =>
                 {
                     return m_RequestManager.CreateDeleteReportRequest(this, paramList);
@@ -177,13 +176,13 @@ namespace BRIRITOR.NetLibrary.Center2
         public string ReportComm(MCenterReport myMessage)
         {
             if (myMessage == null)
-                throw new CenterException(ExceptionTypes.NoMessage, StringX.H007);
+                throw new CenterException(ExceptionTypes.ArgumentNull, StringX.H007);
 
             // If the exchange fails before the response handler runs, this is returned unchanged,
             // so callers get an empty string rather than null.
             string myResult = string.Empty;
             //开始通讯
-            BeginComm(CommRequestTypes.CustomComm,
+            BeginComm(CommRequestTypes.Custom,
                 () =>
                 {
                     return m_RequestManager.CreateCustomParams(this, myMessage);
@@ -205,14 +204,14 @@ namespace BRIRITOR.NetLibrary.Center2
             //通讯类型
             string myKeyWord = myRequestType.ToString();
             // Every failure goes to SetExceptionState. CenterException and CommException are
-            // passed as they are. Anything else is wrapped as CommFail, with the original kept as
+            // passed as they are. Anything else is wrapped as Comm, with the original kept as
             // the inner exception. Callers read their results from captured locals, which keep
             // their starting values when the response handler never runs.
             try
             {
-                // State moves from Prepareing to Submitting, then to Downloading only when a
+                // State moves from Init to Start, then to ResponseDeal only when a
                 // response handler is given, and finally to complete.
-                base.State = CommStates.Prepareing;
+                base.State = CommStates.Init;
                 //创建报文
                 MHttpMessage myMessage = initMethod();
                 //创建通讯方法
@@ -225,17 +224,17 @@ namespace BRIRITOR.NetLibrary.Center2
                 // The body is encoded as UTF-8 without a byte order mark, so it starts directly
                 // with content.
                 myManager.Encoding = new System.Text.UTF8Encoding(false);
-                base.State = CommStates.Submitting;
+                base.State = CommStates.Start;
                 //记录日志
-                base.WriteCommDebugLog(StepTypes.SubmitData, myMessage.Body, myKeyWord);
+                base.WriteCommDebugLog(StepTypes.SendRequest, myMessage.Body, myKeyWord);
                 //开始创建发送报文
                 object myDebugData = null;
                 string myResponseReport = myManager.StartRequest(myMessage);
 
-                base.WriteCommDebugLog(StepTypes.ReceiveData, myResponseReport, myKeyWord);
+                base.WriteCommDebugLog(StepTypes.SendResponse, myResponseReport, myKeyWord);
                 if (responseMethod != null)
                 {
-                    base.State = CommStates.Downloading;
+                    base.State = CommStates.ResponseDeal;
                     //开始读取回复信息
                     myDebugData = responseMethod(myResponseReport);
                 }
@@ -253,7 +252,7 @@ namespace BRIRITOR.NetLibrary.Center2
             catch (Exception myError)
             {
                 CenterException thisException = new CenterException(
-                    myError.Message, myError, ExceptionTypes.CommFail);
+                    myError.Message, myError, ExceptionTypes.Comm);
                 base.SetExceptionState(thisException, true, myKeyWord);
             }
         }
@@ -267,21 +266,21 @@ namespace BRIRITOR.NetLibrary.Center2
         private string CreateUrlSuffix(CommRequestTypes requestType)
         {
             // Each request type maps to its own URL suffix. A type without a case here throws
-            // ParseFail before anything is sent, so new request types need an entry.
+            // FormatException before anything is sent, so new request types need an entry.
             switch (requestType)
             {
-                case CommRequestTypes.SendReport://行为报送通讯
+                case CommRequestTypes.Send://行为报送通讯
                     return StringX.R005;
-                case CommRequestTypes.ReceiveReportCount:
+                case CommRequestTypes.Query:
                     return StringX.R003;
-                case CommRequestTypes.ReceiveReport://报告获取通讯
+                case CommRequestTypes.Receive://报告获取通讯
                     return StringX.R001;
-                case CommRequestTypes.DeleteReport:
+                case CommRequestTypes.Delete:
                     return StringX.R007;
-                case CommRequestTypes.CustomComm:
+                case CommRequestTypes.Custom:
                     return StringX.R009;
                 default:
-                    throw new CenterException(ExceptionTypes.ParseFail, StringX.H003);
+                    throw new CenterException(ExceptionTypes.FormatException, StringX.H003);
             }
         }
 
@@ -291,7 +290,7 @@ namespace BRIRITOR.NetLibrary.Center2
         {
             MCenterReport myModel = model as MCenterReport;
             if (myModel == null)
-                throw new CenterException(Properties.Resources.H003, ExceptionTypes.NoMessage);
+                throw new CenterException(Properties.Resources.H003, ExceptionTypes.ArgumentNull);
             // The true result only means SendReport returned. The server's MCenterResult is not
             // passed back.
             SendReport(myModel);
@@ -302,10 +301,10 @@ namespace BRIRITOR.NetLibrary.Center2
         public override object Receive(IBizCondition sender)
         {
             // Any condition that is not an MCenterQuery, including null, is rejected with
-            // NoMessage.
+            // ArgumentNull.
             MCenterQuery paramObj = sender as MCenterQuery;
             if (paramObj == null)
-                throw new CenterException(Properties.Resources.H004, ExceptionTypes.NoMessage);
+                throw new CenterException(Properties.Resources.H004, ExceptionTypes.ArgumentNull);
 
             MCenterResult myResult = ReceiveReport(paramObj);
             return myResult;

@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.CompilerServices;
 
-using BRIRITOR.Common.Utility.LogUtil;
 using BRIRITOR.NetLibrary;
 using BRIRITOR.NetLibrary.Center2.FileTransfer;
 using BRIRITOR.NetLibrary.Center2.Model;
@@ -44,7 +43,7 @@ namespace BRIRITOR.NetLibrary.Center2
             get
             {
                 if (m_CommAuth == null)
-                    throw new CenterException(StringX.H001, ExceptionTypes.IsNull);
+                    throw new CenterException(StringX.H001, ExceptionTypes.AttributeNull);
                 return m_CommAuth;
             }
             set
@@ -91,7 +90,7 @@ namespace BRIRITOR.NetLibrary.Center2
         public string StorageFileUpload(MBatchInfo myBatch)
         {
             if (myBatch == null)
-                throw new CenterException(ExceptionTypes.NoMessage, StringX.H001);
+                throw new CenterException(ExceptionTypes.ArgumentNull, StringX.H001);
 
             //设置为永久文件
             myBatch.StorageMode = StorageModes.Permanent;
@@ -113,7 +112,7 @@ namespace BRIRITOR.NetLibrary.Center2
         {
             // A null config is rejected before any request is built or any helper is created.
             if (myConfig == null)
-                throw new CenterException(ExceptionTypes.NoMessage, StringX.H000);
+                throw new CenterException(ExceptionTypes.ArgumentNull, StringX.H000);
 
             //创建查询请求
             MCenterReport myReport = m_RequestManager.CreateStorageQueryRequest(myConfig);
@@ -137,7 +136,7 @@ namespace BRIRITOR.NetLibrary.Center2
         public MBatchResult StorageFileDownload(MStorageDownloadParam myConfig)
         {
             if (myConfig == null)
-                throw new CenterException(ExceptionTypes.NoMessage, StringX.H000);
+                throw new CenterException(ExceptionTypes.ArgumentNull, StringX.H000);
 
             // This stays null when the download throws before assigning it, so callers must handle
             // a null result.
@@ -161,7 +160,7 @@ namespace BRIRITOR.NetLibrary.Center2
         public void StorageFileDelete(MStorageDownloadParam myConfig)
         {
             if (myConfig == null)
-                throw new CenterException(ExceptionTypes.NoMessage, StringX.H000);
+                throw new CenterException(ExceptionTypes.ArgumentNull, StringX.H000);
 
             //创建删除请求
             MCenterReport myReport = m_RequestManager.CreateStorageDeleteRequest(myConfig);
@@ -180,7 +179,7 @@ namespace BRIRITOR.NetLibrary.Center2
         public MStorageSpace StorageSpaceQuery()
         {
             // CommAuth is read here before any request is built, so an unset CommAuth throws
-            // IsNull up front.
+            // AttributeNull up front.
             MCenterReport myReport = m_RequestManager.CreateStorageSpaceRequest(this.CommAuth.RequestType, this.CommAuth.AccountName);
             ReportMessager myReportManager = this.CreateCommManager();
             string myQueryResult = myReportManager.ReportComm(myReport);
@@ -205,13 +204,13 @@ namespace BRIRITOR.NetLibrary.Center2
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void BeginComm(FileCommDealEventHandle beginFileComm)
         {
-            // This messager's own state only goes from Prepareing to complete. The ReportMessager
+            // This messager's own state only goes from Init to complete. The ReportMessager
             // used inside the download keeps its own separate states. Unlike ReportMessager, no
             // keyword is passed with the exception.
             try
             {
                 //准备的
-                base.State = CommStates.Prepareing;
+                base.State = CommStates.Init;
                 object myDebugData = beginFileComm();
                 //最后设置通讯结果状态值
                 base.SetCommComplete(myDebugData);
@@ -227,7 +226,7 @@ namespace BRIRITOR.NetLibrary.Center2
             catch (Exception myError)
             {
                 CenterException thisException = new CenterException(
-                    myError.Message, myError, ExceptionTypes.CommFail);
+                    myError.Message, myError, ExceptionTypes.Comm);
                 base.SetExceptionState(thisException, true);
             }
         }
@@ -282,7 +281,7 @@ namespace BRIRITOR.NetLibrary.Center2
             FileMessager myCommManager = new FileMessager();
             myCommManager.Proxy = this.Proxy;
             myCommManager.BaseUrl = this.BaseUrl;
-            // Reading CommAuth throws IsNull when it is unset, so creating any helper fails before
+            // Reading CommAuth throws AttributeNull when it is unset, so creating any helper fails before
             // a request is made.
             myCommManager.CommAuth = this.CommAuth;
             return myCommManager;
@@ -300,7 +299,7 @@ namespace BRIRITOR.NetLibrary.Center2
         {
             MBatchInfo myBatch = model as MBatchInfo;
             if (myBatch == null)
-                throw new CenterException(Properties.Resources.H003, ExceptionTypes.NoMessage);
+                throw new CenterException(Properties.Resources.H003, ExceptionTypes.ArgumentNull);
 
             // The batch id from the upload becomes the interceptor's result.
             string myBatchId = StorageFileUpload(myBatch);
@@ -317,10 +316,10 @@ namespace BRIRITOR.NetLibrary.Center2
         {
             MStorageDownloadParam paramObj = sender as MStorageDownloadParam;
             if (paramObj == null)
-                throw new CenterException(Properties.Resources.H004, ExceptionTypes.NoMessage);
+                throw new CenterException(Properties.Resources.H004, ExceptionTypes.ArgumentNull);
 
             // Only MStorageDownloadParam conditions are accepted. Anything else, including null,
-            // is rejected with NoMessage.
+            // is rejected with ArgumentNull.
             MBatchResult myResult = StorageFileDownload(paramObj);
             return myResult;
         }

@@ -38,7 +38,7 @@ namespace BRIRITOR.NetLibrary.Center2
             {
                 // Checked on every read, so a cleared value is also caught.
                 if (m_CommAuth == null)
-                    throw new CenterException(ExceptionTypes.TempManager_CommAuthIsNull, Resources.H006);
+                    throw new CenterException(ExceptionTypes.AttributeNull, StringX.H006);
                 return m_CommAuth;
             }
             set
@@ -75,7 +75,7 @@ namespace BRIRITOR.NetLibrary.Center2
         public void StorageReportUpload(MCenterReport myMessage)
         {
             if (myMessage == null)
-                throw new CenterException(ExceptionTypes.TempManager_ParamIsNull, Resources.H002);
+                throw new CenterException(ExceptionTypes.ArgumentNull, Resources.H002);
             // This changes the caller's own report object, not a copy.
             myMessage.BizActionType = ReportTypes.ReportUpload;
             ReportMessager manager = CreateCommManager();
@@ -91,7 +91,7 @@ namespace BRIRITOR.NetLibrary.Center2
         public MStorageCollection StorageReportQuery(MStorageQueryParam myConfig)
         {
             if (myConfig == null)
-                throw new CenterException(ExceptionTypes.TempManager_ParamIsNull, Resources.H000);
+                throw new CenterException(ExceptionTypes.ArgumentNull, StringX.H000);
             MCenterReport request = m_RequestManager.CreateQueryTempRequest(myConfig);
             ReportMessager manager = CreateCommManager();
             string responseXml = manager.ReportComm(request);
@@ -107,7 +107,7 @@ namespace BRIRITOR.NetLibrary.Center2
         public MCenterResult StorageReportDownload(MStorageDownloadParam myConfig)
         {
             if (myConfig == null)
-                throw new CenterException(ExceptionTypes.TempManager_ParamIsNull, Resources.H000);
+                throw new CenterException(ExceptionTypes.ArgumentNull, StringX.H000);
             MCenterReport request = m_RequestManager.CreateDownloadTempRequest(myConfig);
             // Both type fields are set after the builder runs, so they override whatever it put
             // there.
@@ -126,7 +126,7 @@ namespace BRIRITOR.NetLibrary.Center2
         public void StorageReportDelete(MStorageDownloadParam myConfig)
         {
             if (myConfig == null)
-                throw new CenterException(ExceptionTypes.TempManager_ParamIsNull, Resources.H000);
+                throw new CenterException(ExceptionTypes.ArgumentNull, StringX.H000);
             MCenterReport request = m_RequestManager.CreateDownloadTempRequest(myConfig);
             // Delete uses the same builder as download; only these two type fields tell the
             // requests apart.
@@ -170,7 +170,7 @@ namespace BRIRITOR.NetLibrary.Center2
             // A null model or any type other than MCenterReport leads to the exception below.
             MCenterReport myReport = model as MCenterReport;
             if (myReport == null)
-                throw new CenterException(Properties.Resources.H003, ExceptionTypes.TempManager_ParamIsNull);
+                throw new CenterException(Properties.Resources.H003, ExceptionTypes.ArgumentNull);
 
             StorageReportUpload(myReport);
             // Returns true whenever the upload did not throw.
@@ -188,7 +188,7 @@ namespace BRIRITOR.NetLibrary.Center2
             // the exception below.
             MStorageDownloadParam myParam = sender as MStorageDownloadParam;
             if (myParam == null)
-                throw new CenterException(Properties.Resources.H004, ExceptionTypes.TempManager_ParamIsNull);
+                throw new CenterException(Properties.Resources.H004, ExceptionTypes.ArgumentNull);
             MCenterResult result = StorageReportDownload(myParam);
 
             return result;

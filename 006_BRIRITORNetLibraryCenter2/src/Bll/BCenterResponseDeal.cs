@@ -5,7 +5,6 @@ using System.IO;
 using System.Text;
 using System.Xml;
 using BRIRITOR.Common.Compress;
-using BRIRITOR.NetLibrary.Center2.Buss;
 using BRIRITOR.NetLibrary.Center2.Model.Auth;
 using BRIRITOR.NetLibrary.Center2.Model.Report;
 using BRIRITOR.NetLibrary.Center2.Model.Storage;
@@ -94,7 +93,7 @@ namespace BRIRITOR.NetLibrary.Center2.Bll
                 XmlNodeList messageList = myParentNode.SelectNodes("MESSAGE");
                 if (messageList == null)
                 {
-                    throw new CenterException(String.Format(Resources.H002, "MESSAGE"), ExceptionTypes.RequestFormat);
+                    throw new CenterException(String.Format(Resources.H002, "MESSAGE"), ExceptionTypes.FormatException);
                 }
                 // Zero MESSAGE elements yield an empty Items list, not an exception.
                 myModel.Items = new List<MStorageInfo>();
@@ -130,7 +129,7 @@ namespace BRIRITOR.NetLibrary.Center2.Bll
                 XmlNodeList myNodeList = myParentNode.SelectNodes("LIST");
                 if (myNodeList == null)
                 {
-                    throw new CenterException(String.Format(Resources.H002, "LIST"), ExceptionTypes.RequestFormat);
+                    throw new CenterException(String.Format(Resources.H002, "LIST"), ExceptionTypes.FormatException);
                 }
 
                 foreach (XmlNode myNode in myNodeList)
@@ -174,11 +173,11 @@ namespace BRIRITOR.NetLibrary.Center2.Bll
             {
                 // The whole reply text goes into the message so that an unrecognised reply can be
                 // diagnosed.
-                throw new CenterException(String.Format(Resources.H005, responseText), ExceptionTypes.Unknow);
+                throw new CenterException(String.Format(Resources.H005, responseText), ExceptionTypes.FormatException);
             }
             String myCode = myTable.Rows[0]["RT_CODE"].ToString();
             String myDesc = myTable.Rows[0]["RT_INFO"].ToString();
-            throw new CenterException(myDesc, ExceptionTypes.ApplicationException);
+            throw new CenterException(myDesc, ExceptionTypes.BizDeal);
         }
 
         /// <summary>
@@ -193,17 +192,17 @@ namespace BRIRITOR.NetLibrary.Center2.Bll
             myDoc.XmlResolver = null;
             myDoc.LoadXml(myResponse);
             // Only a root element named CenterResponse or Error is accepted. Any other root raises
-            // the Unknow type.
+            // the FormatException type.
             XmlNode mySource = myDoc.SelectSingleNode("CenterResponse");
             if (mySource == null)
             {
                 mySource = myDoc.SelectSingleNode("Error");
                 if (mySource == null)
                 {
-                    throw new CenterException(String.Format(Resources.H002, "CenterResponse"), ExceptionTypes.Unknow);
+                    throw new CenterException(String.Format(Resources.H002, "CenterResponse"), ExceptionTypes.FormatException);
                 }
                 String myDesc = this.ReadNodeToString(mySource, "RT_INFO");
-                throw new CenterException(myDesc, ExceptionTypes.ApplicationException);
+                throw new CenterException(myDesc, ExceptionTypes.BizDeal);
             }
 
             myResult.ResultCode = this.ReadNodeToString(mySource, "RT_CODE");
@@ -218,7 +217,7 @@ namespace BRIRITOR.NetLibrary.Center2.Bll
             // IsSuccess holds.
             if (!myResult.IsSuccess)
             {
-                throw new CenterException(myResult.ResultDesc, ExceptionTypes.ApplicationException);
+                throw new CenterException(myResult.ResultDesc, ExceptionTypes.BizDeal);
             }
 
             if (readReadMethod != null)
@@ -276,7 +275,7 @@ namespace BRIRITOR.NetLibrary.Center2.Bll
             DataTable resultTable = myDataSet.Tables["MESSAGE"];
             if (resultTable == null || resultTable.Rows.Count == 0)
             {
-                throw new CenterException(String.Format(Resources.H002, "MESSAGE"), ExceptionTypes.Unknow);
+                throw new CenterException(String.Format(Resources.H002, "MESSAGE"), ExceptionTypes.FormatException);
             }
 
             MCenterReport myReport = new MCenterReport();

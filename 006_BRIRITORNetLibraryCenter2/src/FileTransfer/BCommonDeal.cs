@@ -4,7 +4,6 @@ using System.IO;
 
 
 using BRIRITOR.Common.Security;
-using BRIRITOR.Common.Security.Cryptography;
 using BRIRITOR.Common.Compress;
 using BRIRITOR.NetLibrary.Center2.Model;
 using BRIRITOR.NetLibrary.Center2.Model.File;
@@ -32,7 +31,7 @@ namespace BRIRITOR.NetLibrary.Center2.FileTransfer
                 // compression and decompression share one compressor.
                 if (m_Compressor == null)
                 {
-                    this.m_Compressor = CompressorFactory.GetCompressor(BRIRITOR.Common.Compress.CompressorType.SharpZipLib);
+                    this.m_Compressor = CompressorFactory.GetCompressor(BRIRITOR.Common.Compress.CompressorType.SharpZip);
                 }
                 return m_Compressor;
             }
@@ -47,7 +46,7 @@ namespace BRIRITOR.NetLibrary.Center2.FileTransfer
         {
             // Only null is rejected here; an empty array is passed on to the compressor.
             if (myBody == null)
-                throw new CenterException(ExceptionTypes.ParameterMissing, "压缩字节流前,字节流不能为空!");
+                throw new CenterException(ExceptionTypes.ArgumentNull, "压缩字节流前,字节流不能为空!");
             byte[] myBodyResult=Compressor.Compress(myBody);
             return myBodyResult;
         }
@@ -56,7 +55,7 @@ namespace BRIRITOR.NetLibrary.Center2.FileTransfer
         public byte[] DeCompressBody(byte[] myBody)
         {
             if (myBody == null)
-                throw new CenterException(ExceptionTypes.ParameterMissing, "压缩字节流前,字节流不能为空!");
+                throw new CenterException(ExceptionTypes.ArgumentNull, "压缩字节流前,字节流不能为空!");
             byte[] myBodyResult = Compressor.DeCompress(myBody);
             return myBodyResult;
         }
@@ -70,7 +69,7 @@ namespace BRIRITOR.NetLibrary.Center2.FileTransfer
         public string GetCompressMd5(string filePath) 
         {
             if (string.IsNullOrEmpty(filePath)) 
-                throw new CenterException(ExceptionTypes.ParameterMissing, "获取压缩文件的MD5值时，源文件的路径不能为空!");
+                throw new CenterException(ExceptionTypes.ArgumentNull, "获取压缩文件的MD5值时，源文件的路径不能为空!");
             //读取源文件
             byte[] mySrcFileBytes = File.ReadAllBytes(filePath);
             //压缩

@@ -7,7 +7,6 @@ using System.Text;
 
 
 using BRIRITOR.Common.Security;
-using BRIRITOR.Common.Security.Cryptography;
 using BRIRITOR.Common.Compress;
 using BRIRITOR.NetLibrary.Center2.Model;
 using BRIRITOR.NetLibrary.Center2.Model.File;
@@ -15,7 +14,6 @@ using BRIRITOR.NetLibrary.Center2.Model.Report;
 using BRIRITOR.NetLibrary.Center2.Model.Storage;
 using System.Security.Cryptography;
 using System.Xml;
-using BRIRITOR.Common.Security.Cryptography.Protected;
 
 namespace BRIRITOR.NetLibrary.Center2.FileTransfer
 {
@@ -32,7 +30,7 @@ namespace BRIRITOR.NetLibrary.Center2.FileTransfer
         public MCenterReport CreateFileUploadRequest(MBatchInfo myBatch)
         {
             if (myBatch == null)
-                throw new CenterException(ExceptionTypes.ParameterMissing, "生成文件上传请求前,文件批次对象不能为空!");
+                throw new CenterException(ExceptionTypes.ArgumentNull, "生成文件上传请求前,文件批次对象不能为空!");
 
             //生成通用报文
             byte[] myFileBytes = CreateRequestReport(myWriter => {
@@ -51,7 +49,7 @@ namespace BRIRITOR.NetLibrary.Center2.FileTransfer
         public MCenterReport CreateFileUploadAffirm(MBatchInfo myBatch)
         {
             if (myBatch == null)
-                throw new CenterException(ExceptionTypes.ParameterMissing, "生成文件上传请求前,文件批次对象不能为空!");
+                throw new CenterException(ExceptionTypes.ArgumentNull, "生成文件上传请求前,文件批次对象不能为空!");
 
             //生成通用报文
             byte[] myFileBytes = CreateRequestReport(myWriter =>
@@ -73,7 +71,7 @@ namespace BRIRITOR.NetLibrary.Center2.FileTransfer
         public MCenterReport CreateFileDownloadRequest(MBatchDownload model)
         {
             if (model == null)
-                throw new CenterException(ExceptionTypes.ParameterMissing, "生成文件下载批次时,文件批次对象不能为空!");
+                throw new CenterException(ExceptionTypes.ArgumentNull, "生成文件下载批次时,文件批次对象不能为空!");
 
             //生成通用报文
             byte[] myFileBytes = CreateRequestReport(myWriter =>
@@ -145,7 +143,7 @@ namespace BRIRITOR.NetLibrary.Center2.FileTransfer
         public MCenterReport CreateStorageDownloadRequest(MStorageDownloadParam model)
         {
             if (model == null)
-                throw new CenterException(ExceptionTypes.ParameterMissing, "生成文件下载请求前,文件下载对象不能为空!");
+                throw new CenterException(ExceptionTypes.ArgumentNull, "生成文件下载请求前,文件下载对象不能为空!");
 
             //生成通用报文
             byte[] myFileBytes = CreateRequestReport(myWriter =>

@@ -129,19 +129,19 @@ namespace BRIRITOR.NetLibrary.Center2.FileTransfer
             try
             {
                 MCenterReport reportInfo = m_RequestManager.CreateFileDownloadRequest(model);
-                WriteCommFlowDebugLog(StepTypes.BeforeSend, "ReportComm", reportInfo.Body);
+                WriteCommFlowDebugLog(StepTypes.SendRequest, "ReportComm", reportInfo.Body);
                 string result = this.CommManager.ReportComm(reportInfo);
-                WriteCommFlowDebugLog(StepTypes.AfterSend, "ReportComm", result);
+                WriteCommFlowDebugLog(StepTypes.SendResponse, "ReportComm", result);
                 List<MBatchInfo> collection = m_ResponseManager.FormatDownloadRequestResult(result);
                 return collection;
             }
             catch (Exception ex)
             {
                 // Every failure is caught, including failures from building the request or parsing
-                // the reply. Each is rewrapped as F008 with the inner message embedded, so a
+                // the reply. Each is rewrapped as Comm with the inner message embedded, so a
                 // CenterException thrown inside is wrapped again.
                 string message = string.Format(Resources.H103, ex.Message);
-                throw new CenterException(message, ex, ExceptionTypes.F008);
+                throw new CenterException(message, ex, ExceptionTypes.Comm);
             }
         }
 
@@ -153,16 +153,16 @@ namespace BRIRITOR.NetLibrary.Center2.FileTransfer
             try
             {
                 MCenterReport reportInfo = m_RequestManager.CreateStorageDownloadRequest(model);
-                WriteCommFlowDebugLog(StepTypes.BeforeSend, "ReportComm", reportInfo.Body);
+                WriteCommFlowDebugLog(StepTypes.SendRequest, "ReportComm", reportInfo.Body);
                 string result = this.CommManager.ReportComm(reportInfo);
-                WriteCommFlowDebugLog(StepTypes.AfterSend, "ReportComm", result);
+                WriteCommFlowDebugLog(StepTypes.SendResponse, "ReportComm", result);
                 List<MBatchInfo> collection = m_ResponseManager.FormatDownloadRequestResult(result);
                 return collection;
             }
             catch (Exception ex)
             {
                 string message = string.Format(Resources.H103, ex.Message);
-                throw new CenterException(message, ex, ExceptionTypes.F008);
+                throw new CenterException(message, ex, ExceptionTypes.Comm);
             }
         }
 
@@ -183,7 +183,7 @@ namespace BRIRITOR.NetLibrary.Center2.FileTransfer
             catch (Exception ex)
             {
                 string message = string.Format(Resources.H112, ex.Message);
-                throw new CenterException(message, ex, ExceptionTypes.F008);
+                throw new CenterException(message, ex, ExceptionTypes.Comm);
             }
         }
 
@@ -195,9 +195,9 @@ namespace BRIRITOR.NetLibrary.Center2.FileTransfer
             try
             {
                 MCenterReport reportInfo = m_RequestManager.CreateFileDownloadAffirm(model, myBatchCollection);
-                WriteCommFlowDebugLog(StepTypes.BeforeSend, "ReportComm", reportInfo.Body);
+                WriteCommFlowDebugLog(StepTypes.SendRequest, "ReportComm", reportInfo.Body);
                 string result = this.CommManager.ReportComm(reportInfo);
-                WriteCommFlowDebugLog(StepTypes.AfterSend, "ReportComm", result);
+                WriteCommFlowDebugLog(StepTypes.SendResponse, "ReportComm", result);
                 // The parsed reply is not kept; only an exception raised here can change the
                 // outcome.
                 m_ResponseManager.AnalyseResult(result);
@@ -205,7 +205,7 @@ namespace BRIRITOR.NetLibrary.Center2.FileTransfer
             catch (Exception ex)
             {
                 string message = string.Format(Resources.H104, ex.Message);
-                throw new CenterException(message, ex, ExceptionTypes.F008);
+                throw new CenterException(message, ex, ExceptionTypes.Comm);
             }
         }
         #endregion 功能方法

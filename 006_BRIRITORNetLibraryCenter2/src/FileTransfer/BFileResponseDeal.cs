@@ -9,7 +9,7 @@ namespace BRIRITOR.NetLibrary.Center2.FileTransfer
 {
 	/// <summary>
 	/// Turns the server's XML replies into batch, file, block and storage records. It throws
-	/// CenterException with type Server for reported failures and type Other for replies missing
+	/// CenterException with type BizDeal for reported failures and type FormatException for replies missing
 	/// required elements.
 	/// </summary>
 	internal class BFileResponseDeal
@@ -37,7 +37,7 @@ namespace BRIRITOR.NetLibrary.Center2.FileTransfer
 				XmlNodeList xmlNodeList = myParentNode.SelectNodes("FileInfo");
 				if (xmlNodeList == null)
 				{
-					throw new CenterException(string.Format(Properties.Resources.H002, "BatchInfo"), ExceptionTypes.Other);
+					throw new CenterException(string.Format(Properties.Resources.H002, "BatchInfo"), ExceptionTypes.FormatException);
 				}
 				uploadBatch.Items = this.ReadFileList(uploadBatch, xmlNodeList);
 			});
@@ -91,7 +91,7 @@ namespace BRIRITOR.NetLibrary.Center2.FileTransfer
 				XmlNodeList xmlNodeList = myParentNode.SelectNodes("StorageInfo");
 				if (xmlNodeList == null)
 				{
-					throw new CenterException(string.Format(Properties.Resources.H002, "StorageInfo"), ExceptionTypes.Other);
+					throw new CenterException(string.Format(Properties.Resources.H002, "StorageInfo"), ExceptionTypes.FormatException);
 				}
 				myModel.Items = new List<MStorageInfo>();
 				foreach (XmlNode myParent in xmlNodeList)
@@ -132,10 +132,10 @@ namespace BRIRITOR.NetLibrary.Center2.FileTransfer
 				xmlNode = xmlDocument.SelectSingleNode("NetMessage/Response");
 				if (xmlNode == null)
 				{
-					throw new CenterException(string.Format(Properties.Resources.H002, "Response"), ExceptionTypes.Other);
+					throw new CenterException(string.Format(Properties.Resources.H002, "Response"), ExceptionTypes.FormatException);
 				}
 				string myMessage = this.ReadNodeToString(xmlNode, "ResultDesc");
-				throw new CenterException(myMessage, ExceptionTypes.Server);
+				throw new CenterException(myMessage, ExceptionTypes.BizDeal);
 			}
 			mCenterResult.ResultCode = this.ReadNodeToString(xmlNode, "ResultCode");
 			mCenterResult.ResultDesc = this.ReadNodeToString(xmlNode, "ResultDesc");
@@ -147,7 +147,7 @@ namespace BRIRITOR.NetLibrary.Center2.FileTransfer
 			// successful replies.
 			if (!mCenterResult.IsSuccess)
 			{
-				throw new CenterException(mCenterResult.ResultDesc, ExceptionTypes.Server);
+				throw new CenterException(mCenterResult.ResultDesc, ExceptionTypes.BizDeal);
 			}
 			// With no callback, as in AnalyseResult, the reply is only checked for success.
 			if (readReadMethod != null)
@@ -208,7 +208,7 @@ namespace BRIRITOR.NetLibrary.Center2.FileTransfer
 			XmlNodeList xmlNodeList = myParentNode.SelectNodes("FileInfo");
 			if (xmlNodeList == null)
 			{
-				throw new CenterException(string.Format(Properties.Resources.H002, "BatchInfo"), ExceptionTypes.Other);
+				throw new CenterException(string.Format(Properties.Resources.H002, "BatchInfo"), ExceptionTypes.FormatException);
 			}
 			foreach (XmlNode myParentNode2 in xmlNodeList)
 			{

@@ -1,10 +1,8 @@
 using System;
 using BRIRITOR.NetLibrary.Center2.Model.File;
 using BRIRITOR.NetLibrary.Center2.Model.Report;
-using BRIRITOR.NetLibrary.Center2.Log;
 using BRIRITOR.NetLibrary.Center2.FileTransfer.Upload;
 using BRIRITOR.NetLibrary.Center2.Properties;
-using BRIRITOR.NetLibrary.Common;
 
 namespace BRIRITOR.NetLibrary.Center2.FileTransfer
 {
@@ -45,7 +43,7 @@ namespace BRIRITOR.NetLibrary.Center2.FileTransfer
 		public string Start(MBatchInfo uploadBatch)
         {
 			// A null batch is rejected before any server call.
-			if (uploadBatch == null) { throw new CenterException(ExceptionTypes.Error_ParameterNull, Resource.I010); }
+			if (uploadBatch == null) { throw new CenterException(ExceptionTypes.ArgumentNull, Resource.I010); }
             uploadBatch.EndInit();
 			string retCode = string.Empty;
             var requestResult = UploadRequest(uploadBatch);
@@ -89,7 +87,7 @@ namespace BRIRITOR.NetLibrary.Center2.FileTransfer
 				var urlPackage = m_RequestManager.CreateFileUploadRequest(uploadBatch);
 				WriteCommFlowDebugLog(StepTypes.SendRequest, Resource.I109, urlPackage.Body);
 				string respXml = CommManager.ReportComm(urlPackage);
-				WriteCommFlowDebugLog(StepTypes.ReceiveResponse, Resource.I109, respXml);
+				WriteCommFlowDebugLog(StepTypes.SendResponse, Resource.I109, respXml);
                 //格式化响应数据
 				var requestResult = m_ResponseManager.FormatUploadRequestResult(uploadBatch, respXml);
 				return requestResult;
@@ -97,13 +95,13 @@ namespace BRIRITOR.NetLibrary.Center2.FileTransfer
             catch (CenterException ex)
             {
                 // CenterException passes through unchanged. Any other error becomes
-                // Error_RequestCommunicate, with its message placed in H101.
+                // Comm, with its message placed in H101.
                 throw ex;
             }
             catch (Exception ex)
 			{
 				var message = string.Format(Resources.H101, ex.Message);
-				throw new CenterException(message, ex, ExceptionTypes.Error_RequestCommunicate);
+				throw new CenterException(message, ex, ExceptionTypes.Comm);
 			}
 		}
 
@@ -138,7 +136,7 @@ namespace BRIRITOR.NetLibrary.Center2.FileTransfer
             catch (Exception ex)
 			{
 				var message = string.Format(Resources.H108, uploadBatch.PhysicsId, ex.Message);
-				throw new CenterException(message, ex, ExceptionTypes.Error_RequestCommunicate);
+				throw new CenterException(message, ex, ExceptionTypes.Comm);
 			}
 		}
 
@@ -153,16 +151,16 @@ namespace BRIRITOR.NetLibrary.Center2.FileTransfer
 				var urlPackage = m_RequestManager.CreateFileUploadAffirm(uploadResult);
 				WriteCommFlowDebugLog(StepTypes.SendRequest, Resource.I006, urlPackage.Body);
 				var respXml = CommManager.ReportComm(urlPackage);
-				WriteCommFlowDebugLog(StepTypes.ReceiveResponse, Resource.I007, respXml);
+				WriteCommFlowDebugLog(StepTypes.SendResponse, Resource.I007, respXml);
 				var retCode = m_ResponseManager.AnalyseConfirmResult(respXml);
 				return retCode;
 			}
 			catch (Exception ex)
 			{
 				// Every failure here, CenterException included, is rewrapped with H102 as
-				// Error_RequestCommunicate.
+				// Comm.
 				var message = string.Format(Resources.H102, ex.Message);
-				throw new CenterException(message, ex, ExceptionTypes.Error_RequestCommunicate);
+				throw new CenterException(message, ex, ExceptionTypes.Comm);
 			}
 		}
 		#endregion

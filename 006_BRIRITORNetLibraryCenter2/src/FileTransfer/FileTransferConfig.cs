@@ -37,7 +37,7 @@ namespace BRIRITOR.NetLibrary.Center2.FileTransfer
             {
                 // Accepted range is 1 to 5 inclusive. An out-of-range value throws and the
                 // previous count stays. The upload pool reads this only when it is first created.
-                if (value < 1 || value > 5) { throw new CenterException(ExceptionTypes.Error_ParameterInvalid, Resource.I011); }
+                if (value < 1 || value > 5) { throw new CenterException(ExceptionTypes.ArgumentOutOfRange, Resource.I011); }
                 s_HttpUploadThreadCount = value;
             }
         }
@@ -64,10 +64,20 @@ namespace BRIRITOR.NetLibrary.Center2.FileTransfer
             set
             {
                 // Same 1 to 5 rule as uploads. A rejected value leaves the count unchanged.
-                if (value < 1 || value > 5) { throw new CenterException(ExceptionTypes.Error_ParameterInvalid, Resource.I012); }
+                if (value < 1 || value > 5) { throw new CenterException(ExceptionTypes.ArgumentOutOfRange, Resource.I012); }
                 s_DownloadThreadCount = value;
             }
         }
+
+        /// <summary>
+        /// 批次下载的临时目录格式：{0}下载根目录(以分隔符结尾)，{1}下载时间，{2}来源ID，{3}业务编码，{4}批次ID；以分隔符结尾。
+        /// </summary>
+        public static string DownloadTempDir { get; } = @"{0}Download\{4}.temp\";
+
+        /// <summary>
+        /// 批次下载完成后，从临时目录中去掉此文字即为正式目录。
+        /// </summary>
+        public static string DownloadReplaceString { get; } = ".temp";
         #endregion
     }
 

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 
 using BRIRITOR.NetLibrary.Center2.Model.File;
+using MFileInfo = BRIRITOR.NetLibrary.Center2.Model.File.MFileInfo;
 using BRIRITOR.NetLibrary.Download;
 using BRIRITOR.NetLibrary.Download.Model;
 

@@ -5,6 +5,7 @@ using System.IO;
 using BRIRITOR.NetLibrary.Download;
 using BRIRITOR.NetLibrary.Download.Model;
 using BRIRITOR.NetLibrary.Center2.Model.File;
+using MFileInfo = BRIRITOR.NetLibrary.Center2.Model.File.MFileInfo;
 using BRIRITOR.NetLibrary.Center2.Properties;
 
 namespace BRIRITOR.NetLibrary.Center2.FileTransfer.Download
@@ -66,7 +67,7 @@ namespace BRIRITOR.NetLibrary.Center2.FileTransfer.Download
             {
                 if (AfterException != null)
                 {
-                    CenterException comEx = new CenterException(string.Format(Resources.H111, ex.ToString()), ExceptionTypes.Business);
+                    CenterException comEx = new CenterException(string.Format(Resources.H111, ex.ToString()), ExceptionTypes.BizDeal);
                     AfterException(comEx, this);
                 }
             }
@@ -104,9 +105,9 @@ namespace BRIRITOR.NetLibrary.Center2.FileTransfer.Download
             switch (model)
             {
                 case TransferModes.Http:
-                    return DownloaderFactory.CreateDownloader(DownloaderType.HttpDownloader);
+                    return DownloaderFactory.CreateDownloader(DownloaderType.HttpWeb);
                 default:
-                    return DownloaderFactory.CreateDownloader(DownloaderType.HttpDownloader);
+                    return DownloaderFactory.CreateDownloader(DownloaderType.HttpWeb);
             }
         }
 
@@ -117,11 +118,11 @@ namespace BRIRITOR.NetLibrary.Center2.FileTransfer.Download
         private void FileValidate(MFileInfo myFile)
         {
             if (!File.Exists(myFile.FilePath))
-                throw new CenterException(string.Format(Resources.H113, myFile.FilePath), ExceptionTypes.File);
+                throw new CenterException(string.Format(Resources.H113, myFile.FilePath), ExceptionTypes.BizDeal);
 
             string md5 = BRIRITOR.Common.IO.FileInfo.GetFileMd5(myFile.FilePath);
             if (md5 != myFile.FileMd5)
-                throw new CenterException(string.Format(Resources.H114, myFile.FilePath), ExceptionTypes.Business);
+                throw new CenterException(string.Format(Resources.H114, myFile.FilePath), ExceptionTypes.BizDeal);
         }
 
         private void UnCompressFileBoyd(string filePath)

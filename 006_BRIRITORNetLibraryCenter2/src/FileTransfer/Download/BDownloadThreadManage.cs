@@ -4,6 +4,7 @@ using System.Collections;
 using BRIRITOR.NetLibrary.Download;
 using BRIRITOR.NetLibrary.Download.Model;
 using BRIRITOR.NetLibrary.Center2.Model.File;
+using MFileInfo = BRIRITOR.NetLibrary.Center2.Model.File.MFileInfo;
 
 namespace BRIRITOR.NetLibrary.Center2.FileTransfer.Download
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using BRIRITOR.NetLibrary.Center2.Properties;
-using BRIRITOR.NetLibrary.Common;
 using BRIRITOR.NetLibrary.Center2.Model.File;
 using BRIRITOR.NetLibrary.Http;
 using BRIRITOR.Common;
@@ -122,7 +121,7 @@ namespace BRIRITOR.NetLibrary.Center2.FileTransfer.Upload
             catch (Exception ex)
             {
                 string exceptionMsg = string.Format(Resources.H106, myBlock.Owner.FileId, myBlock.BlockId, ex.ToString());
-                throw new CenterException(exceptionMsg, ExceptionTypes.Error_RequestCommunicate);
+                throw new CenterException(exceptionMsg, ExceptionTypes.Comm);
             }
         }
         #endregion

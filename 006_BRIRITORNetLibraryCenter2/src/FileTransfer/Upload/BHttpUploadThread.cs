@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Threading;
 using BRIRITOR.NetLibrary.Center2.Properties;
-using BRIRITOR.NetLibrary.Common;
 using BRIRITOR.NetLibrary.Center2.Model.File;
 using BRIRITOR.NetLibrary.Http;
 using BRIRITOR.Common.Security;
@@ -71,7 +70,7 @@ namespace BRIRITOR.NetLibrary.Center2.FileTransfer.Upload
             {
                 if (AfterException != null)
                 {
-                    var centerEx = new CenterException(string.Format(Resources.H109, ex.ToString()), ExceptionTypes.Error_SocketCommunicateIO);
+                    var centerEx = new CenterException(string.Format(Resources.H109, ex.ToString()), ExceptionTypes.Comm);
                     AfterException(centerEx);
                 }
             }

@@ -27,7 +27,7 @@ namespace BRIRITOR.NetLibrary.Center2.FileTransfer.Upload
             get
             {
                 if (m_Owner == null)
-                    throw new CenterException("框架逻辑代码错误，块的Owner属性不能为null", ExceptionTypes.Business);
+                    throw new CenterException("框架逻辑代码错误，块的Owner属性不能为null", ExceptionTypes.BizDeal);
                 return m_Owner;
             }
             set

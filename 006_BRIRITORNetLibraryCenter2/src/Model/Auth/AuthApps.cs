@@ -1,5 +1,3 @@
-using BRIRITOR.Common.Basic;
-using BRIRITOR.Common.Xml;
 
 namespace BRIRITOR.NetLibrary.Center2.Model.Auth
 {

@@ -80,9 +80,9 @@ namespace BRIRITOR.NetLibrary.Center2.Model.Auth
             set
             {
                 // Assigning any value, null included, throws CenterException of type
-                // SysMessageDoTransferError. Shared message-handling code must therefore never
+                // Argument. Shared message-handling code must therefore never
                 // write Body on this type, even to clear it.
-                throw new CenterException(string.Format(Properties.Resources.H115, MethodBase.GetCurrentMethod().GetMethodPosition()), ExceptionTypes.SysMessageDoTransferError);
+                throw new CenterException(string.Format(Properties.Resources.H115, MethodBase.GetCurrentMethod().GetMethodPosition()), ExceptionTypes.Argument);
             }
 
         }

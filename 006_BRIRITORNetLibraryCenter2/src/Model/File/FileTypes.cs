@@ -1,4 +1,3 @@
-using BRIRITOR.Common.Basic;
 
 namespace BRIRITOR.NetLibrary.Center2.Model.File
 {

@@ -123,7 +123,7 @@ namespace BRIRITOR.NetLibrary.Center2.Model.File
                 // Any assignment throws, even of null. Callers must add files through the Add
                 // methods.
                 throw new CenterException(string.Format(global::BRIRITOR.NetLibrary.Center2.Properties.Resources.H115,
-                       "作为附件发送时, 不需要传递body属性, 改以Items列表表示"), ExceptionTypes.API);
+                       "作为附件发送时, 不需要传递body属性, 改以Items列表表示"), ExceptionTypes.Argument);
             }
         }
         /// <summary>
@@ -193,7 +193,7 @@ namespace BRIRITOR.NetLibrary.Center2.Model.File
             // The path is checked here so a missing file fails as an input error rather than
             // during the read.
             if (!System.IO.File.Exists(filePath))
-                throw new CenterException(string.Format(global::BRIRITOR.NetLibrary.Center2.Properties.Resources.H105, filePath), ExceptionTypes.入参校验未通过);
+                throw new CenterException(string.Format(global::BRIRITOR.NetLibrary.Center2.Properties.Resources.H105, filePath), ExceptionTypes.Argument);
             // The whole file is read into memory now. Changes made to the file on disk after this
             // call are not sent.
             var mFile = CreateUploadFile(filePath);
@@ -213,11 +213,11 @@ namespace BRIRITOR.NetLibrary.Center2.Model.File
             // An empty or null name is rejected, because EndInit sorts and the server checks by
             // file name.
             if (string.IsNullOrEmpty(fileName))
-                throw new CenterException(ExceptionTypes.入参校验未通过, "附件名称不能为空");
+                throw new CenterException(ExceptionTypes.Argument, "附件名称不能为空");
 
             // Null is rejected, but an empty array is accepted and gives a zero-size item.
             if (fileBody == null)
-                throw new CenterException(global::BRIRITOR.NetLibrary.Center2.Properties.Resources.H116, ExceptionTypes.入参校验未通过);
+                throw new CenterException(global::BRIRITOR.NetLibrary.Center2.Properties.Resources.H116, ExceptionTypes.Argument);
             var mFile = CreateUploadFile(fileName, fileBody);
             mFile.FileBizId = fileBizId;
             mFile.FileType = FileTypes.Normal;
@@ -234,7 +234,7 @@ namespace BRIRITOR.NetLibrary.Center2.Model.File
         public void AddXmlFile(string filePath, string reportType, string fileBizId = "",string fileAttributes="")
         {
             if (!System.IO.File.Exists(filePath))
-                throw new CenterException(string.Format(global::BRIRITOR.NetLibrary.Center2.Properties.Resources.H105, filePath), ExceptionTypes.入参校验未通过);
+                throw new CenterException(string.Format(global::BRIRITOR.NetLibrary.Center2.Properties.Resources.H105, filePath), ExceptionTypes.Argument);
             var mFile = CreateUploadFile(filePath);
             mFile.FileBizId = fileBizId;
             mFile.FileType= FileTypes.Xml;
@@ -254,10 +254,10 @@ namespace BRIRITOR.NetLibrary.Center2.Model.File
         public void AddXmlFile(string fileName, byte[] fileBody, string reportType, string fileBizId = "", string fileAttributes = "")
         {
             if (string.IsNullOrEmpty(fileName))
-                throw new CenterException(ExceptionTypes.入参校验未通过, "附件名称不能为空");
+                throw new CenterException(ExceptionTypes.Argument, "附件名称不能为空");
 
             if (fileBody == null)
-                throw new CenterException(global::BRIRITOR.NetLibrary.Center2.Properties.Resources.H116, ExceptionTypes.入参校验未通过);
+                throw new CenterException(global::BRIRITOR.NetLibrary.Center2.Properties.Resources.H116, ExceptionTypes.Argument);
             var mFile = CreateUploadFile(fileName, fileBody);
             mFile.FileBizId = fileBizId;
             mFile.FileType = FileTypes.Xml;

@@ -63,7 +63,7 @@ namespace BRIRITOR.NetLibrary.Center2.Model.Report
             MessageType = ((Int32)ReportTypes.XML).ToString();
             // New reports default to an Add action and the Report_Send business action; other
             // operations must overwrite both after construction.
-            ActionType = DataActionTypes.Add;
+            ActionType = DataActionTypes.I;
             this.BizActionType = ((Int32)CenterActionTypes.Report_Send).ToString();
         }
 

@@ -1,5 +1,4 @@
 using System.Text;
-using BRIRITOR.NetLibrary.Net;
 
 namespace BRIRITOR.NetLibrary.Center2.Model.Storage {
     /// <summary>
