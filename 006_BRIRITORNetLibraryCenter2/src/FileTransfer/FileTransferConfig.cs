@@ -72,7 +72,7 @@ namespace BRIRITOR.NetLibrary.Center2.FileTransfer
         /// <summary>
         /// 批次下载的临时目录格式：{0}下载根目录(以分隔符结尾)，{1}下载时间，{2}来源ID，{3}业务编码，{4}批次ID；以分隔符结尾。
         /// </summary>
-        public static string DownloadTempDir { get; } = @"{0}Download\{4}.temp\";
+        public static string DownloadTempDir { get; } = "{0}Download/{4}.temp/";
 
         /// <summary>
         /// 批次下载完成后，从临时目录中去掉此文字即为正式目录。
