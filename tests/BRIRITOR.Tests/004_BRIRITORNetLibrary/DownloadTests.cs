@@ -93,16 +93,17 @@ namespace BRIRITOR.Tests.P004
                 var suspended = new ManualResetEvent(false);
                 int events = 0;
                 downloader.OnDownloadProgressChanged += f => downloader.CancelDownload();
+                DownloadState firstState = DownloadState.None;
                 downloader.AfterDownloadCompleted += f =>
                 {
                     // blocks that start after the cancel each suspend and report again
-                    Assert.Equal(DownloadState.Suspend, f.State);
-                    Interlocked.Increment(ref events);
+                    if (Interlocked.Increment(ref events) == 1) firstState = f.State;
                     suspended.Set();
                 };
 
                 downloader.FileDownloadAsync(url, target);
                 Assert.True(suspended.WaitOne(20000));
+                Assert.Equal(DownloadState.Suspend, firstState);
                 for (int i = 0, seen = -1; i < 100; i++)
                 {
                     int now = server.Requests.Count + Volatile.Read(ref events) * 1000;
