@@ -211,7 +211,7 @@ namespace BRIRITOR.ClientUpdate.Bll.FileUpdate
                     m_ScriptManager.ImportScript(m_LocalScriptVersion, m_LatestScriptVersion);
                 }
             }
-            m_LogManager.AddProccessLogContent(Resources.H_343, LogStates.Normal);
+            m_LogManager.AddProccessLogContent(Resources.H_343, LogStates.Info);
 
             // 下载最新的程序集文件
             if(m_ClientAssembly != null)
@@ -245,7 +245,7 @@ namespace BRIRITOR.ClientUpdate.Bll.FileUpdate
             else
                 m_LogManager.AddProgressValue(5, BlockTypes.Single);
 
-            m_LogManager.AddProccessLogContent(Resources.H_345, LogStates.Normal);
+            m_LogManager.AddProccessLogContent(Resources.H_345, LogStates.Info);
         }
 
         /// <summary> 
@@ -285,12 +285,12 @@ namespace BRIRITOR.ClientUpdate.Bll.FileUpdate
             {
                 bool flag = m_ScriptManager.UpdateScript(m_LatestScriptVersion);
                 if (!flag)
-                    return ExecResultTypes.ExceptionScript; // 更新数据脚本异常
+                    return ExecResultTypes.Failure; // 更新数据脚本异常
             }
 
              // 移动升级主客户端
              m_LogManager.AddProgressValue(10, BlockTypes.Single);
-             m_LogManager.AddProccessLogContent(string.Format(Resources.H_505, m_AppConfig.AppTitle), LogStates.Normal);
+             m_LogManager.AddProccessLogContent(string.Format(Resources.H_505, m_AppConfig.AppTitle), LogStates.Info);
             
             if(m_UpdateClientFiles != null)
             {
@@ -353,7 +353,7 @@ namespace BRIRITOR.ClientUpdate.Bll.FileUpdate
             }
 
             // This result tells the caller that a self-upgrade was prepared in SelfUpgrade.
-            return ExecResultTypes.ExceptionSelfUpgrade; // 自升级包装异常
+            return ExecResultTypes.WaitExit; // 自升级包装异常
         }
 
 
@@ -406,7 +406,7 @@ namespace BRIRITOR.ClientUpdate.Bll.FileUpdate
         /// </summary>
         private void DownloadAssemblyFiles(List<MAssembleInfo> toolCollection )
         {
-            m_LogManager.AddProccessLogContent(string.Format(Resources.H_503, m_AppConfig.AppTitle), LogStates.Normal);
+            m_LogManager.AddProccessLogContent(string.Format(Resources.H_503, m_AppConfig.AppTitle), LogStates.Info);
             if (m_ClientAssembly != null) 
             { 
                 // 下载主客户端的程序集文件
@@ -445,8 +445,8 @@ namespace BRIRITOR.ClientUpdate.Bll.FileUpdate
                 m_LogManager.AddProgressValue(5, BlockTypes.Single);
             }
 
-            m_LogManager.AddProccessLogContent(string.Format(Resources.H_506, m_AppConfig.AppTitle), LogStates.Normal);
-            m_LogManager.AddProccessLogContent(Resources.H_011, LogStates.Normal);
+            m_LogManager.AddProccessLogContent(string.Format(Resources.H_506, m_AppConfig.AppTitle), LogStates.Info);
+            m_LogManager.AddProccessLogContent(Resources.H_011, LogStates.Info);
         }
 
 
@@ -660,7 +660,7 @@ namespace BRIRITOR.ClientUpdate.Bll.FileUpdate
             SelfUpgrade.LogId = m_LogManager.LogId;
             // The self-upgrade takes silent mode from the start mode and reuses the current log
             // id.
-            SelfUpgrade.IsSlient = BConfigInfo.StartMode == StartModes.SlientUpdate;
+            SelfUpgrade.IsSlient = BConfigInfo.StartMode == StartModes.SilentStart;
             SelfUpgrade.UpgradeTempDir = m_AppConfig.AssemblyTempDir;
             
             return true;
