@@ -7,7 +7,7 @@ set -euo pipefail
 cd "$(dirname "$0")"
 ROOT=$(pwd)
 # The parts in the build, in order of dependence (see README).
-PARTS="014 004 001 009 013 012 008"
+PARTS="014 004 001 009 013 012 008 006"
 CONF=${CONF:-Release}
 export MONO_IOMAP=all
 
@@ -15,6 +15,8 @@ for p in $PARTS; do
   dir=$(ls -d ${p}_*/ | head -1); dir=${dir%/}
   dotnet build "$dir/$dir.csproj" -c "$CONF" -nologo -v q -clp:ErrorsOnly
 done
+# The stand-ins in stubs/ that run beside the program (see README).
+dotnet build stubs/CenterServer/CenterServer.csproj -c "$CONF" -nologo -v q -clp:ErrorsOnly
 dotnet build tests/BRIRITOR.Tests/BRIRITOR.Tests.csproj -c "$CONF" -nologo -v q -clp:ErrorsOnly -p:Parts="${PARTS// /%3B}"
 [ "${1:-}" = test ] || exit 0
 
