@@ -90,7 +90,7 @@ namespace BRIRITOR.DataManage
                 throw new DataManageException(Resources.H_016, ExceptionType.OtherException);
              
             myModel.ConfigFrom = ConfigTypes.Setup;
-            myModel.MainExeName = "RJBackup.exe";
+            myModel.MainExeName = "BRIRITOR.DataManage.exe";
             myModel.TrayIcon = System.Drawing.Icon.ExtractAssociatedIcon(Application.ExecutablePath);
 
             // Needs MainAppConfig, so it must stay after the null check.

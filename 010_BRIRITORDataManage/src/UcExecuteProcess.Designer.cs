@@ -1,4 +1,4 @@
-namespace BRIRITOR.DataManage
+namespace BRIRITOR.DataManage.ExecPanel
 {
     partial class UcExecuteProcess
     {

@@ -11,7 +11,7 @@ using BRIRITOR.UStyle.Extend;
 using BRIRITOR.DataManage.Bll;
 using BRIRITOR.DataManage.Model;
 
-namespace BRIRITOR.DataManage
+namespace BRIRITOR.DataManage.ExecPanel
 {
     internal partial class UcExecuteProcess : UserControl
     {
