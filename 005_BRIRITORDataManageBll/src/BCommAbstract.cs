@@ -1,7 +1,6 @@
 using System.Runtime.CompilerServices;
 
 using BRIRITOR.Common;
-using BRIRITOR.Common.DataCommLib;
 using BRIRITOR.Common.IO;
 using BRIRITOR.NetLibrary.Center2;
 using BRIRITOR.NetLibrary.Center2.Model;

@@ -13,7 +13,7 @@ namespace BRIRITOR.DataManage.Bll
     /// <summary>
     /// 备份逻辑层的本地配置
     /// </summary>
-    public sealed class BLocalParamsManage
+    public sealed class BLocalParamsManage : ILocalParamsManage
     {
         #region Fields
         private BParamsManage m_ParamsManager;

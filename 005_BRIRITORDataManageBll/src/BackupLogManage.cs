@@ -72,9 +72,9 @@ namespace BRIRITOR.DataManage.Bll
             }
             // Only SetupBackup is recorded as a manual run. Every other backup type is logged as
             // automatic.
-            bool isHand = myBackupType == BackupTypes.SetupBackup;
+            bool isHand = myBackupType == BackupTypes.ManalBackup;
             MExecuteLog item = this.CreateExecuteLog(model, isRemoteOperate, isHand);
-            item.LogType = LogTypes.BackupLog;
+            item.LogType = LogTypes.Backup;
             item.BackupType = myBackupType;
             item.ExtendParams = backupFile;
             if (!model.IsExportData)
@@ -91,7 +91,7 @@ namespace BRIRITOR.DataManage.Bll
             {
                 RunConfig.MainAppConfig.DbEntityHelper.UpdateModel(item);
             }
-            this.AddProccessLogContent(item.Detail, BizLogTypes.Information);
+            this.AddProccessLogContent(item.Detail, BizLogTypes.BizInfo);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -99,10 +99,10 @@ namespace BRIRITOR.DataManage.Bll
         {
             // The message is raised before the row is written, so subscribers see the error even
             // if saving the row fails.
-            this.AddProccessLogContent(exceptionInfo, BizLogTypes.SystemError);
-            bool isHand = myBackupType == BackupTypes.SetupBackup;
+            this.AddProccessLogContent(exceptionInfo, BizLogTypes.BizException);
+            bool isHand = myBackupType == BackupTypes.ManalBackup;
             MExecuteLog log = this.CreateExceptionExecuteLog(isRemoteOperate, isHand);
-            log.LogType = LogTypes.BackupLog;
+            log.LogType = LogTypes.Backup;
             log.IsException = true;
             log.BackupType = myBackupType;
             log.Detail = exceptionInfo;
@@ -110,7 +110,7 @@ namespace BRIRITOR.DataManage.Bll
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal void AddProccessLogContent(string msg, BizLogTypes myType = BizLogTypes.Information)
+        internal void AddProccessLogContent(string msg, BizLogTypes myType = BizLogTypes.BizInfo)
         {
             // With no subscribers, the message is dropped.
             if (this.m_OnCreateLogText != null)
@@ -137,7 +137,7 @@ namespace BRIRITOR.DataManage.Bll
                 item.Detail = Properties.Resources.L_224;
             }
             RunConfig.MainAppConfig.DbEntityHelper.UpdateModel(item);
-            this.AddProccessLogContent(item.Detail, BizLogTypes.Information);
+            this.AddProccessLogContent(item.Detail, BizLogTypes.BizInfo);
         }
 
         /// <summary>
@@ -152,7 +152,7 @@ namespace BRIRITOR.DataManage.Bll
             // Here the row is written before the message is raised, which is the reverse of the
             // backup exception path.
             RunConfig.MainAppConfig.DbEntityHelper.UpdateModel(model);
-            this.AddProccessLogContent(exceptionInfo, BizLogTypes.SystemError);
+            this.AddProccessLogContent(exceptionInfo, BizLogTypes.BizException);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -181,7 +181,7 @@ namespace BRIRITOR.DataManage.Bll
             log.AssemblyVersion = RunConfig.AssemblyVersion;
             // This is a placeholder. AddBackupExceptionLog overwrites it with the actual backup
             // type.
-            log.BackupType = BackupTypes.NoBackup;
+            log.BackupType = BackupTypes.None;
             log.ClientId = RunConfig.MainAppConfig.ClientId;
             log.ClientVersion = RunConfig.MainAppConfig.ClientVersionNo;
             log.CloudAccount = RunConfig.MainAppConfig.AuthUserName;
@@ -233,8 +233,8 @@ namespace BRIRITOR.DataManage.Bll
             }
             this.LogId = LocalCodeManage.CreateUUID();
             MExecuteLog item = new MExecuteLog();
-            item.LogType = LogTypes.RecoveryLog;
-            item.BackupType = BackupTypes.NoBackup;
+            item.LogType = LogTypes.Recovery;
+            item.BackupType = BackupTypes.None;
             item.RecordId = this.LogId;
             item.AssemblyVersion = RunConfig.AssemblyVersion;
             item.ClientId = RunConfig.MainAppConfig.ClientId;
@@ -258,7 +258,7 @@ namespace BRIRITOR.DataManage.Bll
             string condition = string.Empty;
             // Invalid means no log-type filter, so only the date filter applies. dateFilter is
             // appended to the condition text unchanged.
-            if (myLogType == LogTypes.Invalid)
+            if (myLogType == LogTypes.All)
             {
                 condition = e5d1OZESgxkHKTAiuF.eqqrt5LE3cVaS2s6Kr.e8Z2cyNK3(0x1ac) + dateFilter;
             }
@@ -286,19 +286,19 @@ namespace BRIRITOR.DataManage.Bll
         internal void StartBackup(bool isRemoateBackup)
         {
             string str = isRemoateBackup ? Properties.Resources.L_215 : Properties.Resources.L_214;
-            this.AddProccessLogContent(str, BizLogTypes.Normal);
+            this.AddProccessLogContent(str, BizLogTypes.BizNormal);
             // Two messages are raised: first the bare label, then the same label wrapped in L_028.
             str = string.Format(Properties.Resources.L_028, str);
-            this.AddProccessLogContent(str, BizLogTypes.Normal);
+            this.AddProccessLogContent(str, BizLogTypes.BizNormal);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal void StartRecovery(bool isRemoateBackup)
         {
             string str = isRemoateBackup ? Properties.Resources.L_211 : Properties.Resources.L_210;
-            this.AddProccessLogContent(str, BizLogTypes.Normal);
+            this.AddProccessLogContent(str, BizLogTypes.BizNormal);
             str = string.Format(Properties.Resources.L_028, str);
-            this.AddProccessLogContent(str, BizLogTypes.Normal);
+            this.AddProccessLogContent(str, BizLogTypes.BizNormal);
         }
 
         /// <summary>

@@ -10,11 +10,9 @@ using System.Xml;
 using BRIRITOR.NetLibrary.Center2;
 using BRIRITOR.Common.Compress;
 using BRIRITOR.Common;
-using BRIRITOR.Common.SecurityLib;
 using BRIRITOR.DataManage.Model;
 using BRIRITOR.DataManage.IBiz;
-using BRIRITOR.NetLibrary.Center2.Model.FileCenter;
-using BRIRITOR.CysaRel.FrameRunConfig;
+using static BRIRITOR.CysaRel.FrameRunConfig;
 
 namespace BRIRITOR.DataManage.Bll
 {
@@ -137,7 +135,7 @@ namespace BRIRITOR.DataManage.Bll
             // The extension marks the backup type: ".zip" for full, ".inc_zip" for incremental,
             // ".rec_zip" for recovery.
             string fileType = ".zip";
-            if (myBackupType == BackupTypes.Incremental) fileType = ".inc_zip";
+            if (myBackupType == BackupTypes.IncrementBackup) fileType = ".inc_zip";
             else if (myBackupType == BackupTypes.Recovery) fileType = ".rec_zip";
 
             string backupFilePath = string.Empty;

@@ -1,13 +1,9 @@
 using System;
 using System.Collections.Generic;
 using BRIRITOR.DataManage.Model;
-using BRIRITOR.DataManage.Config;
 using BRIRITOR.DataManage.Bll.Backup;
-using BRIRITOR.DataManage.Model.Backup;
 using BRIRITOR.DataManage.Bll.Recovery;
 using BRIRITOR.DataManage.IBiz;
-using BRIRITOR.DataManage.Model.Recovery;
-using BRIRITOR.DataManage.Model.Space;
 using BRIRITOR.Common;
 namespace BRIRITOR.DataManage.Bll
 {

@@ -6,18 +6,17 @@ using BRIRITOR.DataManage.Model;
 using BRIRITOR.Common.DBUtility.RJEntity;
 using BRIRITOR.NetLibrary;
 using BRIRITOR.CysaRel.Check;
-using BRIRITOR.CysaRel.FrameRunHelper;
 using BRIRITOR.Common.DBUtility;
 using BRIRITOR.DataManage.IBiz;
-using BRIRITOR.DataManage.Bll.MVersionCheck;
 using BRIRITOR.DataManage.Bll.Backup;
+using BRIRITOR.CysaRel.LocalConfig;
 
 namespace BRIRITOR.DataManage.Bll
 {
     class MBizConfig
     {
         //应用系统定义
-        private BRIRITOR.DataManage.Model.MLocalParams m_LocalDirectory = null;
+        private MLocalParam m_LocalDirectory = null;
         private List<MSystemDefine> m_BizSystemList = null;
         public List<MSystemDefine> BizSystemList
         {
@@ -148,7 +147,10 @@ namespace BRIRITOR.DataManage.Bll
 
         internal void GetConfigVersion()
         {
-            MLocalParams myLocalParams = ConfigDbEntityHelper.GetModel<MLocalParams>(DataResourceInfo.Text(2640));
+            // A new settings database gets its tables here, the first time it is read.
+            using (StreamReader mySchema = new StreamReader(typeof(MBizConfig).Assembly.GetManifestResourceStream("BRIRITOR.DataManage.Bll.BackupConfig.sql")))
+                ConfigDbEntityHelper.DbHelper.ExecuteCommand(mySchema.ReadToEnd());
+            MLocalParam myLocalParams = ConfigDbEntityHelper.GetModel<MLocalParam>(DataResourceInfo.Text(2640));
             if (myLocalParams == null)
                 throw new DataManageException(Properties.Resources.H_016, ExceptionType.Fatal);
             // Parsing throws if the stored value is empty or not an integer. No default version is
@@ -162,12 +164,12 @@ namespace BRIRITOR.DataManage.Bll
         /// <returns></returns>
         internal string GetLocalSaveDirectory()
         {
-            m_LocalDirectory = ConfigDbEntityHelper.GetModel<MLocalParams>(DataResourceInfo.Text(2672));
+            m_LocalDirectory = ConfigDbEntityHelper.GetModel<MLocalParam>(DataResourceInfo.Text(2672));
             // On first run no row exists yet, so the default folder is written back and later
             // calls read the same value.
             if (m_LocalDirectory == null)
             {
-                m_LocalDirectory = new MLocalParams();
+                m_LocalDirectory = new MLocalParam(true);
                 m_LocalDirectory.ParamsId = DataResourceInfo.Text(2672);
                 m_LocalDirectory.ParamsValue = GetLocalDefaultSaveDirectory();
                 ConfigDbEntityHelper.UpdateModel(m_LocalDirectory);

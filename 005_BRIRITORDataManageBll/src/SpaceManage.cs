@@ -6,7 +6,6 @@ using BRIRITOR.NetLibrary.Center2.Model.Storage;
 using BRIRITOR.Common;
 using BRIRITOR.Common.DBUtility;
 using BRIRITOR.Common.DBUtility.RJEntity;
-using BRIRITOR.CysaRel.FrameRunHelper;
 using BRIRITOR.NetLibrary;
 
 namespace BRIRITOR.DataManage.Bll

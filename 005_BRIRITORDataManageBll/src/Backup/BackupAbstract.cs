@@ -51,7 +51,7 @@ namespace BRIRITOR.DataManage.Bll.Backup
             BackupRecord = CreateBackupRecord(myConfig, myBackupType);
             // A date range other than AllData takes priority over the backup type. The configured
             // start and end bound the export even for a full backup.
-            if (BackupConfig.DateRange != DateRanges.AllData)
+            if (BackupConfig.DateRange != DateRanges.All)
             {
                 BackupRecord.StartTime = BackupConfig.StartTime;
                 BackupRecord.EndTime = BackupConfig.EndTime;
@@ -107,7 +107,7 @@ namespace BRIRITOR.DataManage.Bll.Backup
             {
                 DateTime startTime = DateTime.Now;
                 string valueText = string.Format(Properties.Resources.L_017, table.TableCName);
-                LogManager.AddProccessLogContent(valueText, BizLogTypes.Info);
+                LogManager.AddProccessLogContent(valueText, BizLogTypes.BizInfo);
                 int value =this.ExportBizData(myConfig, table, myManager);
                 // Counts tables that exported at least one row, not rows. Three non-empty tables
                 // give 3.

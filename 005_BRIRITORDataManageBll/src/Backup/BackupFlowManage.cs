@@ -84,13 +84,13 @@ namespace BRIRITOR.DataManage.Bll.Backup
 
                 backupFilePath = filePath;
                 LogManager.AddBackupComplateLog(myBackupType, myConfig.IsRemoteBackup, BackupRecord, filePath);
-                return ExecuteResults.Succeed;
+                return ExecuteResults.Success;
             }
             catch (Exception err) {
                 ExceInfo = err;
                 string exceMessage = string.Format(Resources.L_016,err.Message, err.ToString());
                 LogManager.AddBackupExceptionLog(myBackupType, myConfig.IsRemoteBackup, exceMessage);
-                return ExecuteResults.Abnormal;
+                return ExecuteResults.Failed;
             }
         }
         /// <summary>
@@ -112,7 +112,7 @@ namespace BRIRITOR.DataManage.Bll.Backup
                 ExceInfo = err;
                 string exceMessage = string.Format(Resources.L_029, err.ToString());
                 LogManager.AddBackupExceptionLog(BackupTypes.None, RunConfig.MainAppConfig.SupportRemoteBackup, exceMessage);
-                return ExecuteResults.Abnormal;
+                return ExecuteResults.Failed;
             }
             
             if (myBackupType == BackupTypes.None) return ExecuteResults.Completed;
@@ -135,7 +135,7 @@ namespace BRIRITOR.DataManage.Bll.Backup
             BackupAbstract myManager = null;
             // A full backup limited to a date range uses the incremental exporter, since that
             // exporter filters by time.
-            if (myBackupType == BackupTypes.FullBackup && myConfig.DateRange != DateRanges.AllData)
+            if (myBackupType == BackupTypes.FullBackup && myConfig.DateRange != DateRanges.All)
                 myManager = new BackupOfIncrement();
             else
                 myManager = new BackupOfFull();

@@ -15,7 +15,7 @@ namespace BRIRITOR.DataManage.Bll.Backup
             BackupOfIncrementOne incremetrManager = null;
             // The AllData range exports everything from the start time onward. Otherwise it uses
             // the start and end that the base copied from BackupConfig into BackupRecord.
-            if (this.BackupConfig.DateRange == DateRanges.AllData)
+            if (this.BackupConfig.DateRange == DateRanges.All)
                 incremetrManager = new BackupOfIncrementOne(myBizTable, this.BackupRecord.StartTime);
             else
                 incremetrManager = new BackupOfIncrementOne(myBizTable, this.BackupRecord.StartTime,this.BackupRecord.EndTime);

@@ -51,7 +51,7 @@ namespace BRIRITOR.DataManage.Bll.Backup
             // startTime stays at the current time for modes that do not set it, such as full or
             // soft data backup.
             startTime = DateTime.Now;
-            BackupTypes type = BackupTypes.Unknown;
+            BackupTypes type = BackupTypes.None;
             // Any start mode not listed here returns Unknown, the same value returned when no
             // cycle has elapsed.
             switch (RunConfig.StartMode)
@@ -82,12 +82,12 @@ namespace BRIRITOR.DataManage.Bll.Backup
         private BackupTypes GetFullBackupType(bool isLocalBackup)
         {
             // Without cycle support a full backup is always due, and no log is read.
-            if (!RunConfig.MainAppConfig.SupportBackupCycle) return BackupTypes.Full;
+            if (!RunConfig.MainAppConfig.SupportBackupCycle) return BackupTypes.FullBackup;
 
             //查询以前成功的完全备份
-            MExecuteLog log = LogManager.GetLastedBackupLog(BackupTypes.Full, !isLocalBackup);
+            MExecuteLog log = LogManager.GetLastedBackupLog(BackupTypes.FullBackup, !isLocalBackup);
             //没有完全备份的记录，直接返回完全备份的类型
-            if (log == null) return BackupTypes.Full;
+            if (log == null) return BackupTypes.FullBackup;
 
             //根据周期的标准,获取本次备份的类型
             TimeSpan ts = DateTime.Now - log.CreateDate;
@@ -97,10 +97,10 @@ namespace BRIRITOR.DataManage.Bll.Backup
             if (ts.Days >= fullDays)
             {
                 //完全备份日期到，备份类型为完全备份
-                return BackupTypes.Full;
+                return BackupTypes.FullBackup;
             }
 
-            return BackupTypes.Unknown;
+            return BackupTypes.None;
         }
         /// <summary>
         /// 获取增量备份类型
@@ -114,17 +114,17 @@ namespace BRIRITOR.DataManage.Bll.Backup
             startTime = DateTime.Now;
 
             //查询以前成功的增量备份
-            MExecuteLog log = LogManager.GetLastedBackupLog(BackupTypes.Increment, true);
+            MExecuteLog log = LogManager.GetLastedBackupLog(BackupTypes.IncrementBackup, true);
             //没有增量备份的记录，则查询以前成功的完全备份
-            if (log == null) log = LogManager.GetLastedBackupLog(BackupTypes.Full, true);
+            if (log == null) log = LogManager.GetLastedBackupLog(BackupTypes.FullBackup, true);
             //没有任何备份记录,直接返回完全备份的类型
-            if (log == null) return BackupTypes.Full;
+            if (log == null) return BackupTypes.FullBackup;
 
             //以增量备份的日期为开始时间
             startTime = log.CreateDate;
 
             //不支持周期备份时，则继续增量备份
-            if (!RunConfig.MainAppConfig.SupportBackupCycle) return BackupTypes.Increment;
+            if (!RunConfig.MainAppConfig.SupportBackupCycle) return BackupTypes.IncrementBackup;
 
             //根据增量备份的周期，获得本次增量备份的类型
             TimeSpan ts = DateTime.Now - log.CreateDate;
@@ -133,10 +133,10 @@ namespace BRIRITOR.DataManage.Bll.Backup
             if (ts.Days >= fullDays)
             {
                 //增量备份日期到，备份类型为增量备份
-                return BackupTypes.Increment;
+                return BackupTypes.IncrementBackup;
             }
 
-            return BackupTypes.Unknown;
+            return BackupTypes.None;
         }
         /// <summary>
         /// 获取自动备份类型
@@ -149,9 +149,9 @@ namespace BRIRITOR.DataManage.Bll.Backup
 
             //查询以前成功的完全备份
             MExecuteLog log = LogManager.GetLastedBackupLog(
-                BackupTypes.Full, RunConfig.MainAppConfig.SupportRemoteBackup);
+                BackupTypes.FullBackup, RunConfig.MainAppConfig.SupportRemoteBackup);
             //没有完全备份的记录，直接返回完全备份的类型
-            if (log == null) return BackupTypes.Full;
+            if (log == null) return BackupTypes.FullBackup;
 
             //根据周期的标准,获取本次完全备份的备份类型
             TimeSpan ts = DateTime.Now - log.CreateDate;
@@ -159,19 +159,19 @@ namespace BRIRITOR.DataManage.Bll.Backup
             if (ts.Days >= fullDays)
             {
                 //完全备份日期到，备份类型为完全备份
-                return BackupTypes.Full;
+                return BackupTypes.FullBackup;
             }
 
             // Without remote backup, auto mode never returns an increment. Otherwise, when no
             // increment log exists, an increment is due at once, ignoring IncrementDays.
-            if (!RunConfig.MainAppConfig.SupportRemoteBackup) return BackupTypes.Unknown;
+            if (!RunConfig.MainAppConfig.SupportRemoteBackup) return BackupTypes.None;
 
             //设置增量备份的起始时间
             startTime = log.CreateDate;
             //查询以前成功的增量备份
-            log = LogManager.GetLastedBackupLog(BackupTypes.Increment, true);
+            log = LogManager.GetLastedBackupLog(BackupTypes.IncrementBackup, true);
             //没有增量备份的记录,则使用完全备份的成功时间，直接返回增量备份的类型
-            if (log == null) return BackupTypes.Increment;
+            if (log == null) return BackupTypes.IncrementBackup;
             //采用最大的备份日期
             if (log.CreateDate > startTime) startTime = log.CreateDate;
 
@@ -184,10 +184,10 @@ namespace BRIRITOR.DataManage.Bll.Backup
             if (ts.Days >= fullDays)
             {
                 //增量备份日期到，备份类型为增量备份
-                return BackupTypes.Increment;
+                return BackupTypes.IncrementBackup;
             }
 
-            return BackupTypes.Unknown;
+            return BackupTypes.None;
         }
         #endregion
     }

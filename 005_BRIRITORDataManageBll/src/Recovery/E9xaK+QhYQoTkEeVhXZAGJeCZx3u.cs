@@ -226,7 +226,7 @@ namespace BRIRITOR.DataManage.Bll.Recovery
         private IntelligentRecoveryByFull CreateExclusionRecoveryManager(Model.MBackupRecord myBackupRecord)
         {
             IntelligentRecoveryByFull myCollection = null;
-            if (myBackupRecord.BackupType == Model.BackupTypes.Increment)
+            if (myBackupRecord.BackupType == Model.BackupTypes.IncrementBackup)
             {
                 myCollection = new IntelligentRecoveryByIncrement();
             }
@@ -244,7 +244,7 @@ namespace BRIRITOR.DataManage.Bll.Recovery
             // Increment backups get the incremental manager; every other backup type gets the full
             // one.
             IntelligentRecoveryByFull myCollection = null;
-            if (myBackupRecord.BackupType == Model.BackupTypes.Increment)
+            if (myBackupRecord.BackupType == Model.BackupTypes.IncrementBackup)
             {
                 myCollection = new JudgeRecoveryByIncrement();
             }

@@ -20,6 +20,12 @@ namespace BRIRITOR.DataManage.Bll.Recovery
         protected const string READ_BEFORE_ID = @"SELECT {0} FROM {1} WHERE {2} <= '{3:yyyy-MM-dd HH:mm:ss}'";
 
         /// <summary>
+        /// 备份数据文件与表结构文件的路径格式，与备份时 FileManage 写入的文件相同
+        /// </summary>
+        protected const string RecoveryTableFilePath = FileManage.FILE_PATH;
+        protected const string RecoveryTableFileSchemaPath = FileManage.SCHEMA_FILE_PATH;
+
+        /// <summary>
         /// Holds one cache per restored table. Sub-table recovery finds its parent's cache by table
         /// name, so the parent's entry must be added before its children run; with duplicate names,
         /// the first entry wins.
@@ -240,10 +246,10 @@ namespace BRIRITOR.DataManage.Bll.Recovery
             this.m_PrimaryCache.Add(cache);
             int result = 0;
             int fileIndex = 1;
-            string schemaFile = string.Format(@"{0}\Schema_{1}.xml", myConfig.RecoveryTempDirectory, subMapping.TableAlias);
+            string schemaFile = string.Format(RecoveryTableFileSchemaPath, myConfig.RecoveryTempDirectory, subMapping.TableAlias);
             while (true)
             {
-                string sourceFile = string.Format(@"{0}\{1}_{2}.dat", myConfig.RecoveryTempDirectory,
+                string sourceFile = string.Format(RecoveryTableFilePath, myConfig.RecoveryTempDirectory,
                     subMapping.TableAlias, fileIndex);
                 if (!File.Exists(sourceFile))
                     return;

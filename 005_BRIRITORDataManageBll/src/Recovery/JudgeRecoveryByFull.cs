@@ -109,7 +109,7 @@ namespace BRIRITOR.DataManage.Bll.Recovery
                 bool parsed = DateTime.TryParse(myTable.Rows[i][myTableConfig.BizDateField].ToString(), out bizDate);
                 // A row whose date cannot be parsed bypasses the range filter. The kept range
                 // excludes StartTime and includes EndTime.
-                if (parsed && RecoveryConfig.DateRange != MDateRange.FullDateRange)
+                if (parsed && RecoveryConfig.DateRange != DateRanges.All)
                 {
                     if (bizDate <= RecoveryConfig.StartTime || bizDate > RecoveryConfig.EndTime)
                     {

@@ -91,7 +91,7 @@ namespace BRIRITOR.DataManage.Bll.Recovery
                 bool parsed = DateTime.TryParse(myTable.Rows[i][myTableConfig.BizDateField].ToString(), out bizDate);
                 // Unparsable dates bypass the filter. The kept range excludes StartTime and
                 // includes EndTime.
-                if (parsed && RecoveryConfig.DateRange != MDateRange.FullDateRange)
+                if (parsed && RecoveryConfig.DateRange != DateRanges.All)
                 {
                     if (bizDate <= RecoveryConfig.StartTime || bizDate > RecoveryConfig.EndTime)
                     {

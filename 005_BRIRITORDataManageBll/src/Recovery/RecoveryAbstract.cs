@@ -56,8 +56,8 @@ namespace BRIRITOR.DataManage.Bll.Recovery
             //写入日志文件
             string fileName = FileInfo.GetFileName(RecoveryConfig.BackupFilePath);
             string fileMessage = string.Format(Properties.Resources.L_201, fileName);
-            LogManager.AddProccessLogContent(fileMessage, BizLogTypes.Information);
-            LogManager.AddProccessLogContent(Properties.Resources.L_202, BizLogTypes.Information);
+            LogManager.AddProccessLogContent(fileMessage, BizLogTypes.BizInfo);
+            LogManager.AddProccessLogContent(Properties.Resources.L_202, BizLogTypes.BizInfo);
 
             //解压恢复文件到临时目录
             string tempDirectory = FileManage.Instance.UnCompressBackupFile(RecoveryConfig.BackupFilePath);
@@ -67,26 +67,26 @@ namespace BRIRITOR.DataManage.Bll.Recovery
             if (myConfigs == null || myConfigs.Count == 0) throw new DataManageException(Properties.Resources.L_221, ExceptionType.MissingObject);
             foreach (MBizConfig item in myConfigs)
             {
-                LogManager.AddProccessLogContent(Properties.Resources.L_011, BizLogTypes.Information);
-                LogManager.AddProccessLogContent(string.Format(Properties.Resources.L_223, item.AppTitle), BizLogTypes.Information);
+                LogManager.AddProccessLogContent(Properties.Resources.L_011, BizLogTypes.BizInfo);
+                LogManager.AddProccessLogContent(string.Format(Properties.Resources.L_223, item.AppTitle), BizLogTypes.BizInfo);
 
                 //检索当前编码表格列表
-                LogManager.AddProccessLogContent(string.Format(Properties.Resources.L_206, item.AppTitle), BizLogTypes.Information);
+                LogManager.AddProccessLogContent(string.Format(Properties.Resources.L_206, item.AppTitle), BizLogTypes.BizInfo);
                 List<MBizTable> myTableList = GetRecoveryTables(RecoveryConfig, item);
                 if (myTableList == null || myTableList.Count == 0)
                 {
-                    LogManager.AddProccessLogContent(string.Format(Properties.Resources.L_222, item.AppTitle), BizLogTypes.Information);
+                    LogManager.AddProccessLogContent(string.Format(Properties.Resources.L_222, item.AppTitle), BizLogTypes.BizInfo);
                     // This returns from Start, so later configurations are not processed and the
                     // closing log line is not written.
                     return;
                 }
 
                 //从临时文件缓存根目录下读取备份配置文件
-                LogManager.AddProccessLogContent(string.Format(Properties.Resources.L_203, item.AppTitle), BizLogTypes.Information);
+                LogManager.AddProccessLogContent(string.Format(Properties.Resources.L_203, item.AppTitle), BizLogTypes.BizInfo);
                 MBackupRecord myBackupRecord = m_ConfigFileManager.ReadBackupFile(item);
 
                 //检查数据冲突及版本控制
-                LogManager.AddProccessLogContent(string.Format(Properties.Resources.L_204, item.AppTitle), BizLogTypes.Information);
+                LogManager.AddProccessLogContent(string.Format(Properties.Resources.L_204, item.AppTitle), BizLogTypes.BizInfo);
                 bool validated = RecoveryValidate(myBackupRecord, item);
                 // A failed check skips only this configuration; the reason is logged inside
                 // RecoveryValidate.
@@ -99,7 +99,7 @@ namespace BRIRITOR.DataManage.Bll.Recovery
                 RecoveryConfig.ExecuteResult = ExecuteResults.Success;
             }
            
-            if (RecoveryConfig.ExecuteResult == ExecuteResults.Success) LogManager.AddProccessLogContent(string.Format(Properties.Resources.L_205, fileName), BizLogTypes.Information);
+            if (RecoveryConfig.ExecuteResult == ExecuteResults.Success) LogManager.AddProccessLogContent(string.Format(Properties.Resources.L_205, fileName), BizLogTypes.BizInfo);
             
         }
         #endregion
@@ -143,7 +143,7 @@ namespace BRIRITOR.DataManage.Bll.Recovery
             }
 
             // The overlap check applies only to partial recovery with a chosen range.
-            if (!RecoveryConfig.IsFullRecovery && RecoveryConfig.DateRange != MDateRange.FullDateRange)
+            if (!RecoveryConfig.IsFullRecovery && RecoveryConfig.DateRange != DateRanges.All)
             {
                 // The && groups bind before ||. It rejects a request lying wholly before the
                 // backup start or wholly after its end. A backup covering 10 to 20 rejects 1 to 5

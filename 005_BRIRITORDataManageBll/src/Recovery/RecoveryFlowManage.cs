@@ -106,7 +106,7 @@ namespace BRIRITOR.DataManage.Bll.Recovery
         private void RemoteFileRecovery(Model.MRecoveryConfig myConifg)
         {
             LogManager.AddProccessLogContent(Resources.L_213,
-                Model.BizLogTypes.Normal);
+                Model.BizLogTypes.BizNormal);
             ValidateRemoteFile(myConifg.RemoteFiles);
             
             List<Model.MBackupFile> myCollection = DownloadBackupFile(myConifg.RemoteFiles);
@@ -127,7 +127,7 @@ namespace BRIRITOR.DataManage.Bll.Recovery
             for (int index = myCollection.Count - 1; index >= 0; index--)
             {
                 LogManager.AddProccessLogContent(
-                    string.Format(Resources.L_219, myCollection[index].FileName), Model.BizLogTypes.Normal);
+                    string.Format(Resources.L_219, myCollection[index].FileName), Model.BizLogTypes.BizNormal);
                            
                 // A failed download propagates before ExecuteDataRecovery, so files already
                 // downloaded are not restored.

@@ -16,6 +16,11 @@ namespace BRIRITOR.DataManage
             eIQAJ3BrGWBNhiB9AM.edJcH9OrQ64WNrbZRf.X9sXM36zHdv2p();
         }
 
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public DataManageException(ExceptionType type, string message) : this(message, type)
+        {
+        }
+
         /// <summary>
         /// The base is given the default type, and the real type is set only after base
         /// construction.

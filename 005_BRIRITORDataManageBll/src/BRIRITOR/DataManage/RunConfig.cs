@@ -56,6 +56,14 @@ namespace BRIRITOR.DataManage
 
         internal static bool IsAdminAccount { get; set; }
 
+        /// <summary>
+        /// 恢复范围中应用类型与业务系统编号之间的分隔符
+        /// </summary>
+        internal static string AppSplitChar
+        {
+            get { return DataManageConst.P_BIZSYSTEM_SEPERATOR; }
+        }
+
         internal static string CacheRootDirecory
         {
             get
