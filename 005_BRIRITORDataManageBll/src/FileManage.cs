@@ -54,7 +54,7 @@ namespace BRIRITOR.DataManage.Bll
             m_FileCompressPw = "";
             // false means UTF-8 is written without a byte order mark.
             m_FileEncoding = new UTF8Encoding(false);
-            m_Compressor = CompressorFactory.GetCompressor(CompressorType.Zip);
+            m_Compressor = CompressorFactory.GetCompressor(CompressorType.SharpZip);
         }
         #endregion
 

@@ -539,5 +539,20 @@ namespace BRIRITOR.DataManage.Bll.Properties {
                 return ResourceManager.GetString(ProtectedStrings.StringDecryptor.Decrypt(6386), resourceCulture);
             }
         }
+        internal static string H_122 {
+            get {
+                return ResourceManager.GetString("H_122", resourceCulture);
+            }
+        }
+        internal static string L_165 {
+            get {
+                return ResourceManager.GetString("L_165", resourceCulture);
+            }
+        }
+        internal static string L_168 {
+            get {
+                return ResourceManager.GetString("L_168", resourceCulture);
+            }
+        }
     }
 }

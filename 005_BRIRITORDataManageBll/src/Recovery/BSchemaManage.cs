@@ -29,18 +29,18 @@ namespace BRIRITOR.DataManage.Bll.Recovery
         /// <returns></returns>
         private static string SwitchColumnType(string columnType)
         {
-            // Any code other than the four listed falls back to Char, so an unknown column type
-            // still yields a schema.
-            string returnType = "Char"; 
+            // Any code other than the four listed falls back to string, so an unknown column type
+            // still yields a schema. The names are XML Schema type names.
+            string returnType = "string"; 
             switch (columnType)
             {
-                case "100": returnType = "UInt32";
+                case "100": returnType = "unsignedInt";
                     break;
-                case "101": returnType = "Char";
+                case "101": returnType = "string";
                     break;
-                case "102": returnType = "Long";
+                case "102": returnType = "long";
                     break;
-                case "103": returnType = "DateTime";
+                case "103": returnType = "dateTime";
                     break;
             }
             return returnType;

@@ -66,11 +66,11 @@ namespace BRIRITOR.DataManage.Bll.Recovery
                 // then X yields X as the SystemId.
                 foreach (var systemId in myConfig.BizSystemIds)
                 {
-                    if (!systemId.Contains(Constraint.SYSTEM_ID_PREFIX) ||
+                    if (!systemId.Contains(Properties.Constraint.SYSTEM_ID_PREFIX) ||
                        !systemId.Contains(myModel.AppType))
                         continue;
 
-                    mySystems.Add(systemId.Replace(myModel.AppType + Constraint.SYSTEM_ID_PREFIX, ""));
+                    mySystems.Add(systemId.Replace(myModel.AppType + Properties.Constraint.SYSTEM_ID_PREFIX, ""));
                 }
 
                 //取得部门的表Id组

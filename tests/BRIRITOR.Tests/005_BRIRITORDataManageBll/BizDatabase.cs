@@ -1,0 +1,70 @@
+using System;
+using System.Data;
+using System.IO;
+using BRIRITOR.Common.DBUtility;
+using BRIRITOR.DataManage;
+using BRIRITOR.DataManage.Bll;
+using BRIRITOR.DataManage.Model;
+
+namespace BRIRITOR.Tests.P005
+{
+    /// <summary>
+    /// A small SQLite business database (one table of orders with a business date) and the MBizConfig
+    /// that BFlowManage would build for it: its data helper and its per-application temp folders under
+    /// RunConfig's backup and recovery roots.
+    /// </summary>
+    internal sealed class BizDatabase : IDisposable
+    {
+        public const string AppType = "Demo";
+
+        public BizDatabase()
+        {
+            Folder = Path.Combine(Path.GetTempPath(), "p005_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Folder);
+            Config = new MBizConfig();
+            Config.AppType = AppType;
+            Config.AppTitle = AppType;
+            Config.DbHelper = DataHelperFactory.GetDataHelper(DatabaseTypes.SQLite, "Data Source=" + Path.Combine(Folder, "biz.db"));
+            Config.BackupTempDirectory = string.Format("{0}\\{1}\\", RunConfig.BackupTempDirectory, AppType);
+            Config.RecoveryTempDirectory = string.Format("{0}\\{1}\\", RunConfig.RecoveryTempDirectory, AppType);
+            Exec("CREATE TABLE orders (order_id TEXT NOT NULL PRIMARY KEY, title TEXT, biz_date TEXT)");
+            Exec("INSERT INTO orders VALUES ('O1', 'first', '2024-01-10 08:00:00')");
+            Exec("INSERT INTO orders VALUES ('O2', 'second', '2024-02-10 08:00:00')");
+            Exec("INSERT INTO orders VALUES ('O3', 'third', '2024-03-10 08:00:00')");
+            Table = new MBizTable();
+            Table.TableName = "orders";
+            Table.TableCName = "orders";
+            Table.PrimaryKey = "order_id";
+            Table.BizDateField = "biz_date";
+            Table.TableType = BizTableType.IncrementTable;
+        }
+
+        public string Folder { get; private set; }
+
+        public MBizConfig Config { get; private set; }
+
+        public MBizTable Table { get; private set; }
+
+        public void Exec(string sql)
+        {
+            Config.DbHelper.ExecuteCommand(sql);
+        }
+
+        /// <summary>order_id -> title|biz_date of every row</summary>
+        public string Rows()
+        {
+            DataTable table = Config.DbHelper.GetDataTable("SELECT order_id, title, biz_date FROM orders ORDER BY order_id");
+            string result = string.Empty;
+            foreach (DataRow row in table.Rows)
+                result += string.Format("{0}:{1}:{2};", row[0], row[1], row[2]);
+            return result;
+        }
+
+        public void Dispose()
+        {
+            Config.DbHelper.CloseConnect();
+            foreach (string dir in new[] { Folder, RunConfig.BackupTempDirectory, RunConfig.RecoveryTempDirectory })
+                if (Directory.Exists(dir)) Directory.Delete(dir, true);
+        }
+    }
+}
