@@ -52,7 +52,7 @@ namespace BRIRITOR.DataManage.Bll.Backup
         {
             MBatchInfo updBatch = new MBatchInfo();
             updBatch.MessageId = LocalCodeManage.CreateUUID();
-            updBatch.ActionType = BatchActionTypes.Upload;
+            updBatch.ActionType = BatchActionTypes.Cover;
             // Source and destination are both this software's own account and app type, which
             // means the file goes to its own storage.
             updBatch.SourceId = RunConfig.MainAppConfig.SoftwareAccount;

@@ -59,7 +59,7 @@ namespace BRIRITOR.DataManage.Bll.Recovery
         private MStorageQueryParam CreateQueryParam(int pageIndex, bool includeAuto)
         {
             MStorageQueryParam request = new MStorageQueryParam();
-            request.QueryType = StorageQueryTypes.Detail;
+            request.QueryType = StorageQueryTypes.AppSign;
             request.SourceId = RunConfig.MainAppConfig.SoftwareAccount;
             request.SourceApp = SoftwareDefine.AppType;
             request.PageNo = pageIndex;
