@@ -5,13 +5,14 @@ using BRIRITOR.Common.DBUtility;
 using BRIRITOR.DataManage;
 using BRIRITOR.DataManage.Bll;
 using BRIRITOR.DataManage.Model;
+using Xunit;
 
 namespace BRIRITOR.Tests.P005
 {
     /// <summary>
-    /// A small SQLite business database (one table of orders with a business date) and the MBizConfig
-    /// that BFlowManage would build for it: its data helper and its per-application temp folders under
-    /// RunConfig's backup and recovery roots.
+    /// A small SQLite business database (one table of orders with a business date), a BackupConfig.db
+    /// naming that table, and the MBizConfig that BFlowManage would build for them: the data helpers and
+    /// the per-application temp folders under RunConfig's backup and recovery roots.
     /// </summary>
     internal sealed class BizDatabase : IDisposable
     {
@@ -31,12 +32,13 @@ namespace BRIRITOR.Tests.P005
             Exec("INSERT INTO orders VALUES ('O1', 'first', '2024-01-10 08:00:00')");
             Exec("INSERT INTO orders VALUES ('O2', 'second', '2024-02-10 08:00:00')");
             Exec("INSERT INTO orders VALUES ('O3', 'third', '2024-03-10 08:00:00')");
-            Table = new MBizTable();
-            Table.TableName = "orders";
-            Table.TableCName = "orders";
-            Table.PrimaryKey = "order_id";
-            Table.BizDateField = "biz_date";
-            Table.TableType = BizTableType.IncrementTable;
+            // The settings database: MBizConfig.GetConfigVersion creates its tables, then fails, because
+            // the id of the version row it reads is a hidden string (DataResourceInfo.Text(2640)).
+            Config.ConfigDbEntityHelper = DataHelperFactory.GetEntityExecute(DatabaseTypes.SQLite, "Data Source=" + Path.Combine(Folder, "BackupConfig.db"));
+            Assert.IsType<DataManageException>(Record.Exception(() => Config.GetConfigVersion()));
+            Config.ConfigDbEntityHelper.DbHelper.ExecuteCommand("INSERT INTO Sys_Backup_Table (Table_Name, Table_CName, Table_Type, "
+                + "Primary_Key, Biz_Date_Field, Max_Count) VALUES ('orders', 'Orders', 0, 'order_id', 'biz_date', 0)");
+            Table = new BizTableManage().GetAllTableList(Config, true)[0];
         }
 
         public string Folder { get; private set; }
