@@ -2,6 +2,8 @@ using System;
 using System.Data;
 using System.IO;
 using BRIRITOR.Common.DBUtility;
+using BRIRITOR.CysaRel;
+using BRIRITOR.CysaRel.Check;
 using BRIRITOR.DataManage;
 using BRIRITOR.DataManage.Bll;
 using BRIRITOR.DataManage.Model;
@@ -46,6 +48,19 @@ namespace BRIRITOR.Tests.P005
         public MBizConfig Config { get; private set; }
 
         public MBizTable Table { get; private set; }
+
+        /// <summary>
+        /// Makes this the business connection of 012's DataAccess, with the Sys_L_Params table in which
+        /// BLocalParamsManage keeps the recovery lock and the settings.
+        /// </summary>
+        public void UseAsBusinessConnection()
+        {
+            Exec("CREATE TABLE Sys_L_Params (Params_Id TEXT NOT NULL PRIMARY KEY, Params_Value TEXT, Lock_Time DATETIME)");
+            MClientConnect connect = new MClientConnect();
+            connect.DbType = DatabaseTypes.SQLite;
+            connect.DbConnectString = "Data Source=" + Path.Combine(Folder, "biz.db");
+            DataAccess.InitConfig(connect, null);
+        }
 
         public void Exec(string sql)
         {
