@@ -83,12 +83,20 @@ namespace BRIRITOR.Tests.P005
         {
             using (BizDatabase db = new BizDatabase())
             {
+                db.Config.BackupNameFormat = NameFormats.Account;
+                db.Config.SoftwareAccount = "acc";
+                RunConfig.MainAppConfig = db.Config;
+                RunConfig.SaveDirectory = db.Folder + Path.DirectorySeparatorChar;
+                // The file name as FrmDataBackup makes it for a local backup.
+                string localPath = FileManage.Instance.CreateBackupFileName(BackupTypes.Sql);
                 Directory.CreateDirectory(db.Config.BackupTempDirectory);
                 int count = new FullRun().Run(db.Config, db.Table, new AliasManage());
-                string zip = FileManage.Instance.CompressBackupData(BackupTypes.FullBackup, Path.Combine(db.Folder, "full.zip"));
+                string zip = FileManage.Instance.CompressBackupData(BackupTypes.FullBackup, localPath);
                 Directory.Delete(db.Config.BackupTempDirectory, true);
                 FileManage.Instance.UnCompressBackupFile(zip);
 
+                Assert.Matches(@"^acc_\d{14}_01\.zip$", Path.GetFileName(zip));
+                Assert.True(File.Exists(zip));
                 Assert.Equal(3, count);
                 Assert.Equal(new List<string> { "O1", "O2", "O3" }, ExportedIds(db.Config.RecoveryTempDirectory));
             }
