@@ -80,7 +80,7 @@ namespace BRIRITOR.Tests.P005
         public void Dispose()
         {
             Config.DbHelper.CloseConnect();
-            foreach (string dir in new[] { Folder, RunConfig.BackupTempDirectory, RunConfig.RecoveryTempDirectory })
+            foreach (string dir in new[] { Folder, RunConfig.BackupTempDirectory, RunConfig.RecoveryTempDirectory, RunConfig.CacheRootDirecory })
                 if (Directory.Exists(dir)) Directory.Delete(dir, true);
         }
     }
