@@ -25,7 +25,7 @@ namespace BRIRITOR.Tests.P005
         /// alias comes from a hidden format string (AliasManage: "#146" for every table, which is no valid
         /// XML name), so the alias is set to "T1" here for the recovery rules to be reached.
         /// </summary>
-        private static string BackupWithValidAlias(BizDatabase db)
+        internal static string BackupWithValidAlias(BizDatabase db)
         {
             Directory.CreateDirectory(db.Config.BackupTempDirectory);
             AliasManage aliases = new AliasManage();

@@ -80,8 +80,12 @@ namespace BRIRITOR.Tests.P005
         public void Dispose()
         {
             Config.DbHelper.CloseConnect();
-            foreach (string dir in new[] { Folder, RunConfig.BackupTempDirectory, RunConfig.RecoveryTempDirectory, RunConfig.CacheRootDirecory })
-                if (Directory.Exists(dir)) Directory.Delete(dir, true);
+            if (Directory.Exists(Folder)) Directory.Delete(Folder, true);
+            // RunConfig's folders are the cache root with suffixes joined to it (hidden strings give
+            // "#22", "#48", ...), so they stand beside it: every folder whose name starts with it goes.
+            string root = RunConfig.CacheRootDirecory;
+            foreach (string dir in Directory.GetDirectories(Path.GetDirectoryName(root), Path.GetFileName(root) + "*"))
+                Directory.Delete(dir, true);
         }
     }
 }
