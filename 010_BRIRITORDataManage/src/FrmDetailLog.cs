@@ -12,7 +12,7 @@ namespace BRIRITOR.DataManage
     /// <summary>
     /// 日志详情
     /// </summary>
-    internal partial class FrmDetailLog : BaseForm
+    internal partial class FrmDetailLog : BRIRITOR.UStyle.UBaseForm
     {
         public FrmDetailLog()
         {

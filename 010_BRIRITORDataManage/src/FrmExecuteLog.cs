@@ -8,7 +8,6 @@ using System.Net.NetworkInformation;
 using System.Net.Sockets;
 using System.Drawing.Drawing2D;
 using BRIRITOR.UStyle;
-using BRIRITOR.UStyle.FormEx;
 
 using BRIRITOR.DataManage.Model;
 using BRIRITOR.DataManage.Bll;
@@ -21,7 +20,7 @@ using System.Transactions;
 namespace BRIRITOR.DataManage
 {
     //日志查询
-    internal partial class FrmExecuteLog : BaseForm
+    internal partial class FrmExecuteLog : UBaseForm
     {
         //表格绑定样式
         private DataGridViewStyleConfig m_BindStyle;

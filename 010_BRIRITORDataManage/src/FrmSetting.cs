@@ -14,7 +14,7 @@ namespace BRIRITOR.DataManage
     /// <summary>
     /// 设置
     /// </summary>
-    internal class FrmSetting : BaseForm
+    internal class FrmSetting : UBaseForm
     {
         /// <summary>
         /// Filled by LoadConfigInfo. UpdateConfigInfo writes into this same instance, so it relies

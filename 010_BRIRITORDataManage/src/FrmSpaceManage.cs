@@ -19,7 +19,7 @@ namespace BRIRITOR.DataManage
     /// A window that shows the account's storage use and pages through the archived backup files on
     /// the server, with deletion of the selected files.
     /// </summary>
-    internal class FrmSpaceManage : BaseForm
+    internal class FrmSpaceManage : UBaseForm
     {
         #region 构造函数及全局变量
 

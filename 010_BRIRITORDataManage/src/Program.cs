@@ -11,7 +11,6 @@ using BRIRITOR.DataManage.Model;
 using BRIRITOR.UStyle;
 using BRIRITOR.DataManage.Bll;
 using BRIRITOR.CysaRel.Manage.UserLogin;
-using BRIRITOR.Common.Network;
 using BRIRITOR.CysaRel.Manage;
 
 namespace BRIRITOR.DataManage

@@ -7,7 +7,6 @@ using System.Diagnostics;
 using System.IO;
 
 using BRIRITOR.UStyle;
-using BRIRITOR.UStyle.Extend;
 using BRIRITOR.DataManage.Bll;
 using BRIRITOR.DataManage.Model;
 

@@ -19,7 +19,7 @@ namespace BRIRITOR.DataManage.BackupPanel
     /// <summary>
     /// 备份模式配置窗口
     /// </summary>
-    internal class FrmDataBackup : BaseForm
+    internal class FrmDataBackup : UBaseForm
     {
         /// <summary> 
         /// 构造函数

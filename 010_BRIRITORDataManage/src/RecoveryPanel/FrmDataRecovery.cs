@@ -22,7 +22,7 @@ namespace BRIRITOR.DataManage.RecoveryPanel
     /// <summary>
     /// 业务灾备-数据恢复
     /// </summary>
-    internal class FrmDataRecovery : BaseForm
+    internal class FrmDataRecovery : UBaseForm
     {
         #region  创建/初始化...
         /// <summary>

@@ -14,7 +14,7 @@ using BRIRITOR.UStyle.Model;
 
 namespace BRIRITOR.DataManage.RecoveryPanel
 {
-    internal partial class FrmRemoteFile : BaseForm
+    internal partial class FrmRemoteFile : UBaseForm
     {
         private FlowEntrance m_FlowManager;                         //业务调用入口
         private DataGridViewStyleConfig m_GridStyle;                //数据表格样式
