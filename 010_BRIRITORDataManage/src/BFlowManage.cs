@@ -99,7 +99,7 @@ namespace BRIRITOR.DataManage
             // The module's warning is shown only in Normal start mode, so other modes do not stop
             // on a dialog.
             if (string.IsNullOrEmpty(myWarning) == false && RunConfig.StartMode == StartModes.Normal)
-                UMessageBox.Waring(myWarning, DialogSizes.Small);
+                UMessageBox.Waring(myWarning, DialogSizes.Standard);
 
             return myModel;
         }
@@ -127,7 +127,7 @@ namespace BRIRITOR.DataManage
                 string myLoginCode = Irreversible.GetMd5(RunConfig.MainAppConfig.SoftwareAccount);
                 if (this.LoginValidateCode != myLoginCode)
                 {
-                    UMessageBox.Waring(Resources.H_261, DialogSizes.Small);
+                    UMessageBox.Waring(Resources.H_261, DialogSizes.Standard);
                     myResult = false;
                 }
             }
@@ -153,7 +153,7 @@ namespace BRIRITOR.DataManage
         {
             if (myLoginCache == null)
             {
-                UMessageBox.Waring(Resources.H_264, DialogSizes.Small);
+                UMessageBox.Waring(Resources.H_264, DialogSizes.Standard);
                 return false;
             }
 
@@ -172,7 +172,7 @@ namespace BRIRITOR.DataManage
             MUserDefine myModel = this.LoginManager.GetUserByAccount(myAccountName, myIsCloud);
             if (myModel == null)
             {
-                UMessageBox.Waring(Resources.H_260, DialogSizes.Small);
+                UMessageBox.Waring(Resources.H_260, DialogSizes.Standard);
                 return false;
             }
 
@@ -191,7 +191,7 @@ namespace BRIRITOR.DataManage
 
             if (myIsStarting)
             {
-                UMessageBox.Waring(Resources.H_262, DialogSizes.Small);
+                UMessageBox.Waring(Resources.H_262, DialogSizes.Standard);
                 return false;
             }
             return true; 

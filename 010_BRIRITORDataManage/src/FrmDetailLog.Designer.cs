@@ -24,12 +24,12 @@ namespace BRIRITOR.DataManage
             this.t_txt_Content.BackColor = System.Drawing.Color.White;
             this.t_txt_Content.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             this.t_txt_Content.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.t_txt_Content.DoubleByteControlMode = BRIRITOR.UStyle.Model.DoubleByteControlModes.Default;
+            this.t_txt_Content.DoubleByteControlMode = BRIRITOR.UStyle.Model.DoubleByteControlModes.None;
             this.t_txt_Content.Location = new System.Drawing.Point(12, 42);
             this.t_txt_Content.Multiline = true;
             this.t_txt_Content.Name = "t_txt_Content";
             this.t_txt_Content.ReadOnly = true;
-            this.t_txt_Content.ReadOnlyColor = BRIRITOR.UStyle.Model.ReadOnlyColors.White;
+            this.t_txt_Content.ReadOnlyColor = BRIRITOR.UStyle.Model.ReadOnlyColors.Unchanged;
             this.t_txt_Content.ScrollBars = System.Windows.Forms.ScrollBars.Both;
             this.t_txt_Content.Size = new System.Drawing.Size(626, 407);
             this.t_txt_Content.TabIndex = 0;

@@ -68,7 +68,7 @@ namespace BRIRITOR.DataManage
             this.uGroupBox1.Controls.Add(this.t_rdb_Week);
             this.uGroupBox1.Controls.Add(this.uLabel1);
             this.uGroupBox1.Dock = System.Windows.Forms.DockStyle.Top;
-            this.uGroupBox1.DrawType = BRIRITOR.UStyle.Model.UGroupBoxDrawTypes.TitleLine;
+            this.uGroupBox1.DrawType = BRIRITOR.UStyle.Model.UGroupBoxDrawTypes.TopLine;
             this.uGroupBox1.Location = new System.Drawing.Point(12, 42);
             this.uGroupBox1.Name = "uGroupBox1";
             this.uGroupBox1.Size = new System.Drawing.Size(776, 85);

@@ -93,7 +93,7 @@ namespace BRIRITOR.DataManage
                 return;
             switch (sender.Result)
             {
-                case ExecuteResults.Succeed://成功
+                case ExecuteResults.Success://成功
                     CloseForm();
                     break;
                 case ExecuteResults.NoFile: //备份数据为空
@@ -104,7 +104,7 @@ namespace BRIRITOR.DataManage
                     else
                         DelayClose(Resources.H_007);
                     break;
-                case ExecuteResults.Error:
+                case ExecuteResults.Failed:
                     DelayClose(Resources.H_008);
                     break;
             }

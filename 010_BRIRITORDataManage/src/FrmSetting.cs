@@ -223,7 +223,7 @@ namespace BRIRITOR.DataManage
             this.t_gb_AutoBackup.Controls.Add(this.t_nud_Full);
             this.t_gb_AutoBackup.Controls.Add(this.t_lbl_Increment);
             this.t_gb_AutoBackup.Controls.Add(this.uLabel1);
-            this.t_gb_AutoBackup.DrawType = BRIRITOR.UStyle.Model.UGroupBoxDrawTypes.Box;
+            this.t_gb_AutoBackup.DrawType = BRIRITOR.UStyle.Model.UGroupBoxDrawTypes.LineBorder;
             this.t_gb_AutoBackup.Location = new System.Drawing.Point(15, 153);
             this.t_gb_AutoBackup.Name = "t_gb_AutoBackup";
             this.t_gb_AutoBackup.Size = new System.Drawing.Size(457, 108);
@@ -369,7 +369,7 @@ namespace BRIRITOR.DataManage
             this.t_gb_Default.Controls.Add(this.uLabel3);
             this.t_gb_Default.Controls.Add(this.t_ckb_Admin);
             this.t_gb_Default.Controls.Add(this.t_txt_LocalDirectory);
-            this.t_gb_Default.DrawType = BRIRITOR.UStyle.Model.UGroupBoxDrawTypes.Box;
+            this.t_gb_Default.DrawType = BRIRITOR.UStyle.Model.UGroupBoxDrawTypes.LineBorder;
             this.t_gb_Default.Location = new System.Drawing.Point(15, 44);
             this.t_gb_Default.Name = "t_gb_Default";
             this.t_gb_Default.Size = new System.Drawing.Size(457, 103);
@@ -436,7 +436,7 @@ namespace BRIRITOR.DataManage
             this.t_ckb_Admin.BackColor = System.Drawing.Color.Transparent;
             this.t_ckb_Admin.Location = new System.Drawing.Point(107, 18);
             this.t_ckb_Admin.Name = "t_ckb_Admin";
-            this.t_ckb_Admin.ReadOnlyColor = BRIRITOR.UStyle.Model.ReadOnlyColors.Default;
+            this.t_ckb_Admin.ReadOnlyColor = BRIRITOR.UStyle.Model.ReadOnlyColors.Standard;
             this.t_ckb_Admin.Size = new System.Drawing.Size(120, 16);
             this.t_ckb_Admin.TabIndex = 5;
             this.t_ckb_Admin.Text = "本地管理员数据同步";
@@ -454,7 +454,7 @@ namespace BRIRITOR.DataManage
             this.t_txt_LocalDirectory.MaxLength = 32767;
             this.t_txt_LocalDirectory.Name = "t_txt_LocalDirectory";
             this.t_txt_LocalDirectory.ReadOnly = true;
-            this.t_txt_LocalDirectory.ReadOnlyType = BRIRITOR.UStyle.Model.ReadOnlyTypes.Single;
+            this.t_txt_LocalDirectory.ReadOnlyType = BRIRITOR.UStyle.Model.ReadOnlyTypes.ButtonExc;
             this.t_txt_LocalDirectory.Size = new System.Drawing.Size(328, 20);
             this.t_txt_LocalDirectory.TabIndex = 7;
             this.t_txt_LocalDirectory.TextDisplayFormat = null;

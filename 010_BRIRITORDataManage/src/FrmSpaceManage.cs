@@ -81,7 +81,7 @@ namespace BRIRITOR.DataManage
                         // Errors whose Source is "StateException" are shown as a plain warning,
                         // not as an exception dialog.
                         if (ex.Source == "StateException")
-                            UMessageBox.Waring(ex.Message, DialogSizes.Large);
+                            UMessageBox.Waring(ex.Message, DialogSizes.Wide);
                         else
                             UMessageBox.Exception(ex);
                     }));
@@ -356,7 +356,7 @@ namespace BRIRITOR.DataManage
         {
             if (m_IsRunning)
             {
-                UMessageBox.Waring(Resources.H_014, DialogSizes.Small);
+                UMessageBox.Waring(Resources.H_014, DialogSizes.Standard);
                 return;
             }
 
@@ -367,12 +367,12 @@ namespace BRIRITOR.DataManage
                 // An empty or null selection gives a warning and does not call the server.
                 if (myCollection == null || myCollection.Count == 0)
                 {
-                    UMessageBox.Waring(Resources.H_279, DialogSizes.Small);
+                    UMessageBox.Waring(Resources.H_279, DialogSizes.Standard);
                     return;
                 }
 
                 // Only a No answer stops the delete.
-                if (UMessageBox.Ask(Resources.H_280, DialogSizes.Small) == DialogResult.No)
+                if (UMessageBox.Ask(Resources.H_280, DialogSizes.Standard) == DialogResult.No)
                     return;
 
                 this.BeginDelete(myCollection);
@@ -557,7 +557,7 @@ namespace BRIRITOR.DataManage
             this.t_ckb_Auto.BackColor = Color.Transparent;
             this.t_ckb_Auto.Location = new Point(570, 42);
             this.t_ckb_Auto.Name = "t_ckb_Auto";
-            this.t_ckb_Auto.ReadOnlyColor = ReadOnlyColors.Default;
+            this.t_ckb_Auto.ReadOnlyColor = ReadOnlyColors.Standard;
             this.t_ckb_Auto.Size = new Size(120, 16);
             this.t_ckb_Auto.TabIndex = 14;
             this.t_ckb_Auto.Text = "";

@@ -75,7 +75,7 @@ namespace BRIRITOR.DataManage.ExecPanel
             this.t_txt_Process.Multiline = true;
             this.t_txt_Process.Name = "t_txt_Process";
             this.t_txt_Process.ReadOnly = true;
-            this.t_txt_Process.ReadOnlyColor = BRIRITOR.UStyle.Model.ReadOnlyColors.White;
+            this.t_txt_Process.ReadOnlyColor = BRIRITOR.UStyle.Model.ReadOnlyColors.Unchanged;
             this.t_txt_Process.ScrollBars = System.Windows.Forms.ScrollBars.Both;
             this.t_txt_Process.Size = new System.Drawing.Size(620, 167);
             this.t_txt_Process.TabIndex = 1;

@@ -117,7 +117,7 @@ namespace BRIRITOR.DataManage.ExecPanel
                             t_lbl_BackupType.Text = sender.Title;
                             switch (sender.Result)
                             {
-                                case ExecuteResults.Fail:
+                                case ExecuteResults.Failed:
                                     t_lbl_Result.Text = sender.ExceInfo.Message;
                                     t_lbl_Image.Image = Properties.Resources.Fail;
                                     // A failure writing the file is caught below and shown as a

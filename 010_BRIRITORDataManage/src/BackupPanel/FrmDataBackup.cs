@@ -388,7 +388,7 @@ namespace BRIRITOR.DataManage.BackupPanel
             this.t_chk_RenoteBackup.BackColor = System.Drawing.Color.Transparent;
             this.t_chk_RenoteBackup.Location = new System.Drawing.Point(108, 94);
             this.t_chk_RenoteBackup.Name = "t_chk_RenoteBackup";
-            this.t_chk_RenoteBackup.ReadOnlyColor = BRIRITOR.UStyle.Model.ReadOnlyColors.Transparent;
+            this.t_chk_RenoteBackup.ReadOnlyColor = BRIRITOR.UStyle.Model.ReadOnlyColors.Unchanged;
             this.t_chk_RenoteBackup.Size = new System.Drawing.Size(144, 16);
             this.t_chk_RenoteBackup.TabIndex = 9;
             this.t_chk_RenoteBackup.Text = "使用服务器备份数据";
@@ -559,7 +559,7 @@ namespace BRIRITOR.DataManage.BackupPanel
             this.t_cmb_App.DisplayMember = null;
             this.t_cmb_App.DropDownStyle = System.Windows.Forms.ComboBoxStyle.Simple;
             this.t_cmb_App.DropGridStyle = null;
-            this.t_cmb_App.DropMenuSetType = BRIRITOR.UStyle.Model.DropMenuSetTypes.Custom;
+            this.t_cmb_App.DropMenuSetType = BRIRITOR.UStyle.Model.DropMenuSetTypes.None;
             this.t_cmb_App.Enabled = false;
             this.t_cmb_App.ExContainerLocation = BRIRITOR.UStyle.Model.ExContainerLocations.Top;
             this.t_cmb_App.ExtendContainer = null;
@@ -578,7 +578,7 @@ namespace BRIRITOR.DataManage.BackupPanel
             customSearch1.LeftIncludeSearchFields = null;
             textSearchFormat1.CustomSearchMode = customSearch1;
             textSearchFormat1.SearchFields = null;
-            textSearchFormat1.TextSearchMode = BRIRITOR.UStyle.Model.TextSearchModes.Contains;
+            textSearchFormat1.TextSearchMode = BRIRITOR.UStyle.Model.TextSearchModes.Include;
             this.t_cmb_App.TextSearchFormat = textSearchFormat1;
             this.t_cmb_App.ValueMember = null;
             // 

@@ -114,13 +114,13 @@ namespace BRIRITOR.DataManage.RecoveryPanel
             //堵塞/可编辑 样式
             if (t_rdb_Part.Checked)
             {
-                t_cmb_System.ReadOnlyColor = ReadOnlyColors.Jam;
-                t_cmb_System.ReadOnlyType = ReadOnlyTypes.ReadOnly;
+                t_cmb_System.ReadOnlyColor = ReadOnlyColors.Standard;
+                t_cmb_System.ReadOnlyType = ReadOnlyTypes.Standard;
             }
             else
             {
                 t_cmb_System.ReadOnlyColor = ReadOnlyColors.Standard;
-                t_cmb_System.ReadOnlyType = ReadOnlyTypes.Normal;
+                t_cmb_System.ReadOnlyType = ReadOnlyTypes.ButtonExc;
             }
         }
         #endregion
@@ -140,9 +140,9 @@ namespace BRIRITOR.DataManage.RecoveryPanel
                 t_txt_FilePath.Tag = String.Empty;
 
                 if (t_rdo_New.Checked)
-                    t_txt_FilePath.ReadOnlyType = ReadOnlyTypes.Normal;
+                    t_txt_FilePath.ReadOnlyType = ReadOnlyTypes.ButtonExc;
                 else
-                    t_txt_FilePath.ReadOnlyType = ReadOnlyTypes.ReadOnly;
+                    t_txt_FilePath.ReadOnlyType = ReadOnlyTypes.Standard;
             }
             catch (Exception ex)
             {
@@ -456,7 +456,7 @@ namespace BRIRITOR.DataManage.RecoveryPanel
             }
             else if (t_rdo_OneMonth.Checked)
             {
-                myModel.DateRange = DateRanges.One_Month;
+                myModel.DateRange = DateRanges.Month;
                 // Ranges are measured back from the moment the config is built. AddMonths clamps
                 // to the month's end, so March 31 minus one month gives the last day of February.
                 myModel.StartTime = DateTime.Now.AddMonths(-1);
@@ -464,13 +464,13 @@ namespace BRIRITOR.DataManage.RecoveryPanel
             }
             else if (t_rdo_ThreeMonth.Checked)
             {
-                myModel.DateRange = DateRanges.Three_Month;
+                myModel.DateRange = DateRanges.ThreeMonth;
                 myModel.StartTime = DateTime.Now.AddMonths(-3);
                 myModel.EndTime = DateTime.Now;
             }
             else if (t_rdo_OneYear.Checked)
             {
-                myModel.DateRange = DateRanges.One_Year;
+                myModel.DateRange = DateRanges.OneYear;
                 myModel.StartTime = DateTime.Now.AddYears(-1);
                 myModel.EndTime = DateTime.Now;
             }
@@ -1061,7 +1061,7 @@ namespace BRIRITOR.DataManage.RecoveryPanel
             this.t_cmb_System.AutoHideButton = false;
             this.t_cmb_System.BackColor = Color.FromArgb(240, 240, 240);
             this.t_cmb_System.DisplayMember = null;
-            this.t_cmb_System.DropMenuSetType = DropMenuSetTypes.All;
+            this.t_cmb_System.DropMenuSetType = DropMenuSetTypes.Both;
             this.t_cmb_System.ExContainerLocation = ExContainerLocations.Bottom;
             this.t_cmb_System.ExtendContainer = null;
             this.t_cmb_System.FormattingEnabled = true;
@@ -1081,7 +1081,7 @@ namespace BRIRITOR.DataManage.RecoveryPanel
             customSearch1.LeftIncludeSearchFields = null;
             textSearchFormat1.CustomSearchMode = customSearch1;
             textSearchFormat1.SearchFields = null;
-            textSearchFormat1.TextSearchMode = TextSearchModes.Contains;
+            textSearchFormat1.TextSearchMode = TextSearchModes.Include;
             this.t_cmb_System.TextSearchFormat = textSearchFormat1;
             this.t_cmb_System.ValueMember = null;
             this.t_cmb_System.OnForamtSelectedText += new ForamtSelectedTextEventHandler(this.t_cmb_System_OnForamtSelectedText);

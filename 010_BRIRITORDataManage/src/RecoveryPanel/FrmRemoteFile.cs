@@ -77,9 +77,9 @@ namespace BRIRITOR.DataManage.RecoveryPanel
                     this.SetControlEnable(true);
                     // A lost connection shows a half-size warning with the message instead of the
                     // exception dialog.
-                    if (ex is CenterException && (ex as CenterException).ExceptionType == ExceptionTypes.NotConnection)
+                    if (ex is CenterException && (ex as CenterException).ExceptionType == ExceptionTypes.Comm)
                     {
-                        UMessageBox.Waring(ex.Message, DialogSizes.Half);
+                        UMessageBox.Waring(ex.Message, DialogSizes.Standard);
                     }
                     else
                     {
