@@ -71,9 +71,14 @@ namespace BRIRITOR.Tests.P010
             return seen.ToArray();
         }
 
-        /// <summary>The text a message box draws (013 MessageContent keeps it in m_MessageContent).</summary>
+        /// <summary>
+        /// The text a message box draws (013 MessageContent keeps it in m_MessageContent); for an exception box, the first
+        /// line of its details (the exception's type and message).
+        /// </summary>
         private static string Message(Form box)
         {
+            FieldInfo details = box.GetType().GetField("t_txtMoreInfo", BindingFlags.NonPublic | BindingFlags.Instance);
+            if (details != null) return ((Control)details.GetValue(box)).Text.Split('\n')[0].Trim();
             foreach (Control control in Descendants(box))
             {
                 FieldInfo field = control.GetType().GetField("m_MessageContent", BindingFlags.NonPublic | BindingFlags.Instance);
