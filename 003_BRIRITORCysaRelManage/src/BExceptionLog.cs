@@ -21,9 +21,9 @@ namespace BRIRITOR.CysaRel.Manage
         /// </summary>
         public BExceptionLog()
         {
-            BRIRITOR.Log.BLogDebug.InitBizMark(FrameRunConfig.SoftwareDefine.AppName, true);
+            BRIRITOR.Log.BLogDebug.InitBizMark(FrameRunConfig.SoftwareDefine.AppType, true);
             m_LogManage = new BRIRITOR.Log.BLogOperatorOfFile();
-            m_LogManage.BizMark = FrameRunConfig.SoftwareDefine.AppName;
+            m_LogManage.BizMark = FrameRunConfig.SoftwareDefine.AppType;
             //在程序目录的Config文件夹中进行日志配置，包括是否启用日志，以及启用哪些日志等。
             m_LogManage.SupportDebugConfig = true;
             //按天创建日志文件

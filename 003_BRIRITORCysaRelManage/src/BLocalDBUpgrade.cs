@@ -55,7 +55,7 @@ namespace BRIRITOR.CysaRel.Manage
             // "C:\App\" and "Assist" give "C:\App\Assist\DB.db".
             string defaultFile = string.Format("{0}{1}\\DB.db", FrameRunConfig.SoftwareDefine.RunDirectory, FrameRunConfig.SoftwareDefine.AssistDirectroy);
             string localConnectString = string.Format("Data Source={0}", defaultFile);
-            MConnectConfig result = new MConnectConfig("LocalConfigDB.db", DatabaseTypes.Sqlite3, localConnectString);
+            MConnectConfig result = new MConnectConfig("LocalConfigDB.db", DatabaseTypes.SQLite, localConnectString);
             result.Title = Resources.H_389;
             return result;
         }
@@ -87,7 +87,7 @@ namespace BRIRITOR.CysaRel.Manage
         private MConnectConfig CreateConnectionConfig(MLocalDBConfig myItem, string baseDirectory)
         {
             string connectionString = string.Empty;
-            if (myItem.DbType == DatabaseTypes.Sqlite3)
+            if (myItem.DbType == DatabaseTypes.SQLite)
             {
                 // Adds the trailing backslash that path concatenation needs. For example,
                 // "C:\Plugins\A" with "data\x.db" gives "C:\Plugins\A\data\x.db".

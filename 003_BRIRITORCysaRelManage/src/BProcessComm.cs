@@ -2,12 +2,9 @@ using System;
 using System.Windows.Forms;
 
 using BRIRITOR.Common;
-using BRIRITOR.Common.LibExtend;
-using BRIRITOR.Common.Main;
 using BRIRITOR.Common.Log;
 using BRIRITOR.Common.IO;
 
-using BRIRITOR.Communication.FileTrans.Core;
 using BRIRITOR.CysaRel.Manage.UserLogin;
 
 namespace BRIRITOR.CysaRel.Manage

@@ -101,11 +101,11 @@ namespace BRIRITOR.CysaRel.Manage
         /// </summary>
         /// <param name="myType">窗体类型</param>
         /// <param name="args">自定义参数，如果是关于窗体，该参数为logo，如果是系统配置窗体，args的类型为 string，表示初始显示的业务模块，可以为null</param>
-        public static BaseForm CreateForm(FormTypes myType, object args = null)
+        public static BRIRITOR.UStyle.UBaseForm CreateForm(FormTypes myType, object args = null)
         {
             // Form types without a case here leave result null, so callers must check the return
             // value.
-            BaseForm result = null;
+            BRIRITOR.UStyle.UBaseForm result = null;
             switch (myType)
             {
                 case FormTypes.About:

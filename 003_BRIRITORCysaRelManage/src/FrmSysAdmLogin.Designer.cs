@@ -46,7 +46,7 @@ namespace BRIRITOR.CysaRel.Manage
             this.uGroupBox1.Controls.Add(this.t_txt_MachineCode);
             this.uGroupBox1.Controls.Add(this.uLabel1);
             this.uGroupBox1.Dock = System.Windows.Forms.DockStyle.Top;
-            this.uGroupBox1.DrawType = BRIRITOR.UStyle.Model.UGroupBoxDrawTypes.CaptionLine;
+            this.uGroupBox1.DrawType = BRIRITOR.UStyle.Model.UGroupBoxDrawTypes.TopLine;
             this.uGroupBox1.Location = new System.Drawing.Point(6, 42);
             this.uGroupBox1.Name = "";
             this.uGroupBox1.Size = new System.Drawing.Size(368, 92);

@@ -8,7 +8,7 @@ using WinSkin = BRIRITOR.CysaRel.Manage.Properties.Resources;
 
 namespace BRIRITOR.CysaRel.Manage
 {
-    internal partial class FrmSysAdmLogin : BaseForm
+    internal partial class FrmSysAdmLogin : UBaseForm
     {
         private BAuthorizationManage m_AuthManager;
 

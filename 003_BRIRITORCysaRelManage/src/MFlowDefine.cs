@@ -1,13 +1,9 @@
 using System.Drawing;
 
 using BRIRITOR.CysaRel;
+using BRIRITOR.Common;
 using BRIRITOR.Common.Log;
-using BRIRITOR.Common.Main;
 
-using BRIRITOR.UStyle.LoginForm;
-using BRIRITOR.UStyle.Forms;
-using BRIRITOR.UStyle.DLL;
-using BRIRITOR.UStyle.Forms.Message;
 using BRIRITOR.CysaRel.Manage.SoftwareAuth;
 using BRIRITOR.CysaRel.Manage.SystemSetting.Style;
 

@@ -85,7 +85,7 @@ namespace BRIRITOR.CysaRel.Manage
             myRecord.ToolId = myPlugin.ToolId;
             myRecord.ToolPath = relationPath;
             myRecord.UseNum = 0;
-            myRecord.State = PluginStates.Install;
+            myRecord.State = PluginStates.Noraml;
             myRecord.Remark = string.Empty;
             DataAccess.BizEntityHelper.UpdateModel(myRecord);
 
@@ -393,7 +393,7 @@ namespace BRIRITOR.CysaRel.Manage
 
             // This is reached whenever the launch methods return, including when JudgeToolEnable
             // returned false.
-            FrameRunConfig.UpdateSoftwareActivity(myToolId, LocalConfig.ActivityBizTypes.Plugin);
+            FrameRunConfig.UpdateSoftwareActivity(myToolId, ActivityBizTypes.Plugin);
         }
 
 

@@ -29,11 +29,8 @@ namespace BRIRITOR.CysaRel.Manage
         #region Construct
         public StartFlowAbstract()
         {
-            // The exception log is set up first so failures later in start-up are logged. The
-            // login manager is created here because CreateLoginInfo attaches it before
+            // The login manager is created here because CreateLoginInfo attaches it before
             // InitStartParams runs.
-            BExceptionLog expLog = new BExceptionLog();
-            expLog.InitExceptionLog();
             LoginManager = new BLoginManage();
         }
         #endregion
@@ -231,6 +228,10 @@ namespace BRIRITOR.CysaRel.Manage
             }
             //初始化软件
             FrameRunConfig.InitSoftware(SoftwareDefine);
+            // The exception log names its files after the software, so it is set up once the
+            // software is declared, before activation and login.
+            BExceptionLog expLog = new BExceptionLog();
+            expLog.InitExceptionLog();
 
             bool result = false;
             // SoftewareDB mode uses only the assist directory and passes no start cache, so
@@ -284,7 +285,7 @@ namespace BRIRITOR.CysaRel.Manage
             connConfig.IsServer = myConfig.IsServer;
             connConfig.DbType = (DatabaseTypes)myConfig.DBType;
             //特定数据的处理
-            if (connConfig.DbType == DatabaseTypes.Sqlite)
+            if (connConfig.DbType == DatabaseTypes.SQLite)
             {
                 //修改数据库位置到共享程序下
                 string orignSqliteFile = string.Format(@"{0}\{1}", FrameRunConfig.SoftwareDefine.MainClientPath, SoftwareDefine.DBName);
@@ -582,13 +583,13 @@ namespace BRIRITOR.CysaRel.Manage
         private MStartCache CreateLoginInfo(string shareName)
         {
             MStartCache myResult = null;
-            // An empty name gives a null LoginInfo. A name starting with two backslashes is read
-            // through BProcessComm. Anything else is deserialized as text.
+            // An empty name gives a null LoginInfo. A name starting with "@" is read through
+            // BProcessComm. Anything else is deserialized as text.
             if (string.IsNullOrEmpty(shareName))
             {
                 myResult = null;
             }
-            else if (shareName.StartsWith(@"\\"))
+            else if (shareName.StartsWith("@"))
             {
                 BProcessComm procComm = new BProcessComm(shareName);
                 myResult = procComm.GetLoginInfo();

@@ -8,22 +8,8 @@ using BRIRITOR.Common.Log;
 using BRIRITOR.Common;
 
 using BRIRITOR.UStyle;
-using BRIRITOR.UStyle.Core;
 using BRIRITOR.UStyle.StyleManage;
-using BRIRITOR.UStyle.Control.Button;
-using BRIRITOR.UStyle.Control.ComboBox;
-using BRIRITOR.UStyle.Control.DateTimePicker;
-using BRIRITOR.UStyle.Control.NumericUpdown;
-using BRIRITOR.UStyle.Control.ProgressBar;
-using BRIRITOR.UStyle.Control.TextBox;
-using BRIRITOR.UStyle.Control.VScrollBar;
-using BRIRITOR.UStyle.Control.Table;
-using BRIRITOR.UStyle.Control.Tree;
-using BRIRITOR.UStyle.Control.Message;
-using BRIRITOR.UStyle.Control.Panel;
-using BRIRITOR.UStyle.Control.FaceBase;
 
-using BRIRITOR.NGhost.LocalDataAccess;
 using BRIRITOR.CysaRel.Manage.SystemSetting.Style;
 
 

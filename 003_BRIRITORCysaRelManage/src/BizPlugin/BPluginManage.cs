@@ -2,8 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Threading;
 using System.Windows.Forms;
-using DataAccess;
-using DataAccess.BLL;
+using static BRIRITOR.CysaRel.DataAccess;
 using BRIRITOR.Common;
 using BRIRITOR.Common.DBUtility.RJEntity;
 using BRIRITOR.Monitoring;
@@ -84,7 +83,7 @@ namespace BRIRITOR.CysaRel.Manage.BizPlugin
                 return true;
 
             //是否重新购买
-            bool renew = UMessageBox.Ask(Resources.H_396, DialogSizes.Normal, FormFactory.MainForm) == DialogResult.Yes;
+            bool renew = UMessageBox.Ask(Resources.H_396, DialogSizes.Standard, FormFactory.MainForm) == DialogResult.Yes;
             //重新购买
             if (!renew)
                 return false;
@@ -162,7 +161,7 @@ select 1 from  T_SO_Setting_plugin_tool e1 where e1.Tool_Id=e.Tool_Id
         public void UpdateInstallPluginState(string installId,bool isStop)
         {
             // The enum value's GetHashCode is what gets written to the state column.
-            int state = isStop ? PluginStates.Stop.GetHashCode() : PluginStates.Running.GetHashCode();
+            int state = isStop ? PluginStates.Stop.GetHashCode() : PluginStates.Noraml.GetHashCode();
             var strSql = string.Format(@"update T_SO_Setting_plugin_tool set state={0} where id='{1}'",state, EscapeSqlValue(installId));
             BizEntityHelper.DbHelper.ExecuteCommand(strSql);
         }

@@ -9,7 +9,7 @@ using BRIRITOR.UStyle;
 
 namespace BRIRITOR.CysaRel.Manage.BizPlugin
 {
-    internal partial class FrmPluginManage : BRIRITOR.CysaRel.Forms.BaseForm
+    internal partial class FrmPluginManage : BRIRITOR.UStyle.UBaseForm
     {
         #region 变量
         private BPluginManage m_PluginManager;
@@ -159,19 +159,19 @@ namespace BRIRITOR.CysaRel.Manage.BizPlugin
                 case "install":
                     results = PluginConfig.InstalledPlugins.FindAll((myItem) =>
                         {
-                            return myItem.State == PluginStates.InstalledNoPublic;
+                            return myItem.State == PluginStates.Noraml;
                         });
                     break;
                 case "uninstall":
                     results = PluginConfig.InstalledPlugins.FindAll((myItem) =>
                         {
-                            return myItem.State == PluginStates.UnInstall;
+                            return myItem.State == PluginStates.Stop;
                         });
                     break;
                 case "update":
                     results = PluginConfig.InstalledPlugins.FindAll((myItem) =>
                         {
-                            return myItem.State == PluginStates.InstallExitPublic || myItem.State == PluginStates.InstalledIsNew;
+                            return myItem.State == PluginStates.Overdue || myItem.State == PluginStates.Disabled;
                         });
                     break;
                 case "uploadPlugin":

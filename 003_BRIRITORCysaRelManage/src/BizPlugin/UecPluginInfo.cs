@@ -106,7 +106,7 @@ namespace BRIRITOR.CysaRel.Manage.BizPlugin
             //如果开启异常，显示异常信息
             if (this.CurrentPlugin.State != PluginStates.Stop)
             {
-                UMessageBox.Waring(Properties.Resources.HP_025 + this.CurrentPlugin.HintInfo, DialogSizes.Large);
+                UMessageBox.Waring(Properties.Resources.HP_025 + this.CurrentPlugin.HintInfo, DialogSizes.Wide);
                 this.CurrentPlugin.StopPlugin(); 
             }
             else
@@ -169,7 +169,7 @@ namespace BRIRITOR.CysaRel.Manage.BizPlugin
                 this.SetUsingButtonState();
 
                 //绑定插件状态
-                if (this.CurrentPlugin.State == PluginStates.Payment)
+                if (this.CurrentPlugin.State == PluginStates.Overdue)
                     this.t_btn_State.Text = Properties.Resources.HP_026;
                 else if (this.CurrentPlugin.State == PluginStates.Exception)
                 {
@@ -296,7 +296,7 @@ namespace BRIRITOR.CysaRel.Manage.BizPlugin
                 else
                 {
                     //这里判断如果插件需要续费
-                    if (this.CurrentPlugin.State == PluginStates.Payment)
+                    if (this.CurrentPlugin.State == PluginStates.Overdue)
                     {
                         //打开购买窗口
                         this.CurrentPlugin.BuyInfo = m_PluginManager.OpenPluginBuyForm(this.CurrentPlugin.PluginId);

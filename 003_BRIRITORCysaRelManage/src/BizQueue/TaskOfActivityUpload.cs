@@ -1,6 +1,6 @@
 using BRIRITOR.Monitoring;
 using BRIRITOR.Monitoring.Model.FlowControl;
-using BRIRITOR.CysaRel.Extend.DataAccess;
+using static BRIRITOR.CysaRel.DataAccess;
 using BRIRITOR.CysaRel.LocalConfig;
 using BRIRITOR.CysaRel.Manage.MainForm;
 using BRIRITOR.CysaRel.Manage.Properties;

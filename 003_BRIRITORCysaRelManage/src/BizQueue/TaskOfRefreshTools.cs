@@ -3,9 +3,7 @@ using System;
 using System.Windows.Forms;
 
 
-using DataAccess;
 using BRIRITOR.UStyle;
-using BRIRITOR.CysaRel.Forms.BizCard;
 
 using BRIRITOR.CysaRel.Manage;
 using BRIRITOR.CysaRel.Manage.Properties;
@@ -14,7 +12,6 @@ using BRIRITOR.Monitoring.Model;
 using BRIRITOR.Monitoring.Model.FlowControl;
 using BRIRITOR.CysaRel.Forms;
 using BRIRITOR.CysaRel.SysQueue;
-using BRIRITOR.Common.FormModel;
 
 namespace BRIRITOR.CysaRel.Manage.BizQueue
 {

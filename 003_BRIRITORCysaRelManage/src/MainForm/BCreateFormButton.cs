@@ -32,6 +32,7 @@ namespace BRIRITOR.CysaRel.Manage.MainForm
             switch (sender.ButtonType)
             {
                 case FunctionTypes.Setup:
+                case FunctionTypes.MENU_MORE:
                     btn.CustomImage = new ImageObject(Properties.Resources.FormSetting, 4);
                     btn.ToolTip = Properties.Resources.H_210;
                     break;

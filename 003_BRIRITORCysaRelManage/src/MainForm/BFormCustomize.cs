@@ -6,10 +6,6 @@ using BRIRITOR.CysaRel.Manage.MainForm.ConciseForm;
 using BRIRITOR.CysaRel.Manage.MainForm;
 using BRIRITOR.UStyle;
 using BRIRITOR.NetLibrary;
-using BRIRITOR.Monitoring.Common.DAL;
-using BRIRITOR.Monitoring.Common;
-using BRIRITOR.UStyle.Category;
-using BRIRITOR.UStyle.Categories;
 
 namespace BRIRITOR.CysaRel.Manage.MainForm
 {

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using System.Drawing;
 using BRIRITOR.CysaRel.Manage.SoftwareAuth;
 using BRIRITOR.CysaRel.Manage.UserLogin;
-using BRIRITOR.CysaRel.Manage.SoftwareModule;
 using BRIRITOR.CysaRel.Manage.MainForm.ConciseForm;
 using BRIRITOR.CysaRel.Manage.MainForm.HelpBar;
 using BRIRITOR.CysaRel.Manage.MainForm.Exit;

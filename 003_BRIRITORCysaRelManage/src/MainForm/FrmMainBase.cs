@@ -9,7 +9,7 @@ namespace BRIRITOR.CysaRel.Manage.MainForm
     /// <summary>
     /// 主窗体基类
     /// </summary>
-    public class FrmMainBase : BRIRITOR.CysaRel.Forms.BaseForm
+    public class FrmMainBase : BRIRITOR.UStyle.UBaseForm
     {
         /// <summary>
         /// 标记是否首次验证的开关
@@ -366,7 +366,7 @@ namespace BRIRITOR.CysaRel.Manage.MainForm
         protected virtual bool ShowCloseAskBox()
         {
             string btnText = string.Format(Properties.Resources.H_216, FrameRunConfig.SoftwareDefine.AppTitle);
-            DialogResult result = UStyle.UMessageBox.Ask(btnText, UStyle.Model.DialogSizes.Normal);
+            DialogResult result = UStyle.UMessageBox.Ask(btnText, UStyle.Model.DialogSizes.Standard);
             // Only Yes exits. Any other answer, including closing the box, keeps the form open and
             // resets ExitType.
             if (result == System.Windows.Forms.DialogResult.Yes)

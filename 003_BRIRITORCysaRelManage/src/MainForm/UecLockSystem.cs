@@ -269,7 +269,7 @@ namespace BRIRITOR.CysaRel.Manage.MainForm
             // 
             t_txt_Password.BackColor = Color.White;
             t_txt_Password.BorderStyle = BorderStyle.None;
-            t_txt_Password.DoubleByteControlMode = DoubleByteControlModes.DoubleByteAndNumbers;
+            t_txt_Password.DoubleByteControlMode = DoubleByteControlModes.None;
             t_txt_Password.Font = new Font("微软雅黑", 14.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(134)));
             t_txt_Password.GoToNextControlByEnter = true;
             t_txt_Password.Location = new Point(100, 201);

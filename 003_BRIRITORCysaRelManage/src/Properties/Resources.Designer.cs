@@ -1626,5 +1626,359 @@ namespace BRIRITOR.CysaRel.Manage.Properties {
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
+        
+        internal static string H_10240 {
+            get {
+                return ResourceManager.GetString("H_10240", resourceCulture);
+            }
+        }
+        
+        internal static string H_11722 {
+            get {
+                return ResourceManager.GetString("H_11722", resourceCulture);
+            }
+        }
+        
+        internal static string H_11836 {
+            get {
+                return ResourceManager.GetString("H_11836", resourceCulture);
+            }
+        }
+        
+        internal static string H_11856 {
+            get {
+                return ResourceManager.GetString("H_11856", resourceCulture);
+            }
+        }
+        
+        internal static string H_11868 {
+            get {
+                return ResourceManager.GetString("H_11868", resourceCulture);
+            }
+        }
+        
+        internal static string H_11972 {
+            get {
+                return ResourceManager.GetString("H_11972", resourceCulture);
+            }
+        }
+        
+        internal static string H_12036 {
+            get {
+                return ResourceManager.GetString("H_12036", resourceCulture);
+            }
+        }
+        
+        internal static string H_12066 {
+            get {
+                return ResourceManager.GetString("H_12066", resourceCulture);
+            }
+        }
+        
+        internal static string H_12132 {
+            get {
+                return ResourceManager.GetString("H_12132", resourceCulture);
+            }
+        }
+        
+        internal static string H_13626 {
+            get {
+                return ResourceManager.GetString("H_13626", resourceCulture);
+            }
+        }
+        
+        internal static string H_13638 {
+            get {
+                return ResourceManager.GetString("H_13638", resourceCulture);
+            }
+        }
+        
+        internal static string H_13662 {
+            get {
+                return ResourceManager.GetString("H_13662", resourceCulture);
+            }
+        }
+        
+        internal static string H_13682 {
+            get {
+                return ResourceManager.GetString("H_13682", resourceCulture);
+            }
+        }
+        
+        internal static string H_13694 {
+            get {
+                return ResourceManager.GetString("H_13694", resourceCulture);
+            }
+        }
+        
+        internal static string H_13730 {
+            get {
+                return ResourceManager.GetString("H_13730", resourceCulture);
+            }
+        }
+        
+        internal static string H_13750 {
+            get {
+                return ResourceManager.GetString("H_13750", resourceCulture);
+            }
+        }
+        
+        internal static string H_13762 {
+            get {
+                return ResourceManager.GetString("H_13762", resourceCulture);
+            }
+        }
+        
+        internal static string H_13806 {
+            get {
+                return ResourceManager.GetString("H_13806", resourceCulture);
+            }
+        }
+        
+        internal static string H_13826 {
+            get {
+                return ResourceManager.GetString("H_13826", resourceCulture);
+            }
+        }
+        
+        internal static string H_13838 {
+            get {
+                return ResourceManager.GetString("H_13838", resourceCulture);
+            }
+        }
+        
+        internal static string H_13870 {
+            get {
+                return ResourceManager.GetString("H_13870", resourceCulture);
+            }
+        }
+        
+        internal static string H_13900 {
+            get {
+                return ResourceManager.GetString("H_13900", resourceCulture);
+            }
+        }
+        
+        internal static string H_13912 {
+            get {
+                return ResourceManager.GetString("H_13912", resourceCulture);
+            }
+        }
+        
+        internal static string H_13938 {
+            get {
+                return ResourceManager.GetString("H_13938", resourceCulture);
+            }
+        }
+        
+        internal static string H_13952 {
+            get {
+                return ResourceManager.GetString("H_13952", resourceCulture);
+            }
+        }
+        
+        internal static string H_13968 {
+            get {
+                return ResourceManager.GetString("H_13968", resourceCulture);
+            }
+        }
+        
+        internal static string H_13998 {
+            get {
+                return ResourceManager.GetString("H_13998", resourceCulture);
+            }
+        }
+        
+        internal static string H_14014 {
+            get {
+                return ResourceManager.GetString("H_14014", resourceCulture);
+            }
+        }
+        
+        internal static string H_14044 {
+            get {
+                return ResourceManager.GetString("H_14044", resourceCulture);
+            }
+        }
+        
+        internal static string H_14066 {
+            get {
+                return ResourceManager.GetString("H_14066", resourceCulture);
+            }
+        }
+        
+        internal static string H_14082 {
+            get {
+                return ResourceManager.GetString("H_14082", resourceCulture);
+            }
+        }
+        
+        internal static string H_14098 {
+            get {
+                return ResourceManager.GetString("H_14098", resourceCulture);
+            }
+        }
+        
+        internal static string H_14120 {
+            get {
+                return ResourceManager.GetString("H_14120", resourceCulture);
+            }
+        }
+        
+        internal static string H_14142 {
+            get {
+                return ResourceManager.GetString("H_14142", resourceCulture);
+            }
+        }
+        
+        internal static string H_14168 {
+            get {
+                return ResourceManager.GetString("H_14168", resourceCulture);
+            }
+        }
+        
+        internal static string H_14180 {
+            get {
+                return ResourceManager.GetString("H_14180", resourceCulture);
+            }
+        }
+        
+        internal static string H_14206 {
+            get {
+                return ResourceManager.GetString("H_14206", resourceCulture);
+            }
+        }
+        
+        internal static string H_14218 {
+            get {
+                return ResourceManager.GetString("H_14218", resourceCulture);
+            }
+        }
+        
+        internal static string H_14244 {
+            get {
+                return ResourceManager.GetString("H_14244", resourceCulture);
+            }
+        }
+        
+        internal static string H_14274 {
+            get {
+                return ResourceManager.GetString("H_14274", resourceCulture);
+            }
+        }
+        
+        internal static string H_14312 {
+            get {
+                return ResourceManager.GetString("H_14312", resourceCulture);
+            }
+        }
+        
+        internal static string H_14344 {
+            get {
+                return ResourceManager.GetString("H_14344", resourceCulture);
+            }
+        }
+        
+        internal static string H_14360 {
+            get {
+                return ResourceManager.GetString("H_14360", resourceCulture);
+            }
+        }
+        
+        internal static string H_14384 {
+            get {
+                return ResourceManager.GetString("H_14384", resourceCulture);
+            }
+        }
+        
+        internal static string H_14404 {
+            get {
+                return ResourceManager.GetString("H_14404", resourceCulture);
+            }
+        }
+        
+        internal static string H_14416 {
+            get {
+                return ResourceManager.GetString("H_14416", resourceCulture);
+            }
+        }
+        
+        internal static string H_14428 {
+            get {
+                return ResourceManager.GetString("H_14428", resourceCulture);
+            }
+        }
+        
+        internal static string H_14468 {
+            get {
+                return ResourceManager.GetString("H_14468", resourceCulture);
+            }
+        }
+        
+        internal static string H_22196 {
+            get {
+                return ResourceManager.GetString("H_22196", resourceCulture);
+            }
+        }
+        
+        internal static string H_556 {
+            get {
+                return ResourceManager.GetString("H_556", resourceCulture);
+            }
+        }
+        
+        internal static string H_632 {
+            get {
+                return ResourceManager.GetString("H_632", resourceCulture);
+            }
+        }
+        
+        internal static string H_700 {
+            get {
+                return ResourceManager.GetString("H_700", resourceCulture);
+            }
+        }
+        
+        internal static string H_9122 {
+            get {
+                return ResourceManager.GetString("H_9122", resourceCulture);
+            }
+        }
+        
+        internal static string H_9164 {
+            get {
+                return ResourceManager.GetString("H_9164", resourceCulture);
+            }
+        }
+        
+        internal static string H_9742 {
+            get {
+                return ResourceManager.GetString("H_9742", resourceCulture);
+            }
+        }
+        
+        internal static string H_9904 {
+            get {
+                return ResourceManager.GetString("H_9904", resourceCulture);
+            }
+        }
+        
+        internal static string MonitoringDB {
+            get {
+                return ResourceManager.GetString("MonitoringDB", resourceCulture);
+            }
+        }
+        
+        internal static string Tip_CreateInit {
+            get {
+                return ResourceManager.GetString("Tip_CreateInit", resourceCulture);
+            }
+        }
+        
+        internal static string Tip_EmptyForm {
+            get {
+                return ResourceManager.GetString("Tip_EmptyForm", resourceCulture);
+            }
+        }
     }
 }

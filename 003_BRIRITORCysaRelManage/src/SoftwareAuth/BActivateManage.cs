@@ -7,6 +7,7 @@ using BRIRITOR.Common.DBUtility;
 using BRIRITOR.Monitoring;
 using BRIRITOR.Monitoring.Model;
 using BRIRITOR.Monitoring.Model.FlowControl;
+using MachineCode = BRIRITOR.Monitoring.MachineCode;
 using BRIRITOR.CysaRel.AuthInfo;
 using BRIRITOR.CysaRel.Forms;
 using BRIRITOR.CysaRel.Manage.Properties;
@@ -65,12 +66,12 @@ namespace BRIRITOR.CysaRel.Manage.SoftwareAuth
             ParamsConfig.AppPath = FrameRunConfig.SoftwareDefine.MainClientPath;
             ParamsConfig.OnlySupportUSBDisk = ManageConfig.OnlySupportUSBDisk;   //激活码采用的设备类型
             //数据库登录优先：如果相同的连接，则便用用户验证机制
-            if (FrameRunConfig.DBConnectionConfig.DbType == DatabaseTypes.Sqlite && FlowParams.AccountType == LoginAccountTypes.SoftewareDB)
+            if (FrameRunConfig.DBConnectionConfig.DbType == DatabaseTypes.SQLite && FlowParams.AccountType == LoginAccountTypes.SoftewareDB)
             {
                 // A SQLite database with database accounts logs in directly against the database,
                 // so no connection string is passed.
                 ParamsConfig.LoginControlMode = LoginControlModes.DBDirect;
-                ParamsConfig.DatabaseType = DatabaseTypes.Sqlite;
+                ParamsConfig.DatabaseType = DatabaseTypes.SQLite;
                 ParamsConfig.DbConnect = string.Empty;
             }
             else
@@ -201,10 +202,10 @@ namespace BRIRITOR.CysaRel.Manage.SoftwareAuth
                 switch (model.SoftwareState)
                 {
                     case SoftwareStates.InvalidClear:
-                        UTipBox.Show(model.HitText, FormFactory.MainForm, FormLocations.Center, 30);
+                        UTipBox.Show(model.HitText, FormFactory.MainForm, FormLocations.MiddleCenter, 30);
                         break;
                     case SoftwareStates.SoftwaresafeClear:
-                        UTipBox.Show(model.HitText, FormFactory.MainForm, FormLocations.Center, 30);
+                        UTipBox.Show(model.HitText, FormFactory.MainForm, FormLocations.MiddleCenter, 30);
                         break;
                     case SoftwareStates.Softwaresafe:
                     case SoftwareStates.Freeze:
@@ -228,7 +229,7 @@ namespace BRIRITOR.CysaRel.Manage.SoftwareAuth
             string hitText = string.Format(Resources.H_336, 30, myHitText);
 
             //显示激活失败提示对话框；且指定时间退出程序
-            UMessageBox.WaringOfShow(hitText, DialogSizes.Small, 30, false, delegate()
+            UMessageBox.WaringOfShow(hitText, DialogSizes.Standard, 30, false, delegate()
             {
                 FormManage.ForceExitApp();
             });

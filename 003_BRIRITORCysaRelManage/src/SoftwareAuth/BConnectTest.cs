@@ -53,21 +53,21 @@ namespace BRIRITOR.CysaRel.Manage.SoftwareAuth
         {
             //校验结果
             MValidateResult refValidate = new MValidateResult();
-            refValidate.SoftwareState = Monitoring.Model.FlowControl.SoftwareStates.正常;
+            refValidate.SoftwareState = Monitoring.Model.FlowControl.SoftwareStates.Normal;
             refValidate.ConnectStatus = default(Monitoring.Model.ConnectStatus);
 
             string exceInfo = string.Empty;
 
             HttpMessager httpClient = new HttpMessager();
             httpClient.Proxy = BRIRITOR.Monitoring.InitMonitoring.Proxy;
-            bool successed = httpClient.TestUrl(Monitoring.InitMonitoring.ActivateAddress, ref exceInfo);
+            bool successed = httpClient.TestUrl(Monitoring.InitMonitoring.ActivateAddress, out exceInfo);
             if (successed)
             {
-                refValidate.ConnectStatus = Monitoring.Model.ConnectStatus.连接正常;
+                refValidate.ConnectStatus = Monitoring.Model.ConnectStatus.Success;
             }
             else
             {
-                refValidate.ConnectStatus = Monitoring.Model.ConnectStatus.连接异常;
+                refValidate.ConnectStatus = Monitoring.Model.ConnectStatus.Failed;
                 refValidate.ExceInfo = exceInfo;
             }
 

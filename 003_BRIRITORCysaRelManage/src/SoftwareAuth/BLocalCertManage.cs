@@ -12,7 +12,7 @@ namespace BRIRITOR.CysaRel.Manage.SoftwareAuth
     internal class BLocalCertManage
     {
         #region  Field Define
-        private BActivateManage m_CertActivateManager;
+        private CertActivateManage m_CertActivateManager;
         private BizDataManage m_DataManager;
         #endregion
 
@@ -27,12 +27,12 @@ namespace BRIRITOR.CysaRel.Manage.SoftwareAuth
         /// <summary>
         /// Cert Activate Manager
         /// </summary>
-        private BActivateManage CertActivateManager
+        private CertActivateManage CertActivateManager
         {
             get
             {
                 if (m_CertActivateManager == null)
-                    m_CertActivateManager = new BActivateManage();
+                    m_CertActivateManager = new CertActivateManage();
                 return m_CertActivateManager;
             }
         }
@@ -223,7 +223,7 @@ namespace BRIRITOR.CysaRel.Manage.SoftwareAuth
                 return;
 
             string info = string.Format(Properties.Resources.H_203, InitMonitoring.ServerInfo.ExpirationDate);
-            if (UMessageBox.Ask(info,DialogSizes.Max) != System.Windows.Forms.DialogResult.Yes)
+            if (UMessageBox.Ask(info,DialogSizes.Wide) != System.Windows.Forms.DialogResult.Yes)
                 return;
             AuthCertActivated(true);
         }

@@ -9,7 +9,7 @@ using Monitoring = BRIRITOR.Monitoring;
 using BRIRITOR.Common.DBUtility;
 using BRIRITOR.Common.DBUtility.RJEntity;
 using BRIRITOR.CysaRel.Manage.UserLogin;
-using FrameRunConfig = BRIRITOR.CysaRel.Manage.FrameRunConfig;
+using FrameRunConfig = BRIRITOR.CysaRel.FrameRunConfig;
 
 
 namespace BRIRITOR.CysaRel.Manage.SoftwareAuth

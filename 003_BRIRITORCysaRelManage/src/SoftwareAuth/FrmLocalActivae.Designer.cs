@@ -49,7 +49,7 @@ namespace BRIRITOR.CysaRel.Manage.SoftwareAuth
             this.uGroupBox1.Controls.Add(this.t_btn_Select);
             this.uGroupBox1.Controls.Add(this.t_txt_CertPath);
             this.uGroupBox1.Controls.Add(this.uLabel1);
-            this.uGroupBox1.DrawType = BRIRITOR.UStyle.Model.UGroupBoxDrawTypes.Title;
+            this.uGroupBox1.DrawType = BRIRITOR.UStyle.Model.UGroupBoxDrawTypes.OnlyTitle;
             this.uGroupBox1.Location = new System.Drawing.Point(15, 51);
             this.uGroupBox1.Name = "uGroupBox1";
             this.uGroupBox1.Size = new System.Drawing.Size(485, 116);
@@ -97,7 +97,7 @@ namespace BRIRITOR.CysaRel.Manage.SoftwareAuth
             this.t_txt_CertPath.Location = new System.Drawing.Point(81, 47);
             this.t_txt_CertPath.Name = "t_txt_CertPath";
             this.t_txt_CertPath.ReadOnly = true;
-            this.t_txt_CertPath.ReadOnlyColor = BRIRITOR.UStyle.Model.ReadOnlyColors.White;
+            this.t_txt_CertPath.ReadOnlyColor = BRIRITOR.UStyle.Model.ReadOnlyColors.Unchanged;
             this.t_txt_CertPath.Size = new System.Drawing.Size(398, 21);
             this.t_txt_CertPath.TabIndex = 5;
             // 

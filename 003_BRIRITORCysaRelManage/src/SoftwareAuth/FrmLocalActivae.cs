@@ -8,7 +8,7 @@ using BRIRITOR.Monitoring;
 
 namespace BRIRITOR.CysaRel.Manage.SoftwareAuth
 {
-    internal partial class FrmLocalActivae : BaseForm
+    internal partial class FrmLocalActivae : UBaseForm
     {
         #region  Field Define
         private OpenFileDialog t_ofd_Cert;

@@ -23,7 +23,7 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting
                 // The conversion goes by member name. A name missing from ModuleSorts makes
                 // Enum.Parse throw, and then no list is returned at all.
                 myDefine.ModuleSort = (ModuleSorts)Enum.Parse(typeof(ModuleSorts), myModel.ModuleSort.ToString());
-                myDefine.ModuleState = myModel.ModuleType;
+                myDefine.ModuleState = (ModuleStates)myModel.ModuleType;
                 myDefine.SeqNo = myModel.SeqNo;
                 myDefine.ShortName = myModel.ShortName;
                 myDefines.Add(myDefine);
@@ -38,7 +38,7 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting
             List<MModuleDefine> myDefines = GetLocalModuleList(myModuleList);
 
             //排序
-            ObjectComparer<MModuleDefine> myComparer = new ObjectComparer<MModuleDefine>(typeof(MModuleDefine), "SeqNo", Direction.Ascending);
+            ObjectComparer<MModuleDefine> myComparer = new ObjectComparer<MModuleDefine>(typeof(MModuleDefine), "SeqNo", Direction.ASC);
             // List.Sort is unstable, so definitions with equal SeqNo may come out in any order.
             // The sort property is named by string and must match MModuleDefine.
             myDefines.Sort(myComparer);

@@ -8,7 +8,6 @@ using BRIRITOR.UStyle;
 using BRIRITOR.Monitoring;
 using BRIRITOR.Monitoring.Model;
 using BRIRITOR.CysaRel.Forms;
-using BRIRITOR.CysaRel.Forms.RJSocket;
 using BRIRITOR.CysaRel.Manage.Properties;
 using BRIRITOR.UStyle.StyleManage;
 
@@ -17,7 +16,7 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting
 	/// <summary>
 	/// 系统管理窗体
 	/// </summary>
-	internal class FrmSystemManage : BaseForm
+	internal class FrmSystemManage : UBaseForm
 	{
 		#region 字段信息
 

@@ -1,31 +1,21 @@
 using BRIRITOR.CysaRel.AuthInfo;
 
-using BRIRITOR.CysaRel.FileService;
-using BRIRITOR.CysaRel.Server.FileService;
 using BRIRITOR.CysaRel.UserLogin;
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Drawing;
 using BRIRITOR.CysaRel.Manage.SystemSetting.UserPopedom;
-using BRIRITOR.CysaRel.Manage.SystemSetting.Pulish;
 using BRIRITOR.UStyle;
 using BRIRITOR.Monitoring;
 using BRIRITOR.Common;
 using BRIRITOR.CysaRel.LocalConfig;
-using BRIRITOR.UStyle.Controls;
 using BRIRITOR.Monitoring.Model;
 using BRIRITOR.Log;
-using BRIRITOR.UStyle.Model.Inheritance;
-using BRIRITOR.Pub;
 using BRIRITOR.Common.DBUtility.RJEntity;
-using DataAccess;
+using static BRIRITOR.CysaRel.DataAccess;
 using BRIRITOR.Monitoring.Model.Account;
-using BRIRITOR.UStyle.Extend;
-using ServiceContract.Specific;
 using BRIRITOR.Common.Drawing;
-using Server;
-using Client;
 using BRIRITOR.NetLibrary;
 
 namespace BRIRITOR.CysaRel.Manage.UserLogin

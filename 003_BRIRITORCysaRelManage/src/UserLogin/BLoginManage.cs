@@ -1,14 +1,10 @@
 using BRIRITOR.CysaRel.AuthInfo;
-using BRIRITOR.CysaRel.Forms.Startup;
-using BRIRITOR.CysaRel.Messages.AccountMessages;
-using BRIRITOR.CysaRel.Server.FileService;
 using BRIRITOR.CysaRel.UserLogin;
 using System;
 using System.Collections.Generic;
 using BRIRITOR.CysaRel.Manage.SystemSetting.UserPopedom;
 using BRIRITOR.UStyle;
 using BRIRITOR.Common;
-using BRIRITOR.UStyle.Controls;
 using System.Web;
 using BRIRITOR.Monitoring;
 using BRIRITOR.CysaRel.LocalConfig;
@@ -16,16 +12,9 @@ using BRIRITOR.NetLibrary;
 using BRIRITOR.Monitoring.Model;
 using BRIRITOR.Log;
 using BRIRITOR.UStyle.Model;
-using BRIRITOR.ClientUpdate.LocalDB.UServer;
-using BRIRITOR.CysaRel.Messages.SystemMessages;
-using BRIRITOR.UStyle.Controls.RJMessageBox;
-using BRIRITOR.UStyle.Model.Inheritance;
-using BRIRITOR.Common.ServiceInterface;
 using BRIRITOR.Monitoring.Model.Account;
-using DataAccess;
-using BRIRITOR.CysaRel.GeneralFile.Client;
+using static BRIRITOR.CysaRel.DataAccess;
 using BRIRITOR.CysaRel.Forms;
-using Client;
 
 namespace BRIRITOR.CysaRel.Manage.UserLogin
 {
@@ -328,7 +317,7 @@ namespace BRIRITOR.CysaRel.Manage.UserLogin
             module.ModuleName = sender.ModuleName;
             // The enum cast does not validate the value.
             module.ModuleSort = (ModuleSorts)sender.ModuleSort;
-            module.ModuleState = sender.ModuleType;
+            module.ModuleState = (ModuleStates)sender.ModuleType;
             module.SeqNo = sender.SeqNo;
             module.ShortName = sender.ShortName;
 

@@ -238,7 +238,7 @@ namespace BRIRITOR.CysaRel.Manage.UserLogin
                 // Empty input is rejected before the account store is queried.
                 if (string.IsNullOrEmpty(t_cmg_Account.Text) || string.IsNullOrEmpty(t_txt_Password.Text))
                 {
-                    UMessageBox.Waring(Resources.H_003, DialogSizes.Mininum);
+                    UMessageBox.Waring(Resources.H_003, DialogSizes.Standard);
                     return;
                 }
                 bool blnPass = ValidateAccountPassword(t_cmg_Account.Text, t_txt_Password.Text);
@@ -309,7 +309,7 @@ namespace BRIRITOR.CysaRel.Manage.UserLogin
             MUserDefine userInfo = loginMgr.GetUserByAccount(accountName, false);
             if (userInfo == null)
             {
-                UMessageBox.Waring(Resources.H_001, DialogSizes.Mininum);
+                UMessageBox.Waring(Resources.H_001, DialogSizes.Standard);
                 return false;
             }
             // The typed password is encrypted and compared with the stored value. The stored
@@ -317,7 +317,7 @@ namespace BRIRITOR.CysaRel.Manage.UserLogin
             string enPassword = loginMgr.UserPasswordEncrypt(password);
             if (enPassword != userInfo.UserPassword)
             {
-                UMessageBox.Waring(Resources.H_002, DialogSizes.Mininum);
+                UMessageBox.Waring(Resources.H_002, DialogSizes.Standard);
                 return false;
             }
             return true;
@@ -418,7 +418,7 @@ namespace BRIRITOR.CysaRel.Manage.UserLogin
             this.t_chk_RAccount.ForeColor = SystemColors.ControlDarkDark;
             this.t_chk_RAccount.Location = new Point(116, 258);
             this.t_chk_RAccount.Name = "t_chk_RAccount";
-            this.t_chk_RAccount.ReadOnlyColor = ReadOnlyColors.Default;
+            this.t_chk_RAccount.ReadOnlyColor = ReadOnlyColors.Standard;
             this.t_chk_RAccount.Size = new Size(72, 16);
             this.t_chk_RAccount.TabIndex = 4;
             this.t_chk_RAccount.TabStop = false;
@@ -433,7 +433,7 @@ namespace BRIRITOR.CysaRel.Manage.UserLogin
             this.t_chk_RPassword.ForeColor = SystemColors.ControlDarkDark;
             this.t_chk_RPassword.Location = new Point(247, 258);
             this.t_chk_RPassword.Name = "t_chk_RPassword";
-            this.t_chk_RPassword.ReadOnlyColor = ReadOnlyColors.Default;
+            this.t_chk_RPassword.ReadOnlyColor = ReadOnlyColors.Standard;
             this.t_chk_RPassword.Size = new Size(72, 16);
             this.t_chk_RPassword.TabIndex = 5;
             this.t_chk_RPassword.TabStop = false;

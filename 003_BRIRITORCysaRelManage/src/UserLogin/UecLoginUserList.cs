@@ -97,7 +97,7 @@ namespace BRIRITOR.CysaRel.Manage.UserLogin
                 return;
 
             // The record is deleted only on an explicit Yes.
-            var result = UMessageBox.Ask(Properties.Resources.H_401, DialogSizes.Small);
+            var result = UMessageBox.Ask(Properties.Resources.H_401, DialogSizes.Standard);
             if (result != DialogResult.Yes)
                 return;
 

@@ -216,7 +216,7 @@ namespace BRIRITOR.CysaRel.Manage.MainForm.ConciseForm
             {
                 //询问用户是否退出应用程序
                 string msg = string.Format(Resources.H_216, FrameRunConfig.SoftwareDefine.AppTitle);
-                DialogResult ret = UMessageBox.Ask(msg, BRIRITOR.UStyle.Model.DialogSizes.Default);
+                DialogResult ret = UMessageBox.Ask(msg, BRIRITOR.UStyle.Model.DialogSizes.Standard);
 
                 // Only Yes lets the window close. Any other answer resets ExitType to None, so the
                 // next close hides the window again.

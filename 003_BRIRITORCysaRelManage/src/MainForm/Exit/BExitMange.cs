@@ -1,4 +1,3 @@
-using BRIRITOR.CysaRel.Manage.StaticValue;
 using BRIRITOR.CysaRel.LocalConfig;
 
 namespace BRIRITOR.CysaRel.Manage.MainForm.Exit

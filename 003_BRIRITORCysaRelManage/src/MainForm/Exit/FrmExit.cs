@@ -294,7 +294,7 @@ namespace BRIRITOR.CysaRel.Manage.MainForm.Exit
             this.t_chk_Remember.BackColor = System.Drawing.Color.Transparent;
             this.t_chk_Remember.Location = new System.Drawing.Point(25, 192);
             this.t_chk_Remember.Name = "t_chk_Remember";
-            this.t_chk_Remember.ReadOnlyColor = BRIRITOR.UStyle.Model.ReadOnlyColors.BackColor;
+            this.t_chk_Remember.ReadOnlyColor = BRIRITOR.UStyle.Model.ReadOnlyColors.Unchanged;
             this.t_chk_Remember.Size = new System.Drawing.Size(120, 16);
             this.t_chk_Remember.TabIndex = 7;
             this.t_chk_Remember.Text = "记住本次选择操作";

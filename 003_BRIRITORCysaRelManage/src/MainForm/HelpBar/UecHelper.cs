@@ -1,10 +1,8 @@
 using BRIRITOR.Common;
 using BRIRITOR.Monitoring.Model;
 using BRIRITOR.Monitoring.Model.FlowControl;
-using BRIRITOR.CysaRel.Manage.Model;
 using BRIRITOR.CysaRel.Manage.SoftwareAuth;
 using BRIRITOR.UStyle;
-using BRIRITOR.UStyle.Extend;
 using BRIRITOR.UStyle.Model;
 using BRIRITOR.UStyle.StyleManage;
 using System;
@@ -251,7 +249,7 @@ namespace BRIRITOR.CysaRel.Manage.MainForm.HelpBar
 
                 Rectangle tip = new Rectangle(myModel.BindLabel.Left + 8, myModel.BindLabel.Top - 5, 16, 11);
 
-                GraphicsPath pathBack = StyleManage.SkinDrawManage.CreateRoundPath(
+                GraphicsPath pathBack = BRIRITOR.UStyle.StyleManage.SkinDrawManage.CreateRoundPath(
                                                 tip, 10, BorderRoundTypes.BottomLeft 
                                                                 | BorderRoundTypes.BottomRight 
                                                                 | BorderRoundTypes.TopLeft 
@@ -266,7 +264,7 @@ namespace BRIRITOR.CysaRel.Manage.MainForm.HelpBar
             {
                 Rectangle tip = new Rectangle(myModel.BindLabel.Left + 5, myModel.BindLabel.Top - 5, 18, 11);
 
-                GraphicsPath pathBack = StyleManage.SkinDrawManage.CreateRoundPath(
+                GraphicsPath pathBack = BRIRITOR.UStyle.StyleManage.SkinDrawManage.CreateRoundPath(
                                                 tip, 10, BorderRoundTypes.BottomLeft
                                                                 | BorderRoundTypes.BottomRight
                                                                 | BorderRoundTypes.TopLeft

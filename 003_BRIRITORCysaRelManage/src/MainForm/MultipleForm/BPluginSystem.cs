@@ -43,9 +43,9 @@ namespace BRIRITOR.CysaRel.Manage.MainForm.MultipleForm
                     bizSys.Name = myConfig.Title;
                     // Falls back to the shared "other" button image when the named image is not
                     // found.
-                    bizSys.ButtonImage = BRIRITOR.UStyle.StyleManage.GetImage(myConfig.ImageName);
+                    bizSys.ButtonImage = StyleManage.GetImage(myConfig.ImageName);
                     if (bizSys.ButtonImage == null)
-                        bizSys.ButtonImage = BRIRITOR.UStyle.StyleManage.GetImage(StaticValue.OTHER_BUTTON_IMAGE);
+                        bizSys.ButtonImage = StyleManage.GetImage(StaticValue.OTHER_BUTTON_IMAGE);
                     // MainPanel is not read here. It is read the first time BindPanel is read, and
                     // the sort id passed in is ignored.
                     bizSys.OnCreateBindPanel = delegate(string mySortId)
@@ -95,9 +95,9 @@ namespace BRIRITOR.CysaRel.Manage.MainForm.MultipleForm
                     {
                         return myItem.MainPanel;
                     };
-                    bizSys.ButtonImage = BRIRITOR.UStyle.StyleManage.GetImage(myItem.ImageName);
+                    bizSys.ButtonImage = StyleManage.GetImage(myItem.ImageName);
                     if (bizSys.ButtonImage == null)
-                        bizSys.ButtonImage = BRIRITOR.UStyle.StyleManage.GetImage(StaticValue.OTHER_BUTTON_IMAGE);
+                        bizSys.ButtonImage = StyleManage.GetImage(StaticValue.OTHER_BUTTON_IMAGE);
                     BRIRITOR.CysaRel.AuthInfo.MModuleDefine myDefine = UserPersonalize.ModuleCollection.Find(delegate(BRIRITOR.CysaRel.AuthInfo.MModuleDefine mymModel)
                     {
                         return mymModel.ModuleId == myItem.SystemId;

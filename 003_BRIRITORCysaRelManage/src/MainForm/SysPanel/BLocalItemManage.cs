@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
-using DataAccess;
+using static BRIRITOR.CysaRel.DataAccess;
 using BRIRITOR.Common.DBUtility.RJEntity;
 
 namespace BRIRITOR.CysaRel.Manage.MainForm.SysPanel

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using BRIRITOR.CysaRel.AuthInfo;
-using BRIRITOR.CysaRel.AuthInfo.Enum;
 using System.Drawing;
 
 namespace BRIRITOR.CysaRel.Manage.MainForm.SysPanel

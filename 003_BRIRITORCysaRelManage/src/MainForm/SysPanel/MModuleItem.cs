@@ -1,4 +1,3 @@
-using BRIRITOR.Common.DBUtility.RJEntity.Define;
 using BRIRITOR.Common.DBUtility.RJEntity;
 using BRIRITOR.Common.DBUtility.RJEntity.CustomAttribute;
 
@@ -32,7 +31,7 @@ namespace BRIRITOR.CysaRel.Manage.MainForm.SysPanel
         /// <summary>
         /// 用户功能Id
         /// </summary>
-        [DBField("Item_Id", DBFieldUsages.PRIMARY_KEY)]
+        [DBField("Item_Id", DBFieldUsages.PrimaryKey)]
         public string ItemId { set; get; }
 
         /// <summary>

@@ -2,13 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
-using BRIRITOR.Common.Utility.CollectionUtil;
-using BRIRITOR.Common.Utility.CollectionUtil.Sorting;
-using BRIRITOR.Common.Utility.ControlUtil;
-using BRIRITOR.Common.Utility.ImageUtil;
 using BRIRITOR.Monitoring.Model.FlowControl;
-using BRIRITOR.CysaRel.DataService;
-using BRIRITOR.CysaRel.EasyView.Model;
 
 
 namespace BRIRITOR.CysaRel.Manage.MainForm.SysPanel

@@ -11,7 +11,6 @@ namespace BRIRITOR.CysaRel.Manage.MainForm.SysPanel
     using BRIRITOR.CysaRel.AuthInfo;
     using BRIRITOR.CysaRel.Forms;
     using BRIRITOR.UStyle;
-    using BRIRITOR.UStyle.Extend;
     using BRIRITOR.UStyle.Model;
     using BRIRITOR.UStyle.PageContainerEx;
 
@@ -207,14 +206,14 @@ namespace BRIRITOR.CysaRel.Manage.MainForm.SysPanel
         {
             // A module the current user does not have stays disabled without asking the data
             // manager.
-            PageItemState myState = PageItemState.Disabled;
+            PageItemState myState = PageItemState.Forbidden;
 
             MModuleDefine myModule = UserPersonalize.UserInfo.GetModule(moduleId);
             if (myModule == null) return myState;
 
             //是否加载完毕
             myState = this.m_BizDataManager.IsModuleEnable(moduleId) ?
-                PageItemState.Normal : PageItemState.Disabled;
+                PageItemState.Normal : PageItemState.Forbidden;
             return myState;
         }
         #endregion
@@ -370,20 +369,20 @@ namespace BRIRITOR.CysaRel.Manage.MainForm.SysPanel
             this.t_upc_Biz.ColumnCount = 1;
             this.t_upc_Biz.Controls.Add(this.t_gbList);
             this.t_upc_Biz.Dock = DockStyle.Fill;
-            this.t_upc_Biz.DrawType = UGroupBoxDrawTypes.NoneDraw;
+            this.t_upc_Biz.DrawType = UGroupBoxDrawTypes.None;
             this.t_upc_Biz.ItemOffset = new Point(0, 0);
             this.t_upc_Biz.ItemTextFont = new Font("微软雅黑", 9F);
             this.t_upc_Biz.Location = new Point(0, 120);
             this.t_upc_Biz.Name = "t_upc_Biz";
             this.t_upc_Biz.PageButtonOffset = new Point(-40, 12);
-            this.t_upc_Biz.PageButtonStyle = PageButtonStyles.Both;
-            this.t_upc_Biz.PageItemType = PageItemTypes.IconText;
+            this.t_upc_Biz.PageButtonStyle = PageButtonStyles.Button;
+            this.t_upc_Biz.PageItemType = PageItemTypes.Button;
             this.t_upc_Biz.RowCount = 7;
             this.t_upc_Biz.ShowAddButton = false;
             this.t_upc_Biz.Size = new Size(160, 230);
             this.t_upc_Biz.SizeMode = PictureBoxSizeMode.Normal;
             this.t_upc_Biz.TabIndex = 17;
-            this.t_upc_Biz.TitleTextAlign = TextAligns.MiddleCenter;
+            this.t_upc_Biz.TitleTextAlign = TextAligns.Middle;
             this.t_upc_Biz.AfterClickPageItem += new PageItemClickEventHandle(this.t_upc_Biz_AfterClickPageItem);
             this.t_upc_Biz.AfterUpdatePageItem += new PageSaveEventHandle(this.t_upc_Biz_AfterUpdatePageItem);
             // 
@@ -391,7 +390,7 @@ namespace BRIRITOR.CysaRel.Manage.MainForm.SysPanel
             // 
             this.t_gbList.CaptionTextFont = new Font("微软雅黑", 9F, FontStyle.Regular, GraphicsUnit.Point, 134);
             this.t_gbList.Dock = DockStyle.Fill;
-            this.t_gbList.DrawType = UGroupBoxDrawTypes.NoneDraw;
+            this.t_gbList.DrawType = UGroupBoxDrawTypes.None;
             this.t_gbList.Location = new Point(0, 0);
             this.t_gbList.Name = "t_gbList";
             this.t_gbList.Padding = new Padding(3, 10, 3, 3);

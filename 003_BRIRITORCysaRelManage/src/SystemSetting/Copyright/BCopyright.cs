@@ -1,4 +1,3 @@
-using BRIRITOR.CysaRel.Manage.UI.Base;
 using BRIRITOR.CysaRel.Manage.Properties;
 using BRIRITOR.Common;
 

@@ -5,7 +5,6 @@ using System.Drawing;
 
 using BRIRITOR.CysaRel.Forms;
 using BRIRITOR.UStyle;
-using BRIRITOR.UStyle.Extend;
 using BRIRITOR.Log;
 using BRIRITOR.Common;
 using BRIRITOR.Monitoring;
@@ -16,7 +15,7 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.Copyright
     /// 程序版权
     /// </summary>
     /// <seealso cref="BRIRITOR.CysaRel.Forms.BaseForm" />
-    partial class FrmCopyright : BaseForm
+    partial class FrmCopyright : UBaseForm
     {
         /// <summary>
         /// 正常高度

@@ -92,7 +92,7 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.FormPage
 			// With switching off, the create-type choice is shown but cannot be changed.
 			this.t_pnl_Create.Enabled = model.AllowSwitch;
 			// Any value other than 方式按状态 shows as by-module.
-			if (model.NodeCreateType == BRIRITOR.CysaRel.Forms.BillsManage.NodeCreateTypes.方式按状态)
+			if (model.NodeCreateType == BRIRITOR.CysaRel.Forms.BillsManage.NodeCreateTypes.Standard)
 			{
 				this.t_rdo_State.Checked = true;
 			}
@@ -100,7 +100,7 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.FormPage
 			{
 				this.t_rdo_Module.Checked = true;
 			}
-			if (model.NodeDisplayMode == BRIRITOR.CysaRel.Forms.BillsManage.NodeDisplayModes.方式全部权限)
+			if (model.NodeDisplayMode == BRIRITOR.CysaRel.Forms.BillsManage.NodeDisplayModes.DisplayAllBill)
 			{
 				this.t_rdo_All.Checked = true;
 			}
@@ -118,19 +118,19 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.FormPage
 		{
 			if (this.t_rdo_State.Checked)
 			{
-				this.m_CurrentModel.NodeCreateType = BRIRITOR.CysaRel.Forms.BillsManage.NodeCreateTypes.方式按状态;
+				this.m_CurrentModel.NodeCreateType = BRIRITOR.CysaRel.Forms.BillsManage.NodeCreateTypes.Standard;
 			}
 			else
 			{
-				this.m_CurrentModel.NodeCreateType = BRIRITOR.CysaRel.Forms.BillsManage.NodeCreateTypes.方式按模块;
+				this.m_CurrentModel.NodeCreateType = BRIRITOR.CysaRel.Forms.BillsManage.NodeCreateTypes.ModulePriority;
 			}
 			if (this.t_rdo_All.Checked)
 			{
-				this.m_CurrentModel.NodeDisplayMode = BRIRITOR.CysaRel.Forms.BillsManage.NodeDisplayModes.方式全部权限;
+				this.m_CurrentModel.NodeDisplayMode = BRIRITOR.CysaRel.Forms.BillsManage.NodeDisplayModes.DisplayAllBill;
 			}
 			else
 			{
-				this.m_CurrentModel.NodeDisplayMode = BRIRITOR.CysaRel.Forms.BillsManage.NodeDisplayModes.方式仅存在权限;
+				this.m_CurrentModel.NodeDisplayMode = BRIRITOR.CysaRel.Forms.BillsManage.NodeDisplayModes.DisplayExistBill;
 			}
 			return this.m_CurrentModel;
 		}
@@ -264,7 +264,7 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.FormPage
 			this.t_grp_Main.Controls.Add(this.uPanel1);
 			this.t_grp_Main.Controls.Add(this.t_pnl_Create);
 			this.t_grp_Main.Controls.Add(this.uLabel2);
-			this.t_grp_Main.DrawType = BRIRITOR.UStyle.Model.UGroupBoxDrawTypes.带背景带边线;
+			this.t_grp_Main.DrawType = BRIRITOR.UStyle.Model.UGroupBoxDrawTypes.RegionBorder;
 			this.t_grp_Main.Location = new System.Drawing.Point(2, 6);
 			this.t_grp_Main.Name = "t_grp_Main";
 			this.t_grp_Main.Size = new System.Drawing.Size(557, 65);

@@ -74,7 +74,7 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.FormPage
             if (moduleList == null || moduleList.Count == 0) return;
 
             //排序
-            Common.IO.ObjectComparer<AuthInfo.MModuleDefine> myComparer = new Common.IO.ObjectComparer<AuthInfo.MModuleDefine>(typeof(AuthInfo.MModuleDefine), "ModuleSort", Common.IO.Direction.Asc);
+            Common.IO.ObjectComparer<AuthInfo.MModuleDefine> myComparer = new Common.IO.ObjectComparer<AuthInfo.MModuleDefine>(typeof(AuthInfo.MModuleDefine), "ModuleSort", Common.IO.Direction.ASC);
             moduleList.Sort(myComparer);
 
             m_ManagePage = new TabPage();
@@ -341,7 +341,7 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.FormPage
 
                 t_btn_Save.Enabled = false;
 
-                UMessageBox.Enter(Properties.Resources.H_376, DialogSizes.Small);
+                UMessageBox.Enter(Properties.Resources.H_376, DialogSizes.Standard);
             }
             catch (Exception ex)
             {
@@ -355,7 +355,7 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.FormPage
         /// </summary>
         private void t_btn_Default_Click(object sender, EventArgs e)
         {
-            DialogResult result = UMessageBox.Ask(Properties.Resources.H_377, DialogSizes.Small);
+            DialogResult result = UMessageBox.Ask(Properties.Resources.H_377, DialogSizes.Standard);
             // Only an explicit Yes resets. Closing the dialog does nothing.
             if (result != DialogResult.Yes) return;
 

@@ -1,8 +1,5 @@
 using System.Collections.Generic;
-using BRIRITOR.CysaRel.Manage.UI.Base;
-using BRIRITOR.CysaRel.Manage.Common;
 using System.Drawing.Imaging;
-using BRIRITOR.Common.Data;
 
 namespace BRIRITOR.CysaRel.Manage.SystemSetting.Links
 {

@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using BRIRITOR.CysaRel.Manage.UI.Base;
-using BRIRITOR.CysaRel.Manage.Common;
 using System.Drawing;
 using System.Drawing.Imaging;
 using BRIRITOR.UStyle;
@@ -12,7 +10,7 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.Links
     /// <summary>
     /// 软件技术服务链接信息
     /// </summary>
-    partial class FrmLinksInfo : BaseForm
+    partial class FrmLinksInfo : UBaseForm
     {
         #region 构造方法
         /// <summary>

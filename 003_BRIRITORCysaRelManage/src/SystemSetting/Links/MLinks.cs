@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using BRIRITOR.CysaRel.Manage.UI.Base;
 using System.Drawing;
 using System.Drawing.Imaging;
 

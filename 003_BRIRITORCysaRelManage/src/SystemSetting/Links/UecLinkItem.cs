@@ -1,7 +1,6 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using BRIRITOR.CysaRel.Manage.UI.Base;
 using BRIRITOR.CysaRel.Forms;
 using BRIRITOR.UStyle;
 using BRIRITOR.Monitoring;

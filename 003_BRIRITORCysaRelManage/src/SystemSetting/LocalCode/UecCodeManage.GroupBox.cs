@@ -9,11 +9,9 @@ using System.ComponentModel;
 using BRIRITOR.UStyle;
 using BRIRITOR.UStyle.GridEx;
 using BRIRITOR.UStyle.ControlEx;
-using BRIRITOR.UStyle.FormEx;
 using BRIRITOR.UStyle.Model;
 
 using BRIRITOR.Common;
-using BRIRITOR.Common.Serialize;
 
 using BRIRITOR.CysaRel.AuthInfo;
 using BRIRITOR.CysaRel.LocalCode;
@@ -198,7 +196,7 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.LocalCode
                 model.RuleId = LocalCodeManage.CreateUUID();
                 model.UserId = UserLocalConfig.GetCurrentLocalCodeUserId();
                 model.IsSystem = false;
-                model.CodeRuleType = CodeRuleTypes.NumberCode;
+                model.CodeRuleType = CodeRuleTypes.Standard;
                 model.NumberLength = 3;
                 model.StartNumber = 1;
                 model.IsVisible = true;
@@ -226,7 +224,7 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.LocalCode
                 {
                     t_gb_Rule.Enabled = false;
 
-                    UMessageBox.Enter(Resources.H_237, DialogSizes.Small);
+                    UMessageBox.Enter(Resources.H_237, DialogSizes.Standard);
                     return;
                 }
 
@@ -235,11 +233,11 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.LocalCode
                 // System rules cannot be deleted.
                 if (model.IsSystem)
                 {
-                    UMessageBox.Enter(Resources.H_276, DialogSizes.Small);
+                    UMessageBox.Enter(Resources.H_276, DialogSizes.Standard);
                     return;
                 }
 
-                DialogResult result = UMessageBox.Ask(Resources.H_236, DialogSizes.Small);
+                DialogResult result = UMessageBox.Ask(Resources.H_236, DialogSizes.Standard);
                 if (result != DialogResult.Yes) return;
 
 
@@ -281,7 +279,7 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.LocalCode
                     m_BindingManager.Refresh();
                     m_BindingManager.Position = 0;
 
-                    UMessageBox.Enter(Resources.H_277, DialogSizes.Small);
+                    UMessageBox.Enter(Resources.H_277, DialogSizes.Standard);
                 }
             }
             catch (Exception x)
@@ -294,7 +292,7 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.LocalCode
         {
             try
             {
-                DialogResult result = UMessageBox.Ask(Resources.H_278, DialogSizes.Middle);
+                DialogResult result = UMessageBox.Ask(Resources.H_278, DialogSizes.Standard);
 
                 if (result != DialogResult.Yes) return;
 
@@ -398,7 +396,7 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.LocalCode
 
             foreach (MModuleDefine myModule in UserPersonalize.ModuleCollection)
             {
-                if (myModule.ModuleState != ModuleStates.Usable) continue;
+                if (myModule.ModuleState != ModuleStates.Enable) continue;
 
                 // Only usable modules of the LocalBusiness or WsBusinessPage sort can carry a
                 // rule.
@@ -526,7 +524,7 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.LocalCode
                 // Moving the position also loads the failing rule into the editor through
                 // PositionChanged.
                 m_BindingManager.Position = earlyIndex;
-                UMessageBox.Enter(message, DialogSizes.Small);
+                UMessageBox.Enter(message, DialogSizes.Standard);
             }
 
             return result;

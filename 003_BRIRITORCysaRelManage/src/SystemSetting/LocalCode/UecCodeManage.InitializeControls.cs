@@ -71,7 +71,7 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.LocalCode
             this.t_gb_Rule.Controls.Add(this.uLabel2);
             this.t_gb_Rule.Controls.Add(this.uLabel1);
             this.t_gb_Rule.Dock = System.Windows.Forms.DockStyle.Bottom;
-            this.t_gb_Rule.DrawType = BRIRITOR.UStyle.Model.UGroupBoxDrawTypes.RectHtColorDraw;
+            this.t_gb_Rule.DrawType = BRIRITOR.UStyle.Model.UGroupBoxDrawTypes.RegionBorder;
             this.t_gb_Rule.Location = new System.Drawing.Point(0, 384);
             this.t_gb_Rule.Name = "t_gb_Rule";
             this.t_gb_Rule.Size = new System.Drawing.Size(658, 83);
@@ -117,7 +117,7 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.LocalCode
             this.t_cmt_RuleModule.BackColor = System.Drawing.Color.White;
             this.t_cmt_RuleModule.DisplayMember = null;
             this.t_cmt_RuleModule.DropDownStyle = System.Windows.Forms.ComboBoxStyle.Simple;
-            this.t_cmt_RuleModule.ExContainerLocation = BRIRITOR.UStyle.Model.ExContainerLocations.BottomFirst;
+            this.t_cmt_RuleModule.ExContainerLocation = BRIRITOR.UStyle.Model.ExContainerLocations.Bottom;
             this.t_cmt_RuleModule.ExtendContainer = null;
             this.t_cmt_RuleModule.FormattingEnabled = true;
             this.t_cmt_RuleModule.Location = new System.Drawing.Point(82, 23);
@@ -134,7 +134,7 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.LocalCode
             customSearch1.LeftIncludeSearchFields = null;
             textSearchFormat1.CustomSearchMode = customSearch1;
             textSearchFormat1.SearchFields = null;
-            textSearchFormat1.TextSearchMode = BRIRITOR.UStyle.Model.TextSearchModes.StartLike;
+            textSearchFormat1.TextSearchMode = BRIRITOR.UStyle.Model.TextSearchModes.LeftInclude;
             this.t_cmt_RuleModule.TextSearchFormat = textSearchFormat1;
             this.t_cmt_RuleModule.ValueMember = null;
             // 

@@ -1,6 +1,6 @@
 using System.ComponentModel;
-using DataAccess;
 using BRIRITOR.Monitoring.Bll;
+using static BRIRITOR.CysaRel.DataAccess;
 
 namespace BRIRITOR.CysaRel.Manage.SystemSetting.Logout
 {

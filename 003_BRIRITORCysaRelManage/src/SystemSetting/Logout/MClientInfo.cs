@@ -1,6 +1,5 @@
 using System;
 using BRIRITOR.UStyle;
-using DataAccess;
 
 using BRIRITOR.Common.DBUtility.RJEntity.CustomAttribute;
 using BRIRITOR.Common.DBUtility.RJEntity;
@@ -33,7 +32,7 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.Logout
         /// <summary>
         /// 获取或设置 客户端Id。
         /// </summary>
-        [DBFieldAttribute("Client_Id", DBFieldUsages.Primary)]
+        [DBFieldAttribute("Client_Id", DBFieldUsages.PrimaryKey)]
         public string ClientId { get; set; }
 
         /// <summary>

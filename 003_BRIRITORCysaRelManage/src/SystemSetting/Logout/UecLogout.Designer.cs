@@ -33,7 +33,7 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.Logout
             this.uGroupBox1.CaptionTextFont = new System.Drawing.Font(System.Drawing.FontFamily.GenericSansSerif, 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
             this.uGroupBox1.Controls.Add(this.t_dgv_Client);
             this.uGroupBox1.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.uGroupBox1.DrawType = BRIRITOR.UStyle.Model.UGroupBoxDrawTypes.Line;
+            this.uGroupBox1.DrawType = BRIRITOR.UStyle.Model.UGroupBoxDrawTypes.TopLine;
             this.uGroupBox1.Location = new System.Drawing.Point(0, 0);
             this.uGroupBox1.Name = "uGroupBox1";
             this.uGroupBox1.Size = new System.Drawing.Size(531, 327);

@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using BRIRITOR.ClientUpdate.LocalDB;
 using BRIRITOR.CysaRel.Forms;
-using BRIRITOR.CysaRel.ModelDB;
 using BRIRITOR.UStyle;
 using BRIRITOR.UStyle.GridEx;
 using BRIRITOR.Common.Log;

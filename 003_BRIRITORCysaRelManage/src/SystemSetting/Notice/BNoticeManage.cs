@@ -1,8 +1,6 @@
 using BRIRITOR.Common;
 using BRIRITOR.Common.DBUtility.RJEntity;
-using BRIRITOR.CysaRel.Manage.DataAccess;
-using BRIRITOR.NetLibrary.Service.ClientService.SO.Common;
-using BRIRITOR.NetLibrary.Service.ClientService.SO.Notice;
+using static BRIRITOR.CysaRel.DataAccess;
 using BRIRITOR.UStyle;
 using System;
 using System.Collections.Generic;

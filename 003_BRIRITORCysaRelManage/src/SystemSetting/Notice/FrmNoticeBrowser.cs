@@ -1,6 +1,5 @@
 using BRIRITOR.Common;
 using BRIRITOR.CysaRel.Forms;
-using BRIRITOR.CysaRel.Manage.ManageForms;
 using BRIRITOR.UStyle;
 using System;
 using System.Collections.Generic;
@@ -9,7 +8,7 @@ using System.Windows.Forms;
 
 namespace BRIRITOR.CysaRel.Manage.SystemSetting.Notice
 {
-    internal partial class FrmNoticeBrowser : BaseForm
+    internal partial class FrmNoticeBrowser : UBaseForm
     {
         /// <summary>
         /// 公告列表

@@ -4,9 +4,6 @@ using System.Drawing;
 using BRIRITOR.CysaRel.Forms;
 using BRIRITOR.NetLibrary;
 using BRIRITOR.UStyle;
-using BRIRITOR.UStyle.Extend;
-using BRIRITOR.CysaRel.Manage.Extend;
-using BRIRITOR.CysaRel.Business;
   
  namespace  BRIRITOR.CysaRel.Manage.SystemSetting.Notice
 {

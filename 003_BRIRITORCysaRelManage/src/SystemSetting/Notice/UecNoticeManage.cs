@@ -240,7 +240,7 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.Notice
 			this.uGroupBox1.Controls.Add(this.uPanel2);
 			this.uGroupBox1.Controls.Add(this.uPanel1);
 			this.uGroupBox1.Dock = DockStyle.Top;
-			this.uGroupBox1.DrawType = UGroupBoxDrawTypes.OnlyLine;
+			this.uGroupBox1.DrawType = UGroupBoxDrawTypes.TopLine;
 			this.uGroupBox1.Location = new Point(0, 0);
 			this.uGroupBox1.Name = e5d1OZESgxkHKTAiuF.eqqrt5LE3cVaS2s6Kr.e8Z2cyNK3(564);
 			this.uGroupBox1.Size = new Size(658, 53);
@@ -274,7 +274,7 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.Notice
 			this.t_ckb_Expire.BackColor = Color.Transparent;
 			this.t_ckb_Expire.Location = new Point(301, 3);
 			this.t_ckb_Expire.Name = e5d1OZESgxkHKTAiuF.eqqrt5LE3cVaS2s6Kr.e8Z2cyNK3(15582);
-			this.t_ckb_Expire.ReadOnlyColor = ReadOnlyColors.EmptyTransparent;
+			this.t_ckb_Expire.ReadOnlyColor = ReadOnlyColors.Unchanged;
 			this.t_ckb_Expire.Size = new Size(84, 16);
 			this.t_ckb_Expire.TabIndex = 4;
 			this.t_ckb_Expire.Text = e5d1OZESgxkHKTAiuF.eqqrt5LE3cVaS2s6Kr.e8Z2cyNK3(15610);

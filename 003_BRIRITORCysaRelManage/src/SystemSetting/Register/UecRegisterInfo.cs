@@ -2,12 +2,9 @@ using System;
 using System.Windows.Forms;
 using BRIRITOR.Log;
 using BRIRITOR.UStyle;
-using BRIRITOR.UStyle.Login;
-using BRIRITOR.UStyle.Handler;
 using BRIRITOR.Monitoring;
 using BRIRITOR.Monitoring.Model;
 using BRIRITOR.CysaRel.Manage.Properties;
-using BRIRITOR.CysaRel.Manage.SystemSetting.Member.Roles;
 
 namespace BRIRITOR.CysaRel.Manage.SystemSetting.Register
 {

@@ -1,7 +1,6 @@
 using System;
 using BRIRITOR.UStyle;
 using BRIRITOR.UStyle.Model;
-using BRIRITOR.UStyle.Extend;
 
 namespace BRIRITOR.CysaRel.Manage.SystemSetting.Register
 {
@@ -83,7 +82,7 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.Register
             this.t_grp_UserInfo.Controls.Add(this.t_pl_Main);
             this.t_grp_UserInfo.Controls.Add(this.t_pl_ClientId);
             this.t_grp_UserInfo.Dock = System.Windows.Forms.DockStyle.Top;
-            this.t_grp_UserInfo.DrawType = UGroupBoxDrawTypes.DashDotDot;
+            this.t_grp_UserInfo.DrawType = UGroupBoxDrawTypes.LineBorder;
             this.t_grp_UserInfo.Location = new System.Drawing.Point(0, 0);
             this.t_grp_UserInfo.Name = Properties.Resources.H_11722;
             this.t_grp_UserInfo.Size = new System.Drawing.Size(697, 437);
@@ -133,7 +132,7 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.Register
             // 
             this.t_txt_ChargeMode.BackColor = System.Drawing.Color.FromArgb(240, 240, 240);
             this.t_txt_ChargeMode.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-            this.t_txt_ChargeMode.DoubleByteControlMode = DoubleByteControlModes.InputLength;
+            this.t_txt_ChargeMode.DoubleByteControlMode = DoubleByteControlModes.None;
             this.t_txt_ChargeMode.GoToNextControlByEnter = true;
             this.t_txt_ChargeMode.Location = new System.Drawing.Point(120, 4);
             this.t_txt_ChargeMode.MustInput = true;
@@ -156,7 +155,7 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.Register
             // 
             this.t_txt_ExpirationDate.BackColor = System.Drawing.Color.FromArgb(240, 240, 240);
             this.t_txt_ExpirationDate.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-            this.t_txt_ExpirationDate.DoubleByteControlMode = DoubleByteControlModes.InputLength;
+            this.t_txt_ExpirationDate.DoubleByteControlMode = DoubleByteControlModes.None;
             this.t_txt_ExpirationDate.GoToNextControlByEnter = true;
             this.t_txt_ExpirationDate.Location = new System.Drawing.Point(402, 4);
             this.t_txt_ExpirationDate.MustInput = true;
@@ -179,7 +178,7 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.Register
             // 
             this.t_txt_AreaCode.BackColor = System.Drawing.Color.FromArgb(240, 240, 240);
             this.t_txt_AreaCode.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-            this.t_txt_AreaCode.DoubleByteControlMode = DoubleByteControlModes.InputLength;
+            this.t_txt_AreaCode.DoubleByteControlMode = DoubleByteControlModes.None;
             this.t_txt_AreaCode.GoToNextControlByEnter = true;
             this.t_txt_AreaCode.Location = new System.Drawing.Point(120, 31);
             this.t_txt_AreaCode.MustInput = true;
@@ -192,7 +191,7 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.Register
             // 
             this.t_txt_OrgCode.BackColor = System.Drawing.Color.FromArgb(240, 240, 240);
             this.t_txt_OrgCode.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-            this.t_txt_OrgCode.DoubleByteControlMode = DoubleByteControlModes.InputLength;
+            this.t_txt_OrgCode.DoubleByteControlMode = DoubleByteControlModes.None;
             this.t_txt_OrgCode.GoToNextControlByEnter = true;
             this.t_txt_OrgCode.Location = new System.Drawing.Point(402, 31);
             this.t_txt_OrgCode.MustInput = true;
@@ -215,7 +214,7 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.Register
             // 
             this.t_txt_Email.BackColor = System.Drawing.Color.FromArgb(240, 240, 240);
             this.t_txt_Email.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-            this.t_txt_Email.DoubleByteControlMode = DoubleByteControlModes.InputLength;
+            this.t_txt_Email.DoubleByteControlMode = DoubleByteControlModes.None;
             this.t_txt_Email.GoToNextControlByEnter = true;
             this.t_txt_Email.Location = new System.Drawing.Point(120, 112);
             this.t_txt_Email.MustInput = true;
@@ -248,7 +247,7 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.Register
             // 
             this.t_txt_Remark.BackColor = System.Drawing.Color.FromArgb(240, 240, 240);
             this.t_txt_Remark.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-            this.t_txt_Remark.DoubleByteControlMode = DoubleByteControlModes.InputLength;
+            this.t_txt_Remark.DoubleByteControlMode = DoubleByteControlModes.None;
             this.t_txt_Remark.GoToNextControlByEnter = true;
             this.t_txt_Remark.Location = new System.Drawing.Point(133, 223);
             this.t_txt_Remark.Multiline = true;
@@ -263,7 +262,7 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.Register
             // 
             this.t_txt_Linkman.BackColor = System.Drawing.Color.FromArgb(240, 240, 240);
             this.t_txt_Linkman.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-            this.t_txt_Linkman.DoubleByteControlMode = DoubleByteControlModes.InputLength;
+            this.t_txt_Linkman.DoubleByteControlMode = DoubleByteControlModes.None;
             this.t_txt_Linkman.GoToNextControlByEnter = true;
             this.t_txt_Linkman.Location = new System.Drawing.Point(120, 58);
             this.t_txt_Linkman.MustInput = true;
@@ -297,7 +296,7 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.Register
             // 
             this.t_txt_Address.BackColor = System.Drawing.Color.FromArgb(240, 240, 240);
             this.t_txt_Address.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-            this.t_txt_Address.DoubleByteControlMode = DoubleByteControlModes.InputLength;
+            this.t_txt_Address.DoubleByteControlMode = DoubleByteControlModes.None;
             this.t_txt_Address.GoToNextControlByEnter = true;
             this.t_txt_Address.Location = new System.Drawing.Point(120, 139);
             this.t_txt_Address.MustInput = true;
@@ -310,7 +309,7 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.Register
             // 
             this.t_txt_Tel.BackColor = System.Drawing.Color.FromArgb(240, 240, 240);
             this.t_txt_Tel.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-            this.t_txt_Tel.DoubleByteControlMode = DoubleByteControlModes.InputLength;
+            this.t_txt_Tel.DoubleByteControlMode = DoubleByteControlModes.None;
             this.t_txt_Tel.GoToNextControlByEnter = true;
             this.t_txt_Tel.Location = new System.Drawing.Point(402, 58);
             this.t_txt_Tel.MustInput = true;
@@ -343,7 +342,7 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.Register
             // 
             this.t_txt_Fax.BackColor = System.Drawing.Color.FromArgb(240, 240, 240);
             this.t_txt_Fax.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-            this.t_txt_Fax.DoubleByteControlMode = DoubleByteControlModes.InputLength;
+            this.t_txt_Fax.DoubleByteControlMode = DoubleByteControlModes.None;
             this.t_txt_Fax.GoToNextControlByEnter = true;
             this.t_txt_Fax.Location = new System.Drawing.Point(120, 85);
             this.t_txt_Fax.MustInput = true;
@@ -370,7 +369,7 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.Register
             // 
             this.t_txt_Account.BackColor = System.Drawing.Color.FromArgb(240, 240, 240);
             this.t_txt_Account.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-            this.t_txt_Account.DoubleByteControlMode = DoubleByteControlModes.InputLength;
+            this.t_txt_Account.DoubleByteControlMode = DoubleByteControlModes.None;
             this.t_txt_Account.GoToNextControlByEnter = true;
             this.t_txt_Account.Location = new System.Drawing.Point(120, 4);
             this.t_txt_Account.MustInput = true;
@@ -403,7 +402,7 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.Register
             // 
             this.t_txt_CName.BackColor = System.Drawing.Color.FromArgb(240, 240, 240);
             this.t_txt_CName.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-            this.t_txt_CName.DoubleByteControlMode = DoubleByteControlModes.InputLength;
+            this.t_txt_CName.DoubleByteControlMode = DoubleByteControlModes.None;
             this.t_txt_CName.GoToNextControlByEnter = true;
             this.t_txt_CName.Location = new System.Drawing.Point(120, 31);
             this.t_txt_CName.MustInput = true;
@@ -426,7 +425,7 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.Register
             // 
             this.t_txt_EName.BackColor = System.Drawing.Color.FromArgb(240, 240, 240);
             this.t_txt_EName.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-            this.t_txt_EName.DoubleByteControlMode = DoubleByteControlModes.InputLength;
+            this.t_txt_EName.DoubleByteControlMode = DoubleByteControlModes.None;
             this.t_txt_EName.GoToNextControlByEnter = true;
             this.t_txt_EName.Location = new System.Drawing.Point(120, 58);
             this.t_txt_EName.MustInput = true;
@@ -449,7 +448,7 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.Register
             // 
             this.t_txt_TechRegCode.BackColor = System.Drawing.Color.FromArgb(240, 240, 240);
             this.t_txt_TechRegCode.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-            this.t_txt_TechRegCode.DoubleByteControlMode = DoubleByteControlModes.InputLength;
+            this.t_txt_TechRegCode.DoubleByteControlMode = DoubleByteControlModes.None;
             this.t_txt_TechRegCode.GoToNextControlByEnter = true;
             this.t_txt_TechRegCode.Location = new System.Drawing.Point(120, 8);
             this.t_txt_TechRegCode.MustInput = true;
@@ -472,7 +471,7 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.Register
             // 
             this.t_txt_Date.BackColor = System.Drawing.Color.FromArgb(240, 240, 240);
             this.t_txt_Date.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-            this.t_txt_Date.DoubleByteControlMode = DoubleByteControlModes.InputLength;
+            this.t_txt_Date.DoubleByteControlMode = DoubleByteControlModes.None;
             this.t_txt_Date.GoToNextControlByEnter = true;
             this.t_txt_Date.Location = new System.Drawing.Point(390, 443);
             this.t_txt_Date.MustInput = true;
@@ -508,7 +507,7 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.Register
             // 
             this.t_txt_ActivateDate.BackColor = System.Drawing.Color.FromArgb(240, 240, 240);
             this.t_txt_ActivateDate.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-            this.t_txt_ActivateDate.DoubleByteControlMode = DoubleByteControlModes.InputLength;
+            this.t_txt_ActivateDate.DoubleByteControlMode = DoubleByteControlModes.None;
             this.t_txt_ActivateDate.GoToNextControlByEnter = true;
             this.t_txt_ActivateDate.Location = new System.Drawing.Point(120, 443);
             this.t_txt_ActivateDate.MustInput = true;

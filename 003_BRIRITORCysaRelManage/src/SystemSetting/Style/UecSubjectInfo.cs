@@ -3,7 +3,7 @@ using System.Windows.Forms;
 using BRIRITOR.UStyle;
 using System.Drawing;
 using BRIRITOR.Common;
-using BRIRITOR.CysaRel.Manage.UserPersonalize;
+using static BRIRITOR.CysaRel.UserPersonalize;
 using BRIRITOR.Monitoring;
 
 namespace BRIRITOR.CysaRel.Manage.SystemSetting.Style

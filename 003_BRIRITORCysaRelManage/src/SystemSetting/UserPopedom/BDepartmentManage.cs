@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
 using BRIRITOR.Common;
-using BRIRITOR.CysaRel.DataAccess;
-using BRIRITOR.Common.DataConfigs.Config;
+using static BRIRITOR.CysaRel.DataAccess;
 using BRIRITOR.Common.DBUtility.RJEntity;
-using DConfig=BRIRITOR.Common.DataConfigs.Config.BaseSystem;
 namespace BRIRITOR.CysaRel.Manage.SystemSetting.UserPopedom
 {
 	/// <summary>

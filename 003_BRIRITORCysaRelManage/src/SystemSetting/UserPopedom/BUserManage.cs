@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
 using System.Text;
-using DataAccess;
+using static BRIRITOR.CysaRel.DataAccess;
 using BRIRITOR.Common;
 using BRIRITOR.Common.DBUtility;
 using BRIRITOR.Common.DBUtility.RJEntity;
@@ -41,7 +41,7 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.UserPopedom
                     case DataAuthoritys.Personal:
                         aTmpModel.DataAuthorityName = Resources.H_229;
                         break;
-                    case DataAuthoritys.PersonalAndSub:
+                    case DataAuthoritys.Department:
                         aTmpModel.DataAuthorityName = Resources.H_230;
                         break;
                     case DataAuthoritys.All:
@@ -312,7 +312,7 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.UserPopedom
             List<DictionaryEntry> myCollect = new List<DictionaryEntry>();
             myCollect.Add(new DictionaryEntry(DataAuthoritys.All.ToString(), Resources.H_228));
             myCollect.Add(new DictionaryEntry(DataAuthoritys.Personal.ToString(), Resources.H_229));
-            myCollect.Add(new DictionaryEntry(DataAuthoritys.PersonalAndSub.ToString(), Resources.H_230));
+            myCollect.Add(new DictionaryEntry(DataAuthoritys.Department.ToString(), Resources.H_230));
             return myCollect;
         }
 
@@ -327,7 +327,7 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.UserPopedom
                 case DataAuthoritys.Personal:
                     strReturn = Resources.H_229;
                     break;
-                case DataAuthoritys.PersonalAndSub:
+                case DataAuthoritys.Department:
                     strReturn = Resources.H_230;
                     break;
             }

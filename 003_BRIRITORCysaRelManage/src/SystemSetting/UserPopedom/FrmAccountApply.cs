@@ -8,7 +8,7 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.UserPopedom
     /// <summary>
     /// This dialog closes with OK only after a successful application.
     /// </summary>
-    internal class FrmAccountApply : BRIRITOR.CysaRel.Forms.BaseForm
+    internal class FrmAccountApply : BRIRITOR.UStyle.UBaseForm
     {
         private System.ComponentModel.IContainer components = null;
         private BRIRITOR.UStyle.UGroupBox t_grp_Account;

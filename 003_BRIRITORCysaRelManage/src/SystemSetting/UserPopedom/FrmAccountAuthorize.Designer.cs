@@ -47,7 +47,7 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.UserPopedom
             this.t_grp_Account.Controls.Add(this.uLabel2);
             this.t_grp_Account.Controls.Add(this.t_txt_Account);
             this.t_grp_Account.Controls.Add(this.uLabel1);
-            this.t_grp_Account.DrawType = BRIRITOR.UStyle.Model.UGroupBoxDrawTypes.Inside;
+            this.t_grp_Account.DrawType = BRIRITOR.UStyle.Model.UGroupBoxDrawTypes.LineBorder;
             this.t_grp_Account.Location = new System.Drawing.Point(11, 45);
             this.t_grp_Account.Name = "t_grp_Account";
             this.t_grp_Account.Size = new System.Drawing.Size(291, 83);
@@ -59,7 +59,7 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.UserPopedom
             // 
             this.t_txt_Password.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(205)))), ((int)(((byte)(235)))), ((int)(((byte)(205)))));
             this.t_txt_Password.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-            this.t_txt_Password.DoubleByteControlMode = BRIRITOR.UStyle.Model.DoubleByteControlModes.NoInput;
+            this.t_txt_Password.DoubleByteControlMode = BRIRITOR.UStyle.Model.DoubleByteControlModes.DisAllow;
             this.t_txt_Password.Location = new System.Drawing.Point(82, 50);
             this.t_txt_Password.MustInput = true;
             this.t_txt_Password.Name = "t_txt_Password";
@@ -81,7 +81,7 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.UserPopedom
             // 
             this.t_txt_Account.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(205)))), ((int)(((byte)(235)))), ((int)(((byte)(205)))));
             this.t_txt_Account.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-            this.t_txt_Account.DoubleByteControlMode = BRIRITOR.UStyle.Model.DoubleByteControlModes.NoInput;
+            this.t_txt_Account.DoubleByteControlMode = BRIRITOR.UStyle.Model.DoubleByteControlModes.DisAllow;
             this.t_txt_Account.Location = new System.Drawing.Point(82, 23);
             this.t_txt_Account.MustInput = true;
             this.t_txt_Account.Name = "t_txt_Account";

@@ -6,7 +6,7 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.UserPopedom
     /// <summary>
     /// 账号授权窗体
     /// </summary>
-    internal partial class FrmAccountAuthorize : BaseForm
+    internal partial class FrmAccountAuthorize : UBaseForm
     {
         /// <summary>
         /// 初始化

@@ -9,14 +9,13 @@ using BRIRITOR.UStyle;
 using BRIRITOR.UStyle.Model;
 using BRIRITOR.CysaRel.AuthInfo;
 using BRIRITOR.CysaRel.Forms;
-using BRIRITOR.CysaRel.ViewModel;
 
 namespace BRIRITOR.CysaRel.Manage.SystemSetting.UserPopedom
 {
     /// <summary>
     ///权限角色创建
     /// </summary>
-    internal class FrmBaseRoleInfo : BaseForm
+    internal class FrmBaseRoleInfo : UBaseForm
     {
         #region 变量定义
         private BUserManage m_UserManage;
@@ -117,7 +116,7 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.UserPopedom
                     // parents or children, and does not count as an edit.
                     m_IgnoreCheck = true;
                     // Clear everything first so that only the role's stored modules end up ticked.
-                    t_tvw_Module.SetCheckStatus(NodeCheckTypes.Uncheck);
+                    t_tvw_Module.SetCheckStatus(NodeCheckTypes.SelectNone);
 
                     if (CurrentRole.Items != null)
                     {
@@ -165,9 +164,9 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.UserPopedom
                 m_IgnoreCheck = true;
 
                 if (t_chk_Select.Checked)
-                    t_tvw_Module.SetCheckStatus(NodeCheckTypes.Check);
+                    t_tvw_Module.SetCheckStatus(NodeCheckTypes.SelectAll);
                 else
-                    t_tvw_Module.SetCheckStatus(NodeCheckTypes.Uncheck);
+                    t_tvw_Module.SetCheckStatus(NodeCheckTypes.SelectNone);
 
                 m_IgnoreCheck = false;
                 m_HasChanged = true;
@@ -305,7 +304,7 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.UserPopedom
 
             // An ascending id sort puts every prefix ahead of its longer ids ("01" before "0102"),
             // so a parent node exists before its children look it up.
-            ObjectComparer<MModuleDefine> objectSort = new ObjectComparer<MModuleDefine>(typeof(MModuleDefine), "ModuleId", Direction.Asc);
+            ObjectComparer<MModuleDefine> objectSort = new ObjectComparer<MModuleDefine>(typeof(MModuleDefine), "ModuleId", Direction.ASC);
             moduleCollection.Sort(objectSort);
 
             Dictionary<string, TreeNode> nodeDict = new Dictionary<string, TreeNode>();
@@ -478,7 +477,7 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.UserPopedom
             t_grp_Role.CaptionTextFont = new Font("微软雅黑", 9F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(134)));
             t_grp_Role.Controls.Add(t_chk_Select);
             t_grp_Role.Controls.Add(t_tvw_Module);
-            t_grp_Role.DrawType = UGroupBoxDrawTypes.Window;
+            t_grp_Role.DrawType = UGroupBoxDrawTypes.System;
             t_grp_Role.Location = new Point(9, 162);
             t_grp_Role.Name = "t_grp_Role";
             t_grp_Role.Size = new Size(389, 324);
@@ -492,7 +491,7 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.UserPopedom
             t_chk_Select.BackColor = Color.Transparent;
             t_chk_Select.Location = new Point(9, -1);
             t_chk_Select.Name = "t_chk_Select";
-            t_chk_Select.ReadOnlyColor = ReadOnlyColors.Readable;
+            t_chk_Select.ReadOnlyColor = ReadOnlyColors.Standard;
             t_chk_Select.Size = new Size(15, 14);
             t_chk_Select.TabIndex = 7;
             t_chk_Select.UseVisualStyleBackColor = false;
@@ -540,7 +539,7 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.UserPopedom
             t_grp_Info.Controls.Add(uLabel3);
             t_grp_Info.Controls.Add(t_txt_RoleName);
             t_grp_Info.Controls.Add(uLabel2);
-            t_grp_Info.DrawType = UGroupBoxDrawTypes.Window;
+            t_grp_Info.DrawType = UGroupBoxDrawTypes.System;
             t_grp_Info.Location = new Point(9, 46);
             t_grp_Info.Name = "t_grp_Info";
             t_grp_Info.Size = new Size(389, 110);
@@ -555,7 +554,7 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.UserPopedom
             t_chk_SystemRole.Enabled = false;
             t_chk_SystemRole.Location = new Point(280, 24);
             t_chk_SystemRole.Name = "t_chk_SystemRole";
-            t_chk_SystemRole.ReadOnlyColor = ReadOnlyColors.Readable;
+            t_chk_SystemRole.ReadOnlyColor = ReadOnlyColors.Standard;
             t_chk_SystemRole.Size = new Size(72, 16);
             t_chk_SystemRole.TabIndex = 6;
             t_chk_SystemRole.Text = "系统角色";
@@ -565,7 +564,7 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.UserPopedom
             // 
             t_txt_Remark.BackColor = Color.White;
             t_txt_Remark.BorderStyle = BorderStyle.FixedSingle;
-            t_txt_Remark.DoubleByteControlMode = UStyle.Model.DoubleByteControlModes.NoCheck;
+            t_txt_Remark.DoubleByteControlMode = UStyle.Model.DoubleByteControlModes.None;
             t_txt_Remark.Location = new Point(80, 52);
             t_txt_Remark.Multiline = true;
             t_txt_Remark.Name = "t_txt_Remark";
@@ -586,7 +585,7 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.UserPopedom
             // 
             t_txt_RoleName.BackColor = Color.FromArgb(205, 235, 205);
             t_txt_RoleName.BorderStyle = BorderStyle.FixedSingle;
-            t_txt_RoleName.DoubleByteControlMode = UStyle.Model.DoubleByteControlModes.NoCheck;
+            t_txt_RoleName.DoubleByteControlMode = UStyle.Model.DoubleByteControlModes.None;
             t_txt_RoleName.Location = new Point(80, 20);
             t_txt_RoleName.MustInput = true;
             t_txt_RoleName.Name = "t_txt_RoleName";

@@ -8,23 +8,17 @@ using BRIRITOR.Monitoring;
 using BRIRITOR.Monitoring.Model;
 using BRIRITOR.Monitoring.Model.Account;
 using System.Runtime.CompilerServices;
-using BRIRITOR.Monitoring.Service;
 using BRIRITOR.CysaRel.AuthInfo;
-using BRIRITOR.CysaRel.BLL;
-using BRIRITOR.CysaRel.Common;
 using System.Drawing;
 using BRIRITOR.ClientUpdate;
 using BRIRITOR.Common;
-using BRIRITOR.Log.Local;
 using BRIRITOR.Monitoring.Model.FlowControl;
-using BRIRITOR.CysaRel.Model.SystemData;
-using BRIRITOR.CysaRel.Manage.Common;
 using BRIRITOR.UStyle;
 using BRIRITOR.UStyle.Model;
 
 namespace BRIRITOR.CysaRel.Manage.SystemSetting.UserPopedom
 {
-	internal class FrmChangePassword : BaseForm
+	internal class FrmChangePassword : UBaseForm
 	{
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public FrmChangePassword()
@@ -72,7 +66,7 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.UserPopedom
 					bool flag2 = this.t_txt_NewPass.Text != this.t_txt_RNewPass.Text;
 					if (flag2)
 					{
-						UMessageBox.Waring(Resources.H_284, DialogSizes.Small);
+						UMessageBox.Waring(Resources.H_284, DialogSizes.Standard);
 					}
 					else
 					{
@@ -113,12 +107,12 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.UserPopedom
 			bool flag = !this.m_UserManager.ModifyLocalUserPassword(this.t_txt_Password.Text, this.t_txt_NewPass.Text);
 			if (flag)
 			{
-				UMessageBox.Waring(Resources.H_332, DialogSizes.Small);
+				UMessageBox.Waring(Resources.H_332, DialogSizes.Standard);
 				this.t_txt_Password.Focus();
 			}
 			else
 			{
-				UMessageBox.Enter(Resources.H_331, DialogSizes.Small);
+				UMessageBox.Enter(Resources.H_331, DialogSizes.Standard);
 				this.SetPasswordChanged(this.t_txt_NewPass.Text);
 				base.DialogResult = DialogResult.OK;
 				base.Close();
@@ -196,14 +190,14 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.UserPopedom
 								}
 							}
 							this.m_UserManager.UpdateModifySign(this.m_CurrentUser);
-							UMessageBox.Enter(Resources.H_331, DialogSizes.Small);
+							UMessageBox.Enter(Resources.H_331, DialogSizes.Standard);
 							this.SetPasswordChanged(this.t_txt_NewPass.Text);
 							base.DialogResult = DialogResult.OK;
 							base.Close();
 						}
 						else
 						{
-							UMessageBox.Error(string.Format(Resources.H_286, model.ResultDesc), DialogSizes.Middle);
+							UMessageBox.Error(string.Format(Resources.H_286, model.ResultDesc), DialogSizes.Standard);
 						}
 					}
 				}));
@@ -264,7 +258,7 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.UserPopedom
 			this.t_grp_Account.Controls.Add(this.uLabel2);
 			this.t_grp_Account.Controls.Add(this.t_txt_Account);
 			this.t_grp_Account.Controls.Add(this.uLabel1);
-			this.t_grp_Account.DrawType = UGroupBoxDrawTypes.Rounded;
+			this.t_grp_Account.DrawType = UGroupBoxDrawTypes.LineBorder;
 			this.t_grp_Account.Location = new Point(12, 41);
 			this.t_grp_Account.Name = EncryptedStrings.Get(9046);
 			this.t_grp_Account.Size = new Size(319, 134);
@@ -272,7 +266,7 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.UserPopedom
 			this.t_grp_Account.TabStop = false;
 			this.t_txt_RNewPass.BackColor = Color.FromArgb(205, 235, 205);
 			this.t_txt_RNewPass.BorderStyle = BorderStyle.FixedSingle;
-			this.t_txt_RNewPass.DoubleByteControlMode = DoubleByteControlModes.Clear;
+			this.t_txt_RNewPass.DoubleByteControlMode = DoubleByteControlModes.DisAllow;
 			this.t_txt_RNewPass.GoToNextControlByEnter = true;
 			this.t_txt_RNewPass.Location = new Point(82, 105);
 			this.t_txt_RNewPass.MustInput = true;
@@ -289,7 +283,7 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.UserPopedom
 			this.uLabel4.Text = EncryptedStrings.Get(9922);
 			this.t_txt_NewPass.BackColor = Color.FromArgb(205, 235, 205);
 			this.t_txt_NewPass.BorderStyle = BorderStyle.FixedSingle;
-			this.t_txt_NewPass.DoubleByteControlMode = DoubleByteControlModes.Clear;
+			this.t_txt_NewPass.DoubleByteControlMode = DoubleByteControlModes.DisAllow;
 			this.t_txt_NewPass.GoToNextControlByEnter = true;
 			this.t_txt_NewPass.Location = new Point(82, 77);
 			this.t_txt_NewPass.MustInput = true;
@@ -306,7 +300,7 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.UserPopedom
 			this.uLabel3.Text = EncryptedStrings.Get(9964);
 			this.t_txt_Password.BackColor = Color.FromArgb(205, 235, 205);
 			this.t_txt_Password.BorderStyle = BorderStyle.FixedSingle;
-			this.t_txt_Password.DoubleByteControlMode = DoubleByteControlModes.Clear;
+			this.t_txt_Password.DoubleByteControlMode = DoubleByteControlModes.DisAllow;
 			this.t_txt_Password.GoToNextControlByEnter = true;
 			this.t_txt_Password.Location = new Point(82, 50);
 			this.t_txt_Password.MustInput = true;
@@ -323,7 +317,7 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.UserPopedom
 			this.uLabel2.Text = EncryptedStrings.Get(9978);
 			this.t_txt_Account.BackColor = Color.FromArgb(240, 240, 240);
 			this.t_txt_Account.BorderStyle = BorderStyle.FixedSingle;
-			this.t_txt_Account.DoubleByteControlMode = DoubleByteControlModes.Clear;
+			this.t_txt_Account.DoubleByteControlMode = DoubleByteControlModes.DisAllow;
 			this.t_txt_Account.GoToNextControlByEnter = true;
 			this.t_txt_Account.Location = new Point(82, 23);
 			this.t_txt_Account.Name = EncryptedStrings.Get(9164);

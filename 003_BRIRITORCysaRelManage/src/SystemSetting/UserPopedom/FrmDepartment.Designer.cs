@@ -59,7 +59,7 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.UserPopedom
             this.uGroupBox1.Controls.Add(this.uLabel3);
             this.uGroupBox1.Controls.Add(this.t_txt_DepartmentName);
             this.uGroupBox1.Controls.Add(this.uLabel2);
-            this.uGroupBox1.DrawType = BRIRITOR.UStyle.Model.UGroupBoxDrawTypes.Rectangle;
+            this.uGroupBox1.DrawType = BRIRITOR.UStyle.Model.UGroupBoxDrawTypes.LineBorder;
             this.uGroupBox1.Location = new System.Drawing.Point(14, 345);
             this.uGroupBox1.Name = "uGroupBox1";
             this.uGroupBox1.Size = new System.Drawing.Size(451, 100);

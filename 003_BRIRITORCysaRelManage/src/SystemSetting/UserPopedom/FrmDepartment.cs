@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 
 using BRIRITOR.Common.DBUtility.RJEntity;
-using BRIRITOR.NetLibrary.Security;
 using BRIRITOR.CysaRel.Forms;
 using BRIRITOR.UStyle;
 using BRIRITOR.UStyle.Model;
@@ -16,7 +15,7 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.UserPopedom
     /// <summary>
     /// 部门窗体
     /// </summary>
-    internal partial class FrmDepartment : BaseForm
+    internal partial class FrmDepartment : UBaseForm
     {
         #region Field..
 
@@ -172,7 +171,7 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.UserPopedom
                 // At most five levels of two characters each.
                 if (newDepartment.LevelCode.Length > 10)
                 {
-                    UMessageBox.Enter(Resources.H_384, DialogSizes.Small);
+                    UMessageBox.Enter(Resources.H_384, DialogSizes.Standard);
                     return;
                 }
 
@@ -222,7 +221,7 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.UserPopedom
                 if (selectNode == null)
                 {
 
-                    UMessageBox.Enter(Resources.H_237, DialogSizes.Small);
+                    UMessageBox.Enter(Resources.H_237, DialogSizes.Standard);
                     return;
                 }
 
@@ -456,7 +455,7 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.UserPopedom
                 return;
             }
 
-            ObjectComparer<MDepartment> comparer = new ObjectComparer<MDepartment>(typeof(MDepartment), "Assemble", Direction.Forward);
+            ObjectComparer<MDepartment> comparer = new ObjectComparer<MDepartment>(typeof(MDepartment), "Assemble", Direction.ASC);
             m_CurrentDepartments.Sort(comparer);
 
             //初始化部门树结点
@@ -560,7 +559,7 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.UserPopedom
             Boolean isExistUser = m_DepartmentManage.IsExistUserOfDepartments(departmentIds);
             if (isExistUser)
             {
-                UMessageBox.Enter(Resources.H_258, DialogSizes.Normal);
+                UMessageBox.Enter(Resources.H_258, DialogSizes.Standard);
                 return;
             }
 

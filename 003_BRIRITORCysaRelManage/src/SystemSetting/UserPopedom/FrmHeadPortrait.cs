@@ -26,7 +26,7 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.UserPopedom
     /// <summary>
     /// 用户头像界面
     /// </summary>
-    internal class FrmHeadPortrait : BaseForm
+    internal class FrmHeadPortrait : UBaseForm
     {
         #region ========  字段 ========
 
@@ -116,11 +116,11 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.UserPopedom
                 this.m_DrawImageRect = new Rectangle(0, 0, 180, 180);
 
                 Rectangle rectOviP = new Rectangle(23, 83, 184, 184);
-                this.m_PreviewBorder = SkinDrawManage.CreateRoundPath(rectOviP, 6, Model.BorderRoundTypes.All);
+                this.m_PreviewBorder = SkinDrawManage.CreateRoundPath(rectOviP, 6, UStyle.Model.BorderRoundTypes.All, false);
 
                 // Rounds a border 2 px outside the crop panel at (290,153,329,246).
                 rectOviP = new Rectangle(288, 151, 333, 250);
-                this.m_SelectBorder = SkinDrawManage.CreateRoundPath(rectOviP, 6, Model.BorderRoundTypes.All);
+                this.m_SelectBorder = SkinDrawManage.CreateRoundPath(rectOviP, 6, UStyle.Model.BorderRoundTypes.All, false);
 
                 LoadSystemImageList();
             }
@@ -586,7 +586,7 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.UserPopedom
             {
                 AccountName = this.m_CurrentUser.CloudAccount,
                 LocalUserId = this.m_CurrentUser.UserId,
-                UpdateType = Monitoring.Model.UpdateTypes.设置头像,
+                UpdateType = Monitoring.Model.UpdateTypes.HeadPortrait,
                 AccountPassword = InitMonitoring.AccountInfo.AccountPassword,
                 HeadPortrait = headPortrait,
                 ModifySign = this.m_ModifySign,

@@ -135,7 +135,7 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.UserPopedom
             this.t_grp_UserInfo.Controls.Add(this.t_txt_CloudAccount);
             this.t_grp_UserInfo.Controls.Add(this.uLabel1);
             this.t_grp_UserInfo.Controls.Add(this.t_pb_HeadPortraits);
-            this.t_grp_UserInfo.DrawType = BRIRITOR.UStyle.Model.UGroupBoxDrawTypes.Normal;
+            this.t_grp_UserInfo.DrawType = BRIRITOR.UStyle.Model.UGroupBoxDrawTypes.LineBorder;
             this.t_grp_UserInfo.Location = new System.Drawing.Point(14, 38);
             this.t_grp_UserInfo.Name = "t_grp_UserInfo";
             this.t_grp_UserInfo.Size = new System.Drawing.Size(427, 160);

@@ -9,7 +9,7 @@ using BRIRITOR.CysaRel.Forms;
 
 namespace BRIRITOR.CysaRel.Manage.SystemSetting.UserPopedom
 {
-    internal partial class FrmPersonInfo2 : BaseForm, IPersonInfo
+    internal partial class FrmPersonInfo2 : UBaseForm, IPersonInfo
     {
         MUserDefine m_CurrentUser;
         BUserManage m_UserManager;
@@ -78,7 +78,7 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.UserPopedom
             // left blank.
             if (string.IsNullOrEmpty(t_txt_Role.Text))
             {
-                if (m_CurrentUser.AccountType == AccountTypes.Administrator)
+                if (m_CurrentUser.AccountType == AccountTypes.Super)
                     t_txt_Role.Text = Resources.H_333;
             }
             // A cloud account name takes precedence over the record's account.

@@ -13,7 +13,7 @@ using BRIRITOR.UStyle.ControlEx;
 
 namespace BRIRITOR.CysaRel.Manage.SystemSetting.UserPopedom
 {
-    internal partial class FrmRoleManage : BaseForm
+    internal partial class FrmRoleManage : UBaseForm
     {
         private BUserManage m_UserManage;
         private CurrencyManager m_BindingManager;
@@ -92,7 +92,7 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.UserPopedom
                 // selected role. It is then locked again, so the screen shows permissions but
                 // never edits them.
                 t_tvw_Module.ReadOnly = false;
-                t_tvw_Module.SetCheckStatus(NodeCheckTypes.All);
+                t_tvw_Module.SetCheckStatus(NodeCheckTypes.SelectAll);
                 if (currentRole.IsSystemRole)
                     SetModuleTreeCheckOfSystem(currentRole);
                 else
@@ -271,7 +271,7 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.UserPopedom
                 (myModule) =>
                 {
                     // Modules that carry the ClientMenu flag are left out of the permission tree.
-                    return ((myModule.ModuleState & EnumModuleState.ClientMenu) == EnumModuleState.ClientMenu) ? false : true;
+                    return ((myModule.ModuleState & ModuleStates.IsInvisible) == ModuleStates.IsInvisible) ? false : true;
                 });
 
             UTreeViewSource myModuleSrc = new UTreeViewSource();
@@ -311,9 +311,9 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.UserPopedom
         private void SetModuleTreeCheckOfSystem(MRoleDefine myRole)
         {
             // For the super role the whole tree is set to None, and nothing else is applied.
-            if (myRole.RoleId == MRoleDefine.SuperRoleID)
+            if (myRole.RoleId == "SuperRole")
             {
-                t_tvw_Module.SetCheckStatus(NodeCheckTypes.None);
+                t_tvw_Module.SetCheckStatus(NodeCheckTypes.SelectNone);
                 return;
             }
             // Every system role other than the super role must have at least one item. Only the
@@ -327,7 +327,7 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.UserPopedom
                 if (myInfo.ModuleId != moduleID)
                     continue;
 
-                t_tvw_Module.SetCheckStatus(node, NodeCheckTypes.None);
+                t_tvw_Module.SetCheckStatus(node, NodeCheckTypes.SelectNone);
                 break;
             }
         }

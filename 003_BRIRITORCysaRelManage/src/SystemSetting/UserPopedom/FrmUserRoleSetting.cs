@@ -7,7 +7,7 @@ using System.Windows.Forms;
 
 namespace BRIRITOR.CysaRel.Manage.SystemSetting.UserPopedom
 {
-    internal partial class FrmUserRoleSetting : BRIRITOR.CysaRel.Forms.BaseForm
+    internal partial class FrmUserRoleSetting : BRIRITOR.UStyle.UBaseForm
     {
         public FrmUserRoleSetting()
         {

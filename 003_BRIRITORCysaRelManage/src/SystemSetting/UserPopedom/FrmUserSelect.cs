@@ -8,8 +8,6 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.UserPopedom
     using BRIRITOR.UStyle;
     using BRIRITOR.CysaRel.AuthInfo;
     using BRIRITOR.CysaRel.Manage.Properties;
-    using BRIRITOR.CysaRel.Monitoring.OrgMonitor;
-    using BRIRITOR.CysaRel.Monitoring.OrgMonitor.MQueryParam;
     using BRIRITOR.UStyle.GridEx;
     using BRIRITOR.UStyle.ControlEx;
     using BRIRITOR.UStyle.Model;
@@ -17,7 +15,7 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.UserPopedom
     /// <summary>
     /// 添加用户的弹出页面
     /// </summary>
-    internal class FrmUserSelect :BaseForm
+    internal class FrmUserSelect : UBaseForm
     {
         #region 字段定义
 
@@ -170,7 +168,7 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.UserPopedom
             this.uGroupBox1.Controls.Add(this.uLabel2);
             this.uGroupBox1.Controls.Add(this.t_cmb_User);
             this.uGroupBox1.Controls.Add(this.uLabel1);
-            this.uGroupBox1.DrawType = UGroupBoxDrawTypes.RoundRectangle;
+            this.uGroupBox1.DrawType = UGroupBoxDrawTypes.LineBorder;
             this.uGroupBox1.Location = new System.Drawing.Point(9, 41);
             this.uGroupBox1.Name = "uGroupBox1";
             this.uGroupBox1.Size = new System.Drawing.Size(342, 93);
@@ -222,7 +220,7 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.UserPopedom
             customSearch1.LeftIncludeSearchFields = null;
             textSearchFormat1.CustomSearchMode = customSearch1;
             textSearchFormat1.SearchFields = null;
-            textSearchFormat1.TextSearchMode = TextSearchModes.Contains;
+            textSearchFormat1.TextSearchMode = TextSearchModes.Include;
             this.t_cmb_User.TextSearchFormat = textSearchFormat1;
             this.t_cmb_User.ValueMember = null;
             this.t_cmb_User.AfterSelectedRecord += new System.EventHandler(this.t_cmb_User_AfterSelectedRecord);

@@ -7,9 +7,6 @@ using BRIRITOR.UStyle.GridEx;
 using BRIRITOR.CysaRel.UserLogin;
 using BRIRITOR.CysaRel.Manage.Properties;
 using BRIRITOR.UStyle.ControlEx;
-using BRIRITOR.CysaRel.UserCenter;
-using BRIRITOR.CysaRel.BillCoding;
-using BRIRITOR.UStyle.Library;
 
 
 namespace BRIRITOR.CysaRel.Manage.SystemSetting.UserPopedom
@@ -134,7 +131,7 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.UserPopedom
                 Form formShow;
                 // A registered factory replaces the built-in department form.
                 if (FormManage.CreateDepartmentForm != null)
-                    formShow = FormManage.CreateDepartmentForm();
+                    formShow = FormManage.CreateDepartmentForm(null, null);
                 else
                     formShow = new FrmDepartment();
                 // The list is rebound whatever the dialog result, so departments added in the
@@ -380,7 +377,7 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.UserPopedom
             this.t_grp_UserInfo.Controls.Add(this.uLabel1);
             this.t_grp_UserInfo.Controls.Add(this.t_pb_HeadPortraits);
             this.t_grp_UserInfo.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.t_grp_UserInfo.DrawType = BRIRITOR.UStyle.Model.UGroupBoxDrawTypes.BorderEx;
+            this.t_grp_UserInfo.DrawType = BRIRITOR.UStyle.Model.UGroupBoxDrawTypes.LineBorder;
             this.t_grp_UserInfo.Location = new System.Drawing.Point(0, 0);
             this.t_grp_UserInfo.Name = StringTable.Get(11722);
             this.t_grp_UserInfo.Size = new System.Drawing.Size(639, 207);
@@ -474,7 +471,7 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.UserPopedom
             this.t_bte_UserRoles.MaxLength = 32767;
             this.t_bte_UserRoles.Name = StringTable.Get(12002);
             this.t_bte_UserRoles.ReadOnly = true;
-            this.t_bte_UserRoles.ReadOnlyType = BRIRITOR.UStyle.Model.ReadOnlyTypes.Hand;
+            this.t_bte_UserRoles.ReadOnlyType = BRIRITOR.UStyle.Model.ReadOnlyTypes.Standard;
             this.t_bte_UserRoles.Size = new System.Drawing.Size(164, 20);
             this.t_bte_UserRoles.TabIndex = 6;
             this.t_bte_UserRoles.TextDisplayFormat = null;
@@ -502,8 +499,8 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.UserPopedom
             this.t_cmg_Department.DisplayMember = null;
             this.t_cmg_Department.DropDownStyle = System.Windows.Forms.ComboBoxStyle.Simple;
             this.t_cmg_Department.DropGridStyle = null;
-            this.t_cmg_Department.DropMenuSetType = BRIRITOR.UStyle.Model.DropMenuSetTypes.GridDataSource;
-            this.t_cmg_Department.ExContainerLocation = BRIRITOR.UStyle.Model.ExContainerLocations.Down;
+            this.t_cmg_Department.DropMenuSetType = BRIRITOR.UStyle.Model.DropMenuSetTypes.Link;
+            this.t_cmg_Department.ExContainerLocation = BRIRITOR.UStyle.Model.ExContainerLocations.Bottom;
             this.t_cmg_Department.ExtendContainer = null;
             this.t_cmg_Department.FormattingEnabled = true;
             this.t_cmg_Department.GoToNextControlByEnter = true;

@@ -69,7 +69,7 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.UserPopedom
                 // The tree is writable only while the checks are being set, so staff cannot toggle
                 // boxes themselves.
                 t_tvw_Module.ReadOnly = false;
-                t_tvw_Module.SetCheckStatus(NodeCheckTypes.Clear);
+                t_tvw_Module.SetCheckStatus(NodeCheckTypes.SelectNone);
 
                 // System roles show their modules as disabled nodes, while user roles show them as
                 // checked nodes.
@@ -237,7 +237,7 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.UserPopedom
             // The "system" role disables the whole tree instead of marking single modules.
             if (myRole.RoleId == "system")
             {
-                t_tvw_Module.SetCheckStatus(NodeCheckTypes.Disable);
+                t_tvw_Module.SetCheckStatus(NodeCheckTypes.SelectNone);
                 return;
             }
             // Other system roles need at least one item, and only the first one counts. It is
@@ -248,7 +248,7 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.UserPopedom
                 if (node.Tag == null) continue;
                 MModuleDefine myModule = node.Tag as MModuleDefine;
                 if (myModule.ModuleId != moduleID) continue;
-                t_tvw_Module.SetCheckStatus(node, NodeCheckTypes.Disable);
+                t_tvw_Module.SetCheckStatus(node, NodeCheckTypes.SelectNone);
                 break;
             }
         }

@@ -43,7 +43,7 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.UserPopedom {
                     this.m_UserGridStyle = new DataGridViewStyleConfig();
                     this.m_UserGridStyle.EndColumnAutoSize = true;
                     //列的一点小确定,之所以没有通过Model的特性进行控制是因为这个用户选择默认是Check并且是必选
-                    this.m_UserGridStyle.AddCheckBox("Ena", Resources.H_231, 50, UserStates.Enable, UserStates.Disabled);
+                    this.m_UserGridStyle.AddCheckBox("Ena", Resources.H_231, 50, UserStates.Normal, UserStates.Disable);
                     this.m_UserGridStyle.Add("UserAccount", Resources.H_232, 120);
                     this.m_UserGridStyle.Add("UserName", Resources.H_233, 120);
                     this.m_UserGridStyle.Add("Phone", Resources.H_234, 120);
@@ -94,9 +94,9 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.UserPopedom {
                 // The new user is marked as added, custom, enabled and limited to its own data. It
                 // is then selected so it can be filled in.
                 myUser.ModelInstance.SetAdd();
-                myUser.AccountType = AccountTypes.Custom;
-                myUser.State = UserStates.Enable;
-                myUser.DataAuthority = DataAuthoritys.OnlySelf;
+                myUser.AccountType = AccountTypes.Normal;
+                myUser.State = UserStates.Normal;
+                myUser.DataAuthority = DataAuthoritys.Personal;
                 this.m_BindingManager.List.Add(myUser);
                 this.m_BindingManager.Position = this.m_BindingManager.Count - 1;
             } catch (Exception ex) {
@@ -149,7 +149,7 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.UserPopedom {
         //取消更改
         private void t_btn_Cancel_Click(object sender, EventArgs e) {
             try {
-                DialogResult dr = UMessageBox.Ask(Resources.H_239, DialogSizes.Large);
+                DialogResult dr = UMessageBox.Ask(Resources.H_239, DialogSizes.Wide);
                 if (dr != System.Windows.Forms.DialogResult.Yes)
                     return;
                 BindUserList();
@@ -196,7 +196,7 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.UserPopedom {
             if (FormManage.SupportCustomUserManage) {
                 myUser.UserAccount = string.Empty;
                 myUser.CloudAccount = string.Empty;
-                myUser.DataAuthority = DataAuthoritys.OnlySelf;
+                myUser.DataAuthority = DataAuthoritys.Personal;
                 myUser.ModuleList = new List<MModuleDefine>();
                 myUser.RoleList = new List<MUserRole>();
                 this.m_UserManage.UpdateUser(myUser, null);

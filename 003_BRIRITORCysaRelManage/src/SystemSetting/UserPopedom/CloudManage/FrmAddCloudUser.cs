@@ -17,7 +17,7 @@ using BRIRITOR.UStyle.Model;
 
 namespace BRIRITOR.CysaRel.Manage.SystemSetting.UserPopedom.CloudManage
 {
-    internal class FrmAddCloudUser : BaseForm
+    internal class FrmAddCloudUser : UBaseForm
     {
         /// <summary>
         /// 用户管理器
@@ -108,7 +108,7 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.UserPopedom.CloudManage
             // case-insensitively, so the data-permission keys must be the enum names.
             t_cmb_DataAuthority.SelectedValue = myModel.DataAuthority.ToString();
             t_txt_Remark.Text = myModel.Remark;
-            if (myModel.State == UserStates.Enable)
+            if (myModel.State == UserStates.Normal)
                 t_rdo_Enable.Checked = true;
             else
                 t_rdo_Disable.Checked = true;
@@ -151,7 +151,7 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.UserPopedom.CloudManage
             m_CurrentUser.UserPassword = t_txt_UserPassword.Text;
             m_CurrentUser.DataAuthority = (DataAuthoritys)Enum.Parse(typeof(DataAuthoritys), t_cmb_DataAuthority.SelectedValue.ToString(), true);
             m_CurrentUser.Remark = t_txt_Remark.Text;
-            m_CurrentUser.State = t_rdo_Enable.Checked ? UserStates.Enable : UserStates.Disable;
+            m_CurrentUser.State = t_rdo_Enable.Checked ? UserStates.Normal : UserStates.Disable;
             m_CurrentUser.DataAuthorityName = t_cmb_DataAuthority.Text;
             m_CurrentUser.RoleNameList = t_bte_UserRoles.Text;
 
@@ -192,7 +192,7 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.UserPopedom.CloudManage
                     // Only result code "001" leads to the local save. Any other code shows the
                     // service's description and leaves the dialog open so the user can change the
                     // input and try again.
-                    if (model.ResultCode != "001") UMessageBox.Waring(model.ResultDesc, DialogSizes.Small);
+                    if (model.ResultCode != "001") UMessageBox.Waring(model.ResultDesc, DialogSizes.Standard);
                     else
                     {
                         // The local record is written only after the service accepts the account,
@@ -215,7 +215,7 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.UserPopedom.CloudManage
         private void DeleteExceptionUser()
         {
             if (m_CurrentUser == null) return;
-            if (UMessageBox.Ask(Resources.H_335, DialogSizes.Small) == DialogResult.No) return;
+            if (UMessageBox.Ask(Resources.H_335, DialogSizes.Standard) == DialogResult.No) return;
 
             m_UserManager.DeleteUser(m_CurrentUser);
             // Abort tells the caller the user was deleted, as distinct from OK (saved) and Cancel.
@@ -237,10 +237,10 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.UserPopedom.CloudManage
             if (model == null)
             {
                 model = new MUserDefine(true);
-                model.AccountType = AccountTypes.Workgroup;
-                model.DataAuthority = DataAuthoritys.OnlySelf;
+                model.AccountType = AccountTypes.Normal;
+                model.DataAuthority = DataAuthoritys.Personal;
                 model.UserId = LocalCodeManage.CreateUUID();
-                model.State = UserStates.Enable;
+                model.State = UserStates.Normal;
             }
             // The model is kept by reference, so SaveChanged writes straight into the caller's
             // object.
@@ -271,7 +271,7 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.UserPopedom.CloudManage
             {
                 Form tmpForm;
                 if (FormManage.CreateDepartmentForm != null)
-                    tmpForm = FormManage.CreateDepartmentForm.Invoke();
+                    tmpForm = FormManage.CreateDepartmentForm.Invoke(null, null);
                 else
                     tmpForm = new FrmDepartment();
 
@@ -444,7 +444,7 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.UserPopedom.CloudManage
             this.t_grp_UserInfo.Controls.Add(this.uLabel3);
             this.t_grp_UserInfo.Controls.Add(this.t_txt_UserName);
             this.t_grp_UserInfo.Controls.Add(this.uLabel2);
-            this.t_grp_UserInfo.DrawType = BRIRITOR.UStyle.Model.UGroupBoxDrawTypes.RoundRect;
+            this.t_grp_UserInfo.DrawType = BRIRITOR.UStyle.Model.UGroupBoxDrawTypes.LineBorder;
             this.t_grp_UserInfo.Location = new System.Drawing.Point(9, 41);
             this.t_grp_UserInfo.Name = "t_grp_UserInfo";
             this.t_grp_UserInfo.Size = new System.Drawing.Size(519, 189);
@@ -494,7 +494,7 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.UserPopedom.CloudManage
             this.t_bte_UserRoles.MaxLength = 32767;
             this.t_bte_UserRoles.Name = "t_bte_UserRoles";
             this.t_bte_UserRoles.ReadOnly = true;
-            this.t_bte_UserRoles.ReadOnlyType = BRIRITOR.UStyle.Model.ReadOnlyTypes.Button;
+            this.t_bte_UserRoles.ReadOnlyType = BRIRITOR.UStyle.Model.ReadOnlyTypes.ButtonExc;
             this.t_bte_UserRoles.Size = new System.Drawing.Size(414, 20);
             this.t_bte_UserRoles.TabIndex = 8;
             this.t_bte_UserRoles.TextDisplayFormat = null;
@@ -516,7 +516,7 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.UserPopedom.CloudManage
             // 
             this.t_txt_CloudAccount.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(240)))), ((int)(((byte)(240)))), ((int)(((byte)(240)))));
             this.t_txt_CloudAccount.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-            this.t_txt_CloudAccount.DoubleByteControlMode = BRIRITOR.UStyle.Model.DoubleByteControlModes.ReplaceChinese;
+            this.t_txt_CloudAccount.DoubleByteControlMode = BRIRITOR.UStyle.Model.DoubleByteControlModes.AutoTransform;
             this.t_txt_CloudAccount.GoToNextControlByEnter = true;
             this.t_txt_CloudAccount.Location = new System.Drawing.Point(82, 25);
             this.t_txt_CloudAccount.MustInput = true;
@@ -549,7 +549,7 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.UserPopedom.CloudManage
             // 
             this.t_txt_Remark.BackColor = System.Drawing.Color.White;
             this.t_txt_Remark.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-            this.t_txt_Remark.DoubleByteControlMode = BRIRITOR.UStyle.Model.DoubleByteControlModes.ReplaceChinese;
+            this.t_txt_Remark.DoubleByteControlMode = BRIRITOR.UStyle.Model.DoubleByteControlModes.AutoTransform;
             this.t_txt_Remark.GoToNextControlByEnter = true;
             this.t_txt_Remark.Location = new System.Drawing.Point(82, 132);
             this.t_txt_Remark.Multiline = true;
@@ -608,8 +608,8 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.UserPopedom.CloudManage
             this.t_cmg_Department.DisplayMember = null;
             this.t_cmg_Department.DropDownStyle = System.Windows.Forms.ComboBoxStyle.Simple;
             this.t_cmg_Department.DropGridStyle = null;
-            this.t_cmg_Department.DropMenuSetType = BRIRITOR.UStyle.Model.DropMenuSetTypes.UControl;
-            this.t_cmg_Department.ExContainerLocation = BRIRITOR.UStyle.Model.ExContainerLocations.TopCenter;
+            this.t_cmg_Department.DropMenuSetType = BRIRITOR.UStyle.Model.DropMenuSetTypes.Link;
+            this.t_cmg_Department.ExContainerLocation = BRIRITOR.UStyle.Model.ExContainerLocations.Top;
             this.t_cmg_Department.ExtendContainer = null;
             this.t_cmg_Department.FormattingEnabled = true;
             this.t_cmg_Department.GoToNextControlByEnter = true;
@@ -627,7 +627,7 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.UserPopedom.CloudManage
             customSearch1.LeftIncludeSearchFields = null;
             textSearchFormat1.CustomSearchMode = customSearch1;
             textSearchFormat1.SearchFields = null;
-            textSearchFormat1.TextSearchMode = BRIRITOR.UStyle.Model.TextSearchModes.ContainStartText;
+            textSearchFormat1.TextSearchMode = BRIRITOR.UStyle.Model.TextSearchModes.LeftInclude;
             this.t_cmg_Department.TextSearchFormat = textSearchFormat1;
             this.t_cmg_Department.ValueMember = null;
             this.t_cmg_Department.AfterLinkClick += new BRIRITOR.UStyle.AfterClickComboBoxSetEventHandler(this.t_cmg_Department_AfterLinkClick);
@@ -646,7 +646,7 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.UserPopedom.CloudManage
             // 
             this.t_txt_UserPassword.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(240)))), ((int)(((byte)(240)))), ((int)(((byte)(240)))));
             this.t_txt_UserPassword.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-            this.t_txt_UserPassword.DoubleByteControlMode = BRIRITOR.UStyle.Model.DoubleByteControlModes.ReplaceChinese;
+            this.t_txt_UserPassword.DoubleByteControlMode = BRIRITOR.UStyle.Model.DoubleByteControlModes.AutoTransform;
             this.t_txt_UserPassword.GoToNextControlByEnter = true;
             this.t_txt_UserPassword.Location = new System.Drawing.Point(332, 54);
             this.t_txt_UserPassword.MustInput = true;
@@ -670,7 +670,7 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.UserPopedom.CloudManage
             // 
             this.t_txt_UserName.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(240)))), ((int)(((byte)(240)))), ((int)(((byte)(240)))));
             this.t_txt_UserName.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-            this.t_txt_UserName.DoubleByteControlMode = BRIRITOR.UStyle.Model.DoubleByteControlModes.ReplaceChinese;
+            this.t_txt_UserName.DoubleByteControlMode = BRIRITOR.UStyle.Model.DoubleByteControlModes.AutoTransform;
             this.t_txt_UserName.GoToNextControlByEnter = true;
             this.t_txt_UserName.Location = new System.Drawing.Point(82, 52);
             this.t_txt_UserName.MustInput = true;

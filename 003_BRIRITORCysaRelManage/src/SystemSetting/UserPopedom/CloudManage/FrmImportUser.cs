@@ -14,7 +14,7 @@ using BRIRITOR.CysaRel.AuthInfo;
 
 namespace BRIRITOR.CysaRel.Manage.SystemSetting.UserPopedom.CloudManage
 {
-    internal class FrmImportUser : BaseForm
+    internal class FrmImportUser : UBaseForm
     {
         private BUserManage m_UserManage;
 
@@ -111,12 +111,12 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.UserPopedom.CloudManage
                 user.UserName = account.UserName;
                 user.UserPassword = "123";//导入默认密码是123
                 user.CloudAccount = account.CloudAccount;
-                user.AccountType = AccountTypes.Cloud;
+                user.AccountType = AccountTypes.Normal;
                 user.UserAccount = account.CloudAccount;
                 user.CreateTime = account.RegisterDate;
                 user.IsImport = true;
                 user.IsSystemUser = false;
-                user.State = UserStates.EnableState;
+                user.State = UserStates.Normal;
                 users.Add(user);
             }
             return users;

@@ -31,7 +31,7 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.UserPopedom.CloudManage
             this.t_gb_Info.CaptionTextFont = new System.Drawing.Font("微软雅黑", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
             this.t_gb_Info.Controls.Add(this.t_txt_UserName);
             this.t_gb_Info.Controls.Add(this.uLabel1);
-            this.t_gb_Info.DrawType = BRIRITOR.UStyle.Model.UGroupBoxDrawTypes.GroupStyle;
+            this.t_gb_Info.DrawType = BRIRITOR.UStyle.Model.UGroupBoxDrawTypes.LineBorder;
             this.t_gb_Info.Location = new System.Drawing.Point(9, 41);
             this.t_gb_Info.Name = "t_gb_Info";
             this.t_gb_Info.Size = new System.Drawing.Size(294, 60);

@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using BRIRITOR.UStyle;
-using BRIRITOR.UStyle.Extend;
 using BRIRITOR.Monitoring.Model.Account;
 using BRIRITOR.Monitoring;
 using BRIRITOR.Monitoring.Model;
@@ -9,7 +8,7 @@ using BRIRITOR.Monitoring.Model.FlowControl;
 
 namespace BRIRITOR.CysaRel.Manage.SystemSetting.UserPopedom.CloudManage
 {
-    partial class FrmResetName : BRIRITOR.CysaRel.Forms.BaseForm
+    partial class FrmResetName : BRIRITOR.UStyle.UBaseForm
     {
         /// <summary>
         /// 当前修改的用户

@@ -5,8 +5,6 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using BRIRITOR.Common;
-using BRIRITOR.Common.Clients;
-using BRIRITOR.Common.DataUtility;
 using BRIRITOR.Common.DBUtility.RJEntity;
 using BRIRITOR.Log;
 using BRIRITOR.Monitoring;
@@ -14,8 +12,6 @@ using BRIRITOR.Monitoring.Model;
 using BRIRITOR.Monitoring.Model.Account;
 using BRIRITOR.Monitoring.Model.FlowControl;
 using BRIRITOR.CysaRel.AuthInfo;
-using BRIRITOR.CysaRel.Manage.ClientBusiness;
-using BRIRITOR.CysaRel.Manage.DataOper;
 using BRIRITOR.UStyle;
 using BRIRITOR.UStyle.GridEx;
 using BRIRITOR.UStyle.Model;
@@ -52,7 +48,7 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.UserPopedom.CloudManage
                 {
                     m_UserGridStyle = new DataGridViewStyleConfig();
                     m_UserGridStyle.EndColumnAutoSize = true;
-                    m_UserGridStyle.AddCheckBox("State", Properties.Resources.H_231, 50, UserStates.Enable, UserStates.Disable);
+                    m_UserGridStyle.AddCheckBox("State", Properties.Resources.H_231, 50, UserStates.Normal, UserStates.Disable);
                     m_UserGridStyle.Add("CloudAccount", Properties.Resources.H_233, 100);
                     m_UserGridStyle.Add("UserName", Properties.Resources.H_234, 120);
                     m_UserGridStyle.Add("DepartmentName", Properties.Resources.H_235, 120);
@@ -270,10 +266,10 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.UserPopedom.CloudManage
                 // A new record starts out changed, so the grid stays on it until it is saved or
                 // deleted.
                 myModel.HasChanged = true;
-                myModel.AccountType = AccountTypes.CommonUser;
-                myModel.DataAuthority = DataAuthoritys.AllSeeAndModify;
-                myModel.UserId = BRIRITOR.Common.DataUtility.LocalCodeManage.CreateUUID();
-                myModel.State = UserStates.Enable;
+                myModel.AccountType = BRIRITOR.CysaRel.AuthInfo.AccountTypes.Normal;
+                myModel.DataAuthority = DataAuthoritys.All;
+                myModel.UserId = LocalCodeManage.CreateUUID();
+                myModel.State = UserStates.Normal;
 
                 // Moving Position raises PositionChanged, which already refreshes the form. The
                 // explicit refresh below still runs when Position does not actually change.
@@ -374,7 +370,7 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.UserPopedom.CloudManage
                 }
                 else
                 {
-                    DialogResult myResult = UMessageBox.Ask(Properties.Resources.H_310, DialogSizes.Small);
+                    DialogResult myResult = UMessageBox.Ask(Properties.Resources.H_310, DialogSizes.Standard);
                     if (myResult != DialogResult.Yes) return;
 
                     this.RemoteLogoutAccount(m_CurrentUser);
@@ -431,7 +427,7 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.UserPopedom.CloudManage
                 Form myForm;
                 // An application-supplied department form takes precedence over the built-in one.
                 if (FormManage.CreateDepartmentForm != null)
-                    myForm = FormManage.CreateDepartmentForm();
+                    myForm = FormManage.CreateDepartmentForm(null, null);
                 else
                     myForm = new FrmDepartment();
 
@@ -486,7 +482,7 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.UserPopedom.CloudManage
             {
                 if (this.m_CurrentUser == null) return;
 
-                DialogResult myResult = UMessageBox.Ask(Properties.Resources.H_311, DialogSizes.Largest);
+                DialogResult myResult = UMessageBox.Ask(Properties.Resources.H_311, DialogSizes.Wide);
                 if (myResult != DialogResult.Yes) return;
 
                 this.CancelAuth(m_CurrentUser);
@@ -507,7 +503,7 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.UserPopedom.CloudManage
             {
                 if (this.m_CurrentUser == null) return;
 
-                DialogResult myResult = UMessageBox.Ask(Properties.Resources.H_310, DialogSizes.Largest);
+                DialogResult myResult = UMessageBox.Ask(Properties.Resources.H_310, DialogSizes.Wide);
                 if (myResult != DialogResult.Yes) return;
 
                 this.RemoteLogoutAccount(m_CurrentUser);
@@ -532,7 +528,7 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.UserPopedom.CloudManage
                 if (t_dge_UserList.CurrentRow != null)
                 {
                     MUserDefine myModel = t_dge_UserList.CurrentRow.DataBoundItem as MUserDefine;
-                    if (myModel.State == UserStates.Enable) m_State = true;
+                    if (myModel.State == UserStates.Normal) m_State = true;
                 }
                 t_tsm_Logout.Enabled = m_State;
                 t_tsm_Relieve.Enabled = m_State;
@@ -630,7 +626,7 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.UserPopedom.CloudManage
                 this.t_bte_UserRoles.Text = m_UserManage.GetRoleNames(myModel);
                 this.t_txt_Remark.Text = myModel.Remark;
 
-                if (myModel.State == UserStates.Enable) this.t_rdo_Enable.Checked = true;
+                if (myModel.State == UserStates.Normal) this.t_rdo_Enable.Checked = true;
                 else this.t_rdo_Disable.Checked = true;
             }
         }
@@ -723,7 +719,7 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.UserPopedom.CloudManage
             m_CurrentUser.UserPassword = t_txt_UserPassword.Text;
             m_CurrentUser.DataAuthority = (DataAuthoritys)Enum.Parse(typeof(DataAuthoritys), this.t_cmb_DataAuthority.SelectedValue.ToString(), true);
             m_CurrentUser.Remark = t_txt_Remark.Text;
-            m_CurrentUser.State = t_rdo_Enable.Checked ? UserStates.Enable : UserStates.Disable;
+            m_CurrentUser.State = t_rdo_Enable.Checked ? UserStates.Normal : UserStates.Disable;
             m_CurrentUser.DataAuthorityName = t_cmb_DataAuthority.Text;
             m_CurrentUser.RoleNameList = t_bte_UserRoles.Text;
             if (!isAdd) m_CurrentUser.ModifySign = m_ModifySign;
@@ -928,7 +924,7 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.UserPopedom.CloudManage
             this.t_bte_UserRoles.MaxLength = 32767;
             this.t_bte_UserRoles.Name = "t_bte_UserRoles";
             this.t_bte_UserRoles.ReadOnly = true;
-            this.t_bte_UserRoles.ReadOnlyType = BRIRITOR.UStyle.Model.ReadOnlyTypes.TextOnly;
+            this.t_bte_UserRoles.ReadOnlyType = BRIRITOR.UStyle.Model.ReadOnlyTypes.ButtonExc;
             this.t_bte_UserRoles.Size = new System.Drawing.Size(142, 20);
             this.t_bte_UserRoles.TabIndex = 29;
             this.t_bte_UserRoles.TextDisplayFormat = null;
@@ -1147,7 +1143,7 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.UserPopedom.CloudManage
             customSearch1.LeftIncludeSearchFields = null;
             textSearchFormat1.CustomSearchMode = customSearch1;
             textSearchFormat1.SearchFields = null;
-            textSearchFormat1.TextSearchMode = BRIRITOR.UStyle.Model.TextSearchModes.Contains;
+            textSearchFormat1.TextSearchMode = BRIRITOR.UStyle.Model.TextSearchModes.Include;
             this.t_cmt_Department.TextSearchFormat = textSearchFormat1;
             this.t_cmt_Department.ValueMember = null;
             this.t_cmt_Department.AfterSelectedRecord += new System.EventHandler(this.AfterCurrentUserChanged);
