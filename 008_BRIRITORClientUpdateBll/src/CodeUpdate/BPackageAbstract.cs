@@ -5,11 +5,8 @@ using BRIRITOR.Common;
 using BRIRITOR.Common.Compress;
 using BRIRITOR.Common.DBUtility;
 using BRIRITOR.Common.DBUtility.RJEntity;
-using BRIRITOR.Common.EnumTypes;
 using BRIRITOR.Common.IO;
-using BRIRITOR.Common.Serialize;
 using BRIRITOR.Log;
-using BRIRITOR.Model;
 using BRIRITOR.NetLibrary;
 using System;
 using System.IO;
@@ -42,20 +39,20 @@ namespace BRIRITOR.ClientUpdate.Bll.CodeUpdate
 
         public BPackageAbstract()
         {
-            this.m_Compressor = BRIRITOR.Common.Compress.CompressorFactory.GetCompressor(BRIRITOR.Common.Compress.CompressorType.SharpZipLibDeflaterTypeCompressor);
+            this.m_Compressor = BRIRITOR.Common.Compress.CompressorFactory.GetCompressor(BRIRITOR.Common.Compress.CompressorType.SharpZip);
         }
 
         /// <summary>
-        /// fileName is appended straight onto the directory, so the directory value must already
-        /// end with a separator. Decompression happens only when ".zip" appears after the first
-        /// character of the name.
+        /// The package directory has no trailing separator, so one is added before fileName;
+        /// CodeTempDir already ends with one. Decompression happens only when ".zip" appears after
+        /// the first character of the name.
         /// </summary>
         protected byte[] ReadCodePackageBody(string fileName)
         {
             string codeFile = string.Empty;
             //导入基础代码包会作此判断 导入领导人的时候 不需要这么繁琐
             if(IsCodeFile)
-                codeFile= BConfigInfo.PackageTempDir + fileName;
+                codeFile= BConfigInfo.PackageTempDir + "\\" + fileName;
             else
                 codeFile = AppConfig.CodeTempDir + fileName;
 
@@ -91,7 +88,7 @@ namespace BRIRITOR.ClientUpdate.Bll.CodeUpdate
             catch (Exception ex)
             {
                 string error = string.Format(Properties.Resources.H_460, tableName, fileName);
-                throw new ClientUpdateException(error, ex,ExceptionTypes.NormalException);
+                throw new ClientUpdateException(error, ex,ExceptionTypes.BizDeal);
             }
         }
     }

@@ -4,8 +4,10 @@ using BRIRITOR.ClientUpdate.Bll.Model;
 using BRIRITOR.Common.DBUtility.RJEntity;
 using BRIRITOR.Common.DBUtility;
 using BRIRITOR.ClientUpdate.Model;
+using BRIRITOR.Log.ClientProvideLib;
 using BRIRITOR.ClientUpdate.Bll.Properties;
 using BRIRITOR.ClientUpdate.Bll.FileDownload;
+using BRIRITOR.NetLibrary;
 using System.Threading;
 
 namespace BRIRITOR.ClientUpdate.Bll.ScriptUpdate
@@ -77,7 +79,7 @@ namespace BRIRITOR.ClientUpdate.Bll.ScriptUpdate
         public void DownloadScript(string baseUrl, int myLocalVersion, int latestVersion)
         {
             if (String.IsNullOrEmpty(baseUrl))
-                throw new ClientUpdateException(ExceptionTypes.Pause, Resources.H_564);
+                throw new ClientUpdateException(ExceptionTypes.Argument, Resources.H_564);
             try
             {
                 m_Downloader.SetDownloadBaseUrl(baseUrl);
@@ -132,7 +134,7 @@ namespace BRIRITOR.ClientUpdate.Bll.ScriptUpdate
         public bool UpdateScriptByCode(string baseUrl, string latestVersion)
         {
            if (String.IsNullOrEmpty(baseUrl))
-             throw new ClientUpdateException(ExceptionTypes.Pause, Resources.H_564);
+             throw new ClientUpdateException(ExceptionTypes.Argument, Resources.H_564);
             MUpgradeParams scriptParams = null;
             try
             {
@@ -141,11 +143,11 @@ namespace BRIRITOR.ClientUpdate.Bll.ScriptUpdate
                     delegate(int startVersion, int endVersion)
                     {
                         string msg = string.Format(Resources.H_403, m_AppConfig.AppTitle, startVersion, endVersion);
-                        m_LogManager.AddProccessLogContent(msg, LogStates.Downloading);
+                        m_LogManager.AddProccessLogContent(msg, LogStates.Info);
                         m_Downloader.SetDownloadBaseUrl(baseUrl);
                         m_Downloader.Download(startVersion, endVersion);
                         m_LogManager.AddProgressValue(5, BlockTypes.Main);
-                        m_LogManager.AddProccessLogContent(string.Format(Resources.H_404, m_AppConfig.AppTitle), LogStates.Stata);
+                        m_LogManager.AddProccessLogContent(string.Format(Resources.H_404, m_AppConfig.AppTitle), LogStates.Info);
                     });
             }
             catch (Exception ex)
@@ -244,10 +246,10 @@ namespace BRIRITOR.ClientUpdate.Bll.ScriptUpdate
                 if (isEnable)
                     break;
                 if (currentCount == count)
-                    m_LogManager.AddProccessLogContent(Resources.H_406, LogStates.Error);
+                    m_LogManager.AddProccessLogContent(Resources.H_406, LogStates.Failure);
                 else
                 {
-                    m_LogManager.AddProccessLogContent(String.Format(Resources.H_405, 3), LogStates.Stata);
+                    m_LogManager.AddProccessLogContent(String.Format(Resources.H_405, 3), LogStates.Info);
                     Thread.Sleep(180000);
                 }
                 // Params are reread after each failed try so a lock released or a version raised
@@ -269,7 +271,7 @@ namespace BRIRITOR.ClientUpdate.Bll.ScriptUpdate
             if (!isNeedUpdate)
             {
                 if (downloadMethod == null)
-                    m_LogManager.AddProccessLogContent(string.Format(Resources.H_402, m_AppConfig.AppTitle), LogStates.Stata);
+                    m_LogManager.AddProccessLogContent(string.Format(Resources.H_402, m_AppConfig.AppTitle), LogStates.Info);
                 // With a download, 5 units here plus 5 from the scripts equal the 10 added when no
                 // upgrade is needed.
                 m_LogManager.AddProgressValue(10, BlockTypes.Main);
@@ -289,7 +291,7 @@ namespace BRIRITOR.ClientUpdate.Bll.ScriptUpdate
                 return false;
             ExecScriptUpdate(myLocalVersion, myLatestVersion, myScriptParams);
             BConfigInfo.DeleteDirectory(m_AppConfig.ScriptTempDir);
-            m_LogManager.AddProccessLogContent(string.Format(Resources.H_408, m_AppConfig.AppTitle), LogStates.Stata);
+            m_LogManager.AddProccessLogContent(string.Format(Resources.H_408, m_AppConfig.AppTitle), LogStates.Info);
             return true;
         }
 
@@ -350,7 +352,7 @@ namespace BRIRITOR.ClientUpdate.Bll.ScriptUpdate
                 // BizDBHelper still points at the failing user database here, because the finally
                 // block runs after this catch.
                 string message = String.Format(Resources.H_516,m_AppConfig.BizDBHelper.DbHelper.Connection.Database, ex.Message);
-                throw new ClientUpdateException(message,ex,ExceptionTypes.Script);
+                throw new ClientUpdateException(message,ex,ExceptionTypes.BizDeal);
             }
             finally
             {

@@ -4,9 +4,8 @@ using BRIRITOR.Common;
 using BRIRITOR.Common.DBUtility;
 using BRIRITOR.Common.DBUtility.RJEntity;
 using BRIRITOR.Common.IO;
-using BRIRITOR.CysaRel.DataAccess;
+using static BRIRITOR.CysaRel.DataAccess;
 using BRIRITOR.CysaRel.Properties;
-using BRIRITOR.Common.TripleDES;
 
 namespace BRIRITOR.CysaRel.BizSwitch
 {
@@ -110,7 +109,7 @@ namespace BRIRITOR.CysaRel.BizSwitch
                 UpdateLocalSwitch(mylst);
             }
             //返回内容
-            ObjectComparer<MUserSwitch> my = new ObjectComparer<MUserSwitch>(typeof(MUserSwitch), "SwitchId");
+            ObjectComparer<MUserSwitch> my = new ObjectComparer<MUserSwitch>(typeof(MUserSwitch), "SwitchId", Direction.ASC);
             // Rows come back sorted by SwitchId.
             mylst.Sort(my);
             return mylst;

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Text;
 using System.Xml;
-using AppConfig.BizDBHelper;
 using BRIRITOR.ClientUpdate.Bll.Properties;
 using BRIRITOR.ClientUpdate.Model;
 using BRIRITOR.Common;
@@ -71,7 +70,7 @@ namespace BRIRITOR.ClientUpdate.Bll.CodeUpdate.XmlReport
             // this is treated as a config error.
             if (string.IsNullOrEmpty(s))
             {
-                throw new ClientUpdateException(string.Format(Resources.H_468, myTable.TableName), ExceptionTypes.Intensive);
+                throw new ClientUpdateException(string.Format(Resources.H_468, myTable.TableName), ExceptionTypes.BizDeal);
             }
             // Example: LocalPrimary "ID", LocalParentPrimary "PID" and fields A, B give
             // "ID,PID,A,B". The first two columns take the GUID and the parent value made in
@@ -106,7 +105,7 @@ namespace BRIRITOR.ClientUpdate.Bll.CodeUpdate.XmlReport
                 // Keeps the reader going so that every matching parent row is collected.
                 isContinue = true;
             };
-            DbHelper.ExecuteDataReader(eventHandle, sql);
+            AppConfig.BizDBHelper.DbHelper.ExecuteDataReader(eventHandle, sql);
             return localParentPrimaryValues;
         }
 
@@ -195,7 +194,7 @@ namespace BRIRITOR.ClientUpdate.Bll.CodeUpdate.XmlReport
             {
                 string sql = string.Format("select {0},{1},{2} from {3}",
                      TableConfig.LocalPrimary, TableConfig.LocalParentPrimary, TableConfig.TablePrimary, TableConfig.LocalTableName);
-                m_LocalTableCache = DbHelper.GetDataTable(sql);
+                m_LocalTableCache = AppConfig.BizDBHelper.DbHelper.GetDataTable(sql);
             }
             // Both the parent key and the standard key must match. When several rows match, only
             // the first one's local key is used.
@@ -232,7 +231,7 @@ namespace BRIRITOR.ClientUpdate.Bll.CodeUpdate.XmlReport
                 // whole table with an exception.
                 if (string.IsNullOrEmpty(standardPrimaryValue))
                 {
-                    throw new ClientUpdateException(string.Format(Resources.H_466, TableConfig.TableName), ExceptionTypes.Intensive);
+                    throw new ClientUpdateException(string.Format(Resources.H_466, TableConfig.TableName), ExceptionTypes.BizDeal);
                 }
                 List<string> dayList = GetLocalParentPrimaryValues(node);
                 List<string> list = CreateLocalUpdateSqlByOne(dayList, node, standardPrimaryValue);
@@ -263,7 +262,7 @@ namespace BRIRITOR.ClientUpdate.Bll.CodeUpdate.XmlReport
                 string standardPrimaryValue = ReadNodeValueOfString(node, myPrimaryAlias);
                 if (string.IsNullOrEmpty(standardPrimaryValue))
                 {
-                    throw new ClientUpdateException(string.Format(Resources.H_466, TableConfig.TableName), ExceptionTypes.Intensive);
+                    throw new ClientUpdateException(string.Format(Resources.H_466, TableConfig.TableName), ExceptionTypes.BizDeal);
                 }
                 List<string> dayList = GetLocalParentPrimaryValues(node);
                 List<string> list = CreateLocalNewRecordSqlByOne(dayList, node, standardPrimaryValue);
@@ -326,7 +325,7 @@ namespace BRIRITOR.ClientUpdate.Bll.CodeUpdate.XmlReport
                 string standardPrimaryValue = ReadNodeValueOfString(node, myPrimaryAlias);
                 if (string.IsNullOrEmpty(standardPrimaryValue))
                 {
-                    throw new ClientUpdateException(string.Format(Resources.H_466, TableConfig.TableName), ExceptionTypes.Intensive);
+                    throw new ClientUpdateException(string.Format(Resources.H_466, TableConfig.TableName), ExceptionTypes.BizDeal);
                 }
                 // The node must carry an UpdateSign attribute. If it is missing, the indexer
                 // returns null and reading Value throws.
