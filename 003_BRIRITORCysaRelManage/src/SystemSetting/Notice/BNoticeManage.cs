@@ -20,7 +20,7 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.Notice
         /// <returns></returns>
         public List<MNotice> GetNoticeList()
         {
-            string sqlWhere = "SYS_Notice";
+            string sqlWhere = string.Empty;
             List<MNotice> list = LocalConfigHelper.GetList<MNotice>(sqlWhere, false, true);
             if (list == null)
                 return new List<MNotice>();

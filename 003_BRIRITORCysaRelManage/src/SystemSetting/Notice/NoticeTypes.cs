@@ -5,9 +5,9 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.Notice
     /// </summary>
     internal enum ENoticeType
     {
-        Push,
-        Urgent,
-        Warning
+        Push = 1,
+        Warning = 2,
+        Urgent = 3
     }
 
     /// <summary>
@@ -15,9 +15,9 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.Notice
     /// </summary>
     internal enum ENoticeState
     {
-        UnRead,
-        Read,
-        Done
+        UnRead = 1,
+        Read = 2,
+        Done = 3
     }
 
     /// <summary>
@@ -25,6 +25,6 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.Notice
     /// </summary>
     internal enum ENoticeForm
     {
-        Program
+        Program = 1
     }
 }
