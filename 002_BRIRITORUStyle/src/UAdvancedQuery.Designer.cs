@@ -58,7 +58,7 @@ namespace BRIRITOR.UStyle
             this.t_gb_Advanced.Controls.Add(this.t_cmb_Relation);
             this.t_gb_Advanced.Controls.Add(this.t_lb_Relation);
             this.t_gb_Advanced.Dock = System.Windows.Forms.DockStyle.Top;
-            this.t_gb_Advanced.DrawType = BRIRITOR.UStyle.Model.UGroupBoxDrawTypes.Line;
+            this.t_gb_Advanced.DrawType = BRIRITOR.UStyle.Model.UGroupBoxDrawTypes.LineBorder;
             this.t_gb_Advanced.Location = new System.Drawing.Point(0, 0);
             this.t_gb_Advanced.Name = "t_gb_Advanced";
             this.t_gb_Advanced.Size = new System.Drawing.Size(427, 60);

@@ -118,7 +118,7 @@ namespace BRIRITOR.UStyle
         [Browsable(false)]
         public ControlTypes ControlType
         {
-            get { return ControlTypes.AdvancedQuery; }
+            get { return ControlTypes.UAdvancedQuery; }
         }
 
         private BindingManagerBase m_BindManager;
@@ -640,7 +640,7 @@ namespace BRIRITOR.UStyle
         /// 获取高级查询文本语句
         /// </summary>
         /// <returns></returns>
-        public string GetAdvancedQuerySql(out string totalQueryText, DatabaseTypes myType = DatabaseTypes.MSSQLServer)
+        public string GetAdvancedQuerySql(out string totalQueryText, DatabaseTypes myType = DatabaseTypes.SqlServer)
         {
             if (QueryCollection == null)
                 throw new UStyleException(BRIRITOR.UStyle.Properties.ResourcesEx.H_023, ExceptionType.Warning);

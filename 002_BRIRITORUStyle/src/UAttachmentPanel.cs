@@ -8,7 +8,6 @@ using BRIRITOR.UStyle.AttachmentEx;
 using BRIRITOR.UStyle.Model;
 using BRIRITOR.UStyle.Properties;
 using BRIRITOR.UStyle.StyleManage;
-using BRIRITOR.UStyle.ToolBoxEx;
 
 namespace BRIRITOR.UStyle
 {
@@ -66,7 +65,7 @@ namespace BRIRITOR.UStyle
         [Browsable(false)]
         public ControlTypes ControlType
         {
-            get { return ControlTypes.AttachmentPanel; }
+            get { return ControlTypes.UAttachmentPanel; }
         } //property ControlType end...
 
         private int m_AttachMaxSize;
@@ -142,7 +141,7 @@ namespace BRIRITOR.UStyle
         /// 定义当前控件只读状态下的颜色
         /// </summary>
         [Localizable(true)]
-        [DefaultValue(ReadOnlyColors.SystemColor)]
+        [DefaultValue(ReadOnlyColors.Standard)]
         [Description("定义当前控件只读状态下的颜色")]
         [Category("UStyle控件集")]
         public ReadOnlyColors ReadOnlyColor
@@ -439,7 +438,7 @@ namespace BRIRITOR.UStyle
             t_atb_Attachment.OnOpenAttachment = OpenAttachmentFile;
             t_atb_Attachment.ReadOnly = ReadOnly;
             t_atb_Attachment.AllowExportAttachment = AllowExportAttachment;
-            t_atb_Attachment.ReadOnlyColor = ReadOnlyColors.WindowText;
+            t_atb_Attachment.ReadOnlyColor = ReadOnlyColors.Unchanged;
             t_lbl_Add.Image = SkinStyleManage.CurrentSkin.ReadImage(@"CommonResources\Attachment\Blue\Add.png");
             // The add icon is reloaded from the current skin whenever the style mode changes.
             SkinStyleManage.AfterStyleModeChanged += SkinStyleManage_AfterStyleModeChanged;
@@ -639,7 +638,7 @@ namespace BRIRITOR.UStyle
             this.t_atb_Attachment.Name = "t_atb_Attachment";
             this.t_atb_Attachment.OnOpenAttachment = null;
             this.t_atb_Attachment.OnReadAttachmentBody = null;
-            this.t_atb_Attachment.ReadOnlyColor = BRIRITOR.UStyle.Model.ReadOnlyColors.WindowText;
+            this.t_atb_Attachment.ReadOnlyColor = BRIRITOR.UStyle.Model.ReadOnlyColors.Unchanged;
             this.t_atb_Attachment.ReadOnlyType = BRIRITOR.UStyle.Model.ReadOnlyTypes.ButtonExc;
             this.t_atb_Attachment.Size = new System.Drawing.Size(154, 20);
             this.t_atb_Attachment.TabIndex = 1;

@@ -7,10 +7,8 @@ using System.Drawing.Drawing2D;
 
 using BRIRITOR.Common;
 using BRIRITOR.Common.Text;
-using BRIRITOR.Common.MessageBoxEx;
 
 using BRIRITOR.UStyle.Model;
-using BRIRITOR.UStyle.Data;
 using BRIRITOR.UStyle.StyleManage;
 using BRIRITOR.UStyle.ControlEx;
 using BRIRITOR.UStyle.Properties;
@@ -36,7 +34,7 @@ namespace BRIRITOR.UStyle
         [Browsable(false)]
         public override ControlTypes ControlType
         {
-            get { return ControlTypes.ButtonEdit; }
+            get { return ControlTypes.UButtonEdit; }
         }
         /// <summary>
         /// 定义编辑框内容是否为只读属性
@@ -299,7 +297,7 @@ namespace BRIRITOR.UStyle
         protected override void OnTextChanged(EventArgs e)
         {
             base.OnTextChanged(e);
-            if (this.MaxLengthControlMode == MaxLengthControlModes.DisableControl)
+            if (this.MaxLengthControlMode == MaxLengthControlModes.Standard)
                 return;
 
             int currLength = FormatText.Instance.GetCharCountByString(this.Text);
@@ -346,7 +344,7 @@ namespace BRIRITOR.UStyle
 
             // The image key is the style name appended to ButtonEditImage, with 4 frames. The
             // status value picks the frame.
-            var myImage = SkinStyleManage.CurrentSkin.ReadImageObject(SkinStyleNodes.ButtonEditImage + m_ButtonType.ToString(), 4);
+            var myImage = SkinStyleManage.CurrentSkin.ReadImageObject(@"编辑框/" + m_ButtonType.ToString(), 4);
             SkinDrawManage.DrawImageByOriginal(g, myImage, Rect, (int)m_DropButtonStatus);
         }
 

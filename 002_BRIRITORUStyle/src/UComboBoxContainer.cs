@@ -40,7 +40,7 @@ namespace BRIRITOR.UStyle
         {
             get
             {
-                return ControlTypes.ComboBoxContainer;
+                return ControlTypes.UComboBoxContainer;
             }
         }
 

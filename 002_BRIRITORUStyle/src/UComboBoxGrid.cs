@@ -705,7 +705,7 @@ namespace BRIRITOR.UStyle
                 // clearing while it is 2. Programmatic writes raise m_IgnoreTextChanged so they do
                 // not fall back to 1.
                 this.m_LastOperate = 1;
-                if (base.MaxLengthControlMode == MaxLengthControlModes.NotAllowOver)
+                if (base.MaxLengthControlMode == MaxLengthControlModes.CharNum)
                 {
                     int charCountByString = BRIRITOR.Common.Text.FormatText.Instance.GetCharCountByString(this.Text);
                     // Selected characters are subtracted before comparing with MaxLength. For

@@ -340,7 +340,7 @@ namespace BRIRITOR.UStyle
         {
             if (!this.Created) return;
 
-            if (base.ReadOnlyColor == ReadOnlyColors.White)
+            if (base.ReadOnlyColor == ReadOnlyColors.Unchanged)
             {
                 this.BackColor = SkinStyleManage.CurrentSkin.ReadOnlyBackColor;
             }
@@ -418,7 +418,7 @@ namespace BRIRITOR.UStyle
             {
                 this.RadioFunction = RadioFunctions.Standard;
                 this.RadioItemType = RadioItemTypes.RadioButton;
-                this.ReadOnlyColor = ReadOnlyColors.Gray;
+                this.ReadOnlyColor = ReadOnlyColors.Standard;
                 this.ReadOnlyType = ReadOnlyTypes.ButtonExc;
 
                 this.AutoHideButton = false;

@@ -1246,8 +1246,8 @@ namespace BRIRITOR.UStyle
                 case BindDataTypes.DataTable:
                     myNode = FindNodeByDataTable(value);
                     break;
-                case BindDataTypes.ListForType:
-                case BindDataTypes.ListForInherit:
+                case BindDataTypes.ListT:
+                case BindDataTypes.BindingListT:
                     myNode = FindNodeByListT(value);
                     break;
             }
@@ -1328,7 +1328,7 @@ namespace BRIRITOR.UStyle
         {
             // Multi-select unchecks every node; single mode drops the highlight only.
             if (MultiSelect)
-                BindTreeView.SetCheckStatus(NodeCheckTypes.UnChecked);
+                BindTreeView.SetCheckStatus(NodeCheckTypes.SelectNone);
             else
             {
                 //D: 如果树形列表中有选中项取消选择

@@ -138,7 +138,7 @@ namespace BRIRITOR.UStyle
             set 
             {
                 // Silently ignored once bound to anything other than a DataView.
-                if (DataType != BindDataTypes.TypeNone && DataType != BindDataTypes.TypeDataView) return;
+                if (DataType != BindDataTypes.None && DataType != BindDataTypes.DataTable) return;
 
                 m_AllowFilter = value;
 
@@ -164,7 +164,7 @@ namespace BRIRITOR.UStyle
             set 
             {
                 // Same rule as AllowFilter: only for no data source or a DataView.
-                if (DataType != BindDataTypes.TypeNone && DataType != BindDataTypes.TypeDataView) return;
+                if (DataType != BindDataTypes.None && DataType != BindDataTypes.DataTable) return;
 
                 if (m_FilterType == value) return;
 
@@ -292,7 +292,7 @@ namespace BRIRITOR.UStyle
         {
             m_ReadOnly = false;
             m_AllowFilter = false;
-            m_DataType = BindDataTypes.TypeNone;
+            m_DataType = BindDataTypes.None;
 
             m_FilterType = FilterTypes.Filter;
             m_PreFilterValue = string.Empty;
@@ -308,7 +308,7 @@ namespace BRIRITOR.UStyle
         {
             m_ReadOnly = false;
             m_AllowFilter = false;
-            m_DataType = BindDataTypes.TypeNone;
+            m_DataType = BindDataTypes.None;
 
             m_FilterType = FilterTypes.Filter;
             m_PreFilterValue = string.Empty;
@@ -414,7 +414,7 @@ namespace BRIRITOR.UStyle
                         {
                             //如果选中项相反，则只选择当前项，清除其它节点的选中状态
                             //如果选中项一致，则取消当前节点的状态
-                            if (!selectStatus) SetCheckStatus(NodeCheckTypes.CheckNone);
+                            if (!selectStatus) SetCheckStatus(NodeCheckTypes.SelectNone);
                         }
 
                         Rows[e.RowIndex].Cells[ControlConst.SELECT_COLUMN_NAME].Value = !selectStatus;
@@ -598,13 +598,13 @@ namespace BRIRITOR.UStyle
             {
                 switch (myType)
                 {
-                    case  NodeCheckTypes.CheckAll:
+                    case  NodeCheckTypes.SelectAll:
                         Rows[i].Cells[ControlConst.SELECT_COLUMN_NAME].Value = true;
                         break;
-                    case NodeCheckTypes.CheckNone:
+                    case NodeCheckTypes.SelectNone:
                         Rows[i].Cells[ControlConst.SELECT_COLUMN_NAME].Value = false;
                         break;
-                    case NodeCheckTypes.CheckInvert:
+                    case NodeCheckTypes.SelectReverse:
                           bool cellValue= Convert.ToBoolean(Rows[i].Cells[ControlConst.SELECT_COLUMN_NAME].Value);
                         Rows[i].Cells[ControlConst.SELECT_COLUMN_NAME].Value = !cellValue;
                         break;
@@ -648,7 +648,7 @@ namespace BRIRITOR.UStyle
         {
             // Throws unless bound as a DataView. The string-column list is refreshed first so
             // columns added since binding are searched.
-            if (DataType != BindDataTypes.TypeDataView) 
+            if (DataType != BindDataTypes.DataTable) 
                 throw new UStyleException(ExceptionType.UnknowDataType,ResourcesEx.H_059);
 
             ReSetFilterCollection();
@@ -661,7 +661,7 @@ namespace BRIRITOR.UStyle
         /// <param name="fixedExpression">不变的表达式</param>
         public void DataFilterByExpression(string fixedExpression)
         {
-            if (DataType != BindDataTypes.TypeDataView) 
+            if (DataType != BindDataTypes.DataTable) 
                 throw new UStyleException(ExceptionType.UnknowDataType,ResourcesEx.H_059);
 
             DataTable dataSource = DataSource as DataTable;
@@ -724,7 +724,7 @@ namespace BRIRITOR.UStyle
             m_DataType = myCollect.DataType;
             DataSource = myCollect.BindSource;
             //当前控件为数据集类型，则保存数据源默认筛选条件
-            if (m_DataType == BindDataTypes.TypeDataView) m_DefaultExpression = (DataSource as DataTable).DefaultView.RowFilter;
+            if (m_DataType == BindDataTypes.DataTable) m_DefaultExpression = (DataSource as DataTable).DefaultView.RowFilter;
 
             //获取需要显示的列样式
             List<DataGridViewColumn> dataSources = myCollect.GetLocalColumnStyles(this, myCollect.ShowColumnMenu);
@@ -857,7 +857,7 @@ namespace BRIRITOR.UStyle
 
         private void OnDataFilterEventHandle(FilterOperateTypes operateType, string filterValue)
         {
-            if (DataType != BindDataTypes.TypeDataView)
+            if (DataType != BindDataTypes.DataTable)
                 throw new UStyleException(ExceptionType.UnknowDataType,ResourcesEx.H_059);
 
             // Every dialog action is routed here. Any binding other than a DataView throws before
@@ -1047,7 +1047,7 @@ namespace BRIRITOR.UStyle
             if (DataSource == null) CustomFilterButton.Visible = false;
             else
             {
-                if (DataType == BindDataTypes.TypeDataView) CustomFilterButton.Visible = true;
+                if (DataType == BindDataTypes.DataTable) CustomFilterButton.Visible = true;
                 else CustomFilterButton.Visible = false;
             }
         }

@@ -68,7 +68,7 @@ namespace BRIRITOR.UStyle
         [Browsable(false), Category("UStyle控件集"), Description("定义当前组件的类型")]
         public override ControlTypes ControlType
         {
-            get { return ControlTypes.DateCtrl; }
+            get { return ControlTypes.UDateTimePicker; }
         }
         /// <summary>
         /// 定义当前组合框选定记录对应的集合
@@ -98,7 +98,7 @@ namespace BRIRITOR.UStyle
                 {
                     if (value > DateTime.MaxValue) this.m_Value = DateTime.MaxValue;
                     else this.m_Value = value;
-                    if (DateFormat == DateFormats.Day) this.Text = this.m_Value.ToString(ControlConst.DATE_FORMAT);
+                    if (DateFormat == DateFormats.Date) this.Text = this.m_Value.ToString(ControlConst.DATE_FORMAT);
                     else this.Text = this.m_Value.ToString(ControlConst.TAKE_MINUTE_FORMAT);
                     // The text snapshot is kept equal to the formatted value, so validation
                     // re-parses the same text.
@@ -113,7 +113,7 @@ namespace BRIRITOR.UStyle
         /// <summary>
         /// 定义当前时间控件的类型，以何种方式呈现
         /// </summary>
-        [DefaultValue(DateFormats.Day), Category("UStyle控件集"), Localizable(true), Description("定义当前控件的时间操作格式")]
+        [DefaultValue(DateFormats.Date), Category("UStyle控件集"), Localizable(true), Description("定义当前控件的时间操作格式")]
         public DateFormats DateFormat { get; set; }
         /// <summary>
         /// 判断控件是否输入为空
@@ -311,7 +311,7 @@ namespace BRIRITOR.UStyle
             // Returns when the control already shows the day-format empty text and holds the 1900
             // value, so ValueChanged is not raised again.
             if (this.Text == ControlConst.DATE_EMPTY && m_Value.Year == 1900) return;
-            if (DateFormat == DateFormats.Day) this.Text = ControlConst.DATE_EMPTY;
+            if (DateFormat == DateFormats.Date) this.Text = ControlConst.DATE_EMPTY;
             else this.Text = ControlConst.TAKE_MINUTE_EMPTY;
             this.SubmitEmptyValue(this.Text);
         }

@@ -6,7 +6,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Linq;
 using BRIRITOR.Common;
-using BRIRITOR.UStyle.CustomException;
 using BRIRITOR.UStyle.Model;
 using BRIRITOR.UStyle.GridEx;
 using BRIRITOR.UStyle.FoldingGridEx;
@@ -285,7 +284,7 @@ namespace BRIRITOR.UStyle
             InitGridSource();
             // 绑定数据
             this.BindGridStyle = m_FoldingBindGridStyle.MasterBindGridStyle;
-            m_DataType = BindDataTypes.Basic;
+            m_DataType = BindDataTypes.DataTable;
             base.DataSource = m_FoldingBindGridStyle.MasterBindGridStyle.BindSource;
 
             // 父表格绑定列菜单权限管理类

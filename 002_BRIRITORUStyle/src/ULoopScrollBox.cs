@@ -5,7 +5,6 @@ using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using System.Collections.Generic;
 using BRIRITOR.Common;
-using BRIRITOR.UStyle.Ude;
 using BRIRITOR.UStyle.StyleManage;
 using BRIRITOR.UStyle.Properties;
 
@@ -213,7 +212,7 @@ namespace BRIRITOR.UStyle
         public void Init(List<string> myCollect, int maxPage, int startIndex = -1)
         {
             if (myCollect == null || myCollect.Count == 0)
-                throw new UStyleException(ExceptionType.FailOperation, Resources.H_081);
+                throw new UStyleException(ExceptionType.FailOperation, ResourcesEx.H_081);
             // An odd row count gives the same number of rows above and below the middle bar,
             // maxPage / 2 on each side.
             if (maxPage % 2 != 1)

@@ -57,7 +57,7 @@ namespace BRIRITOR.UStyle
             this.t_dsb_DateSelector.Location = new System.Drawing.Point(0, 0);
             this.t_dsb_DateSelector.MaxLength = 32767;
             this.t_dsb_DateSelector.Name = "t_dsb_DateSelector";
-            this.t_dsb_DateSelector.ReadOnlyColor = BRIRITOR.UStyle.Model.ReadOnlyColors.White;
+            this.t_dsb_DateSelector.ReadOnlyColor = BRIRITOR.UStyle.Model.ReadOnlyColors.Unchanged;
             this.t_dsb_DateSelector.Size = new System.Drawing.Size(154, 20);
             this.t_dsb_DateSelector.TabIndex = 3;
             this.t_dsb_DateSelector.TextDisplayFormat = null;
@@ -79,6 +79,6 @@ namespace BRIRITOR.UStyle
         #endregion
 
         private ULabel t_lbl_Add;
-        private UDateSelectorBox t_dsb_DateSelector;
+        private BRIRITOR.UStyle.DateSelectorEx.UDateSelectorBox t_dsb_DateSelector;
     }
 }

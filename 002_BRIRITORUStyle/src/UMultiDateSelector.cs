@@ -162,7 +162,7 @@ namespace BRIRITOR.UStyle
 
         [Category("UStyle控件集")]
         [Description("定义当前控件只读状态下的颜色")]
-        [DefaultValue(ReadOnlyColors.Default)]
+        [DefaultValue(ReadOnlyColors.Standard)]
         [Localizable(true)]
         public ReadOnlyColors ReadOnlyColor { get; set; }
 

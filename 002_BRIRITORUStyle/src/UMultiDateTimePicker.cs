@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using System.Drawing.Design;
 using BRIRITOR.UStyle.BaseControl;
 using BRIRITOR.UStyle.Common;
-using BRIRITOR.UStyle.DropMenu;
 using BRIRITOR.UStyle.DateSelectorEx;
 using BRIRITOR.UStyle.Properties;
 using BRIRITOR.UStyle.StyleManage;
@@ -144,7 +143,7 @@ namespace BRIRITOR.UStyle
         [Category("UStyle控件集"), Description("定义当前组件的类型")]
         public override ControlTypes ControlType
         {
-            get { return ControlTypes.UMultiDateTimePickerControl; }
+            get { return ControlTypes.UMultiDateTimePicker; }
         }
         /// <summary>
         /// 获取或设置是否为只读
@@ -264,7 +263,7 @@ namespace BRIRITOR.UStyle
 
             if (ReadOnlyType == Model.ReadOnlyTypes.ButtonExc)
             {
-                m_DropButtonStatus = ButtonAtomStatus.MSF_ALREADYPRESSING;
+                m_DropButtonStatus = DropButtonStatuses.Down;
             }
             Invalidate(ButtonRect);
         }
@@ -334,7 +333,7 @@ namespace BRIRITOR.UStyle
                 DateFormat = "yyyy-MM-dd";
                 AutoHideButton = false;
                 ReadOnlyType = Model.ReadOnlyTypes.ButtonExc;
-                ReadOnlyColor = Model.ReadOnlyColors.BackColor;
+                ReadOnlyColor = Model.ReadOnlyColors.Unchanged;
                 // The text box never takes typed input, because the text is always derived from
                 // Items. This control's own ReadOnly is kept apart in m_ReadOnly.
                 base.ReadOnly = true;
@@ -448,7 +447,7 @@ namespace BRIRITOR.UStyle
             // throwing.
             if (MaxDateNum != 0 && Items != null && Items.Count >= MaxDateNum)
             {
-                UMessageBox.Enter(ResourcesEx.H_062, Model.DialogSizes.Small);
+                UMessageBox.Enter(ResourcesEx.H_062, Model.DialogSizes.Standard);
                 return;
             }
             // MaxSelectionCount is 1, so End is the single picked date.
@@ -462,7 +461,7 @@ namespace BRIRITOR.UStyle
             // Same limit check as the main calendar, for dates added from the list.
             if (MaxDateNum != 0 && Items != null && Items.Count >= MaxDateNum)
             {
-                UMessageBox.Enter(ResourcesEx.H_062, Model.DialogSizes.Small);
+                UMessageBox.Enter(ResourcesEx.H_062, Model.DialogSizes.Standard);
                 return;
             }
             AddDateTime(e.End);

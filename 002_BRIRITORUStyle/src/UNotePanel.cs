@@ -20,7 +20,7 @@ namespace BRIRITOR.UStyle
         [Category("UStyle控件集")]
         public ControlTypes ControlType
         {
-            get { return ControlTypes.NotePanel; }
+            get { return ControlTypes.UNotePanel; }
         } 
         #endregion
 
@@ -29,7 +29,7 @@ namespace BRIRITOR.UStyle
         {
             InitializeComponent();
             m_Image = SkinStyleManage.CurrentSkin.ReadImage("Default_PrompInfoIcon.png");//默认的图象
-            RJSupporting.BControlSecurity.ValidateLicense();
+            BControlSecurity.ValidateLicense();
         }
         #region 属性设置
         [Category("UStyle控件集"), Localizable(true), Description("定义提示控件的提示信息"), DefaultValue("提示信息")]

@@ -6,7 +6,6 @@ namespace BRIRITOR.UStyle
     using BRIRITOR.UStyle.PageContainerEx;
     using BRIRITOR.UStyle.Properties;
     using BRIRITOR.UStyle.StyleManage;
-    using BRIRITOR.UStyle.SystemDialog;
     using System;
     using System.ComponentModel;
     using System.Drawing;
@@ -79,7 +78,7 @@ namespace BRIRITOR.UStyle
             [System.Diagnostics.DebuggerStepThrough]
             get
             {
-                return ControlTypes.PageContainer;
+                return ControlTypes.UPageContainer;
             }
         }
 
@@ -321,7 +320,7 @@ namespace BRIRITOR.UStyle
         /// 定义当前控件的绘制类型
         /// </summary>
         [Description("定义当前控件的绘制类型")]
-        [DefaultValue(UGroupBoxDrawTypes.Simple)]
+        [DefaultValue(UGroupBoxDrawTypes.LineBorder)]
         [Localizable(true)]
         [Category("UStyle控件集")]
         public UGroupBoxDrawTypes DrawType
@@ -360,10 +359,10 @@ namespace BRIRITOR.UStyle
         /// 定义当前控件标题文本的对齐方式
         /// </summary>
         [Description("定义当前控件标题文本的对齐方式")]
-        [DefaultValue(TextAligns.MiddleCenter)]
+        [DefaultValue(TextAligns.Middle)]
         [Localizable(true)]
         [Category("UStyle控件集")]
-        public TextAligns TitleTextAlign { get; set; } = TextAligns.MiddleCenter;
+        public TextAligns TitleTextAlign { get; set; } = TextAligns.Middle;
 
         /// <summary>
         /// 定义当前控件容器项是否允许拖放操作
@@ -556,7 +555,7 @@ namespace BRIRITOR.UStyle
             // ShowAddButton, AllowGroup and IsSimpleSetting become true.
             this.SizeMode = PictureBoxSizeMode.Zoom;
             this.PageItemType = PageItemTypes.Button;
-            this.TitleTextAlign = TextAligns.MiddleCenter;
+            this.TitleTextAlign = TextAligns.Middle;
             this.ItemTextFont = new Font("宋体", 9);
             this.AllowGroup = true;
             this.AllowDrop = true;
@@ -918,7 +917,7 @@ namespace BRIRITOR.UStyle
             this.t_gbList.Controls.Add(this.t_plPages);
             this.t_gbList.Controls.Add(this.t_plButton);
             this.t_gbList.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.t_gbList.DrawType = BRIRITOR.UStyle.Model.UGroupBoxDrawTypes.Simple;
+            this.t_gbList.DrawType = BRIRITOR.UStyle.Model.UGroupBoxDrawTypes.LineBorder;
             this.t_gbList.Location = new System.Drawing.Point(0, 0);
             this.t_gbList.Name = "t_gbList";
             this.t_gbList.Padding = new System.Windows.Forms.Padding(3, 10, 3, 3);

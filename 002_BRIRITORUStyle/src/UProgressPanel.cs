@@ -78,7 +78,7 @@ namespace BRIRITOR.UStyle
         [Category("UStyle控件集")]
         public ControlTypes ControlType
         {
-            get { return ControlTypes.NotifyPanel; }
+            get { return ControlTypes.UProgressPanel; }
         }
 
         /// <summary>

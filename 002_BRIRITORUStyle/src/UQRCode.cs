@@ -61,7 +61,7 @@ namespace BRIRITOR.UStyle
             // These defaults must match the DefaultValue attributes so the designer does not
             // serialise them. They must also be set before InitControlStyle copies them into the
             // printer.
-            m_ErrorCorrectLevel = ErrorCorrectLevels.Low;
+            m_ErrorCorrectLevel = ErrorCorrectLevels.L;
             m_SymbolVersion = 7;
             m_ScaleSize = 4;
             m_CodeValue = "1234567890";
@@ -75,7 +75,7 @@ namespace BRIRITOR.UStyle
         /// <param name="container"></param>
         public UQRCode(IContainer container)
         {
-            m_ErrorCorrectLevel = ErrorCorrectLevels.Low;
+            m_ErrorCorrectLevel = ErrorCorrectLevels.L;
             m_SymbolVersion = 7;
             m_ScaleSize = 4;
             m_CodeValue = "1234567890";
@@ -106,7 +106,7 @@ namespace BRIRITOR.UStyle
         /// </summary>
         [Description("定义当前二维码的纠错等级")]
         [Category("UStyle控件集")]
-        [DefaultValue(ErrorCorrectLevels.Low)]
+        [DefaultValue(ErrorCorrectLevels.L)]
         [Localizable(true)]
         public ErrorCorrectLevels ErrorCorrectLevel
         {
@@ -250,7 +250,7 @@ namespace BRIRITOR.UStyle
         [Browsable(false)]
         public ReadOnlyColors ReadOnlyColor
         {
-            get { return ReadOnlyColors.Original; }
+            get { return ReadOnlyColors.Unchanged; }
             set { }
         }
 

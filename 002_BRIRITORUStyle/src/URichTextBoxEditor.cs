@@ -141,7 +141,7 @@ namespace BRIRITOR.UStyle
         /// <summary>
         /// 获取或设置控件只读状态下显示的颜色类型
         /// </summary>
-        [DefaultValue(ReadOnlyColors.None)]
+        [DefaultValue(ReadOnlyColors.Unchanged)]
         [Localizable(true)]
         [Category("UStyle控件集")]
         [Description("定义当前控件只读状态下的颜色")]
@@ -235,7 +235,7 @@ namespace BRIRITOR.UStyle
         [Description("定义当前组件的类型")]
         public ControlTypes ControlType
         {
-            get { return ControlTypes.RichTextBoxEditor; }
+            get { return ControlTypes.URichTextBoxEditor; }
         }
 
         #region 控件加载

@@ -5,6 +5,7 @@ using System.ComponentModel.Design;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
+using BRIRITOR.Common;
 using BRIRITOR.Common.DBUtility;
 using BRIRITOR.UStyle.ControlEx;
 using BRIRITOR.UStyle.Model;
@@ -108,7 +109,7 @@ namespace BRIRITOR.UStyle
                     m_AddQueryButton.AutoSize = false;
 
                     //读取图标资源
-                    m_AddQueryButton.Image = StyleManage.SkinStyleManage.CurrentSkin.ReadImage(Res.H_065);
+                    m_AddQueryButton.Image = StyleManage.SkinStyleManage.CurrentSkin.ReadImage(ResourcesEx.H_065);
                     m_AddQueryButton.ImageAlign = ContentAlignment.TopLeft;
 
                     m_AddQueryButton.MouseEnter += this.AddButton_MouseEnter;
@@ -254,7 +255,7 @@ namespace BRIRITOR.UStyle
         /// </summary>
         /// <param name="myType">配置备注数据的数据库类型，用于指定数据库对应的字符格式</param>
         /// <returns>解析后的查询语句</returns>
-        public string GetSimpleQuerySql(DatabaseTypes myType = DatabaseTypes.Sqlserver)
+        public string GetSimpleQuerySql(DatabaseTypes myType = DatabaseTypes.SqlServer)
         {
             // QueryCollection must be filled through AddQueryCondition or the QueryCollection
             // property before building SQL.
@@ -549,7 +550,7 @@ namespace BRIRITOR.UStyle
             myLable.AutoSize = false;
 
             //读取图标资源
-            myLable.Image = StyleManage.SkinStyleManage.CurrentSkin.ReadImage(Res.H_066);
+            myLable.Image = StyleManage.SkinStyleManage.CurrentSkin.ReadImage(ResourcesEx.H_066);
             myLable.ImageAlign = ContentAlignment.MiddleLeft;
 
             myLable.MouseEnter += this.DeleteButton_MouseEnter;
@@ -705,7 +706,7 @@ namespace BRIRITOR.UStyle
         /// </summary>
         void DeleteButton_MouseEnter(object sender, EventArgs e)
         {
-            (sender as ULabel).Image = StyleManage.SkinStyleManage.CurrentSkin.ReadImage(Res.H_067);
+            (sender as ULabel).Image = StyleManage.SkinStyleManage.CurrentSkin.ReadImage(ResourcesEx.H_067);
         }
 
         /// <summary>
@@ -713,7 +714,7 @@ namespace BRIRITOR.UStyle
         /// </summary>
         void DeleteButton_MouseLeave(object sender, EventArgs e)
         {
-            (sender as ULabel).Image = StyleManage.SkinStyleManage.CurrentSkin.ReadImage(Res.H_066);
+            (sender as ULabel).Image = StyleManage.SkinStyleManage.CurrentSkin.ReadImage(ResourcesEx.H_066);
         }
 
         /// <summary>
@@ -721,7 +722,7 @@ namespace BRIRITOR.UStyle
         /// </summary>
         void DeleteButton_MouseDown(object sender, MouseEventArgs e)
         {
-            (sender as ULabel).Image = StyleManage.SkinStyleManage.CurrentSkin.ReadImage(Res.H_068);
+            (sender as ULabel).Image = StyleManage.SkinStyleManage.CurrentSkin.ReadImage(ResourcesEx.H_068);
         }
 
         /// <summary>
@@ -729,7 +730,7 @@ namespace BRIRITOR.UStyle
         /// </summary>
         void DeleteButton_MouseUp(object sender, MouseEventArgs e)
         {
-            (sender as ULabel).Image = StyleManage.SkinStyleManage.CurrentSkin.ReadImage(Res.H_067);
+            (sender as ULabel).Image = StyleManage.SkinStyleManage.CurrentSkin.ReadImage(ResourcesEx.H_067);
         }
 
         /// <summary>
@@ -755,7 +756,7 @@ namespace BRIRITOR.UStyle
         /// </summary>
         void AddButton_MouseEnter(object sender, EventArgs e)
         {
-            m_AddQueryButton.Image = StyleManage.SkinStyleManage.CurrentSkin.ReadImage(Res.H_069);
+            m_AddQueryButton.Image = StyleManage.SkinStyleManage.CurrentSkin.ReadImage(ResourcesEx.H_069);
         }
 
         /// <summary>
@@ -763,7 +764,7 @@ namespace BRIRITOR.UStyle
         /// </summary>
         void AddButton_MouseLeave(object sender, EventArgs e)
         {
-            m_AddQueryButton.Image = StyleManage.SkinStyleManage.CurrentSkin.ReadImage(Res.H_065);
+            m_AddQueryButton.Image = StyleManage.SkinStyleManage.CurrentSkin.ReadImage(ResourcesEx.H_065);
         }
 
         /// <summary>
@@ -771,7 +772,7 @@ namespace BRIRITOR.UStyle
         /// </summary>
         void AddButton_MouseDown(object sender, MouseEventArgs e)
         {
-            m_AddQueryButton.Image = StyleManage.SkinStyleManage.CurrentSkin.ReadImage(Res.H_070);
+            m_AddQueryButton.Image = StyleManage.SkinStyleManage.CurrentSkin.ReadImage(ResourcesEx.H_070);
         }
 
         /// <summary>
@@ -781,7 +782,7 @@ namespace BRIRITOR.UStyle
         {
             // On release, the image returns to the hover state, because the pointer is still over
             // the button.
-            m_AddQueryButton.Image = StyleManage.SkinStyleManage.CurrentSkin.ReadImage(Res.H_069);
+            m_AddQueryButton.Image = StyleManage.SkinStyleManage.CurrentSkin.ReadImage(ResourcesEx.H_069);
         }
 
         /// <summary>

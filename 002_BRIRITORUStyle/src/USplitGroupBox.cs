@@ -151,7 +151,7 @@ namespace BRIRITOR.UStyle
             get
             {
                 //返回当前组件的类型
-                return ControlTypes.USplitGroup;
+                return ControlTypes.USplitGroupBox;
             }
         }
 
@@ -270,7 +270,7 @@ namespace BRIRITOR.UStyle
             {
                 // Any exception from these base property setters is swallowed, so construction
                 // always finishes.
-                DrawType = UGroupBoxDrawTypes.TitleOutside;
+                DrawType = UGroupBoxDrawTypes.OnlyTitle;
                 CaptionRightSpace = 17;
             }
             catch 

@@ -221,7 +221,7 @@ namespace BRIRITOR.UStyle
             get
             {
                 //返回当前组件的类型
-                return ControlTypes.USwitchGroup;
+                return ControlTypes.USwitchGroupBox;
             }
         }
 

@@ -118,7 +118,7 @@ namespace BRIRITOR.UStyle
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				return ControlTypes.Navigator;
+				return ControlTypes.UNavigator;
 			}
 		}
 
@@ -924,7 +924,7 @@ namespace BRIRITOR.UStyle
 					// is reset. Display and bound controls are refreshed once, by the direct call
 					// after AfterInsertRecord, so handlers can fill the new row first.
 					m_IsNoScroll = true;
-					if (m_DataType == BindDataTypes.TABLE)
+					if (m_DataType == BindDataTypes.DataTable)
 					{
 						DataTable dataTable = m_NavigatorSource.BindSource as DataTable;
 						DataRow dataRow = dataTable.NewRow();
@@ -980,7 +980,7 @@ namespace BRIRITOR.UStyle
 				base.Focus();
 				TotalRecord++;
 				m_IsNoScroll = true;
-				if (m_DataType == BindDataTypes.TABLE)
+				if (m_DataType == BindDataTypes.DataTable)
 				{
 					DataTable dataTable = m_NavigatorSource.BindSource as DataTable;
 					DataRow dataRow = dataTable.DefaultView[m_BindManager.Position].Row;
@@ -1043,7 +1043,7 @@ namespace BRIRITOR.UStyle
 				}
 				// Nothing is removed unless the user confirms and every BeforeDeleteRecord handler
 				// returns true.
-				if (UMessageBox.Ask(ResourcesEx.H_021, DialogSizes.SuperSmall) == DialogResult.No)
+				if (UMessageBox.Ask(ResourcesEx.H_021, DialogSizes.Standard) == DialogResult.No)
 				{
 					return;
 				}
@@ -1056,7 +1056,7 @@ namespace BRIRITOR.UStyle
 					}
 				}
 				object obj;
-				if (m_DataType == BindDataTypes.TABLE)
+				if (m_DataType == BindDataTypes.DataTable)
 				{
 					DataTable dataTable = m_NavigatorSource.BindSource as DataTable;
 					// A detached copy of the row's values is built before removal, so
@@ -1136,7 +1136,7 @@ namespace BRIRITOR.UStyle
 					Control control = sender as Control;
 					string fieldName = m_MappingCollection[control.Name].FieldName;
 					string value = control.Text.Trim();
-					if (m_DataType == BindDataTypes.TABLE)
+					if (m_DataType == BindDataTypes.DataTable)
 					{
 						DataTable dataTable = m_NavigatorSource.BindSource as DataTable;
 						if (dataTable.Columns[fieldName].DataType == typeof(string))
@@ -1332,7 +1332,7 @@ namespace BRIRITOR.UStyle
 			{
 				return false;
 			}
-			if (DataType == BindDataTypes.TABLE)
+			if (DataType == BindDataTypes.DataTable)
 			{
 				result = IsEmptyOfDataTable(mustInputItem, includeHide);
 			}
@@ -1432,7 +1432,7 @@ namespace BRIRITOR.UStyle
 			}
 			bool result = false;
 			ControlTypes bindControlType = myItem.BindControlType;
-			if (bindControlType == ControlTypes.DateTimePicker || bindControlType == ControlTypes.DateTimePickerEx)
+			if (bindControlType == ControlTypes.UDateTimePicker || bindControlType == ControlTypes.UDateTimeText)
 			{
 				bool flag = DateTime.TryParse(attributeValue.ToString(), out DateTime result2);
 				// A date counts as empty when it does not parse, equals DateTime.MinValue, or is
@@ -1487,7 +1487,7 @@ namespace BRIRITOR.UStyle
 			if (mySource.BindSource is DataTable)
 			{
 				m_NavigatorSource = mySource;
-				m_DataType = BindDataTypes.TABLE;
+				m_DataType = BindDataTypes.DataTable;
 				InitShortcutKeyMapped();
 				InitNavigatorByDataTable(mySource);
 				return;
@@ -1503,7 +1503,7 @@ namespace BRIRITOR.UStyle
 			if (mySource.BindSource is BindingList<T>)
 			{
 				m_NavigatorSource = mySource;
-				m_DataType = BindDataTypes.BINDING_LIST_T;
+				m_DataType = BindDataTypes.BindingListT;
 				InitShortcutKeyMapped();
 				InitNavigatorByList<T>(mySource);
 				return;
@@ -1562,7 +1562,7 @@ namespace BRIRITOR.UStyle
 		{
 			if (m_BindManager != null && m_BindManager.Position >= 0)
 			{
-				if (m_DataType == BindDataTypes.TABLE)
+				if (m_DataType == BindDataTypes.DataTable)
 				{
 					DataTable dataTable = m_NavigatorSource.BindSource as DataTable;
 					dataTable.DefaultView[m_BindManager.Position][fieldName] = myValue;
@@ -1657,26 +1657,26 @@ namespace BRIRITOR.UStyle
 				item.BindControl.DataBindings.Clear();
 				switch (item.BindControlType)
 				{
-				case ControlTypes.TextBox:
-				case ControlTypes.TextBoxExtend:
-				case ControlTypes.TextBoxPopup:
+				case ControlTypes.UTextBox:
+				case ControlTypes.UMultiEditorBox:
+				case ControlTypes.UTextBoxPopup:
 					// Unsubscribing before subscribing keeps a handler from being attached twice
 					// when BindNavigator is called again.
 					item.BindControl.Validated -= BindTextBox_Validated;
 					item.BindControl.Validated += BindTextBox_Validated;
 					break;
-				case ControlTypes.CheckBox:
+				case ControlTypes.UCheckBox:
 				{
 					CheckBox checkBox = item.BindControl as CheckBox;
 					checkBox.CheckedChanged -= BindCheckBox_CheckedChanged;
 					checkBox.CheckedChanged += BindCheckBox_CheckedChanged;
 					break;
 				}
-				case ControlTypes.NumericUpDown:
+				case ControlTypes.UNumericUpDown:
 					item.BindControl.Leave -= BindNumeric_Leave;
 					item.BindControl.Leave += BindNumeric_Leave;
 					break;
-				case ControlTypes.DateTimePicker:
+				case ControlTypes.UDateTimePicker:
 				{
 					UDateTimePicker uDateTimePicker = item.BindControl as UDateTimePicker;
 					uDateTimePicker.AfterDateTimeSelect -= BindDateTime_AfterDateTimeSelect;
@@ -1685,7 +1685,7 @@ namespace BRIRITOR.UStyle
 					uDateTimePicker.Validated += BindDateTime_Validated;
 					break;
 				}
-				case ControlTypes.ComboBoxGrid:
+				case ControlTypes.UComboBoxGrid:
 				{
 					UComboBoxGrid uComboBoxGrid = item.BindControl as UComboBoxGrid;
 					uComboBoxGrid.Validated -= BindGrid_Validated;
@@ -1696,7 +1696,7 @@ namespace BRIRITOR.UStyle
 					uComboBoxGrid.AfterSelectedRecord += BindGrid_Validated;
 					break;
 				}
-				case ControlTypes.Label:
+				case ControlTypes.ULabel:
 					item.BindControl.DataBindings.Add("Text", mySource.BindSource, item.FieldName, true);
 					break;
 				}
@@ -1759,7 +1759,7 @@ namespace BRIRITOR.UStyle
 				return;
 			}
 			DataTable dataTable = null;
-			if (DataType == BindDataTypes.TABLE)
+			if (DataType == BindDataTypes.DataTable)
 			{
 				dataTable = (m_NavigatorSource.BindSource as DataTable);
 			}
@@ -1767,7 +1767,7 @@ namespace BRIRITOR.UStyle
 			{
 				// Null or DBNull is shown as the item's DefaultValue when one is set. The stored
 				// value is not changed.
-				object obj = (DataType != BindDataTypes.TABLE) ? FormatText.Instance.GetAttributeValue<object>(m_BindManager.Current, item.FieldName) : dataTable.DefaultView[m_BindManager.Position][item.FieldName];
+				object obj = (DataType != BindDataTypes.DataTable) ? FormatText.Instance.GetAttributeValue<object>(m_BindManager.Current, item.FieldName) : dataTable.DefaultView[m_BindManager.Position][item.FieldName];
 				if (obj == null || obj == DBNull.Value)
 				{
 					if (item.DefaultValue != null)
@@ -1783,11 +1783,11 @@ namespace BRIRITOR.UStyle
 		private void BindControlValue(UNavigatorItem myModel, object myValue)
 		{
 			ControlTypes bindControlType = myModel.BindControlType;
-			if (bindControlType != ControlTypes.TextBox && bindControlType != ControlTypes.TextBoxExtend && bindControlType != ControlTypes.TextBoxPopup)
+			if (bindControlType != ControlTypes.UTextBox && bindControlType != ControlTypes.UMultiEditorBox && bindControlType != ControlTypes.UTextBoxPopup)
 			{
 				switch (bindControlType)
 				{
-				case ControlTypes.CheckBox:
+				case ControlTypes.UCheckBox:
 				{
 					CheckBox checkBox = myModel.BindControl as CheckBox;
 					// Any value not equal to TrueValue, including DBNull, leaves the box
@@ -1795,7 +1795,7 @@ namespace BRIRITOR.UStyle
 					checkBox.Checked = ((myModel.TrueValue.Equals(myValue)) ? true : false);
 					break;
 				}
-				case ControlTypes.NumericUpDown:
+				case ControlTypes.UNumericUpDown:
 				{
 					NumericUpDown numericUpDown = myModel.BindControl as NumericUpDown;
 					// DBNull shows as zero. A null value on the list path also yields zero, since
@@ -1810,7 +1810,7 @@ namespace BRIRITOR.UStyle
 					}
 					break;
 				}
-				case ControlTypes.DateTimePicker:
+				case ControlTypes.UDateTimePicker:
 				{
 					UDateTimePicker uDateTimePicker = myModel.BindControl as UDateTimePicker;
 					if (myValue != null)
@@ -1827,7 +1827,7 @@ namespace BRIRITOR.UStyle
 					uDateTimePicker.SetEmptyValue();
 					break;
 				}
-				case ControlTypes.ComboBoxGrid:
+				case ControlTypes.UComboBoxGrid:
 				{
 					UComboBoxGrid uComboBoxGrid = myModel.BindControl as UComboBoxGrid;
 					// Selection changes made here only display the stored value. The flag keeps
@@ -1867,23 +1867,23 @@ namespace BRIRITOR.UStyle
 			{
 				switch (item.BindControlType)
 				{
-				case ControlTypes.TextBox:
-				case ControlTypes.TextBoxExtend:
+				case ControlTypes.UTextBox:
+				case ControlTypes.UMultiEditorBox:
 					item.BindControl.Text = string.Empty;
 					break;
-				case ControlTypes.CheckBox:
+				case ControlTypes.UCheckBox:
 					(item.BindControl as CheckBox).Checked = false;
 					break;
-				case ControlTypes.NumericUpDown:
+				case ControlTypes.UNumericUpDown:
 					(item.BindControl as NumericUpDown).Value = decimal.Zero;
 					break;
-				case ControlTypes.DateTimePicker:
+				case ControlTypes.UDateTimePicker:
 					(item.BindControl as UDateTimePicker).SetEmptyValue();
 					break;
-				case ControlTypes.ComboBoxGrid:
+				case ControlTypes.UComboBoxGrid:
 					(item.BindControl as UComboBoxGrid).SelectedIndex = -1;
 					break;
-				case ControlTypes.Label:
+				case ControlTypes.ULabel:
 					item.BindControl.Text = string.Empty;
 					break;
 				}
@@ -2091,8 +2091,8 @@ namespace BRIRITOR.UStyle
 			t_lb_RecordText.Text = "记录数：";
 			t_txt_CurRecord.BackColor = Color.White;
 			t_txt_CurRecord.BorderStyle = BorderStyle.FixedSingle;
-			t_txt_CurRecord.DoubleByteControlMode = DoubleByteControlModes.不控制;
-			t_txt_CurRecord.InputValueType = InputValueTypes.整数;
+			t_txt_CurRecord.DoubleByteControlMode = DoubleByteControlModes.None;
+			t_txt_CurRecord.InputValueType = InputValueTypes.Int;
 			t_txt_CurRecord.Location = new Point(53, 2);
 			t_txt_CurRecord.MaxLength = 5;
 			t_txt_CurRecord.Multiline = true;

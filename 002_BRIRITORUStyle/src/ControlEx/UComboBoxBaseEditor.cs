@@ -32,10 +32,10 @@ namespace BRIRITOR.UStyle.ControlEx
             {
                 // Paste goes through FormatRightMenuPaste, which decides whether base.WndProc runs
                 // at all.
-                case ControlConst.WM_PASTE:
+                case WindowsAPI.WM_PASTE:
                     FormatRightMenuPaste(ref m);
                     break;
-                case ControlConst.WM_PAINT:
+                case WindowsAPI.WM_PAINT:
                     PaintEmptyTextTip(ref m);
                     break;
                 default:
@@ -63,14 +63,14 @@ namespace BRIRITOR.UStyle.ControlEx
                 // adjusted text.
                 string oldValue = source;
 
-                if (m_Owner.DoubleByteControlMode != DoubleByteControlModes.NonControl)
+                if (m_Owner.DoubleByteControlMode != DoubleByteControlModes.None)
                 {
                     //如果包含全角字符
                     BRIRITOR.Common.Text.TextToCheck ttc = BRIRITOR.Common.Text.TextToCheck.Instance;
                     isIncludeQuanJiao = ttc.IsIncludeQuanJiao(source);
                     if (isIncludeQuanJiao)
                     {
-                        if (m_Owner.DoubleByteControlMode == DoubleByteControlModes.ConvertToHalfWidthChar)
+                        if (m_Owner.DoubleByteControlMode == DoubleByteControlModes.AutoTransform)
                             source = BRIRITOR.Common.Text.FormatText.Instance.ToDBC(source);
                         else source = string.Empty;
                         // The native edit box pastes from the clipboard, so converted text must be
@@ -81,20 +81,20 @@ namespace BRIRITOR.UStyle.ControlEx
 
                 //处理输入非常规字符导致系统崩溃
                 string value = string.Empty;
-                if (m_Owner.InputValueType != InputValueTypes.AnyChar)
+                if (m_Owner.InputValueType != InputValueTypes.All)
                 {
                     switch (m_Owner.InputValueType)
                     {
-                        case InputValueTypes.Digit:
+                        case InputValueTypes.Int:
                             // Each pattern deletes what it matches. Decimal runs a second pass
                             // over the result of the first.
                             value = Regex.Replace(source, UConstant.REGULAR_VALID_DIGIT, "");
                             break;
-                        case InputValueTypes.Decimal:
+                        case InputValueTypes.Numeric:
                             value = Regex.Replace(source, UConstant.REGULAR_VALID_NUMBER, "");
                             value = Regex.Replace(value, UConstant.REGULAR_VALID_MORE_DECIMAL_POINT, "");
                             break;
-                        case InputValueTypes.Letter:
+                        case InputValueTypes.English:
                             value = Regex.Replace(source, UConstant.REGULAR_VALID_LETTER, "");
                             break;
                     }

@@ -48,7 +48,7 @@ namespace BRIRITOR.UStyle.ControlEx
         {
             // Date-only format hides both lists and shrinks the panel to the calendar, e.g. 0xd9 x
             // 0xb1 = 217 x 177.
-            if (this.m_Owner.DateFormat == DateFormats.yyyyMMdd)
+            if (this.m_Owner.DateFormat == DateFormats.Date)
             {
                 this.t_lsb_Hour.Visible = false;
                 this.t_lsb_Minute.Visible = false;
@@ -103,7 +103,7 @@ namespace BRIRITOR.UStyle.ControlEx
         {
             // In the hour-and-minute format a calendar click only moves the selection. The value
             // is reported only when the confirm button builds it from the date plus both lists.
-            if (this.m_Owner.DateFormat != DateFormats.yyyyMMddHHmm)
+            if (this.m_Owner.DateFormat != DateFormats.TakeMinute)
             {
                 this.m_Value = this.t_mc_Main.SelectionEnd;
                 if (this.AfterValueChanged != null)
@@ -130,7 +130,7 @@ namespace BRIRITOR.UStyle.ControlEx
                     this.m_Value = value;
                     this.t_mc_Main.SelectionStart = value;
                     this.t_mc_Main.SelectionEnd = value;
-                    if (this.m_Owner.DateFormat == DateFormats.yyyyMMddHHmm)
+                    if (this.m_Owner.DateFormat == DateFormats.TakeMinute)
                     {
                         // Rows are matched by text, so this must use the same format string
                         // InitPanel used to fill the lists.

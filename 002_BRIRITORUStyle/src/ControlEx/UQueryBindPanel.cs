@@ -175,7 +175,7 @@ namespace BRIRITOR.UStyle.ControlEx {
             dataSource.Add(new DictionaryEntry("=", "="));
             dataSource.Add(new DictionaryEntry("not like", "not like"));
             Model.UQueryValueTypes queryValueType = myItem.QueryValueType;
-            if (queryValueType == Model.UQueryValueTypes.Number || queryValueType == Model.UQueryValueTypes.DateTime) {
+            if (queryValueType == Model.UQueryValueTypes.Int || queryValueType == Model.UQueryValueTypes.DateTime) {
                 dataSource.Add(new DictionaryEntry(">", ">"));
                 dataSource.Add(new DictionaryEntry("<", "<"));
                 dataSource.Add(new DictionaryEntry(">=", ">="));
@@ -248,7 +248,7 @@ namespace BRIRITOR.UStyle.ControlEx {
             UQueryScript result = new UQueryScript();
             result.ValueMember = this.BindItem.ValueMember;
             UDateTimePicker control = this.BindItem.BindControl as UDateTimePicker;
-            if (control == null || control.Text == UDateTimePicker.EMPTY_TEXT)
+            if (control == null || control.Text == BRIRITOR.UStyle.Common.ControlConst.DATE_EMPTY)
                 return result; 
             
             if (this.QueryMode == Model.UQueryModes.Simple)

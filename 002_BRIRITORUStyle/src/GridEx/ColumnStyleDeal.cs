@@ -87,7 +87,7 @@ namespace BRIRITOR.UStyle.GridEx
         private List<MColumnStyle> GetSortColumnStyles(List<MColumnStyle> sender)
         {
             ObjectComparer<MColumnStyle> comparer
-                    = new ObjectComparer<MColumnStyle>(typeof(MColumnStyle), "DisplayIndex", Direction.Ascending);
+                    = new ObjectComparer<MColumnStyle>(typeof(MColumnStyle), "DisplayIndex", Direction.ASC);
             // Sorts the given list in place, ascending by DisplayIndex, and returns the same
             // instance.
             sender.Sort(comparer);
@@ -184,7 +184,7 @@ namespace BRIRITOR.UStyle.GridEx
                 if (item.ColumnName == UStyle.Common.ControlConst.SELECT_COLUMN_NAME)
                     Owner.AddSelectedColumn(item.Caption, item.Width, true);
                 else
-                    Owner.Add(item.ColumnName, item.Caption, item.Width, item.Readonly, item.ColumnBindType);
+                    Owner.Add(item.ColumnName, item.Caption, item.Width, item.Readonly, item.ColumnBindType, null);
             }
             return styles;
         }

@@ -6,9 +6,6 @@ using System.Windows.Forms;
 using System.Drawing.Printing;
 using BRIRITOR.UStyle.StyleManage;
 using System.Data.SqlClient;
-using RJUFont = BRIRITOR.UStyle.Common.UFont;
-using RJUControlCollection = BRIRITOR.UStyle.Common.UControlCollection;
-using RJUControlCollectionSupportInherit = BRIRITOR.UStyle.Common.UControlCollectionSupportInherit;
 
 
 namespace BRIRITOR.UStyle.GridEx

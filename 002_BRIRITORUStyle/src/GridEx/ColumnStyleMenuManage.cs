@@ -5,9 +5,6 @@ using BRIRITOR.UStyle.Properties;
 using BRIRITOR.UStyle.StyleManage;
 using System.Drawing.Printing;
 using System.Data.SqlClient;
-using RJUFont = BRIRITOR.UStyle.Common.UFont;
-using RJUControlCollection = BRIRITOR.UStyle.Common.UControlCollection;
-using RJUControlCollectionSupportInherit = BRIRITOR.UStyle.Common.UControlCollectionSupportInherit;
 
 
 namespace BRIRITOR.UStyle.GridEx

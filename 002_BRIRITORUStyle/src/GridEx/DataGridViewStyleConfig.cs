@@ -8,7 +8,6 @@ using System.Data;
 using BRIRITOR.Common;
 using BRIRITOR.Common.Security;
 using BRIRITOR.UStyle.Common;
-using BRIRITOR.UStyle.Controls;
 using BRIRITOR.UStyle;
 using BRIRITOR.UStyle.Properties;
 
@@ -173,8 +172,8 @@ namespace BRIRITOR.UStyle.GridEx
                 // DataTable is tested first, then IBindingList. Anything else, including null, is
                 // classed as List, so assigning null never brings DataType back to None.
                 if (m_BindSource is DataTable) m_DataType = BindDataTypes.DataTable;
-                else if (m_BindSource is IBindingList) m_DataType = BindDataTypes.BindList;
-                else m_DataType = BindDataTypes.List;
+                else if (m_BindSource is IBindingList) m_DataType = BindDataTypes.BindingListT;
+                else m_DataType = BindDataTypes.ListT;
             }
         }
 

@@ -521,7 +521,7 @@ namespace BRIRITOR.UStyle.GridEx
 
                     // DataTable sources are read by row index. Other sources are read from the
                     // grid row's bound item.
-                    if (m_CurrentGridView.DataType == BindDataTypes.WithDataTable) cellData = CreateCellDataByDataTable(mySource, myColumn, j);
+                    if (m_CurrentGridView.DataType == BindDataTypes.DataTable) cellData = CreateCellDataByDataTable(mySource, myColumn, j);
                     else cellData = CreateCellDataByListT(mySource, myColumn, j);
 
                     NPOI.SS.UserModel.ICell myCell = myRow.CreateCell(i);

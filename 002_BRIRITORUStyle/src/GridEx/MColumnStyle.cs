@@ -10,6 +10,17 @@ namespace BRIRITOR.UStyle.GridEx
     public class MColumnStyle
     {
         /// <summary>
+        /// 列样式表格的列名（属性名）与列标题
+        /// </summary>
+        public const string VISIBLE = "Visible";
+        public const string VISIBLE_TITLE = "VISIBLE_TITLE";
+        public const string CAPTION = "Caption";
+        public const string CAPTION_TITLE = "CAPTION_TITLE";
+        public const string WIDTH = "Width";
+        public const string WIDTH_TITLE = "WIDTH_TITLE";
+        public const string DISPLAY_INDEX = "DisplayIndex";
+
+        /// <summary>
         /// 属集合
         /// </summary>
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]

@@ -42,7 +42,7 @@ namespace BRIRITOR.UStyle.GridEx
             // All edits go to a copy, so Cancel leaves the stored styles unchanged. Sorting by
             // DisplayIndex makes row N show the column whose DisplayIndex is N.
             this.m_CurrentStyle = this.StyleManage.StyleSource.LocalStyles.CopyItem();
-            ObjectComparer<MColumnStyle> cp = new ObjectComparer<MColumnStyle>(typeof(MColumnStyle), MColumnStyle.DISPLAY_INDEX, Direction.Asc);
+            ObjectComparer<MColumnStyle> cp = new ObjectComparer<MColumnStyle>(typeof(MColumnStyle), MColumnStyle.DISPLAY_INDEX, Direction.ASC);
             this.m_CurrentStyle.Sort(cp);
             this.BindGridStyle();
         }
@@ -119,7 +119,7 @@ namespace BRIRITOR.UStyle.GridEx
             for (int i = 0; i < this.StyleManage.StyleSource.LocalStyles.Items.Count; i++)
             {
                 MColumnStyle mys = this.StyleManage.StyleSource.LocalStyles.Items[i];
-                if (mys.State != ColumnStyleStates.Original)
+                if (mys.State != ColumnStyleStates.Normal)
                 { 
                     continue; 
                 }

@@ -23,7 +23,7 @@ namespace BRIRITOR.UStyle.NavigatorEx
         /// </summary>
         public void RegisterControl(UNavigatorItem myModel)
         {
-            if (myModel.BindControlType == ControlTypes.Label) return;
+            if (myModel.BindControlType == ControlTypes.ULabel) return;
             if (m_FirstControl == null)
             {
                 m_FirstControl = myModel.BindControl;

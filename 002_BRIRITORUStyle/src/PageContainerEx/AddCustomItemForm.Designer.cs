@@ -171,14 +171,14 @@ namespace BRIRITOR.UStyle.PageContainerEx
             this.t_ucShowTree.Size = new System.Drawing.Size(230, 358);
             this.t_ucShowTree.TabIndex = 0;
             this.t_ucShowTree.AfterSelectedNode += new System.Windows.Forms.TreeViewEventHandler(this.t_ucShowTree_AfterSelectedNode);
-            this.t_ucShowTree.AfterCheckBoxChanged += new BRIRITOR.UStyle.PageContainerEx.CheckBoxChangedEventHandle(this.t_ucShowTree_AfterCheckBoxChanged);
+            this.t_ucShowTree.AfterCheckBoxChanged += new BRIRITOR.UStyle.CheckBoxChangedEventHandle(this.t_ucShowTree_AfterCheckBoxChanged);
             // 
             // t_gbDefault
             // 
             this.t_gbDefault.BackColor = System.Drawing.Color.Transparent;
             this.t_gbDefault.CaptionTextFont = new System.Drawing.Font("微软雅黑", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
             this.t_gbDefault.Controls.Add(this.t_lbDefault);
-            this.t_gbDefault.DrawType = UGroupBoxDrawTypes.NoneFrame;
+            this.t_gbDefault.DrawType = UGroupBoxDrawTypes.None;
             this.t_gbDefault.Location = new System.Drawing.Point(12, 48);
             this.t_gbDefault.Name = "t_gbDefault";
             this.t_gbDefault.Size = new System.Drawing.Size(230, 363);

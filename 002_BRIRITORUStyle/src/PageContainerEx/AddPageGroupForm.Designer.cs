@@ -53,7 +53,7 @@ namespace BRIRITOR.UStyle.PageContainerEx
             this.t_gbGroup.Controls.Add(this.uLabel2);
             this.t_gbGroup.Controls.Add(this.t_txtName);
             this.t_gbGroup.Controls.Add(this.uLabel1);
-            this.t_gbGroup.DrawType = BRIRITOR.UStyle.Model.UGroupBoxDrawTypes.Underline;
+            this.t_gbGroup.DrawType = BRIRITOR.UStyle.Model.UGroupBoxDrawTypes.BottomLine;
             this.t_gbGroup.Location = new System.Drawing.Point(9, 45);
             this.t_gbGroup.Name = "t_gbGroup";
             this.t_gbGroup.Size = new System.Drawing.Size(317, 100);
@@ -65,7 +65,7 @@ namespace BRIRITOR.UStyle.PageContainerEx
             // 
             this.t_txtDescrible.BackColor = System.Drawing.Color.White;
             this.t_txtDescrible.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-            this.t_txtDescrible.DoubleByteControlMode = BRIRITOR.UStyle.Model.DoubleByteControlModes.ASCII;
+            this.t_txtDescrible.DoubleByteControlMode = BRIRITOR.UStyle.Model.DoubleByteControlModes.DisAllow;
             this.t_txtDescrible.Location = new System.Drawing.Point(61, 47);
             this.t_txtDescrible.MaxLength = 100;
             this.t_txtDescrible.Multiline = true;
@@ -87,7 +87,7 @@ namespace BRIRITOR.UStyle.PageContainerEx
             // 
             this.t_txtName.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(205)))), ((int)(((byte)(235)))), ((int)(((byte)(205)))));
             this.t_txtName.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-            this.t_txtName.DoubleByteControlMode = BRIRITOR.UStyle.Model.DoubleByteControlModes.ASCII;
+            this.t_txtName.DoubleByteControlMode = BRIRITOR.UStyle.Model.DoubleByteControlModes.DisAllow;
             this.t_txtName.Location = new System.Drawing.Point(61, 20);
             this.t_txtName.MaxLength = 20;
             this.t_txtName.MustInput = true;

@@ -86,7 +86,7 @@ namespace BRIRITOR.UStyle.PageContainerEx
             this.t_gbInfo.Controls.Add(this.uLabel2);
             this.t_gbInfo.Controls.Add(this.t_txtTitle);
             this.t_gbInfo.Controls.Add(this.uLabel1);
-            this.t_gbInfo.DrawType = BRIRITOR.UStyle.Model.UGroupBoxDrawTypes.Color;
+            this.t_gbInfo.DrawType = BRIRITOR.UStyle.Model.UGroupBoxDrawTypes.RegionBorder;
             this.t_gbInfo.Location = new System.Drawing.Point(13, 176);
             this.t_gbInfo.Name = "t_gbInfo";
             this.t_gbInfo.Size = new System.Drawing.Size(478, 154);
@@ -119,7 +119,7 @@ namespace BRIRITOR.UStyle.PageContainerEx
             // 
             this.t_txtDescrible.BackColor = System.Drawing.Color.White;
             this.t_txtDescrible.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-            this.t_txtDescrible.DoubleByteControlMode = BRIRITOR.UStyle.Model.DoubleByteControlModes.AllMode;
+            this.t_txtDescrible.DoubleByteControlMode = BRIRITOR.UStyle.Model.DoubleByteControlModes.None;
             this.t_txtDescrible.Location = new System.Drawing.Point(56, 47);
             this.t_txtDescrible.MaxLength = 100;
             this.t_txtDescrible.Multiline = true;
@@ -141,7 +141,7 @@ namespace BRIRITOR.UStyle.PageContainerEx
             // 
             this.t_txtTitle.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(205)))), ((int)(((byte)(235)))), ((int)(((byte)(205)))));
             this.t_txtTitle.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-            this.t_txtTitle.DoubleByteControlMode = BRIRITOR.UStyle.Model.DoubleByteControlModes.AllMode;
+            this.t_txtTitle.DoubleByteControlMode = BRIRITOR.UStyle.Model.DoubleByteControlModes.None;
             this.t_txtTitle.Location = new System.Drawing.Point(56, 20);
             this.t_txtTitle.MaxLength = 50;
             this.t_txtTitle.MustInput = true;
@@ -206,7 +206,7 @@ namespace BRIRITOR.UStyle.PageContainerEx
             // 
             this.t_txtCmd.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(240)))), ((int)(((byte)(240)))), ((int)(((byte)(240)))));
             this.t_txtCmd.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-            this.t_txtCmd.DoubleByteControlMode = BRIRITOR.UStyle.Model.DoubleByteControlModes.AllMode;
+            this.t_txtCmd.DoubleByteControlMode = BRIRITOR.UStyle.Model.DoubleByteControlModes.None;
             this.t_txtCmd.Location = new System.Drawing.Point(56, 42);
             this.t_txtCmd.MaxLength = 200;
             this.t_txtCmd.Multiline = true;
@@ -275,7 +275,7 @@ namespace BRIRITOR.UStyle.PageContainerEx
             this.t_gbCmd.Controls.Add(this.t_txtCmd);
             this.t_gbCmd.Controls.Add(this.uLabel3);
             this.t_gbCmd.Controls.Add(this.t_lblCmd);
-            this.t_gbCmd.DrawType = BRIRITOR.UStyle.Model.UGroupBoxDrawTypes.Color;
+            this.t_gbCmd.DrawType = BRIRITOR.UStyle.Model.UGroupBoxDrawTypes.RegionBorder;
             this.t_gbCmd.Location = new System.Drawing.Point(13, 45);
             this.t_gbCmd.Name = "t_gbCmd";
             this.t_gbCmd.Size = new System.Drawing.Size(478, 125);

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using BRIRITOR.UStyle.Properties;
 using System.IO;
 using BRIRITOR.UStyle.Model;
-using BRIRITOR.UStyle.MgrForms;
 using BRIRITOR.UStyle.StyleManage;
 using BRIRITOR.Common;
 

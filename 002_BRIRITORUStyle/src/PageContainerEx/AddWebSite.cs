@@ -201,7 +201,7 @@ namespace BRIRITOR.UStyle.PageContainerEx
             this.uLabel1.Text = ResourcesEx.H_049;
             this.t_txtAddress.BackColor = Color.FromArgb(0xcd, 0xeb, 0xcd);
             this.t_txtAddress.BorderStyle = BorderStyle.FixedSingle;
-            this.t_txtAddress.DoubleByteControlMode = DoubleByteControlModes.Input;
+            this.t_txtAddress.DoubleByteControlMode = DoubleByteControlModes.None;
             this.t_txtAddress.Location = new Point(0x3d, 0x30);
             this.t_txtAddress.MustInput = true;
             this.t_txtAddress.Name = ResourcesEx.H_050;
@@ -240,7 +240,7 @@ namespace BRIRITOR.UStyle.PageContainerEx
             this.t_ckbAuto.CheckState = CheckState.Checked;
             this.t_ckbAuto.Location = new Point(0x3d, 0x4b);
             this.t_ckbAuto.Name = ResourcesEx.H_058;
-            this.t_ckbAuto.ReadOnlyColor = ReadOnlyColors.Gray;
+            this.t_ckbAuto.ReadOnlyColor = ReadOnlyColors.Standard;
             this.t_ckbAuto.Size = new Size(0x9c, 0x10);
             this.t_ckbAuto.TabIndex = 5;
             this.t_ckbAuto.Text = ResourcesEx.H_059;
@@ -290,7 +290,7 @@ namespace BRIRITOR.UStyle.PageContainerEx
         {
             if (string.IsNullOrEmpty(this.t_txtAddress.Text))
             {
-                UMessageBox.Waring(ResourcesEx.H_048, DialogSizes.UMaxSize);
+                UMessageBox.Waring(ResourcesEx.H_048, DialogSizes.Wide);
                 this.t_txtAddress.Focus();
             }
             else

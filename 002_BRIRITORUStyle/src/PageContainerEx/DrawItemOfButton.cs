@@ -134,7 +134,7 @@ namespace BRIRITOR.UStyle.PageContainerEx
                         break;
                     }
             }
-            base.SelectPath = SkinDrawManage.CreateRoundPath(base.SelectRect, 6, BorderRoundTypes.TopLeft | BorderRoundTypes.Topright | BorderRoundTypes.BottomRight | BorderRoundTypes.BottomLeft, false);
+            base.SelectPath = SkinDrawManage.CreateRoundPath(base.SelectRect, 6, BorderRoundTypes.TopLeft | BorderRoundTypes.TopRight | BorderRoundTypes.BottomRight | BorderRoundTypes.BottomLeft, false);
         }
 
         /// <summary>

@@ -140,7 +140,7 @@ namespace BRIRITOR.UStyle.PageContainerEx
                     // added without a selection.
                     if (this.t_tvShow.SelectedNode == null)
                     {
-                        UMessageBox.Waring(ResourcesEx.H_041, DialogSizes.D80);
+                        UMessageBox.Waring(ResourcesEx.H_041, DialogSizes.Standard);
                     }
                     else
                     {
@@ -265,7 +265,7 @@ namespace BRIRITOR.UStyle.PageContainerEx
             // not global across groups.
             foreach (MPageGroup group in model.GroupCollection)
             {
-                ObjectComparer<MPageItem> comparer = new ObjectComparer<MPageItem>(typeof(MPageItem), e5d1OZESgxkHKTAiuF.eqqrt5LE3cVaS2s6Kr.e8Z2cyNK3(14816), Direction.Decimal);
+                ObjectComparer<MPageItem> comparer = new ObjectComparer<MPageItem>(typeof(MPageItem), e5d1OZESgxkHKTAiuF.eqqrt5LE3cVaS2s6Kr.e8Z2cyNK3(14816), Direction.DESC);
                 group.Items.Sort(comparer);
                 foreach (MPageItem item in group.Items)
                 {
@@ -316,7 +316,7 @@ namespace BRIRITOR.UStyle.PageContainerEx
         {
             if (this.t_tvShow.SelectedNode != null)
             {
-                DialogResult result = UMessageBox.Ask(ResourcesEx.H_038, DialogSizes.D80);
+                DialogResult result = UMessageBox.Ask(ResourcesEx.H_038, DialogSizes.Standard);
                 if (result == DialogResult.Yes)
                 {
                     this.t_tvShow.Nodes.Remove(this.t_tvShow.SelectedNode);
@@ -351,7 +351,7 @@ namespace BRIRITOR.UStyle.PageContainerEx
                 MPageItem tag = this.t_tvShow.SelectedNode.Tag as MPageItem;
                 if (tag != null)
                 {
-                    FrmEditFixedItem form = new FrmEditFixedItem();
+                    AddPageItemForm form = new AddPageItemForm();
                     form.BindSource(tag);
                     DialogResult result = form.ShowDialog();
                     if (result == DialogResult.OK)
@@ -410,7 +410,7 @@ namespace BRIRITOR.UStyle.PageContainerEx
             t_ckbGroup.BackColor = Color.Transparent;
             t_ckbGroup.Location = new Point(0x123, -1);
             t_ckbGroup.Name = e5d1OZESgxkHKTAiuF.eqqrt5LE3cVaS2s6Kr.e8Z2cyNK3(14830);
-            t_ckbGroup.ReadOnlyColor = ReadOnlyColors.Readonly;
+            t_ckbGroup.ReadOnlyColor = ReadOnlyColors.Standard;
             t_ckbGroup.Size = new Size(0x48, 0x10);
             t_ckbGroup.TabIndex = 0x10;
             t_ckbGroup.Text = e5d1OZESgxkHKTAiuF.eqqrt5LE3cVaS2s6Kr.e8Z2cyNK3(14854);
@@ -420,7 +420,7 @@ namespace BRIRITOR.UStyle.PageContainerEx
             t_gbShow.CaptionTextFont = new Font(e5d1OZESgxkHKTAiuF.eqqrt5LE3cVaS2s6Kr.e8Z2cyNK3(910), 9f, FontStyle.Regular, GraphicsUnit.Point, 0x86);
             t_gbShow.Controls.Add(this.t_tvShow);
             t_gbShow.Dock = DockStyle.Fill;
-            t_gbShow.DrawType = UGroupBoxDrawTypes.RectnagleBorder;
+            t_gbShow.DrawType = UGroupBoxDrawTypes.LineBorder;
             t_gbShow.Location = new Point(0, 0);
             t_gbShow.Name = e5d1OZESgxkHKTAiuF.eqqrt5LE3cVaS2s6Kr.e8Z2cyNK3(14866);
             t_gbShow.Size = new Size(0x170, 0x18c);

@@ -9,6 +9,11 @@ namespace BRIRITOR.UStyle.PageContainerEx
     /// </summary>
     public class MPageItem
     {
+        /// <summary>
+        /// 排序用的属性名
+        /// </summary>
+        public const string PM_INDEX = "Index";
+
         private Bitmap m_Image;//项要显示的图像
         private Bitmap m_DisableImage;//当禁用时要显示的图像
 

@@ -535,7 +535,7 @@ namespace BRIRITOR.UStyle.PageContainerEx
             this.t_gbAll.BackColor = System.Drawing.Color.Transparent;
             this.t_gbAll.CaptionTextFont = new System.Drawing.Font("微软雅黑", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
             this.t_gbAll.Controls.Add(this.t_tvTotal);
-            this.t_gbAll.DrawType = BRIRITOR.UStyle.Model.UGroupBoxDrawTypes.LineOnly;
+            this.t_gbAll.DrawType = BRIRITOR.UStyle.Model.UGroupBoxDrawTypes.TopLine;
             this.t_gbAll.Location = new System.Drawing.Point(12, 48);
             this.t_gbAll.Name = "t_gbAll";
             this.t_gbAll.Size = new System.Drawing.Size(230, 343);

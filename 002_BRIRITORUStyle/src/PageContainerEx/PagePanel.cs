@@ -87,7 +87,7 @@ namespace BRIRITOR.UStyle.PageContainerEx
                 case TextAligns.Left:
                     this.m_TitleFormat.Alignment = StringAlignment.Near;
                     break;
-                case TextAligns.Center:
+                case TextAligns.Middle:
                     this.m_TitleFormat.Alignment = StringAlignment.Center;
                     break;
                 case TextAligns.Right:

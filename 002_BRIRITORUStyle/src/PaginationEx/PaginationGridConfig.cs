@@ -68,7 +68,7 @@ namespace BRIRITOR.UStyle.PaginationEx
             // assigns it.
             this.UserStatistics = new List<UStatisticsItem>();
             // Defaults to SQL Server when no database type is given.
-            this.DatabaseType = DatabaseTypes.MsSqlServer;
+            this.DatabaseType = DatabaseTypes.SqlServer;
         }
     }
 }

@@ -29,19 +29,19 @@ namespace BRIRITOR.UStyle.PaginationEx
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            this.t_gb_DataMode = new BRIRITOR.UStyle.Controls.UGroupBox(this.components);
-            this.t_ra_AllRecord = new BRIRITOR.UStyle.Controls.URadioButton(this.components);
-            this.t_num_PageMaxRecord = new BRIRITOR.UStyle.Controls.UNumericUpDown(this.components);
-            this.uLabel2 = new BRIRITOR.UStyle.Controls.ULabel(this.components);
-            this.t_ra_Pagination = new BRIRITOR.UStyle.Controls.URadioButton(this.components);
-            this.uLabel1 = new BRIRITOR.UStyle.Controls.ULabel(this.components);
-            this.t_num_TopMaxRecord = new BRIRITOR.UStyle.Controls.UNumericUpDown(this.components);
-            this.t_ra_TopRecord = new BRIRITOR.UStyle.Controls.URadioButton(this.components);
-            this.t_btn_OK = new BRIRITOR.UStyle.Controls.UButton(this.components);
-            this.t_btn_Cancel = new BRIRITOR.UStyle.Controls.UButton(this.components);
-            this.t_gb_Statistics = new BRIRITOR.UStyle.Controls.UGroupBox(this.components);
-            this.t_ra_StatistAll = new BRIRITOR.UStyle.Controls.URadioButton(this.components);
-            this.t_ra_StatistCurrent = new BRIRITOR.UStyle.Controls.URadioButton(this.components);
+            this.t_gb_DataMode = new BRIRITOR.UStyle.UGroupBox(this.components);
+            this.t_ra_AllRecord = new BRIRITOR.UStyle.URadioButton(this.components);
+            this.t_num_PageMaxRecord = new BRIRITOR.UStyle.UNumericUpDown(this.components);
+            this.uLabel2 = new BRIRITOR.UStyle.ULabel(this.components);
+            this.t_ra_Pagination = new BRIRITOR.UStyle.URadioButton(this.components);
+            this.uLabel1 = new BRIRITOR.UStyle.ULabel(this.components);
+            this.t_num_TopMaxRecord = new BRIRITOR.UStyle.UNumericUpDown(this.components);
+            this.t_ra_TopRecord = new BRIRITOR.UStyle.URadioButton(this.components);
+            this.t_btn_OK = new BRIRITOR.UStyle.UButton(this.components);
+            this.t_btn_Cancel = new BRIRITOR.UStyle.UButton(this.components);
+            this.t_gb_Statistics = new BRIRITOR.UStyle.UGroupBox(this.components);
+            this.t_ra_StatistAll = new BRIRITOR.UStyle.URadioButton(this.components);
+            this.t_ra_StatistCurrent = new BRIRITOR.UStyle.URadioButton(this.components);
             this.t_gb_DataMode.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.t_num_PageMaxRecord)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.t_num_TopMaxRecord)).BeginInit();
@@ -60,7 +60,7 @@ namespace BRIRITOR.UStyle.PaginationEx
             this.t_gb_DataMode.Controls.Add(this.uLabel1);
             this.t_gb_DataMode.Controls.Add(this.t_num_TopMaxRecord);
             this.t_gb_DataMode.Controls.Add(this.t_ra_TopRecord);
-            this.t_gb_DataMode.DrawType = BRIRITOR.UStyle.Model.UGroupBoxDrawTypes.AllFrameLine;
+            this.t_gb_DataMode.DrawType = BRIRITOR.UStyle.Model.UGroupBoxDrawTypes.LineBorder;
             this.t_gb_DataMode.Location = new System.Drawing.Point(12, 47);
             this.t_gb_DataMode.Name = "t_gb_DataMode";
             this.t_gb_DataMode.Size = new System.Drawing.Size(340, 100);
@@ -203,7 +203,7 @@ namespace BRIRITOR.UStyle.PaginationEx
             this.t_gb_Statistics.CaptionTextFont = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
             this.t_gb_Statistics.Controls.Add(this.t_ra_StatistAll);
             this.t_gb_Statistics.Controls.Add(this.t_ra_StatistCurrent);
-            this.t_gb_Statistics.DrawType = BRIRITOR.UStyle.Model.UGroupBoxDrawTypes.AllFrameLine;
+            this.t_gb_Statistics.DrawType = BRIRITOR.UStyle.Model.UGroupBoxDrawTypes.LineBorder;
             this.t_gb_Statistics.Location = new System.Drawing.Point(12, 155);
             this.t_gb_Statistics.Name = "t_gb_Statistics";
             this.t_gb_Statistics.Size = new System.Drawing.Size(340, 49);
@@ -263,19 +263,19 @@ namespace BRIRITOR.UStyle.PaginationEx
         }
         #endregion
 
-        private BRIRITOR.UStyle.Controls.UGroupBox t_gb_DataMode;
-        private BRIRITOR.UStyle.Controls.URadioButton t_ra_TopRecord;
-        private BRIRITOR.UStyle.Controls.UNumericUpDown t_num_TopMaxRecord;
-        private BRIRITOR.UStyle.Controls.ULabel uLabel1;
-        private BRIRITOR.UStyle.Controls.URadioButton t_ra_Pagination;
-        private BRIRITOR.UStyle.Controls.URadioButton t_ra_AllRecord;
-        private BRIRITOR.UStyle.Controls.UNumericUpDown t_num_PageMaxRecord;
-        private BRIRITOR.UStyle.Controls.ULabel uLabel2;
-        private BRIRITOR.UStyle.Controls.UButton t_btn_OK;
-        private BRIRITOR.UStyle.Controls.UButton t_btn_Cancel;
-        private BRIRITOR.UStyle.Controls.UGroupBox t_gb_Statistics;
-        private BRIRITOR.UStyle.Controls.URadioButton t_ra_StatistCurrent;
-        private BRIRITOR.UStyle.Controls.URadioButton t_ra_StatistAll;
+        private BRIRITOR.UStyle.UGroupBox t_gb_DataMode;
+        private BRIRITOR.UStyle.URadioButton t_ra_TopRecord;
+        private BRIRITOR.UStyle.UNumericUpDown t_num_TopMaxRecord;
+        private BRIRITOR.UStyle.ULabel uLabel1;
+        private BRIRITOR.UStyle.URadioButton t_ra_Pagination;
+        private BRIRITOR.UStyle.URadioButton t_ra_AllRecord;
+        private BRIRITOR.UStyle.UNumericUpDown t_num_PageMaxRecord;
+        private BRIRITOR.UStyle.ULabel uLabel2;
+        private BRIRITOR.UStyle.UButton t_btn_OK;
+        private BRIRITOR.UStyle.UButton t_btn_Cancel;
+        private BRIRITOR.UStyle.UGroupBox t_gb_Statistics;
+        private BRIRITOR.UStyle.URadioButton t_ra_StatistCurrent;
+        private BRIRITOR.UStyle.URadioButton t_ra_StatistAll;
 
     }
 }

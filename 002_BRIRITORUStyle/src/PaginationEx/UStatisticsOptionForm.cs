@@ -594,7 +594,7 @@ namespace BRIRITOR.UStyle.PaginationEx
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle3 = new System.Windows.Forms.DataGridViewCellStyle();
             this.uGroupBox1 = new BRIRITOR.UStyle.UGroupBox(this.components);
             this.t_txt_SuffixText = new BRIRITOR.UStyle.UTextBox(this.components);
-            this.t_dgv_Condition = new BRIRITOR.UStyle.GridEx.UDataGridViewExtend(this.components);
+            this.t_dgv_Condition = new BRIRITOR.UStyle.UDataGridViewExtend(this.components);
             this.t_num_Accuracy = new BRIRITOR.UStyle.UNumericUpDown(this.components);
             this.t_cmb_Function = new BRIRITOR.UStyle.UComboBox(this.components);
             this.t_cmb_Column = new BRIRITOR.UStyle.UComboBox(this.components);
@@ -627,7 +627,7 @@ namespace BRIRITOR.UStyle.PaginationEx
             this.uGroupBox1.Controls.Add(this.uLabel1);
             this.uGroupBox1.Controls.Add(this.t_lb_Operator);
             this.uGroupBox1.Controls.Add(this.t_lb_Column);
-            this.uGroupBox1.DrawType = BRIRITOR.UStyle.Model.UGroupBoxDrawTypes.Right;
+            this.uGroupBox1.DrawType = BRIRITOR.UStyle.Model.UGroupBoxDrawTypes.LineBorder;
             this.uGroupBox1.Location = new System.Drawing.Point(8, 46);
             this.uGroupBox1.Name = "uGroupBox1";
             this.uGroupBox1.Size = new System.Drawing.Size(442, 284);
@@ -639,7 +639,7 @@ namespace BRIRITOR.UStyle.PaginationEx
             // 
             this.t_txt_SuffixText.BackColor = System.Drawing.Color.White;
             this.t_txt_SuffixText.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-            this.t_txt_SuffixText.DoubleByteControlMode = BRIRITOR.UStyle.Model.DoubleByteControlModes.Normal;
+            this.t_txt_SuffixText.DoubleByteControlMode = BRIRITOR.UStyle.Model.DoubleByteControlModes.None;
             this.t_txt_SuffixText.Location = new System.Drawing.Point(334, 38);
             this.t_txt_SuffixText.Name = "t_txt_SuffixText";
             this.t_txt_SuffixText.Size = new System.Drawing.Size(100, 21);
