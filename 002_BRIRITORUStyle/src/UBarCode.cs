@@ -75,7 +75,7 @@ namespace BRIRITOR.UStyle
         /// <summary>
         /// 条码类型
         /// </summary>
-        private CodeTypes m_CodeType = CodeTypes.Code128;
+        private CodeTypes m_CodeType = CodeTypes.Code128B;
         #endregion
 
         #region 条码值
@@ -202,7 +202,7 @@ namespace BRIRITOR.UStyle
         /// <summary>
         /// 条码类型
         /// </summary>
-        [Localizable(true), Description("定义当前条形码采用的编码格式"), Category("UStyle控件集"), DefaultValue(CodeTypes.Code128)]
+        [Localizable(true), Description("定义当前条形码采用的编码格式"), Category("UStyle控件集"), DefaultValue(CodeTypes.Code128B)]
         public CodeTypes CodeType
         {
             get

@@ -555,7 +555,17 @@ namespace BRIRITOR.UStyle
         protected override void OnHandleCreated(EventArgs e)
         {
             base.OnHandleCreated(e);
-            if (m_EditHandle != IntPtr.Zero && m_Editor == null) m_Editor = new UComboBoxBaseEditor(this);
+            ReleaseEditor();
+            // 下拉样式的编辑部分是子窗口 "Edit"；DropDownList 样式没有
+            if (DropDownStyle != ComboBoxStyle.DropDownList)
+                m_EditHandle = WindowsAPI.FindWindowEx(Handle, IntPtr.Zero, "Edit", null);
+            if (m_EditHandle != IntPtr.Zero) m_Editor = new UComboBoxBaseEditor(this);
+        }
+
+        protected override void OnHandleDestroyed(EventArgs e)
+        {
+            ReleaseEditor();
+            base.OnHandleDestroyed(e);
         }
 
         protected override void OnCreateControl()
@@ -617,11 +627,7 @@ namespace BRIRITOR.UStyle
         {
             if (disposing)
             {
-                if (m_Editor != null)
-                {
-                    m_Editor.Dispose();
-                    m_Editor = null;
-                }
+                ReleaseEditor();
                 if (m_DropMenu != null)
                 {
                     m_DropMenu.Dispose();
@@ -639,6 +645,16 @@ namespace BRIRITOR.UStyle
         #endregion
 
         #region 私有方法
+
+        private void ReleaseEditor()
+        {
+            if (m_Editor != null)
+            {
+                m_Editor.Dispose();
+                m_Editor = null;
+            }
+            m_EditHandle = IntPtr.Zero;
+        }
 
         private void DropSetContainer_AfterLinkClick(object sender, SetClickTypes clickType)
         {

@@ -470,7 +470,7 @@ namespace BRIRITOR.UStyle
         {
             // Sends a synthetic left-button release so that the drag loop started in MouseDown
             // ends after the drop.
-            Common.WindowsAPI.mouse_event(Common.WindowsAPI.MOUSEEVENTF_LEFTUP, 128, 170, 0, 0);
+            Common.WindowsAPI.mouse_event(Common.MouseOperate.MOUSEEVENTF_LEFTUP, 128, 170, 0, 0);
         }
 
         #endregion

@@ -6,6 +6,11 @@ namespace BRIRITOR.UStyle.Common
     internal static class UConstant
     {
         /// <summary>
+        /// 粘贴消息
+        /// </summary>
+        public const int WM_PASTE = 0x0302;
+
+        /// <summary>
         /// 整数：删除数字、'/'、'-' 以外的字符
         /// </summary>
         public const string REGULAR_VALID_DIGIT = "[^0-9/-]";

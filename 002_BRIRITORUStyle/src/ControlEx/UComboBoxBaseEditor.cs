@@ -32,7 +32,7 @@ namespace BRIRITOR.UStyle.ControlEx
             {
                 // Paste goes through FormatRightMenuPaste, which decides whether base.WndProc runs
                 // at all.
-                case WindowsAPI.WM_PASTE:
+                case UConstant.WM_PASTE:
                     FormatRightMenuPaste(ref m);
                     break;
                 case WindowsAPI.WM_PAINT:

@@ -206,7 +206,7 @@ namespace BRIRITOR.UStyle.GridEx
             }
             catch (System.Exception ex)
             {
-                throw new UStyleException(ExceptionType.SystemException, ex);
+                throw new UStyleException(ExceptionType.SystemException, ex.Message);
             }
 
             // Reached as soon as the export is dispatched, so the wait cursor covers only the
@@ -378,7 +378,7 @@ namespace BRIRITOR.UStyle.GridEx
                 }
                 // Sorted by DisplayIndex so the file's column order matches what the user sees
                 // after reordering, not the Columns collection order.
-                ObjectComparer<ExportExcelMapped> myComparer = new ObjectComparer<ExportExcelMapped>(typeof(ExportExcelMapped), "DisplayIndex", Direction.Ascending);
+                ObjectComparer<ExportExcelMapped> myComparer = new ObjectComparer<ExportExcelMapped>(typeof(ExportExcelMapped), "DisplayIndex", Direction.ASC);
                 myCollect.Sort(myComparer);
             };
 

@@ -46,7 +46,7 @@ namespace BRIRITOR.UStyle.PaginationEx
                 // Throws instead of returning null, so a grid with no data handler fails at its
                 // first read, with a hint on what to assign.
                 if (this.m_OnGetDataTable == null)
-                    throw new UStyleException("未设置属性OnGetDataTable的值,该属性值是用于获取数据源的事件", "请[ParameterName=\"datagridview1\"].DataConfig.OnGetDataTable赋值");
+                    throw new UStyleException("未设置属性OnGetDataTable的值,该属性值是用于获取数据源的事件" + "请[ParameterName=\"datagridview1\"].DataConfig.OnGetDataTable赋值", ExceptionType.PropertyNull);
                 return this.m_OnGetDataTable;
             }
             set { this.m_OnGetDataTable = value; }

@@ -3,14 +3,18 @@ using System;
 namespace BRIRITOR.Common.DBUtility
 {
     /// <summary>
-    /// 按数据库类型生成日期筛选条件（按日比较字段的日期部分）
+    /// 按数据库类型生成日期时间过滤条件(用于 where 子句)
     /// </summary>
-    public class DateTimeScript
+    public sealed class DateTimeScript
     {
         private static readonly DateTimeScript s_Instance = new DateTimeScript();
 
+        private DateTimeScript()
+        {
+        }
+
         /// <summary>
-        /// 唯一实例
+        /// 实例
         /// </summary>
         public static DateTimeScript Instance
         {
@@ -18,80 +22,69 @@ namespace BRIRITOR.Common.DBUtility
         }
 
         /// <summary>
-        /// 字段日期与指定日期按运算符比较
+        /// 字段与日期时间值比较：field op 'value'
         /// </summary>
-        public string GetFilterSqlCompare(DatabaseTypes dbType, string fieldName, string operatorText, DateTime value)
+        public string GetFilterSqlCompare(DatabaseTypes dbType, string fieldName, string compareOperator, DateTime value)
         {
-            return string.Format("{0} {1} {2}", DayOfField(dbType, fieldName), operatorText, DayText(value));
+            return string.Format("{0} {1} {2}", fieldName, compareOperator, GetDateTimeValue(dbType, value));
         }
 
         /// <summary>
-        /// 今天
+        /// 字段在当天
         /// </summary>
         public string GetFilterSqlByDay(DatabaseTypes dbType, string fieldName)
         {
-            return GetFilterSqlCompare(dbType, fieldName, "=", DateTime.Today);
+            return GetFilterSqlByCustom(dbType, fieldName, DateTime.Today, DateTime.Today);
         }
 
         /// <summary>
-        /// 最近一周（含今天共七天）
+        /// 字段在本周(周一起)
         /// </summary>
         public string GetFilterSqlByWeek(DatabaseTypes dbType, string fieldName)
         {
-            return GetFilterSqlCompare(dbType, fieldName, ">=", DateTime.Today.AddDays(-6));
+            DateTime start = DateTime.Today.AddDays(-(((int)DateTime.Today.DayOfWeek + 6) % 7));
+            return GetFilterSqlByCustom(dbType, fieldName, start, start.AddDays(6));
         }
 
         /// <summary>
-        /// 最近一个月
+        /// 字段在本月
         /// </summary>
         public string GetFilterSqlByMonth(DatabaseTypes dbType, string fieldName)
         {
-            return GetFilterSqlCompare(dbType, fieldName, ">=", DateTime.Today.AddMonths(-1));
+            DateTime start = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1);
+            return GetFilterSqlByCustom(dbType, fieldName, start, start.AddMonths(1).AddDays(-1));
         }
 
         /// <summary>
-        /// 起止日期之间（含两端）
-        /// </summary>
-        public string GetFilterSqlByCustom(DatabaseTypes dbType, string fieldName, DateTime startDate, DateTime endDate)
-        {
-            return GetFilterSqlCompare(dbType, fieldName, ">=", startDate) + " and " + GetFilterSqlCompare(dbType, fieldName, "<=", endDate);
-        }
-
-        /// <summary>
-        /// 指定年份
+        /// 字段在指定年份
         /// </summary>
         public string GetFilterSqlByFixedYear(DatabaseTypes dbType, string fieldName, int year)
         {
-            return GetFilterSqlByCustom(dbType, fieldName, new DateTime(year, 1, 1), new DateTime(year, 12, 31));
+            DateTime start = new DateTime(year, 1, 1);
+            return GetFilterSqlByCustom(dbType, fieldName, start, start.AddYears(1).AddDays(-1));
         }
 
         /// <summary>
-        /// 字段的日期部分，文本 yyyy-MM-dd
+        /// 字段在起止日期之间(含两端的整天)
         /// </summary>
-        private static string DayOfField(DatabaseTypes dbType, string fieldName)
+        public string GetFilterSqlByCustom(DatabaseTypes dbType, string fieldName, DateTime startDate, DateTime endDate)
+        {
+            return string.Format("{0} >= {1} and {0} < {2}", fieldName,
+                GetDateTimeValue(dbType, startDate.Date), GetDateTimeValue(dbType, endDate.Date.AddDays(1)));
+        }
+
+        private static string GetDateTimeValue(DatabaseTypes dbType, DateTime value)
         {
             switch (dbType)
             {
-                case DatabaseTypes.SQLite:
-                    return string.Format("date({0})", fieldName);
-                case DatabaseTypes.MySQL:
-                    return string.Format("date_format({0},'%Y-%m-%d')", fieldName);
                 case DatabaseTypes.Oracle:
-                    return string.Format("to_char({0},'yyyy-mm-dd')", fieldName);
+                    return string.Format("to_date('{0:yyyy-MM-dd HH:mm:ss}','yyyy-mm-dd hh24:mi:ss')", value);
                 case DatabaseTypes.Access:
                 case DatabaseTypes.OleDb:
-                    return string.Format("format({0},'yyyy-mm-dd')", fieldName);
+                    return string.Format("#{0:yyyy-MM-dd HH:mm:ss}#", value);
                 default:
-                    return string.Format("convert(varchar(10),{0},120)", fieldName);
+                    return string.Format("'{0:yyyy-MM-dd HH:mm:ss}'", value);
             }
-        }
-
-        /// <summary>
-        /// 日期文本 'yyyy-MM-dd'
-        /// </summary>
-        private static string DayText(DateTime value)
-        {
-            return "'" + value.ToString("yyyy-MM-dd") + "'";
         }
     }
 }
