@@ -249,12 +249,6 @@ namespace BRIRITOR.UStyle
         public MaxLengthControlModes MaxLengthControlMode { get; set; }
 
         /// <summary>
-        /// 获取或设置输入字母的大小写
-        /// </summary>
-        [DefaultValue(CharacterCasing.Normal), Category("UStyle控件集")]
-        public CharacterCasing CharacterCasing { get; set; }
-
-        /// <summary>
         /// 获取或设置输入值类型
         /// </summary>
         [DefaultValue(InputValueTypes.All), Category("UStyle控件集")]

@@ -9,6 +9,7 @@ namespace BRIRITOR.UStyle
     using System.ComponentModel;
     using System.Collections.Generic;
     using System.Data;
+    using System.Linq;
     using System.Drawing;
     using System.Drawing.Text;
     using System.Text.RegularExpressions;
@@ -745,9 +746,9 @@ namespace BRIRITOR.UStyle
             //如果存在选择列则禁止表头移动
             if (BindGridStyle.SelectedColumn != null) AllowUserToOrderColumns = false;
 
-            //最后一列自动充满
+            //最后一列自动充满（Mono 的 GetLastColumn 总是返回 null，按显示顺序取最后一个可见列）
             if (myCollect.EndColumnAutoSize) 
-                Columns.GetLastColumn(DataGridViewElementStates.Visible, DataGridViewElementStates.None).AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill;
+                Columns.Cast<DataGridViewColumn>().Where(c => c.Visible).OrderBy(c => c.DisplayIndex).Last().AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill;
 
             ColumnHeadersDefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
             ReSetRowHeaderWidth();

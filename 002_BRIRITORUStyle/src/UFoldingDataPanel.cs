@@ -292,10 +292,9 @@ namespace BRIRITOR.UStyle
                 m_FoldingBindGridStyle.MasterBindGridStyle,
                 m_FoldingBindGridStyle.MasterBindGridStyle.ShowColumnMenu);
 
-            // 对表格最后一列进行填充
+            // 对表格最后一列进行填充（Mono 的 GetLastColumn 总是返回 null，按显示顺序取最后一个可见列）
             if (m_FoldingBindGridStyle.MasterBindGridStyle.EndColumnAutoSize)
-                base.Columns.GetLastColumn(DataGridViewElementStates.Visible,
-                    DataGridViewElementStates.None)
+                base.Columns.Cast<DataGridViewColumn>().Where(c => c.Visible).OrderBy(c => c.DisplayIndex).Last()
                     .AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill;
 
             // 设置表格相关属性

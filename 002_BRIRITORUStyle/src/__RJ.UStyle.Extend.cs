@@ -1647,7 +1647,7 @@ namespace BRIRITOR.UStyle
 			m_AutoScrollManage.InitCurrencyManager(m_BindManager);
 			// Sorts the caller's MappingCollection in place by tab index. Auto-scroll registration
 			// and later loops then follow tab order.
-			ObjectComparer<UNavigatorItem> objectComparer = new ObjectComparer<UNavigatorItem>(typeof(UNavigatorItem), "ControlTabIndex", Direction.ASC);
+			ObjectComparer<UNavigatorItem> objectComparer = new ObjectComparer<UNavigatorItem>(typeof(UNavigatorItem), "TabIndex", Direction.ASC);
 			mySource.MappingCollection.Sort(objectComparer);
 			foreach (UNavigatorItem item in mySource.MappingCollection)
 			{

@@ -1,0 +1,67 @@
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Threading;
+using System.Windows.Forms;
+
+namespace BRIRITOR.Tests.P002
+{
+    /// <summary>
+    /// One STA thread for the windows of these tests (the skin and the message box are statics of BRIRITOR.UStyle).
+    /// </summary>
+    internal static class UiThread
+    {
+        private static readonly BlockingCollection<Action> s_Work = new BlockingCollection<Action>();
+
+        static UiThread()
+        {
+            Thread thread = new Thread(() => { foreach (Action action in s_Work.GetConsumingEnumerable()) action(); });
+            thread.IsBackground = true;
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+        }
+
+        public static void Run(Action action)
+        {
+            Exception error = null;
+            using (ManualResetEventSlim done = new ManualResetEventSlim())
+            {
+                s_Work.Add(() =>
+                {
+                    try { action(); }
+                    catch (Exception ex) { error = ex; }
+                    finally { done.Set(); }
+                });
+                if (!done.Wait(TimeSpan.FromSeconds(90))) throw new TimeoutException("UI work did not finish");
+            }
+            if (error != null) throw new Exception("UI thread: " + error, error);
+        }
+
+        /// <summary>Pumps messages until the condition holds or the time runs out.</summary>
+        public static bool PumpUntil(Func<bool> condition, int milliseconds = 20000)
+        {
+            DateTime end = DateTime.Now.AddMilliseconds(milliseconds);
+            while (!condition())
+            {
+                if (DateTime.Now > end) return false;
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
+            return true;
+        }
+
+        public static void Pump(int times = 20)
+        {
+            for (int i = 0; i < times; i++) { Application.DoEvents(); Thread.Sleep(10); }
+        }
+
+        public static IEnumerable<Control> Descendants(Control root)
+        {
+            foreach (Control child in root.Controls)
+            {
+                yield return child;
+                foreach (Control sub in Descendants(child)) yield return sub;
+            }
+        }
+    }
+}
