@@ -63,6 +63,8 @@ namespace BRIRITOR.UStyle
             this.IsValidatePass = true;
             this.GoToNextControlByEnter = true;
             this.MaxLengthControlMode = MaxLengthControlModes.CharNum;
+            // 与文本框相同的默认最大长度（派生类按 MaxLength 截断输入，0 会截掉全部文本）
+            this.MaxLength = 32767;
         }
 
         #region 属性

@@ -371,11 +371,12 @@ namespace BRIRITOR.Tests.P002
                 using (Bitmap image = new Bitmap(qr.Width, qr.Height))
                 {
                     qr.DrawToBitmap(image, new Rectangle(Point.Empty, qr.Size));
-                    // the finder pattern in the top left corner: dark ring, light ring, dark 3x3 centre (modules of 4 px)
-                    Assert.True(IsDark(image.GetPixel(2, 2)));
-                    Assert.False(IsDark(image.GetPixel(6, 6)));
-                    Assert.True(IsDark(image.GetPixel(14, 14)));
-                    Assert.False(IsDark(image.GetPixel(30, 2)));
+                    // past the quiet zone of 4 modules (4 px each), the finder pattern of the top left corner:
+                    // dark ring, light ring, dark 3x3 centre
+                    Assert.False(IsDark(image.GetPixel(2, 2)));
+                    Assert.True(IsDark(image.GetPixel(18, 18)));
+                    Assert.False(IsDark(image.GetPixel(22, 22)));
+                    Assert.True(IsDark(image.GetPixel(30, 30)));
                 }
                 form.Close();
             });
@@ -387,7 +388,7 @@ namespace BRIRITOR.Tests.P002
         }
 
         [Fact]
-        public void PageContainerLaysOutItsButtonsOnPages()
+        public void PageContainerLaysOutItsItemsOnPagesWithOneButtonAPage()
         {
             UiThread.Run(() =>
             {
@@ -396,16 +397,22 @@ namespace BRIRITOR.Tests.P002
                 form.Show();
                 MPageSource source = new MPageSource("p002");
                 for (int i = 1; i <= 8; i++) source.Add("item" + i, "Item " + i, "hint " + i);
-                string clicked = null;
-                container.AfterClickPageItem += item => clicked = item.ItemName;
 
                 container.BindSource(source, new Size(90, 90));
                 UiThread.Pump();
 
-                // 2 rows x 3 columns a page: 8 items take two pages
+                // 2 rows x 3 columns a page: 8 items take two pages, each with its page button, side by side in the middle
                 Assert.Equal(2, container.PageCount);
-                container.TurnToNext();
-                UiThread.Pump();
+                Control pages = container.Controls.Find("t_plPages", true).Single();
+                Assert.Equal(2, pages.Controls.Count);
+                UButton first = (UButton)container.Controls.Find("PageButton_0", true).Single();
+                UButton second = (UButton)container.Controls.Find("PageButton_1", true).Single();
+                Assert.Equal("1", first.Text);
+                Assert.Equal("2", second.Text);
+                Assert.Equal(first.Top, second.Top);
+                Assert.True(second.Left > first.Right - 1);
+                int middle = first.Parent.ClientSize.Width / 2;
+                Assert.InRange((first.Left + second.Right) / 2, middle - 2, middle + 2);
                 form.Close();
             });
         }
