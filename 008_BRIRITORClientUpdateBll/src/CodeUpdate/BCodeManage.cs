@@ -3,14 +3,12 @@ using System.Threading;
 using BRIRITOR.ClientUpdate.Bll;
 using BRIRITOR.ClientUpdate.IBLL;
 using BRIRITOR.ClientUpdate.Model;
+using BRIRITOR.Log.ClientProvideLib;
 using BRIRITOR.Common;
 using BRIRITOR.Common.DBUtility;
 using BRIRITOR.Common.DBUtility.RJEntity;
-using BRIRITOR.Common.DBUtility.SqlCmdUtility;
-using BRIRITOR.Common.EnumTypes;
 using BRIRITOR.Common.IO;
 using BRIRITOR.Log;
-using BRIRITOR.Model;
 using BRIRITOR.NetLibrary;
 
 namespace BRIRITOR.ClientUpdate.Bll.CodeUpdate
@@ -56,17 +54,17 @@ namespace BRIRITOR.ClientUpdate.Bll.CodeUpdate
             {
                 BConfigInfo.DeleteDirectory(BConfigInfo.PackageTempDir);
                 this.m_LogManager.AddProgressValue(80f); 
-                return ExecResultTypes.NoUpdate;
+                return ExecResultTypes.None;
             }
             this.m_LogManager.AddProccessLogContent(string.Format(Properties.Resources.H_480,
-                    this.m_AppConfig.CodeVersion, myModel.CodeInfo.CodeVersion), LogStates.Normal);
+                    this.m_AppConfig.CodeVersion, myModel.CodeInfo.CodeVersion), LogStates.Info);
             isOk = this.BeginUpdateCode(myModel.CodeInfo, true);
             if (isOk)
             {
                 this.m_LogManager.AddComplateLog(Properties.Resources.H_478);
                 return ExecResultTypes.Success;
             }
-            return ExecResultTypes.Fail;
+            return ExecResultTypes.Failure;
         }
 
         /// <summary>
@@ -89,7 +87,7 @@ namespace BRIRITOR.ClientUpdate.Bll.CodeUpdate
             {
                 this.IsCodeUpgradeWarning = !isOk;
                 CodeUpgradeWarningInfo = string.Format(Properties.Resources.H_471, myCodeInfo.AssemblyVesion);
-                this.m_LogManager.AddProccessLogContent(CodeUpgradeWarningInfo, LogStates.Faile);
+                this.m_LogManager.AddProccessLogContent(CodeUpgradeWarningInfo, LogStates.Failure);
                 return isOk;
             }
 
@@ -97,7 +95,7 @@ namespace BRIRITOR.ClientUpdate.Bll.CodeUpdate
             if (isOk == false)
             {
                 string error = string.Format(Properties.Resources.H_479, myCodeInfo.AreaCode);
-                this.m_LogManager.AddProccessLogContent(error, LogStates.Faile);
+                this.m_LogManager.AddProccessLogContent(error, LogStates.Failure);
                 return isOk;
             }
 
@@ -105,7 +103,7 @@ namespace BRIRITOR.ClientUpdate.Bll.CodeUpdate
             if (isOk == false)
             {
                 string error = string.Format(Properties.Resources.H_482, myCodeInfo.OrgCode);
-                this.m_LogManager.AddProccessLogContent(error, LogStates.Faile);
+                this.m_LogManager.AddProccessLogContent(error, LogStates.Failure);
                 return isOk;
             }
 
@@ -114,7 +112,7 @@ namespace BRIRITOR.ClientUpdate.Bll.CodeUpdate
                 isOk = this.JudgeScriptVerson(myCodeInfo);
                 if (isOk == false)
                 {
-                    this.m_LogManager.AddProccessLogContent(string.Format(Properties.Resources.H_481, myCodeInfo.ScriptVersion), LogStates.Faile);
+                    this.m_LogManager.AddProccessLogContent(string.Format(Properties.Resources.H_481, myCodeInfo.ScriptVersion), LogStates.Failure);
                     return false;
                 }
             }
@@ -133,13 +131,13 @@ namespace BRIRITOR.ClientUpdate.Bll.CodeUpdate
             if (isOk == false)
             {
                 //不符合更新条件
-                this.m_LogManager.AddProccessLogContent(Properties.Resources.H_406, LogStates.Faile);
+                this.m_LogManager.AddProccessLogContent(Properties.Resources.H_406, LogStates.Failure);
                 return false;
             }
             if (isCodeFile)
-                this.m_LogManager.AddProccessLogContent(Properties.Resources.H_344, LogStates.Normal);
+                this.m_LogManager.AddProccessLogContent(Properties.Resources.H_344, LogStates.Info);
             else
-                this.m_LogManager.AddProccessLogContent(string.Format(Properties.Resources.H_458, this.m_AppConfig.AppTitle), LogStates.Normal);
+                this.m_LogManager.AddProccessLogContent(string.Format(Properties.Resources.H_458, this.m_AppConfig.AppTitle), LogStates.Info);
             BUpdateResultLog.BeginCodeUpdate(myCodeList, this.m_AppConfig, isCodeFile);
             ExecCodeUpgrade(myCodeList, myCodeModel, isCodeFile); //开始执行数据更新
             BUpdateResultLog.EndCodeUpdate();
@@ -215,7 +213,7 @@ namespace BRIRITOR.ClientUpdate.Bll.CodeUpdate
             catch (System.Exception ex)
             {
                 string error = string.Format(Properties.Resources.H_516, this.m_AppConfig.BizDBHelper.DbHelper.Connection.Database, ex.Message);
-                throw new ClientUpdateException(error, ex, ExceptionTypes.NormalException);
+                throw new ClientUpdateException(error, ex, ExceptionTypes.BizDeal);
             }
             finally
             {
@@ -251,7 +249,7 @@ namespace BRIRITOR.ClientUpdate.Bll.CodeUpdate
                 if (isOk == false)
                 {
                     this.m_LogManager.AddProccessLogContent(
-                        string.Format(Properties.Resources.H_457, 3), LogStates.Normal);
+                        string.Format(Properties.Resources.H_457, 3), LogStates.Info);
                     Thread.Sleep(180000); // 3分钟后再试
                 }
                 else
