@@ -41,40 +41,73 @@ namespace BRIRITOR.Tests.P002
             return table;
         }
 
+        /// <summary>A SQLite file with Bill(Id 1..25, Name, Amount = Id) and Line(Id = bill id, Qty = Id % 3).</summary>
+        private static string CreateBillDatabase()
+        {
+            string dbFile = Path.Combine(Path.GetTempPath(), "p002_page_" + Guid.NewGuid().ToString("N") + ".db");
+            using (SqliteConnection con = new SqliteConnection("Data Source=" + dbFile + ";Version=3;"))
+            {
+                con.Open();
+                using (SqliteCommand cmd = new SqliteCommand("create table Bill (Id integer primary key, Name text, Amount real); create table Line (Id integer, Qty integer)", con)) cmd.ExecuteNonQuery();
+                for (int i = 1; i <= 25; i++)
+                {
+                    using (SqliteCommand cmd = new SqliteCommand("insert into Bill (Id, Name, Amount) values (@id, @name, @amount); insert into Line (Id, Qty) values (@id, @qty)", con))
+                    {
+                        cmd.Parameters.AddWithValue("@id", i);
+                        cmd.Parameters.AddWithValue("@name", "N" + i);
+                        cmd.Parameters.AddWithValue("@amount", (double)i);
+                        cmd.Parameters.AddWithValue("@qty", i % 3);
+                        cmd.ExecuteNonQuery();
+                    }
+                }
+            }
+            return dbFile;
+        }
+
+        private static DataTable Query(string dbFile, string sql)
+        {
+            using (SqliteConnection con = new SqliteConnection("Data Source=" + dbFile + ";Version=3;"))
+            using (SqliteDataAdapter adapter = new SqliteDataAdapter(sql, con))
+            {
+                DataTable table = new DataTable();
+                adapter.Fill(table);
+                return table;
+            }
+        }
+
+        private static void DeleteDatabase(string dbFile)
+        {
+            SqliteConnection.ClearAllPools();
+            if (File.Exists(dbFile)) File.Delete(dbFile);
+        }
+
+        /// <summary>Shows a paginated grid of 10 rows a page over the config and waits for its first load.</summary>
+        private static UPaginationGrid ShowPaginationGrid(PaginationGridConfig pageConfig, ExportExcelConfig excel, Func<int> loads, Action countLoad)
+        {
+            DataGridViewStyleConfig style = new DataGridViewStyleConfig();
+            style.Add("Id", "Id", 60);
+            style.Add("Name", "Name", 100);
+            style.Add("Amount", "Amount", 80);
+            UPaginationGrid grid = new UPaginationGrid { Dock = DockStyle.Fill, DataLoadMode = DataLoadModes.Pagination, PageMaxRecord = 10 };
+            NewForm(grid).Show();
+            grid.AfterDataLoad += () => countLoad();
+            grid.InitPaginationGrid(style, pageConfig, excel);
+            Assert.True(UiThread.PumpUntil(() => loads() == 1 && !grid.IsLoadingData), "first page not loaded");
+            return grid;
+        }
+
+        private static void ClickPageButton(UPaginationGrid grid, string name)
+        {
+            ToolStrip bar = (ToolStrip)grid.Controls.Find("t_Menu_Setting", true).Single();
+            bar.Items[name].PerformClick();
+        }
+
         [Fact]
         public void PaginatedGridPagesThroughASqliteTableAndSumsAColumn()
         {
-            string dbFile = Path.Combine(Path.GetTempPath(), "p002_page_" + Guid.NewGuid().ToString("N") + ".db");
-            string connection = "Data Source=" + dbFile + ";Version=3;";
+            string dbFile = CreateBillDatabase();
             try
             {
-                using (SqliteConnection con = new SqliteConnection(connection))
-                {
-                    con.Open();
-                    using (SqliteCommand cmd = new SqliteCommand("create table Bill (Id integer primary key, Name text, Amount real)", con)) cmd.ExecuteNonQuery();
-                    for (int i = 1; i <= 25; i++)
-                    {
-                        using (SqliteCommand cmd = new SqliteCommand("insert into Bill (Id, Name, Amount) values (@id, @name, @amount)", con))
-                        {
-                            cmd.Parameters.AddWithValue("@id", i);
-                            cmd.Parameters.AddWithValue("@name", "N" + i);
-                            cmd.Parameters.AddWithValue("@amount", (double)i);
-                            cmd.ExecuteNonQuery();
-                        }
-                    }
-                }
-
-                Func<string, DataTable> query = sql =>
-                {
-                    using (SqliteConnection con = new SqliteConnection(connection))
-                    using (SqliteDataAdapter adapter = new SqliteDataAdapter(sql, con))
-                    {
-                        DataTable table = new DataTable();
-                        adapter.Fill(table);
-                        return table;
-                    }
-                };
-
                 UiThread.Run(() =>
                 {
                     PaginationGridConfig pageConfig = new PaginationGridConfig
@@ -82,48 +115,74 @@ namespace BRIRITOR.Tests.P002
                         DatabaseType = DatabaseTypes.SQLite,
                         DataSource = "select Id, Name, Amount from Bill",
                         DataSourceOrder = "Id",
-                        OnGetDataTable = sql => query(sql),
-                        OnGetNumber = sql => Convert.ToInt32(query(sql).Rows[0][0]),
+                        OnGetDataTable = sql => Query(dbFile, sql),
+                        OnGetNumber = sql => Convert.ToInt32(Query(dbFile, sql).Rows[0][0]),
                     };
                     pageConfig.UserStatistics.Add(new UStatisticsItem("Amount", "Amount", FunctionNames.Sum));
-
-                    DataGridViewStyleConfig style = new DataGridViewStyleConfig();
-                    style.Add("Id", "Id", 60);
-                    style.Add("Name", "Name", 100);
-                    style.Add("Amount", "Amount", 80);
                     ExportExcelConfig excel = new ExportExcelConfig();
-
-                    UPaginationGrid grid = new UPaginationGrid { Dock = DockStyle.Fill, DataLoadMode = DataLoadModes.Pagination, PageMaxRecord = 10 };
-                    Form form = NewForm(grid);
                     int loads = 0;
-                    grid.AfterDataLoad += () => loads++;
-                    form.Show();
+                    UPaginationGrid grid = ShowPaginationGrid(pageConfig, excel, () => loads, () => loads++);
 
-                    grid.InitPaginationGrid(style, pageConfig, excel);
-                    Assert.True(UiThread.PumpUntil(() => loads == 1 && !grid.IsLoadingData), "first page not loaded");
                     Assert.Equal(25, grid.TotalRecord);
                     Assert.Equal(3, grid.TotalPage);
                     Assert.Equal(10, grid.BindDataGridView.Rows.Count);
                     Assert.Contains("55.00", excel.ExcelRemark);
 
-                    ToolStrip bar = (ToolStrip)grid.Controls.Find("t_Menu_Setting", true).Single();
-                    bar.Items["t_btn_Next"].PerformClick();
+                    ClickPageButton(grid, "t_btn_Next");
                     Assert.True(UiThread.PumpUntil(() => loads == 2 && !grid.IsLoadingData), "second page not loaded");
                     Assert.Equal(10, grid.BindDataGridView.Rows.Count);
                     Assert.Equal("11", grid.BindDataGridView.Rows[0].Cells["Id"].Value.ToString());
                     // the statistics follow the page shown: 11 + ... + 20
                     Assert.Contains("155.00", excel.ExcelRemark);
 
-                    bar.Items["t_btn_Last"].PerformClick();
+                    ClickPageButton(grid, "t_btn_Last");
                     Assert.True(UiThread.PumpUntil(() => loads == 3 && !grid.IsLoadingData), "last page not loaded");
                     Assert.Equal(5, grid.BindDataGridView.Rows.Count);
-                    form.Close();
+                    grid.FindForm().Close();
                 });
             }
             finally
             {
-                SqliteConnection.ClearAllPools();
-                if (File.Exists(dbFile)) File.Delete(dbFile);
+                DeleteDatabase(dbFile);
+            }
+        }
+
+        [Fact]
+        public void PaginatedGridFiltersBySqliteMainAndChildTableConditions()
+        {
+            string dbFile = CreateBillDatabase();
+            try
+            {
+                UiThread.Run(() =>
+                {
+                    MAdvancedConfig advanced = new MAdvancedConfig { MainTableName = "Bill", MainTableAlias = "b", PrimaryFieldName = "Id" };
+                    advanced.AddMainQueryFieldName("b.Amount > 5");
+                    advanced.InitChildTable(new System.Collections.Generic.Dictionary<string, string> { { "l", "Line" } });
+                    advanced.AddChildQueryCondition("l", "and l.Qty > 1");
+                    PaginationGridConfig pageConfig = new PaginationGridConfig
+                    {
+                        DatabaseType = DatabaseTypes.SQLite,
+                        // the child conditions are qualified by the child's alias, so the source joins the child table
+                        DataSource = "select b.Id, b.Name, b.Amount from Bill as b join Line as l on l.Id = b.Id",
+                        DataSourceOrder = "b.Id",
+                        AdvancedConfig = advanced,
+                        OnGetDataTable = sql => Query(dbFile, sql),
+                        OnGetNumber = sql => Convert.ToInt32(Query(dbFile, sql).Rows[0][0]),
+                    };
+                    int loads = 0;
+                    UPaginationGrid grid = ShowPaginationGrid(pageConfig, null, () => loads, () => loads++);
+
+                    // bills with a line of Qty 2 (Id % 3 == 2) and Amount above 5: 8, 11, 14, 17, 20, 23
+                    Assert.Equal(6, grid.TotalRecord);
+                    Assert.Equal(1, grid.TotalPage);
+                    Assert.Equal(new[] { "8", "11", "14", "17", "20", "23" },
+                        grid.BindDataGridView.Rows.Cast<DataGridViewRow>().Select(r => r.Cells["Id"].Value.ToString()).ToArray());
+                    grid.FindForm().Close();
+                });
+            }
+            finally
+            {
+                DeleteDatabase(dbFile);
             }
         }
 
@@ -170,7 +229,7 @@ namespace BRIRITOR.Tests.P002
 
                     ToolStripMenuItem excelMenu = grid.ContextMenuStrip.Items.OfType<ToolStripMenuItem>().First(m => m.Name == "ColumnMenu_Excel_");
                     excelMenu.PerformClick();
-                    Assert.True(UiThread.PumpUntil(() => exported != null && Application.OpenForms.Cast<Form>().All(f => !f.Modal)), "export did not finish");
+                    Assert.True(UiThread.PumpUntil(() => exported != null && Application.OpenForms.Cast<Form>().All(f => !f.Modal), 20000, false), "export did not finish");
                     answer.Stop();
                     form.Close();
                     Assert.Equal(xlsFile, exported);

@@ -190,7 +190,7 @@ namespace BRIRITOR.UStyle.PaginationEx.DataAccess
             if (string.IsNullOrEmpty(m_CurrentConfig.AdvancedConfig.MainTableName))
                 return 0;
             StringBuilder sb = new StringBuilder();
-            sb.AppendFormat("select count({0}) from {0} as {1}", m_CurrentConfig.AdvancedConfig.MainTableName,
+            sb.AppendFormat("select count(*) from {0} as {1}", m_CurrentConfig.AdvancedConfig.MainTableName,
                 m_CurrentConfig.AdvancedConfig.MainTableAlias);
             string conditionStr = CreateCountCondition();
             if (!string.IsNullOrEmpty(conditionStr))
