@@ -143,7 +143,7 @@ namespace BRIRITOR.UStyle
         /// 获取或设置输入值是否已通过校验
         /// </summary>
         [Browsable(false)]
-        protected internal bool IsValidatePass { get; set; }
+        public bool IsValidatePass { get; protected internal set; }
 
         /// <summary>
         /// 是否需要绑定数据源

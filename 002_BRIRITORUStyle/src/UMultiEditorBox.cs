@@ -295,7 +295,7 @@ namespace BRIRITOR.UStyle
             Rectangle bounds = this.ButtonRect;
             // Shrinks the button by one pixel at top and bottom before the image is drawn.
             bounds.Inflate(0, -1);
-            ImageObject imageObject = SkinStyleManage.CurrentSkin.ReadImageObject(@"编辑框/" + ButtonStyles.Ellipsis.ToString(), 4);
+            ImageObject imageObject = SkinStyleManage.CurrentSkin.ReadImageObject(SkinStyleNodes.ButtonEditImage + ButtonStyles.Ellipsis.ToString(), 4);
             // m_DropButtonStatus picks which state image is drawn.
             SkinDrawManage.DrawImageByOriginal(g, imageObject, bounds, this.m_DropButtonStatus);
         }
