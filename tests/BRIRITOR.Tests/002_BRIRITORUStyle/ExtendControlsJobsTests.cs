@@ -280,6 +280,43 @@ namespace BRIRITOR.Tests.P002
         }
 
         [Fact]
+        public void SimpleQueryRefusesAValueWithAQuoteAndTellsTheUser()
+        {
+            UiThread.Run(() =>
+            {
+                USimpleQuery query = new USimpleQuery { Dock = DockStyle.Fill };
+                Form form = NewForm(query);
+                form.Show();
+                query.AddQueryConditionOfText("Name", "Name");
+                query.AddQueryConditionOfText("Code", "Code");
+                query.InitQueryControl(UQueryModes.Simple, new System.Collections.Generic.List<UQueryCache>
+                {
+                    new UQueryCache { ValueMember = "Name" },
+                    new UQueryCache { ValueMember = "Code" },
+                });
+                query.QueryCollection.Single(i => i.ValueMember == "Name").BindControl.Text = "O'Brien";
+                query.QueryCollection.Single(i => i.ValueMember == "Code").BindControl.Text = "02";
+                bool told = false;
+                Timer answer = new Timer { Interval = 200 };
+                answer.Tick += (s, e) =>
+                {
+                    Form box = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
+                    if (box == null) return;
+                    told = true;
+                    box.Close();
+                };
+                answer.Start();
+
+                string where = query.GetSimpleQuerySql(DatabaseTypes.SQLite);
+
+                answer.Stop();
+                Assert.Null(where);
+                Assert.True(told);
+                form.Close();
+            });
+        }
+
+        [Fact]
         public void NavigatorMovesThroughADataTableAndWritesAnEditBack()
         {
             UiThread.Run(() =>
@@ -313,6 +350,19 @@ namespace BRIRITOR.Tests.P002
                 UiThread.Pump();
                 Assert.Equal("Beta2", table.Rows[1]["Name"]);
                 form.Close();
+            });
+        }
+
+        [Fact]
+        public void NavigatorRefusesASourceThatIsNoDataTable()
+        {
+            UiThread.Run(() =>
+            {
+                UNavigator navigator = new UNavigator();
+                UNavigatorSource source = new UNavigatorSource { BindSource = new[] { "a", "b" }, MappingCollection = new System.Collections.Generic.List<UNavigatorItem>() };
+                Assert.Throws<UStyleException>(() => navigator.BindNavigator(source));
+                Assert.Equal(0, navigator.TotalRecord);
+                navigator.Dispose();
             });
         }
 
@@ -359,6 +409,33 @@ namespace BRIRITOR.Tests.P002
                 Assert.Equal("03", grid.SelectedValue);
                 Assert.Equal("Gamma", grid.SelectedText);
                 Assert.Equal(1, selected);
+                form.Close();
+            });
+        }
+
+        [Fact]
+        public void ComboBoxGridRefusesTypedTextThatMatchesNoRecordWhenValidating()
+        {
+            UiThread.Run(() =>
+            {
+                DataGridViewStyleConfig style = new DataGridViewStyleConfig();
+                style.Add("Code", "Code", 60);
+                style.Add("Name", "Name", 100);
+                style.BindSource = CodeTable("01", "Alpha", "02", "Beta");
+                EnterableComboBoxGrid grid = new EnterableComboBoxGrid { Location = new Point(10, 10), Width = 200, DisplayMember = "Name", ValueMember = "Code", ValidateRecord = true };
+                Form form = NewForm(grid);
+                form.Show();
+                grid.DropGridStyle = style;
+                int notFound = 0;
+                grid.AfterNoFindRecord += (s, e) => { notFound++; e.Cancel = true; };
+
+                grid.Focus();
+                grid.Text = "Zeta";
+                grid.PressEnter();
+
+                Assert.Equal(1, notFound);
+                Assert.False(grid.IsValidatePass);
+                Assert.Null(grid.SelectedValue);
                 form.Close();
             });
         }
