@@ -14,6 +14,12 @@ namespace BRIRITOR.UStyle.GridEx
     [ToolboxBitmap(typeof(ComboBox))]
     internal class UDataGridViewComboBoxColumn : DataGridViewColumn
     {
+        public UDataGridViewComboBoxColumn()
+        {
+            // Cells added to this column are copies of this combo box cell.
+            this.CellTemplate = new UDataGridViewComboBoxCell();
+        }
+
 
         /// <summary>
         /// 下拉列表的数据源
