@@ -65,56 +65,45 @@ namespace BRIRITOR.Tests.P004
         public void FileDownloadAsync_CancelledThenStartedAgain_FetchesOnlyTheMissingPartsOfEachBlock()
         {
             byte[] data = Data(3 * 1024 * 1024 + 17);
-            int round = 1, active = 0;
+            const int blocks = 5; // a file of 1 MB or more is cut into CommConfig.MaxThreadCount blocks
+            bool firstRound = true;
+            var closed = new SemaphoreSlim(0);
             using (var server = new LoopbackHttpServer((req, stream, socket) =>
             {
                 long[] span = LoopbackHttpServer.ReplyFileHead(stream, req, data.Length);
                 bool isBlock = req.Range != null && req.Range[1] >= 0;
-                if (!isBlock || round == 2)
+                if (!isBlock || !Volatile.Read(ref firstRound))
                 {
                     stream.Write(data, (int)span[0], (int)(span[1] - span[0] + 1));
                     return;
                 }
-                Interlocked.Increment(ref active);
                 try
                 {
-                    for (long pos = span[0]; pos <= span[1]; pos += 8192)
-                    {
-                        stream.Write(data, (int)pos, (int)Math.Min(8192, span[1] - pos + 1));
-                        Thread.Sleep(5);
-                    }
+                    // the cancel comes after about 4 KB of a block: send more than that, then wait (20 s at most) until the downloader drops the connection
+                    stream.Write(data, (int)span[0], 64 * 1024);
+                    socket.ReceiveTimeout = 20000;
+                    socket.Receive(new byte[1]);
                 }
-                finally { Interlocked.Decrement(ref active); }
+                finally { closed.Release(); }
             }))
             {
                 string url = server.BaseUrl + "/files/b.bin";
                 string target = Path.Combine(m_Dir, "b.bin");
                 IDownloader downloader = DownloaderFactory.CreateDownloader(DownloaderType.HttpWeb);
-                var suspended = new ManualResetEvent(false);
-                int events = 0;
+                MFileInfo cancelled = null;
+                var reported = new AutoResetEvent(false);
                 downloader.OnDownloadProgressChanged += f => downloader.CancelDownload();
-                DownloadState firstState = DownloadState.None;
-                downloader.AfterDownloadCompleted += f =>
-                {
-                    // blocks that start after the cancel each suspend and report again
-                    if (Interlocked.Increment(ref events) == 1) firstState = f.State;
-                    suspended.Set();
-                };
+                downloader.AfterDownloadCompleted += f => { cancelled = f; reported.Set(); };
 
                 downloader.FileDownloadAsync(url, target);
-                Assert.True(suspended.WaitOne(20000));
-                Assert.Equal(DownloadState.Suspend, firstState);
-                for (int i = 0, seen = -1; i < 100; i++)
-                {
-                    int now = server.Requests.Count + Volatile.Read(ref events) * 1000;
-                    if (now == seen && Volatile.Read(ref active) == 0) break;
-                    seen = now;
-                    Thread.Sleep(300);
-                }
+                for (int i = 0; i < blocks; i++) Assert.True(closed.Wait(20000));
+                // a block whose reply came after another had suspended sets the file back to Process, and reports again when it suspends
+                while (cancelled == null || cancelled.State != DownloadState.Suspend) Assert.True(reported.WaitOne(20000));
                 Assert.False(File.Exists(target));
-                int firstRound = server.Requests.Count;
+                int seen = server.Requests.Count;
+                var starts = server.Requests.Where(r => r.Range != null && r.Range[1] >= 0).ToDictionary(r => r.Range[1], r => r.Range[0]);
 
-                round = 2;
+                Volatile.Write(ref firstRound, false);
                 var completed = new ManualResetEvent(false);
                 MFileInfo last = null;
                 IDownloader again = DownloaderFactory.CreateDownloader(DownloaderType.HttpWeb);
@@ -123,10 +112,10 @@ namespace BRIRITOR.Tests.P004
                 Assert.True(completed.WaitOne(20000));
                 Assert.Equal(DownloadState.Complete, last.State);
                 Assert.True(data.SequenceEqual(File.ReadAllBytes(target)));
-                var blocks = server.Requests.Skip(firstRound).Where(r => r.Range != null && r.Range[1] >= 0).ToList();
-                Assert.True(blocks.Count > 1);
-                long fetched = blocks.Sum(r => Math.Min(r.Range[1], data.Length - 1) - r.Range[0] + 1);
-                Assert.True(fetched < data.Length, "fetched again " + fetched);
+                // each block asks only for what its part file lacks: from past its start to its end
+                var resumed = server.Requests.Skip(seen).Where(r => r.Range != null && r.Range[1] >= 0).ToList();
+                Assert.Equal(blocks, resumed.Count);
+                Assert.All(resumed, r => Assert.InRange(r.Range[0], starts[r.Range[1]] + 1, r.Range[1]));
                 Assert.Single(Directory.GetFileSystemEntries(m_Dir));
             }
         }
