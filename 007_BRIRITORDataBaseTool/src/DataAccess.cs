@@ -23,7 +23,7 @@ namespace BRIRITOR.DataBaseTool
                 if (m_ConfigEntityHelper == null)
                 {
                     string strcon = System.IO.Path.Combine(ParamsConfig.ConfigFilePath);
-                    m_ConfigEntityHelper = DataHelperFactory.GetEntityExecute(DatabaseTypes.Json, strcon);
+                    m_ConfigEntityHelper = DataHelperFactory.GetEntityExecute(DatabaseTypes.SQLite, "Data Source=" + strcon);
                 }
 
                 return m_ConfigEntityHelper;

@@ -264,7 +264,7 @@ namespace BRIRITOR.DataBaseTool
 			// Precedence is SQLServer by default, then the saved config, then start parameters.
 			// Start parameters are matched by case-insensitive substring, with sqlserver checked
 			// first.
-			DatabaseTypes dbType = DatabaseTypes.SQLServer;
+			DatabaseTypes dbType = DatabaseTypes.SqlServer;
 			string dbTypeString = this.m_ConfigManager.ReadConfigValue(ConfigNames.DbType);
 			if (!String.IsNullOrEmpty(dbTypeString))
 			{
@@ -275,7 +275,7 @@ namespace BRIRITOR.DataBaseTool
 			{
 				if (ParamsConfig.StartParams.ToLower().Contains("sqlserver"))
 				{
-					dbType = DatabaseTypes.SQLServer;
+					dbType = DatabaseTypes.SqlServer;
 				}
 				else if (ParamsConfig.StartParams.ToLower().Contains("sqlite"))
 				{
@@ -307,7 +307,7 @@ namespace BRIRITOR.DataBaseTool
 			if (String.IsNullOrEmpty(dbListString))
 			{
 				// Thrown to MainForm_Load, which reports it.
-				throw new DBToolException(ExceptionType.SystemErr, "数据库列表无法获取");
+				throw new DBToolException("数据库列表无法获取", ExceptionType.SystemErr);
 			}
 
 			List<MSettingInfo> dbList = new List<MSettingInfo>();
@@ -394,7 +394,7 @@ namespace BRIRITOR.DataBaseTool
 				case DatabaseTypes.SQLite:
 					control = new DBSettingOfSQLite();
 					break;
-				case DatabaseTypes.SQLServer:
+				case DatabaseTypes.SqlServer:
 					control = new DBSettingOfSQLServer();
 					break;
 				case DatabaseTypes.MySQL:
@@ -491,7 +491,7 @@ namespace BRIRITOR.DataBaseTool
 					this.m_ConfigManager.SaveConnectInfo(myInfo);
 
 					//生成标记文件
-					System.IO.File.WriteAllText(AppDomain.CurrentDomain.BaseDirectory + ParamsConfig.FlagFileName, "");
+					System.IO.File.WriteAllText(ParamsConfig.AppPath + ParamsConfig.FlagFileName, "");
 
 					this.SetInterfaceEnable(true);
 					UMessageBox.Enter(Resources.HeaderText004);
@@ -602,7 +602,7 @@ namespace BRIRITOR.DataBaseTool
 			this.t_grp_SoftMode.CaptionTextFont = new Font(ResourceStrings.StringTable.GetString(276), 9F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(134)));
 			this.t_grp_SoftMode.Controls.Add(this.t_ra_Client);
 			this.t_grp_SoftMode.Controls.Add(this.t_ra_Server);
-			this.t_grp_SoftMode.DrawType = UGroupBoxDrawTypes.Simple;
+			this.t_grp_SoftMode.DrawType = UGroupBoxDrawTypes.LineBorder;
 			this.t_grp_SoftMode.Location = new Point(4, 5);
 			this.t_grp_SoftMode.Name = "t_grp_SoftMode";
 			this.t_grp_SoftMode.Size = new Size(342, 44);
@@ -639,7 +639,7 @@ namespace BRIRITOR.DataBaseTool
 			// 
 			this.t_grp_Setting.CaptionTextFont = new Font(ResourceStrings.StringTable.GetString(276), 9F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(134)));
 			this.t_grp_Setting.Controls.Add(this.t_spl_Connect);
-			this.t_grp_Setting.DrawType = UGroupBoxDrawTypes.Simple;
+			this.t_grp_Setting.DrawType = UGroupBoxDrawTypes.LineBorder;
 			this.t_grp_Setting.Location = new Point(4, 4);
 			this.t_grp_Setting.Name = "t_grp_Setting";
 			this.t_grp_Setting.Size = new Size(342, 243);

@@ -9,7 +9,7 @@ namespace BRIRITOR.DataBaseTool.Bll
 	using BRIRITOR.Common;
 	using BRIRITOR.Common.DBUtility;
 	using BRIRITOR.Common.Security;
-	using DataAccess;
+	using static DataAccess;
 
     /// <summary>
     /// 配置文件管理类
@@ -82,7 +82,7 @@ namespace BRIRITOR.DataBaseTool.Bll
         public void SaveConnectInfo(MConnectInfo myConfig)
         {
             if (myConfig == null)
-                throw new DBToolException(ExceptionType.ParameterError, ResourceStrings.StringTable.e8Z2cyNK3(3684));
+                throw new DBToolException(ResourceStrings.StringTable.e8Z2cyNK3(3684), ExceptionType.ParameterError);
 
             this.SaveConnectInfoByFile(myConfig);
 

@@ -1,6 +1,5 @@
 using BRIRITOR.Common.DBUtility.RJEntity;
 using BRIRITOR.Common.DBUtility.RJEntity.CustomAttribute;
-using BRIRITOR.DataBaseTool.Dal;
 using BRIRITOR.Common.DBUtility;
 
 namespace BRIRITOR.DataBaseTool.Model

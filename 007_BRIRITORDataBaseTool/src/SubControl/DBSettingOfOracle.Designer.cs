@@ -42,7 +42,7 @@ namespace BRIRITOR.DataBaseTool.SubControl
             // 
             this.t_txt_UserConnect.BackColor = System.Drawing.Color.FromArgb(240, 240, 240);
             this.t_txt_UserConnect.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-            this.t_txt_UserConnect.DoubleByteControlMode = BRIRITOR.UStyle.Model.DoubleByteControlModes.Default;
+            this.t_txt_UserConnect.DoubleByteControlMode = BRIRITOR.UStyle.Model.DoubleByteControlModes.None;
             this.t_txt_UserConnect.GoToNextControlByEnter = true;
             this.t_txt_UserConnect.Location = new System.Drawing.Point(95, 105);
             this.t_txt_UserConnect.Multiline = true;
@@ -58,7 +58,7 @@ namespace BRIRITOR.DataBaseTool.SubControl
             this.t_chk_UserConnect.GoToNextControlByEnter = true;
             this.t_chk_UserConnect.Location = new System.Drawing.Point(95, 84);
             this.t_chk_UserConnect.Name = "t_chk_UserConnect";
-            this.t_chk_UserConnect.ReadOnlyColor = BRIRITOR.UStyle.Model.ReadOnlyColors.Default;
+            this.t_chk_UserConnect.ReadOnlyColor = BRIRITOR.UStyle.Model.ReadOnlyColors.Standard;
             this.t_chk_UserConnect.Size = new System.Drawing.Size(120, 16);
             this.t_chk_UserConnect.TabIndex = 17;
             this.t_chk_UserConnect.Text = "使用自定义连接";
@@ -69,7 +69,7 @@ namespace BRIRITOR.DataBaseTool.SubControl
             // 
             this.t_txt_Server.BackColor = System.Drawing.Color.FromArgb(205, 235, 205);
             this.t_txt_Server.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-            this.t_txt_Server.DoubleByteControlMode = BRIRITOR.UStyle.Model.DoubleByteControlModes.Default;
+            this.t_txt_Server.DoubleByteControlMode = BRIRITOR.UStyle.Model.DoubleByteControlModes.None;
             this.t_txt_Server.GoToNextControlByEnter = true;
             this.t_txt_Server.Location = new System.Drawing.Point(95, 56);
             this.t_txt_Server.MustInput = true;
@@ -81,7 +81,7 @@ namespace BRIRITOR.DataBaseTool.SubControl
             // 
             this.t_txt_Password.BackColor = System.Drawing.Color.FromArgb(205, 235, 205);
             this.t_txt_Password.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-            this.t_txt_Password.DoubleByteControlMode = BRIRITOR.UStyle.Model.DoubleByteControlModes.Default;
+            this.t_txt_Password.DoubleByteControlMode = BRIRITOR.UStyle.Model.DoubleByteControlModes.None;
             this.t_txt_Password.GoToNextControlByEnter = true;
             this.t_txt_Password.Location = new System.Drawing.Point(95, 29);
             this.t_txt_Password.MustInput = true;
@@ -94,7 +94,7 @@ namespace BRIRITOR.DataBaseTool.SubControl
             // 
             this.t_txt_Name.BackColor = System.Drawing.Color.FromArgb(205, 235, 205);
             this.t_txt_Name.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-            this.t_txt_Name.DoubleByteControlMode = BRIRITOR.UStyle.Model.DoubleByteControlModes.Default;
+            this.t_txt_Name.DoubleByteControlMode = BRIRITOR.UStyle.Model.DoubleByteControlModes.None;
             this.t_txt_Name.GoToNextControlByEnter = true;
             this.t_txt_Name.Location = new System.Drawing.Point(95, 2);
             this.t_txt_Name.MustInput = true;

@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 
 using BRIRITOR.Common.DBUtility;
-using BRIRITOR.DataBaseTool.Config;
 using BRIRITOR.DataBaseTool.Model;
 using BRIRITOR.UStyle;
 

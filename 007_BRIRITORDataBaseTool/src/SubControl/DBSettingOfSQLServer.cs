@@ -200,7 +200,7 @@ namespace BRIRITOR.DataBaseTool.SubControl
             this.t_txt_ServerName.Items.Add(Properties.Resources.HeaderText011);
 
             // 避免另一个数据库模式下的数据影响当前设置
-            if (myModel.DbType != DatabaseTypes.SQLServer)
+            if (myModel.DbType != DatabaseTypes.SqlServer)
             {
                 // 本机的服务器信息
                 this.t_txt_ServerName.Items.Insert(0, DnsAnalysis.GetServerName());
@@ -318,7 +318,7 @@ namespace BRIRITOR.DataBaseTool.SubControl
                 // An existing database with the same name must be detached before the bundled
                 // files can be attached under that name. If the user declines, the existing copy
                 // is left in place and the method still reports success.
-                DialogResult isOk = UMessageBox.Ask(Properties.Resources.HeaderText005, DialogSizes.Large);
+                DialogResult isOk = UMessageBox.Ask(Properties.Resources.HeaderText005, DialogSizes.Wide);
                 if (isOk == DialogResult.Yes)
                 {
                     // 分离资源
@@ -344,7 +344,7 @@ namespace BRIRITOR.DataBaseTool.SubControl
         public MConnectInfo GetConnectInfo(bool isTest)
         {
             MConnectInfo myModel = new MConnectInfo();
-            myModel.DbType = DatabaseTypes.SQLServer;
+            myModel.DbType = DatabaseTypes.SqlServer;
 
             // 配置模式
             myModel.IsCustom = this.t_chk_UserConnect.Checked;
@@ -411,7 +411,7 @@ namespace BRIRITOR.DataBaseTool.SubControl
                 // 不是本机类型
                 if (isLocalMachine == false)
                 {
-                    UMessageBox.Waring(Properties.Resources.HeaderText010, DialogSizes.Small);
+                    UMessageBox.Waring(Properties.Resources.HeaderText010, DialogSizes.Standard);
                     this.t_txt_ServerName.Focus();
                     return true;
                 }
@@ -427,7 +427,7 @@ namespace BRIRITOR.DataBaseTool.SubControl
                 // when the data file is missing.
                 if (File.Exists(databasePath) == false)
                 {
-                    UMessageBox.Waring(Properties.Resources.HeaderText008, DialogSizes.Small);
+                    UMessageBox.Waring(Properties.Resources.HeaderText008, DialogSizes.Standard);
                     return true;
                 }
 
@@ -436,7 +436,7 @@ namespace BRIRITOR.DataBaseTool.SubControl
                 bool IsSucceed = DetectSQLServerAndStart(this.t_txt_ServerName.Text);
                 if (IsSucceed == false)
                 {
-                    UMessageBox.Waring(Properties.Resources.HeaderText001, DialogSizes.Small);
+                    UMessageBox.Waring(Properties.Resources.HeaderText001, DialogSizes.Standard);
                     return true;
                 }
             }
@@ -444,7 +444,7 @@ namespace BRIRITOR.DataBaseTool.SubControl
             {
                 if (isLocalMachine)
                 {
-                    UMessageBox.Waring(Properties.Resources.HeaderText009, DialogSizes.Small);
+                    UMessageBox.Waring(Properties.Resources.HeaderText009, DialogSizes.Standard);
                     this.t_txt_ServerName.Focus();
                     return true;
                 }
@@ -791,7 +791,7 @@ namespace BRIRITOR.DataBaseTool.SubControl
             this.t_chk_UserConnect.GoToNextControlByEnter = true;
             this.t_chk_UserConnect.Location = new System.Drawing.Point(95, 111);
             this.t_chk_UserConnect.Name = "t_chk_UserConnect";
-            this.t_chk_UserConnect.ReadOnlyColor = BRIRITOR.UStyle.Model.ReadOnlyColors.Default;
+            this.t_chk_UserConnect.ReadOnlyColor = BRIRITOR.UStyle.Model.ReadOnlyColors.Standard;
             this.t_chk_UserConnect.Size = new System.Drawing.Size(120, 16);
             this.t_chk_UserConnect.TabIndex = 21;
             this.t_chk_UserConnect.Text = "自定义连接字符串";

@@ -40,7 +40,7 @@ namespace BRIRITOR.DataBaseTool.SubControl
             // 
             this.t_txt_UserConnect.BackColor = System.Drawing.Color.FromArgb(240, 240, 240);
             this.t_txt_UserConnect.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-            this.t_txt_UserConnect.DoubleByteControlMode = BRIRITOR.UStyle.Model.DoubleByteControlModes.Default;
+            this.t_txt_UserConnect.DoubleByteControlMode = BRIRITOR.UStyle.Model.DoubleByteControlModes.None;
             this.t_txt_UserConnect.GoToNextControlByEnter = true;
             this.t_txt_UserConnect.Location = new System.Drawing.Point(95, 78);
             this.t_txt_UserConnect.Multiline = true;
@@ -56,7 +56,7 @@ namespace BRIRITOR.DataBaseTool.SubControl
             this.t_chk_UserConnect.GoToNextControlByEnter = true;
             this.t_chk_UserConnect.Location = new System.Drawing.Point(95, 57);
             this.t_chk_UserConnect.Name = "t_chk_UserConnect";
-            this.t_chk_UserConnect.ReadOnlyColor = BRIRITOR.UStyle.Model.ReadOnlyColors.Default;
+            this.t_chk_UserConnect.ReadOnlyColor = BRIRITOR.UStyle.Model.ReadOnlyColors.Standard;
             this.t_chk_UserConnect.Size = new System.Drawing.Size(120, 16);
             this.t_chk_UserConnect.TabIndex = 18;
             this.t_chk_UserConnect.Text = "使用自定义连接";
@@ -67,7 +67,7 @@ namespace BRIRITOR.DataBaseTool.SubControl
             // 
             this.t_txt_Password.BackColor = System.Drawing.Color.White;
             this.t_txt_Password.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-            this.t_txt_Password.DoubleByteControlMode = BRIRITOR.UStyle.Model.DoubleByteControlModes.Default;
+            this.t_txt_Password.DoubleByteControlMode = BRIRITOR.UStyle.Model.DoubleByteControlModes.None;
             this.t_txt_Password.GoToNextControlByEnter = true;
             this.t_txt_Password.Location = new System.Drawing.Point(95, 29);
             this.t_txt_Password.Name = "t_txt_Password";
@@ -99,7 +99,7 @@ namespace BRIRITOR.DataBaseTool.SubControl
             // 
             this.t_txt_DbPath.BackColor = System.Drawing.Color.FromArgb(240, 240, 240);
             this.t_txt_DbPath.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-            this.t_txt_DbPath.DoubleByteControlMode = BRIRITOR.UStyle.Model.DoubleByteControlModes.Default;
+            this.t_txt_DbPath.DoubleByteControlMode = BRIRITOR.UStyle.Model.DoubleByteControlModes.None;
             this.t_txt_DbPath.Location = new System.Drawing.Point(95, 2);
             this.t_txt_DbPath.Name = "t_txt_DbPath";
             this.t_txt_DbPath.ReadOnly = true;

@@ -6,10 +6,8 @@ using System.Data.Sql;
 
 using BRIRITOR.UStyle;
 using BRIRITOR.Common;
-using BRIRITOR.Common.CommandProcess;
 using BRIRITOR.Common.DBUtility;
 using BRIRITOR.Common.DBUtility.RJEntity;
-using BRIRITOR.DataBaseTool.Dal;
 using BRIRITOR.DataBaseTool.Bll;
 using BRIRITOR.DataBaseTool.Model;
 
