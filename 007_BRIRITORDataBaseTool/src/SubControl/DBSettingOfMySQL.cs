@@ -132,7 +132,7 @@ namespace BRIRITOR.DataBaseTool.SubControl
                 // has been created.
                 this.Invoke(new AnonymityEventHandle(delegate() 
                 {
-                    // Passing true builds the string with "MySQL" as the database, because the
+                    // Passing true builds the string with the system database "mysql", because the
                     // configured database may not exist yet or may be dropped below.
                     myInfo=this.GetConnectInfo(true);
                 }));
@@ -179,7 +179,7 @@ namespace BRIRITOR.DataBaseTool.SubControl
             else
             {
                 if (isTest)
-                    myModel.ConnectString = FormatConnectString("MySQL");
+                    myModel.ConnectString = FormatConnectString("mysql");
                 else
                 {
                     string DatabaseName = ParamsConfig.GetParameterValue(ParameterNames.DatabaseName);
