@@ -7,7 +7,6 @@ namespace BRIRITOR.DataBaseTool.SubControl
     using BRIRITOR.DataBaseTool.Bll;
     using BRIRITOR.DataBaseTool.Model;
     using BRIRITOR.UStyle;
-    using BRIRITOR.UStyle.Extend;
     using BRIRITOR.UStyle.Model;
     using System;
     using System.Collections.Generic;
