@@ -1,6 +1,6 @@
 using System.Runtime.CompilerServices;
 using BRIRITOR.DynamicUI;
-using DataAccess;
+using static BRIRITOR.CysaRel.DataAccess;
 using BRIRITOR.Common;
 using BRIRITOR.Common.XmlEngine;
 using BRIRITOR.CysaRel.Forms.DynamicForm;
@@ -61,7 +61,7 @@ namespace BRIRITOR.CysaRel.Forms
             // from an assembly's metadata.
             UIEngineConfig.OnReadAssemblyVersion = new VersionEventHandle(ReadAssemblyVersion);
             UIEngineConfig.OnClickCustomFunction = new FunctionClickEventHandle(m_FunctionManager.ExecCustomFunction);
-            UIEngineConfig.CreateSubMenu = new CreateMenuEventHandle(m_FunctionManager.CreateCustomSubMenu);
+            UIEngineConfig.CreateSubMenu = new BRIRITOR.DynamicUI.CreateMenuEventHandle(m_FunctionManager.CreateCustomSubMenu);
             UIEngineConfig.ReadFunctionImage = new ReadImageEventHandle(m_FunctionManager.GetCustomFunctionImage);
             UIEngineConfig.ReadCheckedState = new CheckedEventHandle(m_FunctionManager.GetCheckedBoxValue);
             UIEngineConfig.SetCheckedState = new SaveCheckedEventHandle(m_FunctionManager.SaveCheckedValue);

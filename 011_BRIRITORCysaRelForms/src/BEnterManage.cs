@@ -7,7 +7,6 @@ using BRIRITOR.UStyle;
 using BRIRITOR.CysaRel.Forms.BizBills;
 using System.ComponentModel;
 using BRIRITOR.CysaRel.Forms.EnterControl;
-using BRIRITOR.UStyle.Extend;
 using BRIRITOR.CysaRel.Forms.Properties;
 
 namespace BRIRITOR.CysaRel.Forms

@@ -22,7 +22,7 @@ namespace BRIRITOR.CysaRel.Forms
     /// <summary>
     /// 业务表单的登记界面的基础父类，提供了对业务表单操作的所有封装函数。
     /// </summary>
-    public class BizCertBase : BaseForm, IBillsForm, IBizForm
+    public class BizCertBase : UBaseForm, IBillsForm, IBizForm
     {
 
         #region - 初始化对象 -
@@ -1257,7 +1257,7 @@ namespace BRIRITOR.CysaRel.Forms
             {
                 bool isContinue = m_PluginManager.BeforeGroovyFunction(BizOperateType.DeleteBills);
                 if (!isContinue) return;
-                DialogResult drResult = UMessageBox.Ask(CurrentConfig.DeleteAskHint, DialogSizes.Large);
+                DialogResult drResult = UMessageBox.Ask(CurrentConfig.DeleteAskHint, DialogSizes.Wide);
                 if (drResult != DialogResult.Yes) return;
                 OnClickDeleteBill();
             }

@@ -8,7 +8,6 @@ using System.Windows.Forms;
 using BRIRITOR.Common;
 using BRIRITOR.Common.DBUtility.RJEntity;
 using BRIRITOR.CysaRel.AuthInfo;
-using BRIRITOR.CysaRel.BizObject;
 using BRIRITOR.CysaRel.Forms.BizBills;
 using BRIRITOR.CysaRel.Forms.BizBills.BizFunction;
 using BRIRITOR.CysaRel.Forms.BizBills.Group;
@@ -28,7 +27,7 @@ namespace BRIRITOR.CysaRel.Forms
     /// 单据抬头、单据主体和单据脚注组成，其中单据抬头为单据的主标识数据，单据主体
     /// 是具体的业务数据部分，单据脚注为单据的附属信息及统计数据。
     /// </remarks>
-    public class BizCertGroup : BaseForm, IBillsForm
+    public class BizCertGroup : UBaseForm, IBillsForm
     {
         #region UI操作的全局数据
         /// <summary>
@@ -219,7 +218,7 @@ namespace BRIRITOR.CysaRel.Forms
                 }
                 else
                 {
-                    UMessageBox.Waring("当前没有可以处理的页面，请先调整页面配制！", DialogSizes.Large);
+                    UMessageBox.Waring("当前没有可以处理的页面，请先调整页面配制！", DialogSizes.Wide);
                     return false;
                 }
             }

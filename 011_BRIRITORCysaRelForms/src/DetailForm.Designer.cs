@@ -50,12 +50,12 @@ namespace BRIRITOR.CysaRel.Forms
                | AnchorStyles.Right)));
            this.t_txt_Detail.BackColor = System.Drawing.Color.White;
            this.t_txt_Detail.BorderStyle = BorderStyle.FixedSingle;
-           this.t_txt_Detail.DoubleByteControlMode = DoubleByteControlModes.Default;
+           this.t_txt_Detail.DoubleByteControlMode = DoubleByteControlModes.None;
            this.t_txt_Detail.Location = new System.Drawing.Point(12, 47);
            this.t_txt_Detail.Multiline = true;
            this.t_txt_Detail.Name = "t_txt_Detail";
            this.t_txt_Detail.ReadOnly = true;
-           this.t_txt_Detail.ReadOnlyColor = ReadOnlyColors.Control;
+           this.t_txt_Detail.ReadOnlyColor = ReadOnlyColors.Standard;
            this.t_txt_Detail.ScrollBars = ScrollBars.Vertical;
            this.t_txt_Detail.Size = new System.Drawing.Size(416, 138);
            this.t_txt_Detail.TabIndex = 0;

@@ -316,6 +316,7 @@ namespace BRIRITOR.CysaRel.Forms
         /// <summary>
         /// 送审
         /// </summary>
-        Send = 1024
+        Send = 1024,
+        Quit = 2048
     }  
 }

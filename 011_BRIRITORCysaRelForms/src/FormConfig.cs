@@ -11,12 +11,11 @@ using BRIRITOR.Common.DBUtility.RJEntity;
 using BRIRITOR.Common.XmlEngine;
 using BRIRITOR.Common.XmlEngine.Model;
 using BRIRITOR.UStyle;
-using BRIRITOR.CysaRel.DataAccess;
+using static BRIRITOR.CysaRel.DataAccess;
 using BRIRITOR.CysaRel.Forms.EnterControl;
 using BRIRITOR.CysaRel.AuthInfo;
 using BRIRITOR.CysaRel.VerManage;
 using BRIRITOR.BizComm.Storage;
-using BRIRITOR.BizComm.Storage.Model;
 using BRIRITOR.CysaRel.LocalConfig;
 using BRIRITOR.Common.RuleEngine;
 using BRIRITOR.ReportPrint;
@@ -44,6 +43,7 @@ namespace BRIRITOR.CysaRel.Forms
     /// CysaRelFormPutIn.TempSaveStateId is not picked up here.
     /// </summary>
     private static String m_TempSaveStateId=CysaRelFormPutIn.TempSaveStateId;
+    public static String NewStateId { get; set; } = "1";
     public static String TempSaveStateId
     {
       get { return FormConfig.m_TempSaveStateId; }
@@ -418,7 +418,7 @@ namespace BRIRITOR.CysaRel.Forms
       if (model == null)
         throw new CysaRelException(ExceptionType.ObjectIsNull, "传入的参数为NULL!");
       IReportTemplate template = ReadReportTemplate(templateName);
-      Byte[] reportBytes = ReportEngine.CreateXmlReport(template, model);
+      Byte[] reportBytes = ReportEngine.CreateXmlReport(template, model, null);
       return reportBytes;
     }
 

@@ -22,7 +22,7 @@ using BRIRITOR.CysaRel.Forms.Properties;
 
 namespace BRIRITOR.CysaRel.Forms
 {
-    public partial class ManageBaseForm : BaseForm
+    public partial class ManageBaseForm : UBaseForm
     {
         #region ============变量定义============
         private BFormConfigManage m_FormConfigManage;
@@ -741,7 +741,7 @@ namespace BRIRITOR.CysaRel.Forms
                 myMessage = string.Format(Resources.H_2172, myStateName);
 
             //进行提示
-            var myResult = UMessageBox.Ask(myMessage, DialogSizes.Mid);
+            var myResult = UMessageBox.Ask(myMessage, DialogSizes.Standard);
             if (myResult == DialogResult.No) return null;
             return myUsedrecords;
         }

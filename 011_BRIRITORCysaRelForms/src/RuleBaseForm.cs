@@ -12,7 +12,7 @@ using System.Windows.Forms;
 
 namespace BRIRITOR.CysaRel.Forms
 {
-    internal class RuleBaseForm : BaseForm
+    internal class RuleBaseForm : UBaseForm
     {
         private DataGridViewStyleConfig m_RuleGridStyle;
         /// <summary>
@@ -57,7 +57,7 @@ namespace BRIRITOR.CysaRel.Forms
             m_RuleCollection = new Dictionary<string, MRuleCache>();
             // The tab page takes its back color from the current skin instead of the designer
             // value.
-            t_tap_Rule.BackColor = StyleManage.SkinStyleManage.CurrentSkin.CommonBackColor;
+            t_tap_Rule.BackColor = BRIRITOR.UStyle.StyleManage.SkinStyleManage.CurrentSkin.CommonBackColor;
         }
 
         #region 属性
@@ -544,7 +544,7 @@ namespace BRIRITOR.CysaRel.Forms
             this.uGroupBox1.CaptionTextFont = new Font("SimSun", 9F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(134)));
             this.uGroupBox1.Controls.Add(this.t_tvw_Rule);
             this.uGroupBox1.Controls.Add(this.t_uec_NodeSearch);
-            this.uGroupBox1.DrawType = UGroupBoxDrawTypes.Caption;
+            this.uGroupBox1.DrawType = UGroupBoxDrawTypes.OnlyTitle;
             this.uGroupBox1.Location = new Point(11, 46);
             this.uGroupBox1.Name = "uGroupBox1";
             this.uGroupBox1.Size = new Size(232, 503);

@@ -225,7 +225,7 @@ namespace BRIRITOR.CysaRel.Forms
             this.t_chk_LocalRegion.CheckState = CheckState.Checked;
             this.t_chk_LocalRegion.Location = new System.Drawing.Point(12, 512);
             this.t_chk_LocalRegion.Name = "t_chk_LocalRegion";
-            this.t_chk_LocalRegion.ReadOnlyColor = ReadOnlyColors.None;
+            this.t_chk_LocalRegion.ReadOnlyColor = ReadOnlyColors.Unchanged;
             this.t_chk_LocalRegion.Size = new System.Drawing.Size(144, 16);
             this.t_chk_LocalRegion.TabIndex = 6;
             this.t_chk_LocalRegion.Text = "指定区域以下本地开关";

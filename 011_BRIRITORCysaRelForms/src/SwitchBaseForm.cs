@@ -12,7 +12,7 @@ namespace BRIRITOR.CysaRel.Forms
     /// <summary>
     /// 开关设定界面
     /// </summary>
-    internal partial class SwitchBaseForm : BaseForm
+    internal partial class SwitchBaseForm : UBaseForm
     {
         /// <summary>
         /// 当前初始化标识

@@ -46,7 +46,7 @@ namespace BRIRITOR.CysaRel.Forms
             string sql = "Select * From MStdColumnStyle Where StyleName='" + EscapeSqlText(stdStyleName) + "' ";
             List<MStdColumnStyle> list = DataAccess.BizEntityHelper.GetList<MStdColumnStyle>(sql, false, false);
             if (list == null) throw new CysaRelException(string.Format(Resources.H_2025, gridStyleName), ExceptionType.RecordNotExisted);
-            ObjectComparer<MStdColumnStyle> comparer = new ObjectComparer<MStdColumnStyle>(typeof(MStdColumnStyle), "ColumnIndex", Direction.Asc);
+            ObjectComparer<MStdColumnStyle> comparer = new ObjectComparer<MStdColumnStyle>(typeof(MStdColumnStyle), "ColumnIndex", Direction.ASC);
             // Sorting by ColumnIndex first makes AddStyle order follow the stored column order.
             list.Sort(comparer);
             ColumnStyleCollection styles = new ColumnStyleCollection(gridStyleName);
@@ -79,7 +79,7 @@ namespace BRIRITOR.CysaRel.Forms
             List<MUserColumnStyle> list = DataAccess.BizEntityHelper.GetList<MUserColumnStyle>(sql, false, false);
             // Nothing is cached on a null result, so the next call queries again.
             if (list == null) return null;
-            ObjectComparer<MUserColumnStyle> comparer = new ObjectComparer<MUserColumnStyle>(typeof(MUserColumnStyle), "ColumnIndex", Direction.Asc);
+            ObjectComparer<MUserColumnStyle> comparer = new ObjectComparer<MUserColumnStyle>(typeof(MUserColumnStyle), "ColumnIndex", Direction.ASC);
             list.Sort(comparer);
             ColumnStyleCollection styles = new ColumnStyleCollection(gridStyleName);
             foreach (MUserColumnStyle item in list)

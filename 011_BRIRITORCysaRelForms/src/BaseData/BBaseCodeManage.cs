@@ -1,5 +1,4 @@
 using BRIRITOR.Common.DBUtility.RJEntity;
-using BRIRITOR.Common.Extention;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -25,7 +24,7 @@ namespace BRIRITOR.CysaRel.Forms.BaseData
             // creation order.
             string userID = UserLocalConfig.GetCurrentBaseDataUserId();
             string strMsg = string.Format("CodeType='{0}' And UserId='{1}' order by CreateTime" , EscapeSqlValue(myCode), EscapeSqlValue(userID));
-            List<MUserCode> codeList = BRIRITOR.DataAccess.BizEntityHelper.GetList<MUserCode>(strMsg, false, true);
+            List<MUserCode> codeList = BRIRITOR.CysaRel.DataAccess.BizEntityHelper.GetList<MUserCode>(strMsg, false, true);
             return codeList;
         }
 

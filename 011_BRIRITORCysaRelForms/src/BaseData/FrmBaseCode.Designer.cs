@@ -55,7 +55,7 @@ namespace BRIRITOR.CysaRel.Forms.BaseData
             this.uGroupBox1.CaptionTextFont = new System.Drawing.Font(System.Drawing.SystemFonts.DefaultFont.FontFamily, 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
             this.uGroupBox1.Controls.Add(this.t_tvw_Code);
             this.uGroupBox1.Controls.Add(this.t_uec_NodeSearch);
-            this.uGroupBox1.DrawType = BRIRITOR.UStyle.Model.UGroupBoxDrawTypes.Caption;
+            this.uGroupBox1.DrawType = BRIRITOR.UStyle.Model.UGroupBoxDrawTypes.OnlyTitle;
             this.uGroupBox1.Location = new System.Drawing.Point(10, 46);
             this.uGroupBox1.Name = "uGroupBox1";
             this.uGroupBox1.Size = new System.Drawing.Size(232, 503);
@@ -202,7 +202,6 @@ namespace BRIRITOR.CysaRel.Forms.BaseData
             this.t_txt_NodeSearch.Location = new System.Drawing.Point(0, 0);
             this.t_txt_NodeSearch.MaxLength = 32767;
             this.t_txt_NodeSearch.Name = "t_txt_NodeSearch";
-            this.t_txt_NodeSearch.OnDropMenuVisibleChanged = null;
             this.t_txt_NodeSearch.Size = new System.Drawing.Size(379, 20);
             this.t_txt_NodeSearch.TabIndex = 8;
             this.t_txt_NodeSearch.TextDisplayFormat = null;
@@ -213,7 +212,7 @@ namespace BRIRITOR.CysaRel.Forms.BaseData
             // 
             this.t_txt_Filter.AutoHideButton = false;
             this.t_txt_Filter.BackColor = System.Drawing.Color.White;
-            this.t_txt_Filter.ButtonStyle = BRIRITOR.UStyle.Model.ButtonStyles.Clear;
+            this.t_txt_Filter.ButtonStyle = BRIRITOR.UStyle.Model.ButtonStyles.Delete;
             this.t_txt_Filter.ExtendControl = null;
             this.t_txt_Filter.ExtendSource = null;
             this.t_txt_Filter.FormattingEnabled = true;
@@ -221,7 +220,6 @@ namespace BRIRITOR.CysaRel.Forms.BaseData
             this.t_txt_Filter.Location = new System.Drawing.Point(577, 44);
             this.t_txt_Filter.MaxLength = 32767;
             this.t_txt_Filter.Name = "t_txt_Filter";
-            this.t_txt_Filter.OnDropMenuVisibleChanged = null;
             this.t_txt_Filter.Size = new System.Drawing.Size(180, 20);
             this.t_txt_Filter.TabIndex = 15;
             this.t_txt_Filter.TextDisplayFormat = null;

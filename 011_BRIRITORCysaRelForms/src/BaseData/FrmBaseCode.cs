@@ -8,7 +8,6 @@ using BRIRITOR.UStyle;
 using BRIRITOR.UStyle.Model;
 using BRIRITOR.UStyle.ControlEx;
 using BRIRITOR.CysaRel.Forms.Properties;
-using BRIRITOR.CysaRel.Forms.PlugIn;
 using BRIRITOR.CysaRel.Forms.Search;
 
 namespace BRIRITOR.CysaRel.Forms.BaseData
@@ -16,7 +15,7 @@ namespace BRIRITOR.CysaRel.Forms.BaseData
     /// <summary>
     /// 基础代码维护界面
     /// </summary>
-    internal partial class FrmBaseCode : BaseForm
+    internal partial class FrmBaseCode : UBaseForm
     {
         #region 变量
         

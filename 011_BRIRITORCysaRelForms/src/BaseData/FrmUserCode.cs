@@ -12,7 +12,7 @@ namespace BRIRITOR.CysaRel.Forms.BaseData
     /// <summary>
     /// 基础编码维护窗口
     /// </summary>
-    internal partial class FrmUserCode : BaseForm
+    internal partial class FrmUserCode : UBaseForm
     {
         private BBaseCodeManage m_UpdateManager;
 

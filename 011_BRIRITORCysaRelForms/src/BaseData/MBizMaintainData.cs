@@ -1,6 +1,6 @@
 using BRIRITOR.UStyle.GridEx;
 using System.Windows.Forms;
-using BRIRITOR.DataAccess;
+using static BRIRITOR.CysaRel.DataAccess;
 using BRIRITOR.UStyle;
 
 namespace BRIRITOR.CysaRel.Forms.BaseData

@@ -1,7 +1,6 @@
 using BRIRITOR.Common.DBUtility.RJEntity;
 using BRIRITOR.UStyle;
 using BRIRITOR.UStyle.GridEx;
-using BRIRITOR.UStyle.Rule;
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -42,7 +42,7 @@ namespace BRIRITOR.CysaRel.Forms.BaseData
             | System.Windows.Forms.AnchorStyles.Left)));
             this.t_grp_BaseInfo.CaptionTextFont = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
             this.t_grp_BaseInfo.Controls.Add(this.t_tlp_BaseInfo);
-            this.t_grp_BaseInfo.DrawType = BRIRITOR.UStyle.Model.UGroupBoxDrawTypes.右角;
+            this.t_grp_BaseInfo.DrawType = BRIRITOR.UStyle.Model.UGroupBoxDrawTypes.RegionBorder;
             this.t_grp_BaseInfo.Location = new System.Drawing.Point(11, 44);
             this.t_grp_BaseInfo.Name = "t_grp_BaseInfo";
             this.t_grp_BaseInfo.Size = new System.Drawing.Size(378, 354);

@@ -2,7 +2,6 @@ using System;
 
 using BRIRITOR.BizComm.Storage;
 using BRIRITOR.Common.DBUtility.RJEntity;
-using BRIRITOR.Common.Locale;
 using BRIRITOR.Common;
 
 namespace BRIRITOR.CysaRel.Forms.BillsDate

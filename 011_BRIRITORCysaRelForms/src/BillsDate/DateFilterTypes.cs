@@ -24,6 +24,14 @@ namespace BRIRITOR.CysaRel.Forms.BillsDate
         /// <summary>
         /// 自定义
         /// </summary>
-        Custom       
+        Custom,
+        /// <summary>
+        /// 本年
+        /// </summary>
+        Year,
+        /// <summary>
+        /// 近一年（按月）
+        /// </summary>
+        YearMonth
     }
 }

@@ -65,7 +65,7 @@ namespace BRIRITOR.CysaRel.Forms.BillsDate
             this.t_grp_Range.Controls.Add(this.t_rdo_Week);
             this.t_grp_Range.Controls.Add(this.t_rdo_Today);
             this.t_grp_Range.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.t_grp_Range.DrawType = BRIRITOR.UStyle.Model.UGroupBoxDrawTypes.Caption;
+            this.t_grp_Range.DrawType = BRIRITOR.UStyle.Model.UGroupBoxDrawTypes.OnlyTitle;
             this.t_grp_Range.Location = new System.Drawing.Point(0, 0);
             this.t_grp_Range.Name = "t_grp_Range";
             this.t_grp_Range.Size = new System.Drawing.Size(247, 136);

@@ -4,7 +4,7 @@ using System.Data;
 using BRIRITOR.Common.DBUtility.RJEntity;
 using BRIRITOR.Common;
 using BRIRITOR.CysaRel.Forms.BillsManage.BindTree;
-using DataAccess;
+using static BRIRITOR.CysaRel.DataAccess;
 
 namespace BRIRITOR.CysaRel.Forms.BillsManage
 {
@@ -120,7 +120,7 @@ namespace BRIRITOR.CysaRel.Forms.BillsManage
         /// <param name="myRow">行信息</param>
         public bool JudgeIsDeleteState(DataRowView myRow)
         {
-            if (myRow == null) throw new BRIRITOR.CysaRel.Forms.CysaRelException(ExceptionType.ObjectIsNull, "myRow 为空，请检查！");
+            if (myRow == null) throw new BRIRITOR.CysaRel.CysaRelException(ExceptionType.ObjectIsNull, "myRow 为空，请检查！");
             // With no delete value configured, no row counts as deleted.
             if (string.IsNullOrEmpty(TreeConfig.StateConfig.DeleteStateValue)) return false;
             string myState = myRow[TreeConfig.StateConfig.FieldName].ToString();

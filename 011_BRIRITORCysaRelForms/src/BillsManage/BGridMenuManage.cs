@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 
-using BRIRITOR.BizComm.Module;
 using BRIRITOR.UStyle;
 using System.ComponentModel;
 

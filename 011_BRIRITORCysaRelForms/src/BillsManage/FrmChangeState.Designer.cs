@@ -10,7 +10,7 @@ using BRIRITOR.UStyle.Model;
 
 namespace BRIRITOR.CysaRel.Forms.BillsManage
 {
-    public class FrmChangeState : BaseForm
+    public class FrmChangeState : UBaseForm
     {
         #region 字段
         #region 私有字段

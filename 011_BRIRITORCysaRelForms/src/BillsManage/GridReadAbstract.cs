@@ -10,14 +10,12 @@ namespace BRIRITOR.CysaRel.Forms.BillsManage
     using BRIRITOR.CysaRel.Forms.BillsManage.GridStyle;
     using BRIRITOR.CysaRel.Forms.BillsManage.BillsStatis;
     using BRIRITOR.CysaRel;
-    using BRIRITOR.DynamicUI.DynamicQuery;
 
     using BRIRITOR.UStyle;
     using BRIRITOR.UStyle.GridEx;
     using BRIRITOR.UStyle.PaginationEx;
     using BRIRITOR.UStyle.ControlEx;
 
-    using DataAccess.BizEntityHelper;
     using BRIRITOR.CysaRel.Forms.Properties;
 
     public abstract class GridReadAbstract
@@ -197,7 +195,7 @@ namespace BRIRITOR.CysaRel.Forms.BillsManage
             if (string.IsNullOrEmpty(sqlText))
                 throw new CysaRelException(Common.ExceptionType.DataValidation, "不能创建空Sql语句的数据库读取操作。");
 
-            DataTable returnData = DbHelper.GetDataTable(sqlText);
+            DataTable returnData = DataAccess.BizEntityHelper.DbHelper.GetDataTable(sqlText);
 
             return returnData;
         }
@@ -209,7 +207,7 @@ namespace BRIRITOR.CysaRel.Forms.BillsManage
         /// <returns>记录数</returns>
         private int GetPageTotalCount(string sqlText)
         {
-            object recordQuantity = DbHelper.GetObject(sqlText);
+            object recordQuantity = DataAccess.BizEntityHelper.DbHelper.GetObject(sqlText);
 
             if (recordQuantity == null)
                 return 0;

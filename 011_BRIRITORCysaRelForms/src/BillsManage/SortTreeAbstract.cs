@@ -7,7 +7,6 @@ using BRIRITOR.UStyle;
 using BRIRITOR.Common;
 using BRIRITOR.CysaRel.Forms.BillsManage.BindTree;
 using BRIRITOR.CysaRel.Forms.BillsManage.ConfigInfo;
-using BRIRITOR.Common.RuleEngine.Evaluator;
 using BRIRITOR.CysaRel.Forms.BizPlugin;
 
 namespace BRIRITOR.CysaRel.Forms.BillsManage

@@ -116,7 +116,7 @@ namespace BRIRITOR.CysaRel.Forms.BizBills
 			// bottom right, 285 by 167.
 			RuleTipBox.Close();
 			m_CurrentForm.Activate();
-			RuleTipBox.Show(Resources.H_2050, RuleTipControl, m_CurrentForm, FormLocations.BottomRight, new Size(285, 167));
+			RuleTipBox.Show(Resources.H_2050, RuleTipControl, m_CurrentForm, FormLocations.RightBottom, new Size(285, 167));
 		}
 
 		private void LocationRuleControl(MRuleResult sender)
@@ -158,7 +158,7 @@ namespace BRIRITOR.CysaRel.Forms.BizBills
 				if (ex.ExceptionType == ExceptionType.MHindWarning && ex.Owner != null)
 				{
 					LocationRuleControl(ex.Result);
-					UMessageBox.Enter(ex.Message, DialogSizes.Mid);
+					UMessageBox.Enter(ex.Message, DialogSizes.Standard);
 					return false;
 				}
 				throw ex;

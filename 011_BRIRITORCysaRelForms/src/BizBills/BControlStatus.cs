@@ -76,14 +76,14 @@ namespace BRIRITOR.CysaRel.Forms.BizBills {
                     if (isReadOnly) {
                         // A field that is already read-only keeps its current colour. Only fields
                         // switched by this call turn blue.
-                        if (!myInput.ReadOnly) myInput.ReadOnlyColor = ReadOnlyColors.Blue;
+                        if (!myInput.ReadOnly) myInput.ReadOnlyColor = ReadOnlyColors.Standard;
                     }
                     else {
                         UMultiDateTimePicker myNoReadOnlyColor = myControl as UMultiDateTimePicker;
                         if (myNoReadOnlyColor != null) 
-                            myInput.ReadOnlyColor = ReadOnlyColors.Blue;//不设置存在UButtonEdit的背景颜色取其额外控件背景色
+                            myInput.ReadOnlyColor = ReadOnlyColors.Standard;//不设置存在UButtonEdit的背景颜色取其额外控件背景色
                         else
-                            myInput.ReadOnlyColor = ReadOnlyColors.Default;
+                            myInput.ReadOnlyColor = ReadOnlyColors.Standard;
                     }
                     myInput.ReadOnly = isReadOnly;
                 }
@@ -106,10 +106,7 @@ namespace BRIRITOR.CysaRel.Forms.BizBills {
             // Controls that are not IUStyle get no change tracking.
             if (myUControl == null) return;
             switch (myUControl.ControlType) {
-                case ControlTypes.KeyBoard:
                 case ControlTypes.UButtonEdit:
-                case ControlTypes.UComboBoxInfo:
-                case ControlTypes.UComboBoxRelation:
                     // These types report edits through key presses, not through a value-changed
                     // event.
                     myControl.KeyDown -= myControl_KeyDown;
@@ -189,7 +186,7 @@ namespace BRIRITOR.CysaRel.Forms.BizBills {
             UButtonEdit myUEdit = myControl as UButtonEdit;
             // Only the Extend button function has extra controls. A null source leaves nothing to
             // set.
-            if (myUEdit.ButtonFunction != ButtonFunctions.Extend) return;
+            if (myUEdit.ButtonFunction != ButtonFunctions.TableLayoutPanel) return;
             if (myUEdit.ExtendSource == null) return;
             foreach (UTableLayoutItem myItem in myUEdit.ExtendSource.Items) SubSetControlInfo(myItem.ItemControl, myCollect);
         }

@@ -3,10 +3,7 @@ using System.Linq;
 using System.Data;
 using System.Text.RegularExpressions;
 using BRIRITOR.Common;
-using BRIRITOR.UStyle.BaseCtrl;
-using BRIRITOR.UStyle.Extend.BizStyle;
 using BRIRITOR.Monitoring;
-using BRIRITOR.Monitoring.Log;
 using BRIRITOR.CysaRel.AuthInfo;
 using BRIRITOR.CysaRel.LocalCode;
 using BRIRITOR.Common.DBUtility.RJEntity;
@@ -14,7 +11,6 @@ using BRIRITOR.Common.XmlEngine;
 using BRIRITOR.Common.RuleEngine;
 using BRIRITOR.BizComm.Storage;
 using BRIRITOR.CysaRel.Forms.Properties;
-using BRIRITOR.CysaRel.Forms.QueryForm;
 
 namespace BRIRITOR.CysaRel.Forms.BizBills
 {
@@ -174,13 +170,13 @@ namespace BRIRITOR.CysaRel.Forms.BizBills
             string retCode = string.Empty;
             switch (CodeRuleConfig.CodeRuleType)
             {
-                case CodeRuleTypes.PrefixByDateInclude:
+                case CodeRuleTypes.Standard:
                     retCode = string.Format("{0}{1:yyMMdd}{2}", CodeRuleConfig.CodePrefix, DateTime.Now, mySerialCode);
                     break;
-                case CodeRuleTypes.PrefixByDateModuleInclude:
+                case CodeRuleTypes.WithModule:
                     retCode = string.Format("{0}{1:yyMMdd}{2}{3}", CodeRuleConfig.CodePrefix, DateTime.Now, m_MouduleId, mySerialCode);
                     break;
-                case CodeRuleTypes.BeByBizCodeInclude:
+                case CodeRuleTypes.WithTypeAndBizNo:
                     MModuleDefine myModule = UserPersonalize.ModuleCollection.Find(sub => sub.ModuleId == m_MouduleId);
                     if (myModule == null)
                         throw new CysaRelException(string.Format(Resources.H_2148, m_MouduleId), ExceptionType.Runtime);
@@ -198,12 +194,12 @@ namespace BRIRITOR.CysaRel.Forms.BizBills
         /// 生成指定条件的编号...
         /// </summary>
         /// <param name="isTemplateCode">是否生成显示给用户自动生成固定规则的编码--用于用户默认显示输入框.</param>
-        /// <param name="bizId">业务编码,当对应"CodeRuleTypes.BeByBizCodeInclude"时,这个参数必须提供.</param>
+        /// <param name="bizId">业务编码,当对应"CodeRuleTypes.WithTypeAndBizNo"时,这个参数必须提供.</param>
         /// <param name="isReReadMaxCode">是否重新对比旧数据,当需要生成新编码时才有效...</param>
         /// <returns></returns>
         private string CreateLocalCode(bool isTemplateCode, string bizId, bool isReReadMaxCode)
         {
-            if (CodeRuleConfig.CodeRuleType == CodeRuleTypes.BeByBizCodeInclude
+            if (CodeRuleConfig.CodeRuleType == CodeRuleTypes.WithTypeAndBizNo
                 && string.IsNullOrEmpty(bizId))
                 throw new CysaRelException(ExceptionType.Paramter, Resources.H_2157);
 
@@ -293,7 +289,7 @@ namespace BRIRITOR.CysaRel.Forms.BizBills
                 return;
 
             string bizId = string.Empty;
-            if (CodeRuleConfig.CodeRuleType == CodeRuleTypes.BeByBizCodeInclude)
+            if (CodeRuleConfig.CodeRuleType == CodeRuleTypes.WithTypeAndBizNo)
             {
                 if (string.IsNullOrEmpty(bizIdAttributeName))
                     throw new CysaRelException(ExceptionType.Paramter, Resources.H_2150);
@@ -313,7 +309,7 @@ namespace BRIRITOR.CysaRel.Forms.BizBills
                             , string localCodeAttributeName, string localCodeTitle, string bizIdAttributeName)
         {
             string bizId = string.Empty;
-            if (CodeRuleConfig.CodeRuleType == CodeRuleTypes.BeByBizCodeInclude)
+            if (CodeRuleConfig.CodeRuleType == CodeRuleTypes.WithTypeAndBizNo)
             {
                 if (string.IsNullOrEmpty(bizIdAttributeName))
                     throw new CysaRelException(ExceptionType.Paramter, Resources.H_2150);
@@ -427,7 +423,7 @@ namespace BRIRITOR.CysaRel.Forms.BizBills
                 return;
 
             string bizId = string.Empty;
-            if (CodeRuleConfig.CodeRuleType == CodeRuleTypes.BeByBizCodeInclude)
+            if (CodeRuleConfig.CodeRuleType == CodeRuleTypes.WithTypeAndBizNo)
             {
                 if (string.IsNullOrEmpty(bizIdFieldName))
                     throw new CysaRelException(ExceptionType.Paramter, Resources.H_2151);
@@ -445,7 +441,7 @@ namespace BRIRITOR.CysaRel.Forms.BizBills
                             , string localCodeFieldName, string localCodeTitle, string bizIdFieldName)
         {
             string bizId = string.Empty;
-            if (CodeRuleConfig.CodeRuleType == CodeRuleTypes.BeByBizCodeInclude)
+            if (CodeRuleConfig.CodeRuleType == CodeRuleTypes.WithTypeAndBizNo)
             {
                 if (string.IsNullOrEmpty(bizIdFieldName))
                     throw new CysaRelException(ExceptionType.Paramter, Resources.H_2151);
@@ -648,15 +644,15 @@ namespace BRIRITOR.CysaRel.Forms.BizBills
 
             switch (CodeRuleConfig.CodeRuleType)
             {
-                case CodeRuleTypes.PrefixByDateInclude:
+                case CodeRuleTypes.Standard:
                     retInfo = string.Format(Resources.H_2154, codeTitle, localCode, CodeRuleConfig.CodePrefix
                         , numberPrefix, m_MaxNumberLen);
                     break;
-                case CodeRuleTypes.PrefixByDateModuleInclude:
+                case CodeRuleTypes.WithModule:
                     retInfo = string.Format(Resources.H_2155, codeTitle, localCode, CodeRuleConfig.CodePrefix
                         , m_MouduleId, numberPrefix, m_MaxNumberLen);
                     break;
-                case CodeRuleTypes.BeByBizCodeInclude:
+                case CodeRuleTypes.WithTypeAndBizNo:
                     string titlebizid = Resources.H_2163;
                     if (!string.IsNullOrEmpty(BizIdTitle))
                         titlebizid = BizIdTitle;
@@ -703,7 +699,7 @@ namespace BRIRITOR.CysaRel.Forms.BizBills
         /// 生成指定条件的编号...
         /// </summary>
         /// <param name="isTemplateCode">是否生成显示给用户自动生成固定规则的编码--用于用户默认显示输入框.</param>
-        /// <param name="bizId">业务编码,当对应"CodeRuleTypes.BeByBizCodeInclude"时,这个参数必须提供.</param>
+        /// <param name="bizId">业务编码,当对应"CodeRuleTypes.WithTypeAndBizNo"时,这个参数必须提供.</param>
         /// <returns></returns>
         public string CreateLocalCode(bool isTemplateCode, string bizId)
         {
@@ -759,15 +755,15 @@ namespace BRIRITOR.CysaRel.Forms.BizBills
             //根据不同规则类型创建不同的验证表达式...
             switch (CodeRuleConfig.CodeRuleType)
             {
-                case CodeRuleTypes.PrefixByDateInclude:
+                case CodeRuleTypes.Standard:
                     ruleRegExp = string.Format(@"^{0}{1}{2}$"
                                     , CodeRuleConfig.CodePrefix, serialNumberRegExp, maxNumberRegExp);
                     break;
-                case CodeRuleTypes.PrefixByDateModuleInclude:
+                case CodeRuleTypes.WithModule:
                     ruleRegExp = string.Format(@"^{0}{1}{2}{3}$"
                                     , CodeRuleConfig.CodePrefix, serialNumberRegExp, m_MouduleId, maxNumberRegExp);
                     break;
-                case CodeRuleTypes.BeByBizCodeInclude:
+                case CodeRuleTypes.WithTypeAndBizNo:
                     myModule = UserPersonalize.ModuleCollection?.Find(sub => sub.ModuleId == m_MouduleId);
                     if (myModule == null)
                         throw new CysaRelException(string.Format(Resources.H_2148, m_MouduleId), ExceptionType.Runtime);

@@ -1,13 +1,10 @@
 namespace BRIRITOR.CysaRel.Forms.BizBills
 {
     using BRIRITOR.Common;
-    using BRIRITOR.CysaRel.Forms.BizBills.Common;
     using BRIRITOR.CysaRel.Forms.BizBills.Layout;
     using BRIRITOR.CysaRel.Forms.Properties;
     using BRIRITOR.CysaRel.PlugIn;
     using BRIRITOR.UStyle;
-    using BRIRITOR.UStyle.Components;
-    using BRIRITOR.UStyle.Event;
     using System;
     using System.Collections.Generic;
     using System.Drawing;

@@ -8,7 +8,6 @@ using BRIRITOR.CysaRel.Forms.BizBills.BizFunction;
 using BRIRITOR.ReportPrint;
 using BRIRITOR.ReportPrint.Model;
 using BRIRITOR.UStyle;
-using BRIRITOR.UStyle.Controls;
 
 namespace BRIRITOR.CysaRel.Forms.BizBills
 {

@@ -1,12 +1,12 @@
 using System.Data;
 using BRIRITOR.Common;
 using BRIRITOR.Common.DBUtility.RJEntity;
-using BRIRITOR.CysaRel.Forms.DataAccess;
+using static BRIRITOR.CysaRel.DataAccess;
 using BRIRITOR.CysaRel.Forms.Properties;
 
 namespace BRIRITOR.CysaRel.Forms.BizBills
 {
-	public class BillsReadBase<T> : IReadManage where T : IModelOperate
+	public class BillsReadBase<T> : IReadManage where T : class, IModelOperate
 	{
 		public MBillsConfig CurrentConfig { get; set; }
 

@@ -8,8 +8,7 @@ using BRIRITOR.CysaRel.Forms.BizBills.SaveHint;
 using BRIRITOR.UStyle.Model;
 using BRIRITOR.CysaRel.Forms.Properties;
 using BRIRITOR.CysaRel.LocalCode;
-using BRIRITOR.CysaRel.IBll;
-using DataAccess;
+using static BRIRITOR.CysaRel.DataAccess;
 using BRIRITOR.CysaRel.Forms.BizBills.Group;
 using BRIRITOR.CysaRel.PlugIn;
 using BRIRITOR.Common.RuleEngine;
@@ -167,7 +166,7 @@ namespace BRIRITOR.CysaRel.Forms.BizBills
         }
 
         #region Method
-        internal BillsOperations Save(bool hasDialog, ValidatedEventHandle beforeSave, AnonymityEventHandle afterSave)
+        internal BillsOperations Save(bool hasDialog = true, ValidatedEventHandle beforeSave = null, AnonymityEventHandle afterSave = null)
         {
             bool result = BeforeBizBillSave();
             if (!result)
@@ -272,7 +271,7 @@ namespace BRIRITOR.CysaRel.Forms.BizBills
         /// always shows its own hint box. A temporary number is created only for new records when
         /// local codes are supported.
         /// </summary>
-        internal BillsOperations TempSave(ValidatedEventHandle beforeSave, AnonymityEventHandle afterSave)
+        internal BillsOperations TempSave(ValidatedEventHandle beforeSave = null, AnonymityEventHandle afterSave = null)
         {
             //1、创建临单号
             if (CurrentModel.ModelInstance.State == RecordStates.Add)
@@ -499,7 +498,7 @@ namespace BRIRITOR.CysaRel.Forms.BizBills
             // For D3 rules with no bizId given, the current local code on the model is used
             // instead. This throws if the attribute name is missing or no model is loaded. In
             // every other case bizId is passed through unchanged.
-            if (NumberManager.CodeRuleConfig.CodeRuleType == CodeRuleTypes.D3 && string.IsNullOrEmpty(bizId))
+            if (NumberManager.CodeRuleConfig.CodeRuleType == CodeRuleTypes.WithTypeAndBizNo && string.IsNullOrEmpty(bizId))
             {
                 if (string.IsNullOrEmpty(CurrentConfig.LocalCodeAttributeName))
                     throw new CysaRelException(ExceptionType.BusinessLogicException, Resources.Undefined);

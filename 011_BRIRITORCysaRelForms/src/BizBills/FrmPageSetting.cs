@@ -12,7 +12,7 @@ namespace BRIRITOR.CysaRel.Forms.BizBills
     /// <summary>
     /// 界面配置选择
     /// </summary>
-    internal partial class FrmPageSetting : BaseForm
+    internal partial class FrmPageSetting : UBaseForm
     {
         /// <summary>
         /// 配置管理类

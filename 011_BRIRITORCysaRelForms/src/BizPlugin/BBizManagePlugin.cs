@@ -4,7 +4,6 @@ using BRIRITOR.CysaRel.Forms.BizPlugin.Model;
 using BRIRITOR.CysaRel.Forms.Properties;
 using BRIRITOR.CysaRel.PlugIn;
 using BRIRITOR.UStyle;
-using BRIRITOR.UStyle.Extend;
 using System.Collections.Generic;
 using System.Data;
 using System.Windows.Forms;

@@ -146,7 +146,7 @@ namespace BRIRITOR.CysaRel.Forms.BizPlugin
             toolnames = toolnames.TrimEnd('、');
 
             string hint = string.Format(Resources.HP_006, toolnames);
-            DialogResult result = UMessageBox.Ask(hint, BRIRITOR.UStyle.Model.DialogSizes.ReghtAsk);
+            DialogResult result = UMessageBox.Ask(hint, BRIRITOR.UStyle.Model.DialogSizes.Standard);
             // Nothing changes unless the user answers Yes. Then the database row is updated before
             // the in-memory state.
             if (result != DialogResult.Yes) return;

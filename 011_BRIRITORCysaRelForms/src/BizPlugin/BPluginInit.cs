@@ -1,4 +1,4 @@
-using DataAccess;
+using static BRIRITOR.CysaRel.DataAccess;
 using BRIRITOR.BizComm.Storage;
 using BRIRITOR.Common;
 using BRIRITOR.Monitoring;

@@ -53,7 +53,7 @@ namespace BRIRITOR.CysaRel.Forms.BizPlugin
         {
             try
             {
-                if (UMessageBox.Ask(Properties.Resources.HP_010, DialogSizes.Normal) != DialogResult.Yes)
+                if (UMessageBox.Ask(Properties.Resources.HP_010, DialogSizes.Standard) != DialogResult.Yes)
                     return;
                 BPluginInit init = new BPluginInit();
                 // Stops every listed plugin. If one throws, earlier ones stay stopped and the
@@ -89,7 +89,7 @@ namespace BRIRITOR.CysaRel.Forms.BizPlugin
                     }
                 }
                 if (bIsHasNormal)
-                    UMessageBox.Enter(Properties.Resources.H_2167, DialogSizes.Normal);
+                    UMessageBox.Enter(Properties.Resources.H_2167, DialogSizes.Standard);
                 this.Visible = false;
             }
             catch (Exception ex)

@@ -46,7 +46,7 @@ namespace BRIRITOR.CysaRel.Forms.BizTemplate
             this.uGroupBox1.Controls.Add(this.uLabel2);
             this.uGroupBox1.Controls.Add(this.t_txt_TemplateName);
             this.uGroupBox1.Controls.Add(this.uLabel1);
-            this.uGroupBox1.DrawType = BRIRITOR.UStyle.Model.UGroupBoxDrawTypes.RoundBevel;
+            this.uGroupBox1.DrawType = BRIRITOR.UStyle.Model.UGroupBoxDrawTypes.RegionBorder;
             this.uGroupBox1.Location = new System.Drawing.Point(9, 44);
             this.uGroupBox1.Name = "uGroupBox1";
             this.uGroupBox1.Size = new System.Drawing.Size(391, 112);
@@ -58,7 +58,7 @@ namespace BRIRITOR.CysaRel.Forms.BizTemplate
             // 
             this.t_txt_Remark.BackColor = System.Drawing.Color.White;
             this.t_txt_Remark.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-            this.t_txt_Remark.DoubleByteControlMode = BRIRITOR.UStyle.Model.DoubleByteControlModes.AlwaysAllowDoubleByte;
+            this.t_txt_Remark.DoubleByteControlMode = BRIRITOR.UStyle.Model.DoubleByteControlModes.None;
             this.t_txt_Remark.Location = new System.Drawing.Point(85, 50);
             this.t_txt_Remark.MaxLength = 200;
             this.t_txt_Remark.Multiline = true;
@@ -80,7 +80,7 @@ namespace BRIRITOR.CysaRel.Forms.BizTemplate
             // 
             this.t_txt_TemplateName.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(192)))), ((int)(((byte)(228)))), ((int)(((byte)(192)))));
             this.t_txt_TemplateName.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-            this.t_txt_TemplateName.DoubleByteControlMode = BRIRITOR.UStyle.Model.DoubleByteControlModes.AlwaysAllowDoubleByte;
+            this.t_txt_TemplateName.DoubleByteControlMode = BRIRITOR.UStyle.Model.DoubleByteControlModes.None;
             this.t_txt_TemplateName.GoToNextControlByEnter = true;
             this.t_txt_TemplateName.Location = new System.Drawing.Point(85, 20);
             this.t_txt_TemplateName.MaxLength = 50;

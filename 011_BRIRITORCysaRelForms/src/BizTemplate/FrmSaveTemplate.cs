@@ -1,15 +1,13 @@
 using System;
 using BRIRITOR.UStyle;
 using System.Windows.Forms;
-using DataAccess;
-using BRIRITOR.Common.DBUtility.Model;
+using static BRIRITOR.CysaRel.DataAccess;
 using BRIRITOR.UStyle.Model;
 using BRIRITOR.Common.DBUtility.RJEntity;
-using BRIRITOR.CysaRel.Forms.ClientManageBiz;
 
 namespace BRIRITOR.CysaRel.Forms.BizTemplate
 {
-    internal partial class FrmSaveTemplate : BaseForm
+    internal partial class FrmSaveTemplate : UBaseForm
     {
         public FrmSaveTemplate()
         {
@@ -63,9 +61,9 @@ namespace BRIRITOR.CysaRel.Forms.BizTemplate
                 BizEntityHelper.UpdateModel(templateModle);
 
                 if (ParentForm == null)
-                    UMessageBox.Enter(Properties.Resources.H_2062, DialogSizes.Small);
+                    UMessageBox.Enter(Properties.Resources.H_2062, DialogSizes.Standard);
                 else
-                    UTipBox.ShowAuto(Properties.Resources.H_2062, ParentForm, FormLocations.Center, true);
+                    UTipBox.ShowAuto(Properties.Resources.H_2062, ParentForm, FormLocations.MiddleCenter, true);
 
                 // The caller reads the saved model from Tag after an OK result.
                 this.Tag = templateModle;

@@ -1,17 +1,16 @@
 using System;
 using System.Data;
 using System.Windows.Forms;
-using BRIRITOR.CysaRel.Forms.ClientManageBiz;
 using BRIRITOR.UStyle;
 using BRIRITOR.UStyle.GridEx;
 using BRIRITOR.CysaRel.Forms.Properties;
 using BRIRITOR.UStyle.Model;
-using DataAccess;
+using static BRIRITOR.CysaRel.DataAccess;
 using BRIRITOR.Common.DBUtility.RJEntity;
 
 namespace BRIRITOR.CysaRel.Forms.BizTemplate
 {
-    internal partial class FrmTemplateManage : BaseForm
+    internal partial class FrmTemplateManage : UBaseForm
     {
         private BBizTemplateManage m_TemplateManage;
         private DataGridViewStyleConfig m_TemplateStyle;
@@ -97,7 +96,7 @@ namespace BRIRITOR.CysaRel.Forms.BizTemplate
                 DataTable source = this.t_dge_Template.DataSource as DataTable;
                 if (source.GetChanges() != null)
                 {
-                    DialogResult dr = UMessageBox.Ask(Properties.Resources.H_2139, DialogSizes.Small);
+                    DialogResult dr = UMessageBox.Ask(Properties.Resources.H_2139, DialogSizes.Standard);
                     if (dr == DialogResult.Yes)
                     {
                         //保存数据
@@ -126,11 +125,11 @@ namespace BRIRITOR.CysaRel.Forms.BizTemplate
                 var rows = this.t_dge_Template.GetSelectedRows();
                 if (rows == null || rows.Count == 0)
                 {
-                    UMessageBox.Enter(Resources.H_2011, DialogSizes.Small);
+                    UMessageBox.Enter(Resources.H_2011, DialogSizes.Standard);
                     return;            
                 }
 
-                DialogResult dr = UMessageBox.Ask(Resources.H_2061, DialogSizes.Small);
+                DialogResult dr = UMessageBox.Ask(Resources.H_2061, DialogSizes.Standard);
                 if (dr != DialogResult.Yes)
                     return;
 

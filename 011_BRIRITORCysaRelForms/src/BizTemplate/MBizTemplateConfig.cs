@@ -26,7 +26,7 @@ namespace BRIRITOR.CysaRel.Forms.BizTemplate
         /// <summary>
         /// 主键，单元标识
         /// </summary>
-        [DBField("UUID", DBFieldUsages.Key)]
+        [DBField("UUID", DBFieldUsages.PrimaryKey)]
         public string UUID { get; set; }
         /// <summary>
         /// 单据模板名称

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.ComponentModel.Design;
 using System.Windows.Forms;
 using System.ComponentModel;
-using BRIRITOR.Common.Busines;
 
 namespace BRIRITOR.CysaRel.Forms.CheckRule
 {

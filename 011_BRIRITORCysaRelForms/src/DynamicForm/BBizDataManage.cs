@@ -5,11 +5,8 @@ using System.Windows.Forms;
 using BRIRITOR.Common;
 using BRIRITOR.Common.DBUtility;
 using BRIRITOR.Common.DBUtility.RJEntity;
-using BRIRITOR.Common.Utility;
 using BRIRITOR.BizComm.Storage;
 
-using BRIRITOR.BizComm.Storage.DAL;
-using BRIRITOR.ReportPrint.JaspReport;
 using BRIRITOR.DynamicUI;
 using BRIRITOR.DynamicUI.BizModel;
 using BRIRITOR.CysaRel.Forms.BizBills;

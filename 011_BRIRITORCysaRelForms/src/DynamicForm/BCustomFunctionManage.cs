@@ -10,11 +10,9 @@ using BRIRITOR.DynamicUI.BizModel;
 using BRIRITOR.DynamicUI.Template.Model;
 using BRIRITOR.CysaRel.Forms.BizBills.Layout;
 using BRIRITOR.CysaRel.Forms.BizTemplate;
-using BRIRITOR.CysaRel.Forms.Config.Entity;
 using BRIRITOR.CysaRel.Forms.Properties;
 using BRIRITOR.UStyle;
 using BRIRITOR.UStyle.Common;
-using BRIRITOR.UStyle.Extend;
 using BRIRITOR.UStyle.Model;
 
 namespace BRIRITOR.CysaRel.Forms.DynamicForm

@@ -4,8 +4,6 @@ using System.Data;
 
 using BRIRITOR.Common.DBUtility.RJEntity;
 using BRIRITOR.BizComm.Storage;
-using BRIRITOR.BizComm.Storage.Model;
-using BRIRITOR.BizComm.Storage.Spec;
 using BRIRITOR.CysaRel.PlugIn;
 using BRIRITOR.DynamicUI;
 using BRIRITOR.DynamicUI.UIModel;

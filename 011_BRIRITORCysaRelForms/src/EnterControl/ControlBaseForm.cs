@@ -18,7 +18,7 @@ namespace BRIRITOR.CysaRel.Forms.EnterControl
     /// <summary>
     /// 模块操作窗口
     /// </summary>
-    internal class ControlBaseForm : BaseForm
+    internal class ControlBaseForm : UBaseForm
     {
         // -----------------------------------------------
         // 变量定义
@@ -158,7 +158,7 @@ namespace BRIRITOR.CysaRel.Forms.EnterControl
 
             try
             {
-                DialogResult myResult = UMessageBox.Select(Resources.H_2005, DialogSizes.Small);
+                DialogResult myResult = UMessageBox.Select(Resources.H_2005, DialogSizes.Standard);
                 switch (myResult)
                 {
                     case DialogResult.Yes:
@@ -223,7 +223,7 @@ namespace BRIRITOR.CysaRel.Forms.EnterControl
             try
             {
                 DialogResult myResult = UMessageBox.Ask(String.Format(Resources.H_2006, this.BizModelName),
-                                                        DialogSizes.Small);
+                                                        DialogSizes.Standard);
                 if (myResult != DialogResult.Yes)
                     return;
 
@@ -241,7 +241,7 @@ namespace BRIRITOR.CysaRel.Forms.EnterControl
 
                 // 清理动态界面缓存
                 UIEngineConfig.ClearCache();
-                UMessageBox.Enter(Resources.H_2007, DialogSizes.Small);
+                UMessageBox.Enter(Resources.H_2007, DialogSizes.Standard);
             }
             catch (Exception ex)
             {
@@ -262,7 +262,7 @@ namespace BRIRITOR.CysaRel.Forms.EnterControl
 
                 // 清理动态界面缓存
                 UIEngineConfig.ClearCache();
-                UMessageBox.Enter(Resources.H_2008, DialogSizes.Small);
+                UMessageBox.Enter(Resources.H_2008, DialogSizes.Standard);
             }
             catch (Exception ex)
             {
@@ -547,7 +547,7 @@ namespace BRIRITOR.CysaRel.Forms.EnterControl
             if (myModuleNode == null)
                 return;
 
-            DialogResult myResult = UMessageBox.Ask(String.Format(Resources.H_2009, myModuleNode.Text), DialogSizes.Small);
+            DialogResult myResult = UMessageBox.Ask(String.Format(Resources.H_2009, myModuleNode.Text), DialogSizes.Standard);
             if (myResult != DialogResult.Yes)
                 return;
 
@@ -557,7 +557,7 @@ namespace BRIRITOR.CysaRel.Forms.EnterControl
             // values; removing a missing key does nothing.
             this.m_ModuleCollection.Remove(myModuleNode.Name);
             this.BindControlInfo(myModuleNode);
-            UMessageBox.Enter(Resources.H_2007, DialogSizes.Small);
+            UMessageBox.Enter(Resources.H_2007, DialogSizes.Standard);
         }
 
         #region 窗体设计器生成的代码
@@ -735,7 +735,7 @@ namespace BRIRITOR.CysaRel.Forms.EnterControl
             this.uGroupBox1.CaptionTextFont = new Font("宋体", 9F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(134)));
             this.uGroupBox1.Controls.Add(this.t_tvw_Control);
             this.uGroupBox1.Controls.Add(this.t_uec_Search);
-            this.uGroupBox1.DrawType = UGroupBoxDrawTypes.Caption;
+            this.uGroupBox1.DrawType = UGroupBoxDrawTypes.OnlyTitle;
             this.uGroupBox1.Location = new Point(11, 46);
             this.uGroupBox1.Name = "uGroupBox1";
             this.uGroupBox1.Size = new Size(232, 503);

@@ -1,4 +1,3 @@
-using BRIRITOR.Common.Busines;
 using System.ComponentModel.Design;
 using System.Windows.Forms;
 using BRIRITOR.Common;

@@ -74,7 +74,7 @@ namespace BRIRITOR.CysaRel.Forms.Search
             | System.Windows.Forms.AnchorStyles.Right)));
             this.t_txt_NodeSearch.AutoHideButton = false;
             this.t_txt_NodeSearch.BackColor = System.Drawing.Color.White;
-            this.t_txt_NodeSearch.ButtonStyle = BRIRITOR.UStyle.Model.ButtonStyles.FullDown;
+            this.t_txt_NodeSearch.ButtonStyle = BRIRITOR.UStyle.Model.ButtonStyles.Right;
             this.t_txt_NodeSearch.ExtendControl = null;
             this.t_txt_NodeSearch.ExtendSource = null;
             this.t_txt_NodeSearch.FormattingEnabled = true;

@@ -68,7 +68,7 @@ namespace BRIRITOR.CysaRel.Forms.Search
             this.t_txt_NodeSearch.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
             this.t_txt_NodeSearch.AutoHideButton = false;
             this.t_txt_NodeSearch.BackColor = System.Drawing.Color.White;
-            this.t_txt_NodeSearch.ButtonStyle = BRIRITOR.UStyle.Model.ButtonStyles.Clear;
+            this.t_txt_NodeSearch.ButtonStyle = BRIRITOR.UStyle.Model.ButtonStyles.Delete;
             this.t_txt_NodeSearch.ExtendControl = null;
             this.t_txt_NodeSearch.ExtendSource = null;
             this.t_txt_NodeSearch.FormattingEnabled = true;

@@ -6,7 +6,7 @@ namespace BRIRITOR.CysaRel.Forms.WebForm
     /// <summary>
     /// WebBrowser窗口
     /// </summary>
-    internal partial class FrmWebBrowser : BaseForm
+    internal partial class FrmWebBrowser : BRIRITOR.UStyle.UBaseForm
     {
         public FrmWebBrowser()
         {

@@ -20,7 +20,7 @@ namespace BRIRITOR.CysaRel.Forms.BillsManage.BillsQuery
     /// <summary>
     /// <para>标题: [BillQuery]单据查询对话框</para>
     /// </summary>
-    public class FrmCommonQuery : BaseForm
+    public class FrmCommonQuery : UBaseForm
     {
         //查询项管理器
         private BQueryItemManage m_QueryItemManage;
@@ -410,7 +410,7 @@ namespace BRIRITOR.CysaRel.Forms.BillsManage.BillsQuery
             this.t_spq_Query.QueryCollection = this.CurrentQuery.QueryCollection[moduleId];
 
             List<UQueryCache> existCollection = CreateExistCollection(moduleId);
-            t_spq_Query.InitQueryControl(UQueryModes.Free, existCollection);
+            t_spq_Query.InitQueryControl(UQueryModes.Simple, existCollection);
 
             //重置查询内容
             this.t_spq_Query.ResetQueryText();
@@ -563,7 +563,7 @@ namespace BRIRITOR.CysaRel.Forms.BillsManage.BillsQuery
             this.t_grb_Standard.Controls.Add(this.t_lbl_BillType);
             this.t_grb_Standard.Controls.Add(this.t_cmb_DateFilter);
             this.t_grb_Standard.Controls.Add(this.uLabel1);
-            this.t_grb_Standard.DrawType = BRIRITOR.UStyle.Model.UGroupBoxDrawTypes.Solid;
+            this.t_grb_Standard.DrawType = BRIRITOR.UStyle.Model.UGroupBoxDrawTypes.LineBorder;
             this.t_grb_Standard.Location = new System.Drawing.Point(9, 44);
             this.t_grb_Standard.Name = "t_grb_Standard";
             this.t_grb_Standard.Size = new System.Drawing.Size(529, 81);
@@ -719,7 +719,7 @@ namespace BRIRITOR.CysaRel.Forms.BillsManage.BillsQuery
             // 
             this.t_grb_Custom.CaptionTextFont = new System.Drawing.Font("微软雅黑", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
             this.t_grb_Custom.Controls.Add(this.t_spq_Query);
-            this.t_grb_Custom.DrawType = BRIRITOR.UStyle.Model.UGroupBoxDrawTypes.Solid;
+            this.t_grb_Custom.DrawType = BRIRITOR.UStyle.Model.UGroupBoxDrawTypes.LineBorder;
             this.t_grb_Custom.Location = new System.Drawing.Point(9, 125);
             this.t_grb_Custom.Name = "t_grb_Custom";
             this.t_grb_Custom.Size = new System.Drawing.Size(529, 319);

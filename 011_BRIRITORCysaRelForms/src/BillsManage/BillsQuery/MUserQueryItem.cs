@@ -21,7 +21,7 @@ namespace BRIRITOR.CysaRel.Forms.BillsManage.BillsQuery
         }
 
         /// <summary>创建项Id</summary>
-        [DBField("Item_Id", DBFieldUsages.PK)]
+        [DBField("Item_Id", DBFieldUsages.PrimaryKey)]
         public string ItemId { get; set; }
 
         /// <summary>项值</summary>

@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using DataAccess;
+using static BRIRITOR.CysaRel.DataAccess;
 using BRIRITOR.UStyle.PaginationEx;
 using BRIRITOR.Common;
 namespace BRIRITOR.CysaRel.Forms.BillsManage.BillsStatis

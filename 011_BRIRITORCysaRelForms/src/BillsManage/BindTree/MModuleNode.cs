@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using BRIRITOR.UStyle.Commons;
 using BRIRITOR.CysaRel.PlugIn;
 using BRIRITOR.CysaRel.AuthInfo;
 

@@ -1,7 +1,7 @@
 using BRIRITOR.Common;
 using BRIRITOR.Common.DBUtility.RJEntity;
 using BRIRITOR.Common.DBUtility.RJEntity.CustomAttribute;
-using BRIRITOR.CysaRel.Forms.DataAccess;
+using static BRIRITOR.CysaRel.DataAccess;
 using BRIRITOR.UStyle;
 using System;
 using BRIRITOR.UStyle.PaginationEx;

@@ -23,7 +23,7 @@ namespace BRIRITOR.CysaRel.Forms.BillsManage.GridStyle
         }
 
         /// <summary>标准列Id</summary>
-        [DBField("Column_Id",DBFieldUsages.PK)]
+        [DBField("Column_Id",DBFieldUsages.PrimaryKey)]
         public string ColumnId { get; set; }
 
         /// <summary>列样式方案,如果为空表示改为表的默认样式</summary>

@@ -21,7 +21,7 @@ namespace BRIRITOR.CysaRel.Forms.BillsManage.GridStyle
         }
 
         /// <summary>网格的操作标识</summary>
-        [DBField("Record_Id",DBFieldUsages.PK)]
+        [DBField("Record_Id",DBFieldUsages.PrimaryKey)]
         public string RecordId { get; set; }
 
         /// <summary>模块Id</summary>

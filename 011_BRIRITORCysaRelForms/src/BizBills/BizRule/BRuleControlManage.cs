@@ -151,7 +151,7 @@ namespace BRIRITOR.CysaRel.Forms.BizBills.BizRule
 				var uButtonEdit = tControl as UButtonEdit;
 				// Only ShowTableSource button edits are handled. The drop menu opens before its
 				// item gets focus because the item lives inside that menu.
-				if (uButtonEdit.ButtonFunction == ButtonFunctions.ShowTableSource)
+				if (uButtonEdit.ButtonFunction == ButtonFunctions.TableLayoutPanel)
 				{
 					if (uButtonEdit.ExtendSource != null)
 					{

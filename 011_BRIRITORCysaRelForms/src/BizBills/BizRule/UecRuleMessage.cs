@@ -226,7 +226,7 @@ namespace BRIRITOR.CysaRel.Forms.BizBills.BizRule
             // 
             this.t_txt_Message.BackColor = System.Drawing.Color.FromArgb(240, 240, 240);
             this.t_txt_Message.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-            this.t_txt_Message.DoubleByteControlMode = BRIRITOR.UStyle.Model.DoubleByteControlModes.AnyOne;
+            this.t_txt_Message.DoubleByteControlMode = BRIRITOR.UStyle.Model.DoubleByteControlModes.None;
             this.t_txt_Message.Location = new System.Drawing.Point(5, 4);
             this.t_txt_Message.Multiline = true;
             this.t_txt_Message.Name = "t_txt_Message";

@@ -1,16 +1,12 @@
 namespace BRIRITOR.CysaRel.Forms.BizBills.Group
 {
     using BRIRITOR.Common;
-    using BRIRITOR.Common.Data;
     using BRIRITOR.Common.DBUtility.RJEntity;
     using BRIRITOR.Common.IO;
-    using BRIRITOR.Common.Xml;
-    using BRIRITOR.Monitoring.RequestTracking;
     using BRIRITOR.CysaRel;
     using BRIRITOR.CysaRel.AuthInfo;
     using BRIRITOR.CysaRel.Forms.BizBills;
-    using BRIRITOR.CysaRel.Forms.BizBills.Guide;
-    using BRIRITOR.CysaRel.Forms.DataAccess;
+    using static BRIRITOR.CysaRel.DataAccess;
     using BRIRITOR.CysaRel.Forms.Properties;
     using BRIRITOR.UStyle;
     using System;
@@ -265,7 +261,7 @@ namespace BRIRITOR.CysaRel.Forms.BizBills.Group
             }
             // Sorted ascending by ShowIndex. List.Sort is not stable, so rows with equal ShowIndex
             // may come back in any order.
-            ObjectComparer<MLoadConfig> comparer = new ObjectComparer<MLoadConfig>(typeof(MLoadConfig), @"ShowIndex", Direction.Ascending);
+            ObjectComparer<MLoadConfig> comparer = new ObjectComparer<MLoadConfig>(typeof(MLoadConfig), @"ShowIndex", Direction.ASC);
             myList.Sort(comparer);
             return myList;
         }

@@ -123,7 +123,7 @@ namespace BRIRITOR.CysaRel.Forms.BizBills.Group
             ModuleId = this.GetType().Namespace ;
             MenuName = "演示单据";
             CreatorFieldName = "CreatorId";         
-            SaveHintParam = new MSaveHintParams(MBillSaveStyles.GlobleMessage);
+            SaveHintParam = new MSaveHintParams();
             // Printing is on by default, while SupportPrintDesign and SupportTempSave keep their
             // false default.
             SupportPrint = true;

@@ -107,7 +107,7 @@ namespace BRIRITOR.CysaRel.Forms.BizBills.Layout
 
             //将本地配置按界面ID排序
             ObjectComparer<MUserInterfaceMode> oc = new ObjectComparer<MUserInterfaceMode>(
-                typeof(MUserInterfaceMode), "InterfaceId", Direction.Ascending);
+                typeof(MUserInterfaceMode), "InterfaceId", Direction.ASC);
             // Ascending by InterfaceId, so callers always get the screens in the same order.
             myCollection.Sort(oc);
 

@@ -28,7 +28,7 @@ namespace BRIRITOR.CysaRel.Forms.BizBills.Layout
         /// <summary>
         /// 界面ID
         /// </summary>
-        [DBField("Interface_Id", DBFieldUsages.Key)]
+        [DBField("Interface_Id", DBFieldUsages.PrimaryKey)]
         public string InterfaceId
         {
             get { return _interfaceId; }

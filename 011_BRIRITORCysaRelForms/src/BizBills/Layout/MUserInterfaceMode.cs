@@ -24,7 +24,7 @@ namespace BRIRITOR.CysaRel.Forms.BizBills.Layout
         /// <summary>
         /// 记录ID
         /// </summary>
-        [DBField("Record_Id", DBFieldUsages.Key)]
+        [DBField("Record_Id", DBFieldUsages.PrimaryKey)]
         public string RecordId
         {
             get { return _recordId; }

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 
 using BRIRITOR.UStyle;
-using BRIRITOR.UStyle.Extend;
 
 using BRIRITOR.CysaRel.Forms.Properties;
 
@@ -12,7 +11,7 @@ namespace BRIRITOR.CysaRel.Forms.BizBills.SaveHint
     /// <summary>
     /// After it closes, OperationType holds the chosen built-in action, or None.
     /// </summary>
-    internal class FrmBizSaveHint : BaseForm
+    internal class FrmBizSaveHint : UBaseForm
     {
         List<MButtonFunction> m_ShowButtons;
         int m_TotalWidth;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
-using BRIRITOR.Common.XmlEngine.Attribute;
 using BRIRITOR.Monitoring.Model;
 using BRIRITOR.CysaRel.PlugIn;
 
