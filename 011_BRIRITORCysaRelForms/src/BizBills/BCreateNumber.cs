@@ -241,7 +241,7 @@ namespace BRIRITOR.CysaRel.Forms.BizBills
         {
             bool hasChanged = false;
             string thecode = bizModel.ModelInstance.GetAttributeValue(localCodeAttributeName) as string;
-            if (bizModel.ModelInstance.State == RecordStates.LazyNew)
+            if (bizModel.ModelInstance.State == RecordStates.Add)
             {
                 hasChanged = true;
             }
@@ -285,7 +285,7 @@ namespace BRIRITOR.CysaRel.Forms.BizBills
                 if (!isTemp)
                     return;
             }
-            else if (srdStates != RecordStates.LazyNew)
+            else if (srdStates != RecordStates.Add)
                 return;
 
             string bizId = string.Empty;
@@ -327,7 +327,7 @@ namespace BRIRITOR.CysaRel.Forms.BizBills
             if (string.IsNullOrEmpty(codeFieldName))
                 throw new CysaRelException(string.Format(Resources.H_2149, localCodeAttributeName), ExceptionType.Runtime);
 
-            if (bizModel.ModelInstance.State == RecordStates.LazyNew || isTempSave)
+            if (bizModel.ModelInstance.State == RecordStates.Add || isTempSave)
             {
                 //达到这种情况的原因：自动生成的单号，未被使用，不受影响...
                 string currentTemplate = CreateLocalCode(true, bizId);
