@@ -5,6 +5,7 @@ using BRIRITOR.Log;
 using System.Diagnostics;
 using BRIRITOR.Log.Model;
 using BRIRITOR.ClientUpdate.Model;
+using BRIRITOR.Log.ClientProvideLib;
 using BRIRITOR.ClientUpdate.Bll.Properties;
 using BRIRITOR.NetLibrary;
 
@@ -124,7 +125,7 @@ namespace BRIRITOR.ClientUpdate.Bll
     {
       // A null or empty id is rejected before it replaces LogId.
       if (String.IsNullOrEmpty(logId))
-        throw new ClientUpdateException(ExceptionTypes.Incorrect, Resources.E_10011);
+        throw new ClientUpdateException(ExceptionTypes.Argument, Resources.E_10011);
 
       LogId = logId;
     }
@@ -198,9 +199,9 @@ namespace BRIRITOR.ClientUpdate.Bll
 
       // When both bounds are MinValue, no date filter is applied.
       if (startTime == DateTime.MinValue && endTime == DateTime.MinValue)
-        myQuery.DateRange = DateRanges.AllDate;
+        myQuery.DateRange = DateRanges.All;
       else
-        myQuery.DateRange = DateRanges.User;
+        myQuery.DateRange = DateRanges.Custom;
 
       List<MLogInfo> myInfoList = m_LogManager.GetNormalLog(myQuery);
 

@@ -4,6 +4,7 @@ using BRIRITOR.ClientUpdate.Bll.FileDownload;
 using BRIRITOR.ClientUpdate.Bll.Properties;
 using BRIRITOR.ClientUpdate.Bll.ScriptUpdate;
 using BRIRITOR.ClientUpdate.Model;
+using BRIRITOR.Log.ClientProvideLib;
 using BRIRITOR.NetLibrary;
 
 namespace BRIRITOR.ClientUpdate.Bll.CodeUpdate
@@ -60,11 +61,11 @@ namespace BRIRITOR.ClientUpdate.Bll.CodeUpdate
         {
             //检查.
             if (String.IsNullOrEmpty(scriptBaseUrl))
-                throw new ClientUpdateException(ExceptionTypes.Exception, Resources.H_457);
+                throw new ClientUpdateException(ExceptionTypes.BizDeal, Resources.H_457);
 
             //1.升级开始.
             m_LogManager.AddProccessLogContent(String.Format(Resources.H_451
-                                               , m_AppConfig.AppTitle, m_AppConfig.CodeVersion, myCodeInfo.CodeVersion), LogStates.Normal);
+                                               , m_AppConfig.AppTitle, m_AppConfig.CodeVersion, myCodeInfo.CodeVersion), LogStates.Info);
 
             //3.检查是否允许更新.
             Boolean isResult = m_CodeManager.IsEnableUpdate(myCodeInfo, false);
@@ -77,7 +78,7 @@ namespace BRIRITOR.ClientUpdate.Bll.CodeUpdate
             {
                 // Credits 10 to the code block so progress still advances when nothing is applied.
                 m_LogManager.AddProgressValue(10.0F, BlockTypes.UpdateCode);
-                return ExecResultTypes.NotKnow;  //无需升级.
+                return ExecResultTypes.None;  //无需升级.
             }
 
             //4.下载脚本（之前是同步代码文件时进行，现在改成不同模块）.
@@ -86,15 +87,15 @@ namespace BRIRITOR.ClientUpdate.Bll.CodeUpdate
             // any code file is downloaded or applied.
             isResult = scriptManage.UpdateScriptByCode(scriptBaseUrl, myCodeInfo.ScriptVersion);
             if (!isResult)
-                return ExecResultTypes.Exception;
+                return ExecResultTypes.Failure;
 
             //5.更新代码.
             isResult = SubBeginUpdateCode(myCodeInfo);
             if (!isResult )
-                return ExecResultTypes.Exception;  //更新失败.
+                return ExecResultTypes.Failure;  //更新失败.
 
             //升级结束.
-            m_LogManager.AddProccessLogContent(String.Format(Resources.H_459, m_AppConfig.AppTitle), LogStates.Normal);
+            m_LogManager.AddProccessLogContent(String.Format(Resources.H_459, m_AppConfig.AppTitle), LogStates.Info);
 
             return ExecResultTypes.Success;  //Sucess.
         }
@@ -159,7 +160,7 @@ namespace BRIRITOR.ClientUpdate.Bll.CodeUpdate
         //开始更新.
         private Boolean SubBeginUpdateCode(MCodeTableCollection myCodeList)
         {
-            m_LogManager.AddProccessLogContent(String.Format(Resources.H_456, m_AppConfig.AppTitle), LogStates.Normal);
+            m_LogManager.AddProccessLogContent(String.Format(Resources.H_456, m_AppConfig.AppTitle), LogStates.Info);
 
             //下载代码文件.
             CodeDownload codeDown = new CodeDownload(m_LogManager, m_AppConfig);
