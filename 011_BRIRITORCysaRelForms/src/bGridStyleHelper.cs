@@ -43,7 +43,7 @@ namespace BRIRITOR.CysaRel.Forms
             string stdStyleName = GetStandardStyleName(gridStyleName);
             // The default rows are looked up by the standard name, but the returned collection
             // carries the caller's name.
-            string sql = "Select * From MStdColumnStyle Where StyleName='" + EscapeSqlText(stdStyleName) + "' ";
+            string sql = "Select * From Sys_C_Column_Style Where Style_Name='" + EscapeSqlText(stdStyleName) + "' ";
             List<MStdColumnStyle> list = DataAccess.BizEntityHelper.GetList<MStdColumnStyle>(sql, false, false);
             if (list == null) throw new CysaRelException(string.Format(Resources.H_2025, gridStyleName), ExceptionType.RecordNotExisted);
             ObjectComparer<MStdColumnStyle> comparer = new ObjectComparer<MStdColumnStyle>(typeof(MStdColumnStyle), "ColumnIndex", Direction.ASC);
@@ -75,7 +75,7 @@ namespace BRIRITOR.CysaRel.Forms
             {
                 return m_StyleMapping[gridStyleName];
             }
-            string sql = string.Format("Select * From MUserColumnStyle Where StyleName='{0}' And UserSign={1} ", EscapeSqlText(gridStyleName), UserPersonalize.UserInfo.UserId);
+            string sql = string.Format("Select * From Sys_L_Column_Style Where Style_Name='{0}' And User_Sign='{1}' ", EscapeSqlText(gridStyleName), UserPersonalize.UserInfo.UserId);
             List<MUserColumnStyle> list = DataAccess.BizEntityHelper.GetList<MUserColumnStyle>(sql, false, false);
             // Nothing is cached on a null result, so the next call queries again.
             if (list == null) return null;
@@ -104,7 +104,7 @@ namespace BRIRITOR.CysaRel.Forms
             // rows for this style instead of merging them.
             DataAccess.BizEntityHelper.ExecuteInTransaction(delegate(EntityExecute myHelper)
             {
-                string sql = string.Format("Select * From MUserColumnStyle Where StyleName='{0}' And UserSign={1} ", EscapeSqlText(sender.StyleName), UserPersonalize.UserInfo.UserId);
+                string sql = string.Format("Select * From Sys_L_Column_Style Where Style_Name='{0}' And User_Sign='{1}' ", EscapeSqlText(sender.StyleName), UserPersonalize.UserInfo.UserId);
                 myHelper.Delete<MUserColumnStyle>(sql);
                 string stdStyleName = GetStandardStyleName(sender.StyleName);
                 foreach (MColumnStyle item in sender.Items)

@@ -33,6 +33,7 @@ namespace BRIRITOR.Tests.P011
             connect.DbConnectString = string.Format(DataAccess.SQLITE_CONNECTION_FORMAT, BizFile);
             connect.IsServer = true;
             DataAccess.InitConfig(connect, Folder + "Assist/");
+            typeof(FrameRunConfig).GetProperty("DBConnectionConfig").SetValue(null, connect);
             UserPersonalize.ModuleCollection = new List<MModuleDefine> { new MModuleDefine { ModuleId = "01", ModuleName = "Bills" } };
             typeof(UserPersonalize).GetProperty("UserInfo").SetValue(null, new MUserDefine { UserId = "u1" });
         }
