@@ -105,7 +105,7 @@ namespace BRIRITOR.CysaRel.Forms
     {
       // The static constructor runs before any member of FormConfig is used, so the embedded
       // mapping resources are registered before any entity mapping lookup made through this class.
-      DataAccess.AddResources("BRIRITOR.CysaRel.Forms.Properties.Resources", new ReadMappingEventHandle(ReadObjectMappingInfo));
+      DataAccess.AddResources("Forms", new ReadMappingEventHandle(ReadObjectMappingInfo));
     }
 
     private static Stream ReadObjectMappingInfo(String assemablyName, String objName)

@@ -34,6 +34,8 @@ namespace BRIRITOR.Tests.P011
             connect.IsServer = true;
             DataAccess.InitConfig(connect, Folder + "Assist/");
             typeof(FrameRunConfig).GetProperty("DBConnectionConfig").SetValue(null, connect);
+            // The forms' settings (and their mapping resources) as the program's start sets them up.
+            System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(BRIRITOR.CysaRel.Forms.FormConfig).TypeHandle);
             UserPersonalize.ModuleCollection = new List<MModuleDefine> { new MModuleDefine { ModuleId = "01", ModuleName = "Bills" } };
             typeof(UserPersonalize).GetProperty("UserInfo").SetValue(null, new MUserDefine { UserId = "u1" });
         }
