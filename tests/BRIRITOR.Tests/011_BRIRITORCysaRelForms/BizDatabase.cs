@@ -34,6 +34,9 @@ namespace BRIRITOR.Tests.P011
             connect.IsServer = true;
             DataAccess.InitConfig(connect, Folder + "Assist/");
             typeof(FrameRunConfig).GetProperty("DBConnectionConfig").SetValue(null, connect);
+            BRIRITOR.CysaRel.FlowManage.MSoftwareDefine software = new BRIRITOR.CysaRel.FlowManage.MSoftwareDefine();
+            typeof(BRIRITOR.CysaRel.FlowManage.MSoftwareDefine).GetProperty("ClientVerion").SetValue(software, new Version(1, 0));
+            typeof(FrameRunConfig).GetProperty("SoftwareDefine").SetValue(null, software);
             // The forms' settings (and their mapping resources) as the program's start sets them up.
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(BRIRITOR.CysaRel.Forms.FormConfig).TypeHandle);
             UserPersonalize.ModuleCollection = new List<MModuleDefine> { new MModuleDefine { ModuleId = "01", ModuleName = "Bills" } };

@@ -4,7 +4,6 @@ using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
 using BRIRITOR.CysaRel;
-using BRIRITOR.CysaRel.FlowManage;
 using BRIRITOR.CysaRel.Forms;
 using BRIRITOR.CysaRel.Forms.BizBills;
 using BRIRITOR.CysaRel.Forms.BizBills.BizFunction;
@@ -45,9 +44,6 @@ namespace BRIRITOR.Tests.P011
                     cmd.Parameters.AddWithValue("@body", Encoding.UTF8.GetBytes(ReportTemplate));
                     cmd.ExecuteNonQuery();
                 }
-                MSoftwareDefine software = new MSoftwareDefine();
-                typeof(MSoftwareDefine).GetProperty("ClientVerion").SetValue(software, new Version(1, 0));
-                typeof(FrameRunConfig).GetProperty("SoftwareDefine").SetValue(null, software);
                 FormConfig.InitReportEngine();
                 FormConfig.BizTemplateManager = new BTemplateManage { BodyHelper = DataAccess.BizEntityHelper };
 
