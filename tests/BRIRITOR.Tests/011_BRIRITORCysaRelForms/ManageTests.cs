@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
-using System.Threading;
 using System.Data;
 using System.Windows.Forms;
 using BRIRITOR.CysaRel.Forms.BillsDate;
@@ -36,47 +34,14 @@ namespace BRIRITOR.Tests.P011
             }
         }
 
-        /// <summary>
-        /// Runs a (re)load of the grid and waits for its background load to end; an exception box the
-        /// grid shows instead is closed and its text fails the test.
-        /// </summary>
+        /// <summary>Runs a (re)load of the grid and waits for its background load to end.</summary>
         private static void Load(UPaginationGrid grid, Action reload)
         {
             bool done = false;
-            string error = null;
             NullParamVoidDelegate onLoaded = () => done = true;
             grid.AfterDataLoad += onLoaded;
-            using (System.Windows.Forms.Timer watchBoxes = new System.Windows.Forms.Timer { Interval = 50 })
-            {
-                watchBoxes.Tick += (sender, e) =>
-                {
-                    foreach (Form open in Application.OpenForms)
-                    {
-                        if (open.GetType().Name != "UExceptionBox") continue;
-                        error = AllText(open);
-                        open.Close();
-                        break;
-                    }
-                };
-                watchBoxes.Start();
-                reload();
-                Stopwatch watch = Stopwatch.StartNew();
-                while (!done && error == null && watch.ElapsedMilliseconds < 10000)
-                {
-                    Application.DoEvents();
-                    Thread.Sleep(10);
-                }
-            }
+            ExceptionBoxes.Run(reload, () => done);
             grid.AfterDataLoad -= onLoaded;
-            Assert.True(error == null, error);
-            Assert.True(done);
-        }
-
-        private static string AllText(Control sender)
-        {
-            string text = sender.Text;
-            foreach (Control child in sender.Controls) text += " | " + AllText(child);
-            return text;
         }
 
         [Fact]

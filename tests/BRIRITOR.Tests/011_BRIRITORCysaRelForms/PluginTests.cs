@@ -81,7 +81,7 @@ namespace Tiny
             PluginConfig.ModulePlugins.Clear();
             PluginConfig.ModulePlugins.Add("Global", global);
             BBizMainPlugin manager = new BBizMainPlugin();
-            manager.LoadBizMainPlugin(owner);
+            ExceptionBoxes.Run(() => manager.LoadBizMainPlugin(owner));
             return manager.GetSubSystems();
         }
 

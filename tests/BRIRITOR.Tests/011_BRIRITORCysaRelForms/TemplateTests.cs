@@ -65,7 +65,7 @@ namespace BRIRITOR.Tests.P011
                     typeof(BCreateTemplateMenu).GetMethod("CreateTemplateFormModel", BindingFlags.Instance | BindingFlags.NonPublic));
                 save.Show();
                 save.Controls.Find("t_txt_TemplateName", true)[0].Text = "Usual customer";
-                ((Button)save.Controls.Find("t_btn_OK", true)[0]).PerformClick();
+                ExceptionBoxes.Run(() => ((Button)save.Controls.Find("t_btn_OK", true)[0]).PerformClick());
                 Assert.Equal(DialogResult.OK, save.DialogResult);
                 MBizTemplateConfig saved = (MBizTemplateConfig)save.Tag;
                 Assert.Equal(1L, db.Scalar("select count(*) from Sys_L_Bill_Template where Template_Name='Usual customer' and Module_Id='0101'"));
