@@ -1,4 +1,3 @@
-using BRIRITOR.UStyle.DataTableExtend;
 using BRIRITOR.UStyle.GridEx;
 using BRIRITOR.UStyle.PaginationEx;
 using System;
@@ -103,7 +102,7 @@ namespace BRIRITOR.UStyle
         {
             get
             {
-                return ControlTypes.PaginationGrid;
+                return ControlTypes.UPaginationGrid;
             }
         }
 
