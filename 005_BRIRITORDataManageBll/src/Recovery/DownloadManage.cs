@@ -2,8 +2,7 @@ using System;
 using System.Collections.Generic;
 using BRIRITOR.DataManage.Model;
 using BRIRITOR.DataManage.Bll.Properties;
-using BRIRITOR.DataManage.IBiz.DataAccess;
-using BRIRITOR.CysaRel.FrameRunConfig;
+using static BRIRITOR.CysaRel.FrameRunConfig;
 using BRIRITOR.Common;
 using BRIRITOR.NetLibrary.Center2.Model.Storage;
 using BRIRITOR.NetLibrary.Center2.Model.File;
@@ -60,7 +59,7 @@ namespace BRIRITOR.DataManage.Bll.Recovery
         private MStorageQueryParam CreateQueryParam(int pageIndex, bool includeAuto)
         {
             MStorageQueryParam request = new MStorageQueryParam();
-            request.QueryType = StorageQueryTypes.Detail;
+            request.QueryType = StorageQueryTypes.AppSign;
             request.SourceId = RunConfig.MainAppConfig.SoftwareAccount;
             request.SourceApp = SoftwareDefine.AppType;
             request.PageNo = pageIndex;
