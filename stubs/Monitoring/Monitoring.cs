@@ -49,7 +49,7 @@ namespace BRIRITOR.Monitoring
         public static MServerInfo ServerInfo { get; private set; }
 
         /// <summary>The registration the licence server holds: none.</summary>
-        public static MRegisterInfo RegisterInfo { get; private set; }
+        public static Model.FlowControl.MLorraRenAccount RegisterInfo { get; private set; }
 
         /// <summary>The remote account in use: none (remote logins are refused).</summary>
         public static MAccountLogin AccountInfo { get; private set; }
@@ -70,7 +70,7 @@ namespace BRIRITOR.Monitoring
 
         public static string LocalIP { get { return "127.0.0.1"; } }
 
-        public static System.Net.IWebProxy Proxy { get; set; }
+        public static BRIRITOR.NetLibrary.MNetProxy Proxy { get; set; }
 
         /// <summary>The licence server's address: this machine (no licence server runs here).</summary>
         public static string ActivateAddress { get { return "http://127.0.0.1/"; } }
@@ -138,6 +138,12 @@ namespace BRIRITOR.Monitoring
     /// <summary>Requests to the account server: every one is refused.</summary>
     public class AccountFactory
     {
+        /// <summary>The account login dialog of the account server: refused, nobody is logged in.</summary>
+        public bool UserLogin(Model.MLoginParams myParams)
+        {
+            return false;
+        }
+
         public void AccountLogin(string accountName, string password, CommResponseEventHandle afterLogin)
         {
             afterLogin(ClientConstant.Refused());
@@ -237,6 +243,7 @@ namespace BRIRITOR.Monitoring
 
     public class LogoutResultEventArgs : EventArgs
     {
+        public Model.LogoutResults LogoutResult { get; set; }
         public bool MainClient { get; set; }
         public string LocalIp { get; set; }
     }
@@ -297,8 +304,38 @@ namespace BRIRITOR.Monitoring.Model
 
     public enum ConnectStatus
     {
-        连接正常,
-        连接异常
+        Beginning,
+        Connecting,
+        Success,
+        Failed
+    }
+
+    public enum ChargeModes
+    {
+        ByTime,
+        ByVerion,
+        ByPermanent
+    }
+
+    /// <summary>The kind of the registered account.</summary>
+    public enum AccountTypes
+    {
+        SoftwareUserAccount,
+        RegisterUserAccount
+    }
+
+    /// <summary>How a tool (plug-in) is started.</summary>
+    public enum RunTypes
+    {
+        None,
+        Web
+    }
+
+    public enum LogoutResults
+    {
+        LogOff,
+        Exit,
+        MainProgram
     }
 
     public enum AuthorTypes
@@ -323,7 +360,7 @@ namespace BRIRITOR.Monitoring.Model
         public string ModuleName { get; set; }
         public string ShortName { get; set; }
         public int ModuleType { get; set; }
-        public string ModuleSort { get; set; }
+        public int ModuleSort { get; set; }
         public int SeqNo { get; set; }
         public string Hint { get; set; }
     }
@@ -349,7 +386,7 @@ namespace BRIRITOR.Monitoring.Model
         public DateTime ActivationDate { get; set; }
         public DateTime RegisterDate { get; set; }
         public string RegisterEditionName { get; set; }
-        public string ChargeMode { get; set; }
+        public ChargeModes ChargeMode { get; set; }
         public string OrgCode { get; set; }
         public string AreaCode { get; set; }
         public string Address { get; set; }
@@ -357,27 +394,6 @@ namespace BRIRITOR.Monitoring.Model
         public string Tel { get; set; }
         public string Fax { get; set; }
         public string Email { get; set; }
-    }
-
-    /// <summary>The registration of this installation.</summary>
-    public class MRegisterInfo
-    {
-        public int AccountType { get; set; }
-        public string SoftwareAccount { get; set; }
-        public string AdminAccount { get; set; }
-        public string CustomerCode { get; set; }
-        public string RegisterCName { get; set; }
-        public string RegisterEName { get; set; }
-        public DateTime RegisterDate { get; set; }
-        public string OrgCode { get; set; }
-        public string Address { get; set; }
-        public string Linkman { get; set; }
-        public string Tel { get; set; }
-        public string Fax { get; set; }
-        public string Email { get; set; }
-        public bool IsLeaseMain { get; set; }
-        public string TechRegCode { get; set; }
-        public string Remark { get; set; }
     }
 
     /// <summary>The remote account in use.</summary>
@@ -400,6 +416,8 @@ namespace BRIRITOR.Monitoring.Model
         public Func<string, Account.MLoginUser> OnGetLoginUserCache { get; set; }
         public Func<string, bool> JudgeLocalUser { get; set; }
         public Func<string, Account.MLoginUser> ReadLocalUserDefine { get; set; }
+        public Func<string, bool> DatabaseFileExist { get; set; }
+        public Action<string> InitUserBizDBConfig { get; set; }
     }
 
     public enum ToolControlModes
@@ -443,6 +461,18 @@ namespace BRIRITOR.Monitoring.Model
 
         [DBField("Tool_Entrance")]
         public string ToolEntrance { get; set; }
+
+        [DBField("Run_Type", IsEnum = true)]
+        public RunTypes RunType { get; set; }
+
+        [DBField("Run_Params")]
+        public string RunParams { get; set; }
+
+        [DBField("Image_Name")]
+        public string ImageName { get; set; }
+
+        [DBField("Describle")]
+        public string Describle { get; set; }
     }
 
     /// <summary>The purchase of a plug-in.</summary>
@@ -529,6 +559,7 @@ namespace BRIRITOR.Monitoring.Model.Account
         public bool IsCloud { get; set; }
         public string ModifySign { get; set; }
         public DateTime RegisterDate { get; set; }
+        public string Remark { get; set; }
     }
 
     public class MLoginUser
@@ -536,6 +567,8 @@ namespace BRIRITOR.Monitoring.Model.Account
         public string CloudAccount { get; set; }
         public string CloudPassword { get; set; }
         public string RecordId { get; set; }
+        public bool IsRemember { get; set; }
+        public bool IsAutoLogin { get; set; }
     }
 
     public class MLocalValidate
@@ -579,17 +612,19 @@ namespace BRIRITOR.Monitoring.Model.FlowControl
         public ConnectStatus ConnectStatus { get; set; }
         public string ExceInfo { get; set; }
         public bool IsUpdateModule { get; set; }
+        public bool IsUpdateBuyTool { get; set; }
+        public string HitText { get; set; }
 
         internal static MValidateResult Refused()
         {
-            return new MValidateResult { SoftwareState = SoftwareStates.InvalidSoftware, ConnectStatus = ConnectStatus.连接正常, ExceInfo = ClientConstant.RefusedDesc };
+            return new MValidateResult { SoftwareState = SoftwareStates.InvalidSoftware, ConnectStatus = ConnectStatus.Success, ExceInfo = ClientConstant.RefusedDesc };
         }
     }
 
     /// <summary>The registration details the licence server returns on an activation.</summary>
     public class MLorraRenAccount
     {
-        public AuthorTypes AccountType { get; set; }
+        public Model.AccountTypes AccountType { get; set; }
         public string SoftwareAccount { get; set; }
         public string CustomerCode { get; set; }
         public string RegisterCName { get; set; }
@@ -601,7 +636,7 @@ namespace BRIRITOR.Monitoring.Model.FlowControl
         public string Tel { get; set; }
         public string Fax { get; set; }
         public string Email { get; set; }
-        public bool IsLeaseMain { get; set; }
+        public int IsLeaseMain { get; set; }
         public string TechRegCode { get; set; }
         public string Remark { get; set; }
     }

@@ -53,7 +53,7 @@ namespace BRIRITOR.CysaRel.Manage.SoftwareAuth
         {
             //校验结果
             MValidateResult refValidate = new MValidateResult();
-            refValidate.SoftwareState = Monitoring.Model.FlowControl.SoftwareStates.Normal;
+            refValidate.SoftwareState = Monitoring.Model.FlowControl.SoftwareStates.正常;
             refValidate.ConnectStatus = default(Monitoring.Model.ConnectStatus);
 
             string exceInfo = string.Empty;

@@ -586,7 +586,7 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.UserPopedom
             {
                 AccountName = this.m_CurrentUser.CloudAccount,
                 LocalUserId = this.m_CurrentUser.UserId,
-                UpdateType = Monitoring.Model.UpdateTypes.HeadPortrait,
+                UpdateType = Monitoring.Model.UpdateTypes.设置头像,
                 AccountPassword = InitMonitoring.AccountInfo.AccountPassword,
                 HeadPortrait = headPortrait,
                 ModifySign = this.m_ModifySign,
