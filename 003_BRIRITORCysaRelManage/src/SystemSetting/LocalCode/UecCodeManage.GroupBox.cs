@@ -381,10 +381,10 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.LocalCode
         /// </summary>
         private void BindCodeRuleType()
         {
-            t_cmb_RuleType.DisplayMember = "CodeRuleTypeName";
-            t_cmb_RuleType.ValueMember = "CodeRuleType";
-            // Values must be CodeRuleTypes names: LoadData selects by the enum's ToString, and
-            // SaveData parses SelectedValue back case-insensitively.
+            t_cmb_RuleType.DisplayMember = "Value";
+            t_cmb_RuleType.ValueMember = "Key";
+            // Values are the CodeRuleTypes members (the entries' keys): LoadData selects by the
+            // member, and SaveData parses SelectedValue's name back case-insensitively.
             t_cmb_RuleType.DataSource = m_CodeManager.GetCodeRuleType();
             // Selecting the first type applies its locked prefix and digit count state.
             t_cmb_RuleType.SelectedIndex = 0;
@@ -465,7 +465,7 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.LocalCode
             else
                 t_cmt_RuleModule.SelectedValue = myModel.ModuleId;
 
-            t_cmb_RuleType.SelectedValue = myModel.CodeRuleType.ToString();
+            t_cmb_RuleType.SelectedValue = myModel.CodeRuleType;
             t_txt_CodePrefix.Text = myModel.CodePrefix;
             // NumberLength is set before StartNumber because its ValueChanged handler resets
             // StartNumber's maximum. NumericUpDown throws on values outside Minimum and Maximum,
