@@ -439,19 +439,19 @@ namespace BRIRITOR.UStyle
             t_atb_Attachment.ReadOnly = ReadOnly;
             t_atb_Attachment.AllowExportAttachment = AllowExportAttachment;
             t_atb_Attachment.ReadOnlyColor = ReadOnlyColors.Unchanged;
-            t_lbl_Add.Image = SkinStyleManage.CurrentSkin.ReadImage(@"CommonResources\Attachment\Blue\Add.png");
+            t_lbl_Add.Image = SkinStyleManage.CurrentSkin.ReadImage(UStyleSkinConfig.AddButton_Normal);
             // The add icon is reloaded from the current skin whenever the style mode changes.
             SkinStyleManage.AfterStyleModeChanged += SkinStyleManage_AfterStyleModeChanged;
         } //method InitControlStyle end...
 
         private void t_lbl_Add_MouseEnter(object sender, EventArgs e)
         {
-            t_lbl_Add.Image = SkinStyleManage.CurrentSkin.ReadImage("hover-image-path");
+            t_lbl_Add.Image = SkinStyleManage.CurrentSkin.ReadImage(UStyleSkinConfig.AddButton_Hover);
         } //method t_lbl_Add_MouseEnter end...
 
         private void t_lbl_Add_MouseLeave(object sender, EventArgs e)
         {
-            t_lbl_Add.Image = SkinStyleManage.CurrentSkin.ReadImage(@"CommonResources\Attachment\Blue\Add.png");
+            t_lbl_Add.Image = SkinStyleManage.CurrentSkin.ReadImage(UStyleSkinConfig.AddButton_Normal);
         } //method t_lbl_Add_MouseLeave end...
 
         private void t_lbl_Add_Click(object sender, EventArgs e)
@@ -485,7 +485,7 @@ namespace BRIRITOR.UStyle
 
         private void SkinStyleManage_AfterStyleModeChanged(object sender, EventArgs e)
         {
-            t_lbl_Add.Image = SkinStyleManage.CurrentSkin.ReadImage(@"CommonResources\Attachment\Blue\Add.png");
+            t_lbl_Add.Image = SkinStyleManage.CurrentSkin.ReadImage(UStyleSkinConfig.AddButton_Normal);
         } //method SkinStyleManage_AfterStyleModeChanged end...
 
         /// <summary>

@@ -219,7 +219,7 @@ namespace BRIRITOR.UStyle
                 if (m_CustomFilterButton == null)
                 {
                     m_CustomFilterButton = new ULabel();
-                    m_CustomFilterButton.Image = SkinStyleManage.CurrentSkin.ReadImage("Filter.png");
+                    m_CustomFilterButton.Image = SkinStyleManage.CurrentSkin.ReadImage(UStyleSkinConfig.Filter_Normal);
                     m_CustomFilterButton.Location = new Point(2, 2);
                     m_CustomFilterButton.Width = RowHeadersWidth;
                     m_CustomFilterButton.Height = ColumnHeadersHeight;
@@ -672,7 +672,7 @@ namespace BRIRITOR.UStyle
 
             // AllowFilter can only become true through its setter, which calls ReSetFilterVisible
             // and so creates the button. The field is therefore non-null here.
-            if (AllowFilter) m_CustomFilterButton.Image = SkinStyleManage.CurrentSkin.ReadImage("Filter_Active.png");
+            if (AllowFilter) m_CustomFilterButton.Image = SkinStyleManage.CurrentSkin.ReadImage(UStyleSkinConfig.Filter_Process);
             if (AfterDataFilter != null) AfterDataFilter(FilterOperateTypes.Filter, string.Empty);
         }
 
@@ -938,7 +938,7 @@ namespace BRIRITOR.UStyle
                 dataSource.DefaultView.RowFilter = fixedExpression + " and (" + exp + ")";
             else  dataSource.DefaultView.RowFilter = fixedExpression + " and " + m_DefaultExpression + " and (" + exp + ")";
 
-            if (AllowFilter) m_CustomFilterButton.Image = SkinStyleManage.CurrentSkin.ReadImage("Filter_Active.png");
+            if (AllowFilter) m_CustomFilterButton.Image = SkinStyleManage.CurrentSkin.ReadImage(UStyleSkinConfig.Filter_Process);
             if (AfterDataFilter != null) AfterDataFilter(FilterOperateTypes.Filter, filterValue);
         }
 
@@ -953,7 +953,7 @@ namespace BRIRITOR.UStyle
 
             m_PreFilterValue = null;
 
-            if (AllowFilter) m_CustomFilterButton.Image = SkinStyleManage.CurrentSkin.ReadImage("Filter.png");
+            if (AllowFilter) m_CustomFilterButton.Image = SkinStyleManage.CurrentSkin.ReadImage(UStyleSkinConfig.Filter_Normal);
             if (AfterDataFilter != null) AfterDataFilter(FilterOperateTypes.ReSetFilter, "");
         }
 
@@ -1131,7 +1131,7 @@ namespace BRIRITOR.UStyle
             itemRect.Y = (e.CellBounds.Height - 15) / 2;
             itemRect.Width = 15;
             itemRect.Height = 15;
-            Image image = SkinStyleManage.CurrentSkin.ReadImage("Pen.png");
+            Image image = SkinStyleManage.CurrentSkin.ReadImage(UStyleSkinConfig.Column_Editable);
             e.Graphics.DrawImage(image, itemRect);
 
             return true;

@@ -227,12 +227,12 @@ namespace BRIRITOR.UStyle
 
         private void t_lbl_Add_MouseEnter(object sender, EventArgs e)
         {
-            this.t_lbl_Add.Image = SkinStyleManage.CurrentSkin.ReadImage("CommonDropdownButtonIconHighlight.png");
+            this.t_lbl_Add.Image = SkinStyleManage.CurrentSkin.ReadImage(UStyleSkinConfig.Drop_Hover);
         }
 
         private void t_lbl_Add_MouseLeave(object sender, EventArgs e)
         {
-            this.t_lbl_Add.Image = SkinStyleManage.CurrentSkin.ReadImage("CommonDropdownButtonIconNormal.png");
+            this.t_lbl_Add.Image = SkinStyleManage.CurrentSkin.ReadImage(UStyleSkinConfig.Drop_Normal);
         }
 
         private void t_lbl_Add_Click(object sender, EventArgs e)
@@ -280,7 +280,7 @@ namespace BRIRITOR.UStyle
 
         private void SkinStyleManage_AfterStyleModeChanged(object sender, EventArgs e)
         {
-            this.t_lbl_Add.Image = SkinStyleManage.CurrentSkin.ReadImage("CommonDropdownButtonIconNormal.png");
+            this.t_lbl_Add.Image = SkinStyleManage.CurrentSkin.ReadImage(UStyleSkinConfig.Drop_Normal);
         }
 
         #endregion
@@ -368,7 +368,7 @@ namespace BRIRITOR.UStyle
 
         private void InitControlStyle()
         {
-            this.t_lbl_Add.Image = SkinStyleManage.CurrentSkin.ReadImage("CommonDropdownButtonIconNormal.png");
+            this.t_lbl_Add.Image = SkinStyleManage.CurrentSkin.ReadImage(UStyleSkinConfig.Drop_Normal);
             // The static skin event keeps the add icon in step with skin changes after
             // construction.
             SkinStyleManage.AfterStyleModeChanged += new EventHandler(SkinStyleManage_AfterStyleModeChanged);

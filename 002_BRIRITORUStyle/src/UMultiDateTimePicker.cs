@@ -101,7 +101,7 @@ namespace BRIRITOR.UStyle
                     m_AddButton.Margin = new Padding(124, 3, 0, 0);
                     m_AddButton.Size = new Size(20, 20);
                     m_AddButton.AutoSize = false;
-                    m_AddButton.Image = SkinStyleManage.CurrentSkin.ReadImage("BRIRITOR.UStyle.Images.Btn_Plus.png");
+                    m_AddButton.Image = SkinStyleManage.CurrentSkin.ReadImage(UStyleSkinConfig.AddButton_Normal);
                     m_AddButton.ImageAlign = ContentAlignment.TopLeft;
                     // Made lazily, so the read-only state at creation is applied here, and later
                     // changes go through ReSetControlReadOnly.
@@ -501,19 +501,19 @@ namespace BRIRITOR.UStyle
         }
         void AddButton_MouseEnter(object sender, EventArgs e)
         {
-            m_AddButton.Image = SkinStyleManage.CurrentSkin.ReadImage("BRIRITOR.UStyle.Images.Btn_Plus.png");
+            m_AddButton.Image = SkinStyleManage.CurrentSkin.ReadImage(UStyleSkinConfig.AddButton_Normal);
         }
         void AddButton_MouseLeave(object sender, EventArgs e)
         {
-            m_AddButton.Image = SkinStyleManage.CurrentSkin.ReadImage("BRIRITOR.UStyle.Images.Btn_Plus.png");
+            m_AddButton.Image = SkinStyleManage.CurrentSkin.ReadImage(UStyleSkinConfig.AddButton_Normal);
         }
         void AddButton_MouseDown(object sender, MouseEventArgs e)
         {
-            m_AddButton.Image = SkinStyleManage.CurrentSkin.ReadImage("BRIRITOR.UStyle.Images.Btn_Plus.png");
+            m_AddButton.Image = SkinStyleManage.CurrentSkin.ReadImage(UStyleSkinConfig.AddButton_Normal);
         }
         void AddButton_MouseUp(object sender, MouseEventArgs e)
         {
-            m_AddButton.Image = SkinStyleManage.CurrentSkin.ReadImage("BRIRITOR.UStyle.Images.Btn_Plus.png");
+            m_AddButton.Image = SkinStyleManage.CurrentSkin.ReadImage(UStyleSkinConfig.AddButton_Normal);
         }
         void AddButton_Click(object sender, EventArgs e)
         {

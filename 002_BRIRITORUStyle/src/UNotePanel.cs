@@ -28,7 +28,7 @@ namespace BRIRITOR.UStyle
         public UNotePanel():base()
         {
             InitializeComponent();
-            m_Image = SkinStyleManage.CurrentSkin.ReadImage("Default_PrompInfoIcon.png");//默认的图象
+            m_Image = SkinStyleManage.CurrentSkin.ReadImage(UStyleSkinConfig.NotePanel_Icon);//默认的图象
             BControlSecurity.ValidateLicense();
         }
         #region 属性设置
@@ -90,7 +90,7 @@ namespace BRIRITOR.UStyle
         {
                 // The background is read from the skin that is current when the control loads, not
                 // when it is constructed.
-                this.BackgroundImage =   SkinStyleManage.CurrentSkin.ReadImage("DataTable_Coding_Decorate.png");
+                this.BackgroundImage =   SkinStyleManage.CurrentSkin.ReadImage(UStyleSkinConfig.NotePanel_BackGround);
         }
 
         private void UNotePanel_DoubleClick(object sender, EventArgs e)

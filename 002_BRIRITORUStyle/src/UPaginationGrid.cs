@@ -989,10 +989,10 @@ namespace BRIRITOR.UStyle
             // Buttons without an image keep only their text.
             try
             {
-                this.t_btn_First.Image = StyleManage.SkinStyleManage.CurrentSkin.ReadImage("PaginationGrid/first.png");
-                this.t_btn_Previous.Image = StyleManage.SkinStyleManage.CurrentSkin.ReadImage("PaginationGrid/prev.png");
-                this.t_btn_Next.Image = StyleManage.SkinStyleManage.CurrentSkin.ReadImage("PaginationGrid/next.png");
-                this.t_btn_Last.Image = StyleManage.SkinStyleManage.CurrentSkin.ReadImage("PaginationGrid/last.png");
+                this.t_btn_First.Image = StyleManage.SkinStyleManage.CurrentSkin.ReadImage(StyleManage.UStyleSkinConfig.Navigator_First);
+                this.t_btn_Previous.Image = StyleManage.SkinStyleManage.CurrentSkin.ReadImage(StyleManage.UStyleSkinConfig.Navigator_Previous);
+                this.t_btn_Next.Image = StyleManage.SkinStyleManage.CurrentSkin.ReadImage(StyleManage.UStyleSkinConfig.Navigator_Next);
+                this.t_btn_Last.Image = StyleManage.SkinStyleManage.CurrentSkin.ReadImage(StyleManage.UStyleSkinConfig.Navigator_Last);
             }
             catch { }
         }

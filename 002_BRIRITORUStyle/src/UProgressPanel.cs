@@ -190,10 +190,10 @@ namespace BRIRITOR.UStyle
             try
             {
                 //加载作业图片
-                this.t_pb_Progress.Image = SkinStyleManage.CurrentSkin.ReadImage("Extend/WaitingIcon.gif");
+                this.t_pb_Progress.Image = SkinStyleManage.CurrentSkin.ReadImage(UStyleSkinConfig.Waiting);
                 // The image and its brush are assigned together, so when the image is present the
                 // brush the paint code uses is too.
-                m_WaitingBackgroud = SkinStyleManage.CurrentSkin.ReadImage("Extend/WaitingIcon.png");
+                m_WaitingBackgroud = SkinStyleManage.CurrentSkin.ReadImage(UStyleSkinConfig.WaitingBackgroud);
                 if (m_WaitingBackgroud != null)
                 {
                     m_BackgroudBrush = new TextureBrush(m_WaitingBackgroud);

@@ -75,7 +75,7 @@ namespace BRIRITOR.UStyle
                 {
                     m_ModeSelect = new ULabel();
                     m_ModeSelect.Size = new Size(16, 16);
-                    m_ModeSelect.Image = SkinStyleManage.CurrentSkin.ReadImage("下箭号（全）.jpg");                
+                    m_ModeSelect.Image = SkinStyleManage.CurrentSkin.ReadImage(UStyleSkinConfig.FullMode_Normal);                
                     m_ModeSelect.MouseEnter += new EventHandler(ModeSelect_MouseEnter);
                     m_ModeSelect.MouseLeave += new EventHandler(ModeSelect_MouseLeave);
                     m_ModeSelect.MouseClick += new MouseEventHandler(ModeSelect_MouseClick);
@@ -100,9 +100,9 @@ namespace BRIRITOR.UStyle
             // The hover image depends on the mode, so the (全) and (简) image sets must be kept in
             // step with ReSetPanelMode.
             if (PanelMode == PanelModes.Full)            
-                ModeSelect.Image = SkinStyleManage.CurrentSkin.ReadImage("下箭号（全）移入.jpg");                            
+                ModeSelect.Image = SkinStyleManage.CurrentSkin.ReadImage(UStyleSkinConfig.FullMode_Hover);                            
             else            
-                ModeSelect.Image = SkinStyleManage.CurrentSkin.ReadImage("下箭号（简）移入.jpg");                      
+                ModeSelect.Image = SkinStyleManage.CurrentSkin.ReadImage(UStyleSkinConfig.SimpleMode_Hover);                      
         }
 
         /// <summary>
@@ -113,9 +113,9 @@ namespace BRIRITOR.UStyle
         private void ModeSelect_MouseLeave(object sender, EventArgs e)
         {
             if (PanelMode == PanelModes.Full)
-                ModeSelect.Image = SkinStyleManage.CurrentSkin.ReadImage("下箭号（全）.jpg");
+                ModeSelect.Image = SkinStyleManage.CurrentSkin.ReadImage(UStyleSkinConfig.FullMode_Normal);
             else
-                ModeSelect.Image = SkinStyleManage.CurrentSkin.ReadImage("下箭号（简）.jpg");   
+                ModeSelect.Image = SkinStyleManage.CurrentSkin.ReadImage(UStyleSkinConfig.SimpleMode_Normal);   
         }
 
         /// <summary>
@@ -287,7 +287,7 @@ namespace BRIRITOR.UStyle
             // left as they are.
             if (PanelMode == PanelModes.Full)
             {
-                ModeSelect.Image = SkinStyleManage.CurrentSkin.ReadImage("下箭号（全）.jpg");
+                ModeSelect.Image = SkinStyleManage.CurrentSkin.ReadImage(UStyleSkinConfig.FullMode_Normal);
                 //显示所有的面板
                 foreach (Control controlTemp in Controls)
                 {
@@ -304,7 +304,7 @@ namespace BRIRITOR.UStyle
                 if (m_DefaultHeight == 0)
                     m_DefaultHeight = Height;
                 //图片显示
-                ModeSelect.Image = SkinStyleManage.CurrentSkin.ReadImage("下箭号（简）.jpg");
+                ModeSelect.Image = SkinStyleManage.CurrentSkin.ReadImage(UStyleSkinConfig.SimpleMode_Normal);
                 //计算显示面板需要的空间
                 int nHeight = 0;
                 //进行循环处理

@@ -76,7 +76,7 @@ namespace BRIRITOR.UStyle
                     //初始化
                     m_DetailButton = new ULabel();
                     m_DetailButton.Size = new Size(16, 16);
-                    m_DetailButton.Image = SkinStyleManage.CurrentSkin.ReadImage("详细按钮.jpg");
+                    m_DetailButton.Image = SkinStyleManage.CurrentSkin.ReadImage(UStyleSkinConfig.DetailButton_Normal);
                     //事件重定向
                     m_DetailButton.MouseEnter += new EventHandler(Button_MouseEnter);
                     m_DetailButton.MouseLeave += new EventHandler(Buttonn_MouseLeave);
@@ -107,7 +107,7 @@ namespace BRIRITOR.UStyle
                     //初始化
                     m_GridButton = new ULabel();
                     m_GridButton.Size = new Size(16, 16);
-                    m_GridButton.Image = SkinStyleManage.CurrentSkin.ReadImage("表格按钮.jpg");
+                    m_GridButton.Image = SkinStyleManage.CurrentSkin.ReadImage(UStyleSkinConfig.GridButton_Normal);
                     //事件重定向
                     m_GridButton.MouseEnter += new EventHandler(Button_MouseEnter);
                     m_GridButton.MouseLeave += new EventHandler(Buttonn_MouseLeave);

@@ -51,7 +51,7 @@ namespace BRIRITOR.UStyle
         /// <param name="e"></param>
         private void t_btn_Reduction_MouseEnter(object sender,EventArgs e)
         {
-            t_btn_Reduction.Image = SkinStyleManage.CurrentSkin.ReadImage("ZenveLin.UStyle.Images.Deduction.1_Hover_16_15.png");
+            t_btn_Reduction.Image = SkinStyleManage.CurrentSkin.ReadImage(UStyleSkinConfig.RemoveButton_Hover);
         }
 
         /// <summary>
@@ -61,7 +61,7 @@ namespace BRIRITOR.UStyle
         /// <param name="e"></param>
         private void t_btn_Reduction_MouseLeave(object sender,EventArgs e)
         {
-            t_btn_Reduction.Image = SkinStyleManage.CurrentSkin.ReadImage("ZenveLin.UStyle.Images.Deduction.1_16_15.png");
+            t_btn_Reduction.Image = SkinStyleManage.CurrentSkin.ReadImage(UStyleSkinConfig.RemoveButton_Normal);
         }
 
         /// <summary>
@@ -71,7 +71,7 @@ namespace BRIRITOR.UStyle
         /// <param name="e"></param>
         private void t_btn_Reduction_MouseDown(object sender,MouseEventArgs e)
         {
-            t_btn_Reduction.Image = SkinStyleManage.CurrentSkin.ReadImage("ZenveLin.UStyle.Images.Deduction.1_Down_16_15.png");
+            t_btn_Reduction.Image = SkinStyleManage.CurrentSkin.ReadImage(UStyleSkinConfig.RemoveButton_Click);
 
             // Each press steps the value once by SmallChange, clamped at Minimum. Holding the
             // button does not repeat. For example, Value 1, SmallChange 2, Minimum 0 gives 0.
@@ -90,7 +90,7 @@ namespace BRIRITOR.UStyle
         private void t_btn_Reduction_MouseUp(object sender,MouseEventArgs e)
         {
             // The hover image is restored on release because the pointer is still over the button.
-            t_btn_Reduction.Image = SkinStyleManage.CurrentSkin.ReadImage("ZenveLin.UStyle.Images.Deduction.1_Hover_16_15.png");
+            t_btn_Reduction.Image = SkinStyleManage.CurrentSkin.ReadImage(UStyleSkinConfig.RemoveButton_Hover);
         }
 
         /// <summary>
@@ -100,7 +100,7 @@ namespace BRIRITOR.UStyle
         /// <param name="e"></param>
         private void t_btn_Addition_MouseEnter(object sender,EventArgs e)
         {
-            t_btn_Addition.Image = SkinStyleManage.CurrentSkin.ReadImage("ZenveLin.UStyle.Images.Addition.1_Hover_16_15.png");
+            t_btn_Addition.Image = SkinStyleManage.CurrentSkin.ReadImage(UStyleSkinConfig.AddButton_Hover);
         }
 
         /// <summary>
@@ -110,7 +110,7 @@ namespace BRIRITOR.UStyle
         /// <param name="e"></param>
         private void t_btn_Addition_MouseLeave(object sender,EventArgs e)
         {
-            t_btn_Addition.Image = SkinStyleManage.CurrentSkin.ReadImage("ZenveLin.UStyle.Images.Addition.1_16_15.png");
+            t_btn_Addition.Image = SkinStyleManage.CurrentSkin.ReadImage(UStyleSkinConfig.AddButton_Normal);
         }
 
         /// <summary>
@@ -120,7 +120,7 @@ namespace BRIRITOR.UStyle
         /// <param name="e"></param>
         private void t_btn_Addition_MouseDown(object sender,MouseEventArgs e)
         {
-            t_btn_Addition.Image = SkinStyleManage.CurrentSkin.ReadImage("ZenveLin.UStyle.Images.Addition.1_Down_16_15.png");
+            t_btn_Addition.Image = SkinStyleManage.CurrentSkin.ReadImage(UStyleSkinConfig.AddButton_Click);
 
             // This mirrors the minus button, clamped at Maximum. For example, Value 9, SmallChange
             // 2, Maximum 10 gives 10.
@@ -138,7 +138,7 @@ namespace BRIRITOR.UStyle
         /// <param name="e"></param>
         private void t_btn_Addition_MouseUp(object sender,MouseEventArgs e)
         {
-            t_btn_Addition.Image = SkinStyleManage.CurrentSkin.ReadImage("ZenveLin.UStyle.Images.Addition.1_Hover_16_15.png");
+            t_btn_Addition.Image = SkinStyleManage.CurrentSkin.ReadImage(UStyleSkinConfig.AddButton_Hover);
         }
 
         /// <summary>
@@ -150,8 +150,8 @@ namespace BRIRITOR.UStyle
         {
             // Only the idle images are reloaded on a skin change. Hover and pressed images are
             // read again on the next mouse event.
-            this.t_btn_Reduction.Image = SkinStyleManage.CurrentSkin.ReadImage("ZenveLin.UStyle.Images.Deduction.1_16_15.png");
-            this.t_btn_Addition.Image = SkinStyleManage.CurrentSkin.ReadImage("ZenveLin.UStyle.Images.Addition.1_16_15.png");
+            this.t_btn_Reduction.Image = SkinStyleManage.CurrentSkin.ReadImage(UStyleSkinConfig.RemoveButton_Normal);
+            this.t_btn_Addition.Image = SkinStyleManage.CurrentSkin.ReadImage(UStyleSkinConfig.AddButton_Normal);
         }
 
         /// <summary>
@@ -159,8 +159,8 @@ namespace BRIRITOR.UStyle
         /// </summary>
         private void InitControlStyle()
         {
-            this.t_btn_Reduction.Image = SkinStyleManage.CurrentSkin.ReadImage("ZenveLin.UStyle.Images.Deduction.1_16_15.png");
-            this.t_btn_Addition.Image = SkinStyleManage.CurrentSkin.ReadImage("ZenveLin.UStyle.Images.Addition.1_16_15.png");
+            this.t_btn_Reduction.Image = SkinStyleManage.CurrentSkin.ReadImage(UStyleSkinConfig.RemoveButton_Normal);
+            this.t_btn_Addition.Image = SkinStyleManage.CurrentSkin.ReadImage(UStyleSkinConfig.AddButton_Normal);
             // The handler is attached to a static skin event, so it runs for every skin change
             // during this control's lifetime.
             SkinStyleManage.AfterStyleModeChanged+=new EventHandler(SkinStyleManage_AfterStyleModeChanged);

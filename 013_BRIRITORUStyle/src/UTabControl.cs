@@ -619,9 +619,9 @@ namespace BRIRITOR.UStyle
             this.m_AddButton.Y += 2;
             this.m_AddButton.Width = 15;
             this.m_AddButton.Height = 15;
-            string imageKey = "add.png";
+            string imageKey = UStyleSkinConfig.AddButton_Normal;
             if (this.m_AddButton.Contains(myPoint))
-                imageKey = "addselect.png";
+                imageKey = UStyleSkinConfig.AddButton_Hover;
 
             g.DrawImage(SkinStyleManage.CurrentSkin.ReadImage(imageKey), this.m_AddButton);
         }

@@ -180,22 +180,22 @@ namespace BRIRITOR.UStyle.AttachmentEx
 
         private void t_lbl_Delete_MouseEnter(object sender, EventArgs e)
         {
-            t_lbl_Delete.Image = SkinStyleManage.CurrentSkin.ReadImage("BRIRITOR.UStyle.Private.Attachment.Delete_O.png");
+            t_lbl_Delete.Image = SkinStyleManage.CurrentSkin.ReadImage(UStyleSkinConfig.RemoveButton_Hover);
         }
 
         private void t_lbl_Delete_MouseLeave(object sender, EventArgs e)
         {
-            t_lbl_Delete.Image = SkinStyleManage.CurrentSkin.ReadImage("BRIRITOR.UStyle.Private.Attachment.Delete_U.png"); 
+            t_lbl_Delete.Image = SkinStyleManage.CurrentSkin.ReadImage(UStyleSkinConfig.RemoveButton_Normal); 
         }
 
         private void t_lbl_Export_MouseEnter(object sender, EventArgs e)
         {
-            t_lbl_Export.Image =  SkinStyleManage.CurrentSkin.ReadImage("BRIRITOR.UStyle.Private.Attachment.Export_O.png"); 
+            t_lbl_Export.Image =  SkinStyleManage.CurrentSkin.ReadImage(UStyleSkinConfig.ExportButton_Hover); 
         }
 
         private void t_lbl_Export_MouseLeave(object sender, EventArgs e)
         {
-            t_lbl_Export.Image =  SkinStyleManage.CurrentSkin.ReadImage("BRIRITOR.UStyle.Private.Attachment.Export_U.png");
+            t_lbl_Export.Image =  SkinStyleManage.CurrentSkin.ReadImage(UStyleSkinConfig.ExportButton_Normal);
         }
 
         #endregion
@@ -205,8 +205,8 @@ namespace BRIRITOR.UStyle.AttachmentEx
         private void InitControlStyle()
         {
             this.BackColor = SkinStyleManage.CurrentSkin.CommonBackColor;
-            t_lbl_Export.Image = SkinStyleManage.CurrentSkin.ReadImage("BRIRITOR.UStyle.Private.Attachment.Export_U.png");
-            t_lbl_Delete.Image = SkinStyleManage.CurrentSkin.ReadImage("BRIRITOR.UStyle.Private.Attachment.Delete_U.png"); 
+            t_lbl_Export.Image = SkinStyleManage.CurrentSkin.ReadImage(UStyleSkinConfig.ExportButton_Normal);
+            t_lbl_Delete.Image = SkinStyleManage.CurrentSkin.ReadImage(UStyleSkinConfig.RemoveButton_Normal); 
         }
 
         private void OpenNewAttachment()

@@ -8,7 +8,7 @@ namespace BRIRITOR.UStyle.Common
         /// <summary>
         /// “添加”项的图片名（从皮肤读取）
         /// </summary>
-        public const string AddItemImage = "BRIRITOR.UStyle.Images.Btn_Plus.png";
+        public const string AddItemImage = BRIRITOR.UStyle.StyleManage.UStyleSkinConfig.PageItem_Add;
 
         /// <summary>
         /// “添加”项的命令，单击时按此识别

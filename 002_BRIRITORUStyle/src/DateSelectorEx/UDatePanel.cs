@@ -218,7 +218,7 @@ namespace BRIRITOR.UStyle.DateSelectorEx
         /// </summary>
         private void t_lbl_Select_MouseEnter(object sender, EventArgs e)
         {
-            t_lbl_Select.Image = BRIRITOR.UStyle.StyleManage.SkinStyleManage.CurrentSkin.ReadImage("datepicker_date_hover.png");
+            t_lbl_Select.Image = BRIRITOR.UStyle.StyleManage.SkinStyleManage.CurrentSkin.ReadImage(BRIRITOR.UStyle.StyleManage.UStyleSkinConfig.Drop_Hover);
         }
 
         /// <summary>
@@ -226,14 +226,14 @@ namespace BRIRITOR.UStyle.DateSelectorEx
         /// </summary>
         private void t_lbl_Select_MouseLeave(object sender, EventArgs e)
         {
-            t_lbl_Select.Image = BRIRITOR.UStyle.StyleManage.SkinStyleManage.CurrentSkin.ReadImage("datepicker_date.png");
+            t_lbl_Select.Image = BRIRITOR.UStyle.StyleManage.SkinStyleManage.CurrentSkin.ReadImage(BRIRITOR.UStyle.StyleManage.UStyleSkinConfig.Drop_Normal);
         }
         /// <summary>
         /// 当鼠标进入删除按钮的时候，发生改变
         /// </summary>
         private void t_lbl_Delete_MouseEnter(object sender, EventArgs e)
         {
-            t_lbl_Delete.Image = BRIRITOR.UStyle.StyleManage.SkinStyleManage.CurrentSkin.ReadImage("datepicker_cancel_hover.png");
+            t_lbl_Delete.Image = BRIRITOR.UStyle.StyleManage.SkinStyleManage.CurrentSkin.ReadImage(BRIRITOR.UStyle.StyleManage.UStyleSkinConfig.RemoveButton_Hover);
         }
 
         /// <summary>
@@ -241,7 +241,7 @@ namespace BRIRITOR.UStyle.DateSelectorEx
         /// </summary>
         private void t_lbl_Delete_MouseLeave(object sender, EventArgs e)
         {
-            t_lbl_Delete.Image = BRIRITOR.UStyle.StyleManage.SkinStyleManage.CurrentSkin.ReadImage("datepicker_cancel.png");
+            t_lbl_Delete.Image = BRIRITOR.UStyle.StyleManage.SkinStyleManage.CurrentSkin.ReadImage(BRIRITOR.UStyle.StyleManage.UStyleSkinConfig.RemoveButton_Normal);
         }
 
         #endregion
@@ -253,8 +253,8 @@ namespace BRIRITOR.UStyle.DateSelectorEx
         /// </summary>
         private void InitControlStyle()
         {
-			t_lbl_Select.Image= BRIRITOR.UStyle.StyleManage.SkinStyleManage.CurrentSkin.ReadImage("datepicker_date.png");
-            t_lbl_Delete.Image = BRIRITOR.UStyle.StyleManage.SkinStyleManage.CurrentSkin.ReadImage("datepicker_cancel.png");
+			t_lbl_Select.Image= BRIRITOR.UStyle.StyleManage.SkinStyleManage.CurrentSkin.ReadImage(BRIRITOR.UStyle.StyleManage.UStyleSkinConfig.Drop_Normal);
+            t_lbl_Delete.Image = BRIRITOR.UStyle.StyleManage.SkinStyleManage.CurrentSkin.ReadImage(BRIRITOR.UStyle.StyleManage.UStyleSkinConfig.RemoveButton_Normal);
         }
         #endregion
 

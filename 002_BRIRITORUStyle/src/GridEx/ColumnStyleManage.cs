@@ -167,7 +167,7 @@ namespace BRIRITOR.UStyle.GridEx
             // The empty-string Tag marks this as a fixed item, so the column-style loops skip it.
             tsm.Tag = string.Empty;
             tsm.Text = ResourcesEx.H_013;
-            tsm.Image = SkinStyleManage.CurrentSkin.ReadImage("main_columnstyle.png");
+            tsm.Image = SkinStyleManage.CurrentSkin.ReadImage(UStyleSkinConfig.ColumnStyle_Recover);
             tsm.Click += new EventHandler(tsmDefault_Click);
             return tsm;
         }
@@ -181,7 +181,7 @@ namespace BRIRITOR.UStyle.GridEx
             tsm.Name = "MainMenuItemManage";
             tsm.Tag = string.Empty;
             tsm.Text = ResourcesEx.H_014;
-            tsm.Image = SkinStyleManage.CurrentSkin.ReadImage("main_columnmanage.png");
+            tsm.Image = SkinStyleManage.CurrentSkin.ReadImage(UStyleSkinConfig.ColumnStyle_Manage);
             tsm.Click += new EventHandler(tsmManage_Click);
             return tsm;
         }

@@ -77,7 +77,7 @@ namespace BRIRITOR.UStyle.GridEx
                     m_SubColumnMenu = new ToolStripMenuItem();
                     m_SubColumnMenu.Name = "MenuItemColumnStyle";
                     m_SubColumnMenu.Text = ResourcesEx.H_012;
-                    m_SubColumnMenu.Image = SkinStyleManage.CurrentSkin.ReadImage("colstyle.png");
+                    m_SubColumnMenu.Image = SkinStyleManage.CurrentSkin.ReadImage(UStyleSkinConfig.ColumnStyle_Setting);
                     m_SubColumnMenu.Tag = string.Empty;
                     // When AlawayHideStyleMenu is set, the submenu is created but stays hidden.
                     m_SubColumnMenu.Visible = !this.m_CurrentGridView.AlawayHideStyleMenu;

@@ -87,7 +87,7 @@ namespace BRIRITOR.UStyle.GridEx
                     m_ExcelColumnMenu = new ToolStripMenuItem();
                     m_ExcelColumnMenu.Name = "ColumnMenu_Excel_";
                     m_ExcelColumnMenu.Text = ResourcesEx.H_015;
-                    m_ExcelColumnMenu.Image = BRIRITOR.UStyle.StyleManage.SkinStyleManage.CurrentSkin.ReadImage("ToolFiles/excel.ico");
+                    m_ExcelColumnMenu.Image = BRIRITOR.UStyle.StyleManage.SkinStyleManage.CurrentSkin.ReadImage(BRIRITOR.UStyle.StyleManage.UStyleSkinConfig.ColumnStyle_Excel);
                     m_ExcelColumnMenu.Tag = string.Empty;
                     // With custom menus the parent item gets no click handler. Export starts from
                     // the default sub-item, which shares the same handler, and custom items handle
@@ -294,7 +294,7 @@ namespace BRIRITOR.UStyle.GridEx
             ToolStripMenuItem defaultMenu = new ToolStripMenuItem();
             defaultMenu.Name = "CustomColumnMenu_DefaultExport_";
             defaultMenu.Text = ResourcesEx.H_016;
-            defaultMenu.Image = BRIRITOR.UStyle.StyleManage.SkinStyleManage.CurrentSkin.ReadImage("ToolFiles/excel.ico");
+            defaultMenu.Image = BRIRITOR.UStyle.StyleManage.SkinStyleManage.CurrentSkin.ReadImage(BRIRITOR.UStyle.StyleManage.UStyleSkinConfig.ColumnStyle_Excel);
             defaultMenu.Tag = string.Empty;
             defaultMenu.Click += new EventHandler(m_ExcelColumnMenu_Click);
             dropMenus.Add(defaultMenu);

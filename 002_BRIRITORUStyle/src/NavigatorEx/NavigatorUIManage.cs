@@ -139,10 +139,10 @@ namespace BRIRITOR.UStyle.NavigatorEx
         private void InitRecordButton()
         {
             #region 添加图片
-            m_CurrentNavigator.t_btn_First.Image = SkinStyleManage.CurrentSkin.ReadImage("RJUStyle.images.nav.nav_first.png");
-            m_CurrentNavigator.t_btn_Previous.Image = SkinStyleManage.CurrentSkin.ReadImage("RJUStyle.images.nav.nav_previous.png");
-            m_CurrentNavigator.t_btn_Next.Image = SkinStyleManage.CurrentSkin.ReadImage("RJUStyle.images.nav.nav_next.png");
-            m_CurrentNavigator.t_btn_Last.Image = SkinStyleManage.CurrentSkin.ReadImage("RJUStyle.images.nav.nav_last.png");
+            m_CurrentNavigator.t_btn_First.Image = SkinStyleManage.CurrentSkin.ReadImage(UStyleSkinConfig.Navigator_First);
+            m_CurrentNavigator.t_btn_Previous.Image = SkinStyleManage.CurrentSkin.ReadImage(UStyleSkinConfig.Navigator_Previous);
+            m_CurrentNavigator.t_btn_Next.Image = SkinStyleManage.CurrentSkin.ReadImage(UStyleSkinConfig.Navigator_Next);
+            m_CurrentNavigator.t_btn_Last.Image = SkinStyleManage.CurrentSkin.ReadImage(UStyleSkinConfig.Navigator_Last);
             #endregion
         }
 
@@ -219,13 +219,13 @@ namespace BRIRITOR.UStyle.NavigatorEx
             m_CurrentNavigator.t_btn_Delete.Width = 21;
 
             m_CurrentNavigator.t_btn_Add.Text = string.Empty;
-            m_CurrentNavigator.t_btn_Add.Image = SkinStyleManage.CurrentSkin.ReadImage("RJUStyle.images.nav.nav_new.png");
+            m_CurrentNavigator.t_btn_Add.Image = SkinStyleManage.CurrentSkin.ReadImage(UStyleSkinConfig.Navigator_Add);
             m_CurrentNavigator.t_btn_Insert.Text = string.Empty;
-            m_CurrentNavigator.t_btn_Insert.Image = SkinStyleManage.CurrentSkin.ReadImage("RJUStyle.images.nav.nav_insert.png");
+            m_CurrentNavigator.t_btn_Insert.Image = SkinStyleManage.CurrentSkin.ReadImage(UStyleSkinConfig.Navigator_Insert);
             m_CurrentNavigator.t_btn_Copy.Text = string.Empty;
-            m_CurrentNavigator.t_btn_Copy.Image = SkinStyleManage.CurrentSkin.ReadImage("RJUStyle.images.nav.nav_copy.png");
+            m_CurrentNavigator.t_btn_Copy.Image = SkinStyleManage.CurrentSkin.ReadImage(UStyleSkinConfig.Navigator_Copy);
             m_CurrentNavigator.t_btn_Delete.Text = string.Empty;
-            m_CurrentNavigator.t_btn_Delete.Image = SkinStyleManage.CurrentSkin.ReadImage("RJUStyle.images.nav.nav_delete.png");
+            m_CurrentNavigator.t_btn_Delete.Image = SkinStyleManage.CurrentSkin.ReadImage(UStyleSkinConfig.Navigator_Delete);
             #endregion
         }
 

@@ -55,7 +55,7 @@ namespace BRIRITOR.UStyle.PageContainerEx
         {
             if (t_fbdSelected.ShowDialog() != DialogResult.OK) return;
             t_txtCmd.Text = t_fbdSelected.SelectedPath;
-            t_pbImage.Image = SkinStyleManage.CurrentSkin.ReadImage("tab_open");
+            t_pbImage.Image = SkinStyleManage.CurrentSkin.ReadImage(UStyleSkinConfig.PageItem_Folder);
             // Example: "D:\Docs\Work" gives index 7 and title "Work". A drive root such as "C:\"
             // gives an empty title.
             int index = t_txtCmd.Text.LastIndexOf('\\');

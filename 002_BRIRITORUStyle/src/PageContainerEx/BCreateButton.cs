@@ -196,9 +196,9 @@ namespace BRIRITOR.UStyle.PageContainerEx
             foreach (ULabel lbl in m_PageCollect.Values)
             {
                 if (lbl == m_PreviousButton)
-                    lbl.Image = SkinStyleManage.CurrentSkin.ReadImage("提示信息图片.当前页圆点");
+                    lbl.Image = SkinStyleManage.CurrentSkin.ReadImage(UStyleSkinConfig.PageButton_Selected);
                 else
-                    lbl.Image = SkinStyleManage.CurrentSkin.ReadImage("提示信息图片.普通页圆点");
+                    lbl.Image = SkinStyleManage.CurrentSkin.ReadImage(UStyleSkinConfig.PageButton_Normal);
             }
         }
 
@@ -240,11 +240,11 @@ namespace BRIRITOR.UStyle.PageContainerEx
             if (index == 0)
             {
                 m_PreviousButton = lbl;
-                lbl.Image = SkinStyleManage.CurrentSkin.ReadImage("提示信息图片.当前页圆点");
+                lbl.Image = SkinStyleManage.CurrentSkin.ReadImage(UStyleSkinConfig.PageButton_Selected);
             }
             else
             {
-                lbl.Image = SkinStyleManage.CurrentSkin.ReadImage("提示信息图片.普通页圆点");
+                lbl.Image = SkinStyleManage.CurrentSkin.ReadImage(UStyleSkinConfig.PageButton_Normal);
             }
 
             lbl.Click += new EventHandler(PageButton_Click);
@@ -273,7 +273,7 @@ namespace BRIRITOR.UStyle.PageContainerEx
             m_LeftPage = new ULabel();
             m_LeftPage.Width = 24;
             m_LeftPage.Height = 20;
-            m_LeftPage.Image = SkinStyleManage.CurrentSkin.ReadImage("提示信息图片.上一页");
+            m_LeftPage.Image = SkinStyleManage.CurrentSkin.ReadImage(UStyleSkinConfig.PageLeft_Normal);
             m_LeftPage.Left = m_CurrentPanel.Left;
             // Centers the 20 px arrow on the first page button. A 12 px dot gives Top - 4.
             m_LeftPage.Top = m_PreviousButton.Top - (20 - m_PreviousButton.Height) / 2;
@@ -291,7 +291,7 @@ namespace BRIRITOR.UStyle.PageContainerEx
             m_RightPage = new ULabel();
             m_RightPage.Width = 24;
             m_RightPage.Height = 20;
-            m_RightPage.Image = SkinStyleManage.CurrentSkin.ReadImage("提示信息图片.下一页");
+            m_RightPage.Image = SkinStyleManage.CurrentSkin.ReadImage(UStyleSkinConfig.PageRight_Normal);
             // 26 is the 24 px arrow width plus a 2 px margin from the right edge.
             m_RightPage.Left = m_CurrentPanel.Right - 26;
             m_RightPage.Top = m_LeftPage.Top;
@@ -310,7 +310,7 @@ namespace BRIRITOR.UStyle.PageContainerEx
         /// </summary>
         private void LeftPageButton_MouseEnter(object sender, EventArgs e)
         {
-            m_LeftPage.Image = SkinStyleManage.CurrentSkin.ReadImage("提示信息图片.鼠标上一页");
+            m_LeftPage.Image = SkinStyleManage.CurrentSkin.ReadImage(UStyleSkinConfig.PageLeft_Hover);
         }
 
         /// <summary>
@@ -318,7 +318,7 @@ namespace BRIRITOR.UStyle.PageContainerEx
         /// </summary>
         private void LeftPageButton_MouseLeave(object sender, EventArgs e)
         {
-            m_LeftPage.Image = SkinStyleManage.CurrentSkin.ReadImage("提示信息图片.上一页");
+            m_LeftPage.Image = SkinStyleManage.CurrentSkin.ReadImage(UStyleSkinConfig.PageLeft_Normal);
             // Leaving an arrow is passed on to the owner's button mouse-leave handling.
             m_Owner.t_plButton_MouseLeave(null, null);
         }
@@ -336,7 +336,7 @@ namespace BRIRITOR.UStyle.PageContainerEx
         /// </summary>
         private void RightPageButton_MouseEnter(object sender, EventArgs e)
         {
-            m_RightPage.Image = SkinStyleManage.CurrentSkin.ReadImage("提示信息图片.鼠标下一页");
+            m_RightPage.Image = SkinStyleManage.CurrentSkin.ReadImage(UStyleSkinConfig.PageRight_Hover);
         }
 
         /// <summary>
@@ -344,7 +344,7 @@ namespace BRIRITOR.UStyle.PageContainerEx
         /// </summary>
         private void RightPageButton_MouseLeave(object sender, EventArgs e)
         {
-            m_RightPage.Image = SkinStyleManage.CurrentSkin.ReadImage("提示信息图片.下一页");
+            m_RightPage.Image = SkinStyleManage.CurrentSkin.ReadImage(UStyleSkinConfig.PageRight_Normal);
             m_Owner.t_plButton_MouseLeave(null, null);
         }
 
@@ -375,10 +375,10 @@ namespace BRIRITOR.UStyle.PageContainerEx
             if (m_Owner.PageButtonStyle == PageButtonStyles.Image)
             {
                 ULabel l = m_PreviousButton as ULabel;
-                l.Image = SkinStyleManage.CurrentSkin.ReadImage("提示信息图片.普通页圆点");
+                l.Image = SkinStyleManage.CurrentSkin.ReadImage(UStyleSkinConfig.PageButton_Normal);
 
                 ULabel l2 = myControl as ULabel;
-                l2.Image = SkinStyleManage.CurrentSkin.ReadImage("提示信息图片.当前页圆点");
+                l2.Image = SkinStyleManage.CurrentSkin.ReadImage(UStyleSkinConfig.PageButton_Selected);
             }
 
             m_PreviousButton = myControl;

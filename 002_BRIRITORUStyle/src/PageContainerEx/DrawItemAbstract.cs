@@ -165,7 +165,7 @@ namespace BRIRITOR.UStyle.PageContainerEx
             box.BackColor = Color.Transparent;
             box.SizeMode = PictureBoxSizeMode.StretchImage;
             box.Size = new Size(32, 32);
-            box.Image = SkinStyleManage.CurrentSkin.ReadImage("img_waite_32");
+            box.Image = SkinStyleManage.CurrentSkin.ReadImage(UStyleSkinConfig.PageItem_Wait);
             // Centres the 32x32 indicator. For example, ImagePosition (10,10,96,64) places it at
             // (42,26).
             int ix = ImagePosition.Left + (ImagePosition.Width - 32) / 2;

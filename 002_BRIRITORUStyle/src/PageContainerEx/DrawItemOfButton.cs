@@ -144,7 +144,7 @@ namespace BRIRITOR.UStyle.PageContainerEx
         private void CreateStateRect()
         {
             // The skin must supply this image as a Bitmap, because its size sets the badge size.
-            Bitmap bitmap = SkinStyleManage.CurrentSkin.ReadImage("PageContainerExTools\\ButtonState\\Onload") as Bitmap;
+            Bitmap bitmap = SkinStyleManage.CurrentSkin.ReadImage(UStyleSkinConfig.PageItem_New) as Bitmap;
             switch (base.SizeMode)
             {
                 case PictureBoxSizeMode.CenterImage:

@@ -45,7 +45,7 @@ namespace BRIRITOR.UStyle.PageContainerEx
             // A fixed sample string is measured, so the row height never depends on the title.
             SizeF sizeF = myParam.MyGraphics.MeasureString("我是测试文字", myParam.ItemTextFont);
             base.TitleRect = new Rectangle(num + 5, num2 + 2, num3 - 14, (int)sizeF.Height);
-            Bitmap bitmap = SkinStyleManage.CurrentSkin.ReadImage("PageContainerExTools\\ButtonState\\Onload") as Bitmap;
+            Bitmap bitmap = SkinStyleManage.CurrentSkin.ReadImage(UStyleSkinConfig.PageItem_New) as Bitmap;
             // The badge sits 12 px in from the title's right end, on the same top line.
             base.StateRect = new Rectangle(base.TitleRect.Left + base.TitleRect.Width - 12, base.TitleRect.Top, bitmap.Width, bitmap.Height);
         }

@@ -125,7 +125,7 @@ bool isAsyncClick = false)
                 if (DefaultImage != null)
                     image = DefaultImage;
                 else
-                    image = SkinStyleManage.CurrentSkin.ReadImage("img_pagegroup_half_normal") as Bitmap;
+                    image = SkinStyleManage.CurrentSkin.ReadImage(UStyleSkinConfig.PageItem_Default) as Bitmap;
             }
             // The item is stamped with this group's id. ItemName is not checked for duplicates, so
             // GetItem returns only the first match.
@@ -163,7 +163,7 @@ bool isAsyncClick = false)
                 if (DefaultImage != null)
                     image = DefaultImage;
                 else
-                    image = SkinStyleManage.CurrentSkin.ReadImage("img_pagegroup_half_normal") as Bitmap;
+                    image = SkinStyleManage.CurrentSkin.ReadImage(UStyleSkinConfig.PageItem_Default) as Bitmap;
             }
             MPageItem item = new MPageItem();
             item.ItemName = itemName;

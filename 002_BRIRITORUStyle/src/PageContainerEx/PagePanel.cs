@@ -50,7 +50,7 @@ namespace BRIRITOR.UStyle.PageContainerEx
                 Alignment = StringAlignment.Center,
                 Trimming = StringTrimming.EllipsisCharacter
             };
-            this.m_Image = SkinStyleManage.CurrentSkin.ReadImage("LorvaNix.Resources.common.new.png");
+            this.m_Image = SkinStyleManage.CurrentSkin.ReadImage(UStyleSkinConfig.PageItem_New);
             this.GroupItems = new List<GroupDrawItem>();
             this.DrawItems = new List<DrawItemAbstract>();
         }

@@ -49,6 +49,7 @@ namespace BRIRITOR.UStyle.StyleManage
         public const string GridArrow = "GridArrow";
         public const string GridBackgroundColor = "GridBackgroundColor";
         public const string GridBorderColor = "GridBorderColor";
+        public const string GridButton_Normal = "GridButton_Normal";
         public const string GridEvenRowBackColor = "GridEvenRowBackColor";
         public const string GridOddRowBackColor = "GridOddRowBackColor";
         public const string GridSelectionBackColor = "GridSelectionBackColor";
@@ -75,6 +76,7 @@ namespace BRIRITOR.UStyle.StyleManage
         public const string Navigator_Next = "Navigator_Next";
         public const string Navigator_Previous = "Navigator_Previous";
         public const string NormalBackColor = "NormalBackColor";
+        public const string NotePanel_BackGround = "NotePanel_BackGround";
         public const string NotePanel_Icon = "NotePanel_Icon";
         public const string NumUpDown = "NumUpDown";
         public const string OverflowButton = "OverflowButton";

@@ -287,6 +287,11 @@ namespace BRIRITOR.UStyle.StyleManage.StyleResource
             get { return (global::System.Drawing.Bitmap)ResourceManager.GetObject("GridArrow"); }
         }
 
+        internal static global::System.Drawing.Bitmap GridButton_Normal
+        {
+            get { return (global::System.Drawing.Bitmap)ResourceManager.GetObject("GridButton_Normal"); }
+        }
+
         internal static global::System.Drawing.Bitmap GridViewHeader
         {
             get { return (global::System.Drawing.Bitmap)ResourceManager.GetObject("GridViewHeader"); }
@@ -375,6 +380,11 @@ namespace BRIRITOR.UStyle.StyleManage.StyleResource
         internal static global::System.Drawing.Bitmap Navigator_Previous
         {
             get { return (global::System.Drawing.Bitmap)ResourceManager.GetObject("Navigator_Previous"); }
+        }
+
+        internal static global::System.Drawing.Bitmap NotePanel_BackGround
+        {
+            get { return (global::System.Drawing.Bitmap)ResourceManager.GetObject("NotePanel_BackGround"); }
         }
 
         internal static global::System.Drawing.Bitmap NotePanel_Icon

@@ -937,6 +937,9 @@ namespace BRIRITOR.UStyle.StyleManage.StyleResource
                 case UStyleSkinConfig.GridArrow:
                     resultImage = DefaultResource.GridArrow;
                     break;
+                case UStyleSkinConfig.GridButton_Normal:
+                    resultImage = DefaultResource.GridButton_Normal;
+                    break;
                 case UStyleSkinConfig.GridViewHeader:
                     resultImage = DefaultResource.GridViewHeader;
                     break;
@@ -990,6 +993,9 @@ namespace BRIRITOR.UStyle.StyleManage.StyleResource
                     break;
                 case UStyleSkinConfig.Navigator_Previous:
                     resultImage = DefaultResource.Navigator_Previous;
+                    break;
+                case UStyleSkinConfig.NotePanel_BackGround:
+                    resultImage = DefaultResource.NotePanel_BackGround;
                     break;
                 case UStyleSkinConfig.NotePanel_Icon:
                     resultImage = DefaultResource.NotePanel_Icon;
