@@ -452,6 +452,19 @@ namespace BRIRITOR.UStyle
             DropHostContainer.Focus();
         }
 
+        /// <summary>
+        /// 关闭下拉菜单
+        /// </summary>
+        public void CloseDropMenu()
+        {
+            if (m_DropMenu != null && m_DropMenu.Visible) m_DropMenu.Close();
+        }
+
+        /// <summary>
+        /// 下拉菜单显示或关闭后调用
+        /// </summary>
+        public EventHandler OnDropMenuVisibleChanged { get; set; }
+
         #endregion
 
         #region 可重写方法
@@ -467,6 +480,7 @@ namespace BRIRITOR.UStyle
         protected virtual void DropMenu_Opened(object sender, EventArgs e)
         {
             OnDropMenuOpend();
+            if (OnDropMenuVisibleChanged != null) OnDropMenuVisibleChanged(this, e);
         }
 
         /// <summary>
@@ -476,6 +490,7 @@ namespace BRIRITOR.UStyle
         {
             m_DropButtonStatus = DropButtonStatuses.Normal;
             Invalidate(ButtonRect);
+            if (OnDropMenuVisibleChanged != null) OnDropMenuVisibleChanged(this, e);
         }
 
         /// <summary>

@@ -91,21 +91,6 @@ namespace BRIRITOR.Tests.P003
     [Collection("P003")]
     public class LoginTests
     {
-        [Fact(Skip = "BLoginManage finds a local user with its hidden condition formats (#I8590668048E985E0B006CF9C54DE4B6_1, stubs/HiddenStrings/003_ManageStrings.cs): no user lookup can run")]
-        public void LocalUser_LogsInWithTheRightPassword_AndIsRefusedWithAWrongOne()
-        {
-            using (ManageDatabase db = new ManageDatabase())
-            {
-                MUserDefine user = new MUserDefine(true) { UserId = "u3", UserAccount = "carol", UserPassword = "pw", State = UserStates.Normal };
-                new BUserManage().UpdateUser(user);
-                BLoginManage login = new BLoginManage();
-
-                MUserDefine found = login.GetUserByAccount("carol", false);
-                Assert.Equal(found.UserPassword, login.UserPasswordEncrypt("pw"));
-                Assert.NotEqual(found.UserPassword, login.UserPasswordEncrypt("bad"));
-            }
-        }
-
         [Fact]
         public void RemoteAccountLogin_IsRefusedByTheAccountServer()
         {
