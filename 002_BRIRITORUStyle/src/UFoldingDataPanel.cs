@@ -6,7 +6,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Linq;
 using BRIRITOR.Common;
-using BRIRITOR.UStyle.CustomException;
 using BRIRITOR.UStyle.Model;
 using BRIRITOR.UStyle.GridEx;
 using BRIRITOR.UStyle.FoldingGridEx;
@@ -285,7 +284,7 @@ namespace BRIRITOR.UStyle
             InitGridSource();
             // 绑定数据
             this.BindGridStyle = m_FoldingBindGridStyle.MasterBindGridStyle;
-            m_DataType = BindDataTypes.Basic;
+            m_DataType = BindDataTypes.DataTable;
             base.DataSource = m_FoldingBindGridStyle.MasterBindGridStyle.BindSource;
 
             // 父表格绑定列菜单权限管理类
@@ -293,10 +292,9 @@ namespace BRIRITOR.UStyle
                 m_FoldingBindGridStyle.MasterBindGridStyle,
                 m_FoldingBindGridStyle.MasterBindGridStyle.ShowColumnMenu);
 
-            // 对表格最后一列进行填充
+            // 对表格最后一列进行填充（Mono 的 GetLastColumn 总是返回 null，按显示顺序取最后一个可见列）
             if (m_FoldingBindGridStyle.MasterBindGridStyle.EndColumnAutoSize)
-                base.Columns.GetLastColumn(DataGridViewElementStates.Visible,
-                    DataGridViewElementStates.None)
+                base.Columns.Cast<DataGridViewColumn>().Where(c => c.Visible).OrderBy(c => c.DisplayIndex).Last()
                     .AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill;
 
             // 设置表格相关属性

@@ -20,7 +20,7 @@ namespace BRIRITOR.UStyle
         [Category("UStyle控件集")]
         public ControlTypes ControlType
         {
-            get { return ControlTypes.NotePanel; }
+            get { return ControlTypes.UNotePanel; }
         } 
         #endregion
 
@@ -28,8 +28,8 @@ namespace BRIRITOR.UStyle
         public UNotePanel():base()
         {
             InitializeComponent();
-            m_Image = SkinStyleManage.CurrentSkin.ReadImage("Default_PrompInfoIcon.png");//默认的图象
-            RJSupporting.BControlSecurity.ValidateLicense();
+            m_Image = SkinStyleManage.CurrentSkin.ReadImage(UStyleSkinConfig.NotePanel_Icon);//默认的图象
+            BControlSecurity.ValidateLicense();
         }
         #region 属性设置
         [Category("UStyle控件集"), Localizable(true), Description("定义提示控件的提示信息"), DefaultValue("提示信息")]
@@ -90,7 +90,7 @@ namespace BRIRITOR.UStyle
         {
                 // The background is read from the skin that is current when the control loads, not
                 // when it is constructed.
-                this.BackgroundImage =   SkinStyleManage.CurrentSkin.ReadImage("DataTable_Coding_Decorate.png");
+                this.BackgroundImage =   SkinStyleManage.CurrentSkin.ReadImage(UStyleSkinConfig.NotePanel_BackGround);
         }
 
         private void UNotePanel_DoubleClick(object sender, EventArgs e)

@@ -5,9 +5,6 @@ using BRIRITOR.UStyle.Properties;
 using BRIRITOR.UStyle.StyleManage;
 using System.Drawing.Printing;
 using System.Data.SqlClient;
-using RJUFont = BRIRITOR.UStyle.Common.UFont;
-using RJUControlCollection = BRIRITOR.UStyle.Common.UControlCollection;
-using RJUControlCollectionSupportInherit = BRIRITOR.UStyle.Common.UControlCollectionSupportInherit;
 
 
 namespace BRIRITOR.UStyle.GridEx
@@ -80,7 +77,7 @@ namespace BRIRITOR.UStyle.GridEx
                     m_SubColumnMenu = new ToolStripMenuItem();
                     m_SubColumnMenu.Name = "MenuItemColumnStyle";
                     m_SubColumnMenu.Text = ResourcesEx.H_012;
-                    m_SubColumnMenu.Image = SkinStyleManage.CurrentSkin.ReadImage("colstyle.png");
+                    m_SubColumnMenu.Image = SkinStyleManage.CurrentSkin.ReadImage(UStyleSkinConfig.ColumnStyle_Setting);
                     m_SubColumnMenu.Tag = string.Empty;
                     // When AlawayHideStyleMenu is set, the submenu is created but stays hidden.
                     m_SubColumnMenu.Visible = !this.m_CurrentGridView.AlawayHideStyleMenu;

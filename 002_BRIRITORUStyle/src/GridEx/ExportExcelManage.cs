@@ -87,7 +87,7 @@ namespace BRIRITOR.UStyle.GridEx
                     m_ExcelColumnMenu = new ToolStripMenuItem();
                     m_ExcelColumnMenu.Name = "ColumnMenu_Excel_";
                     m_ExcelColumnMenu.Text = ResourcesEx.H_015;
-                    m_ExcelColumnMenu.Image = BRIRITOR.UStyle.StyleManage.SkinStyleManage.CurrentSkin.ReadImage("ToolFiles/excel.ico");
+                    m_ExcelColumnMenu.Image = BRIRITOR.UStyle.StyleManage.SkinStyleManage.CurrentSkin.ReadImage(BRIRITOR.UStyle.StyleManage.UStyleSkinConfig.ColumnStyle_Excel);
                     m_ExcelColumnMenu.Tag = string.Empty;
                     // With custom menus the parent item gets no click handler. Export starts from
                     // the default sub-item, which shares the same handler, and custom items handle
@@ -206,7 +206,7 @@ namespace BRIRITOR.UStyle.GridEx
             }
             catch (System.Exception ex)
             {
-                throw new UStyleException(ExceptionType.SystemException, ex);
+                throw new UStyleException(ExceptionType.SystemException, ex.Message);
             }
 
             // Reached as soon as the export is dispatched, so the wait cursor covers only the
@@ -294,7 +294,7 @@ namespace BRIRITOR.UStyle.GridEx
             ToolStripMenuItem defaultMenu = new ToolStripMenuItem();
             defaultMenu.Name = "CustomColumnMenu_DefaultExport_";
             defaultMenu.Text = ResourcesEx.H_016;
-            defaultMenu.Image = BRIRITOR.UStyle.StyleManage.SkinStyleManage.CurrentSkin.ReadImage("ToolFiles/excel.ico");
+            defaultMenu.Image = BRIRITOR.UStyle.StyleManage.SkinStyleManage.CurrentSkin.ReadImage(BRIRITOR.UStyle.StyleManage.UStyleSkinConfig.ColumnStyle_Excel);
             defaultMenu.Tag = string.Empty;
             defaultMenu.Click += new EventHandler(m_ExcelColumnMenu_Click);
             dropMenus.Add(defaultMenu);
@@ -378,7 +378,7 @@ namespace BRIRITOR.UStyle.GridEx
                 }
                 // Sorted by DisplayIndex so the file's column order matches what the user sees
                 // after reordering, not the Columns collection order.
-                ObjectComparer<ExportExcelMapped> myComparer = new ObjectComparer<ExportExcelMapped>(typeof(ExportExcelMapped), "DisplayIndex", Direction.Ascending);
+                ObjectComparer<ExportExcelMapped> myComparer = new ObjectComparer<ExportExcelMapped>(typeof(ExportExcelMapped), "DisplayIndex", Direction.ASC);
                 myCollect.Sort(myComparer);
             };
 
@@ -521,7 +521,7 @@ namespace BRIRITOR.UStyle.GridEx
 
                     // DataTable sources are read by row index. Other sources are read from the
                     // grid row's bound item.
-                    if (m_CurrentGridView.DataType == BindDataTypes.WithDataTable) cellData = CreateCellDataByDataTable(mySource, myColumn, j);
+                    if (m_CurrentGridView.DataType == BindDataTypes.DataTable) cellData = CreateCellDataByDataTable(mySource, myColumn, j);
                     else cellData = CreateCellDataByListT(mySource, myColumn, j);
 
                     NPOI.SS.UserModel.ICell myCell = myRow.CreateCell(i);
