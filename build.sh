@@ -7,7 +7,7 @@ set -euo pipefail
 cd "$(dirname "$0")"
 ROOT=$(pwd)
 # The parts in the build, in order of dependence (see README).
-PARTS="014 004 001 009 013 002 012 008 006 005 007 011 003"
+PARTS="014 004 001 009 013 002 012 008 006 005 007 011 003 010"
 CONF=${CONF:-Release}
 export MONO_IOMAP=all
 

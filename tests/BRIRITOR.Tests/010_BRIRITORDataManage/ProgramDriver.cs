@@ -19,11 +19,6 @@ namespace BRIRITOR.Tests.P010
             return null;
         }
 
-        public string[] BackupRunParam(string mode, string account, string password)
-        {
-            return BRIRITOR.DataManage.Program.GetBackupRunParam(mode, account, password, true);
-        }
-
         public string[] Run(string[] args)
         {
             List<string> seen = new List<string>();

@@ -1,7 +1,5 @@
 using System;
-using System.Configuration;
 using System.IO;
-using BRIRITOR.Common.Security;
 using BRIRITOR.DataManage;
 using Xunit;
 
@@ -23,11 +21,6 @@ namespace BRIRITOR.Tests.P010
             Copy(Path.Combine(built, "BRIRITOR.DataManage.Biz"), Path.Combine(Root, "BRIRITOR.DataManage.Biz"));
             Program = Path.Combine(Root, "010_BRIRITORDataManage") + Path.DirectorySeparatorChar;
 
-            var settings = ConfigurationManager.OpenExeConfiguration(
-                Path.Combine(Root, "BRIRITOR.DataManage.Biz", "BRIRITOR.DataManage.Biz.dll")).AppSettings.Settings;
-            SoftwareAccount = settings["SoftwareAccount"].Value;
-            SoftwarePassword = settings["SoftwarePassword"].Value;
-
             AppDomainSetup setup = new AppDomainSetup();
             setup.ApplicationBase = Program;
             setup.ConfigurationFile = Program + "BRIRITOR.DataManage.exe.config";
@@ -38,10 +31,6 @@ namespace BRIRITOR.Tests.P010
         public string Root { get; private set; }
 
         public string Program { get; private set; }
-
-        public string SoftwareAccount { get; private set; }
-
-        public string SoftwarePassword { get; private set; }
 
         public ProgramDriver Driver { get; private set; }
 
@@ -62,37 +51,6 @@ namespace BRIRITOR.Tests.P010
 
     public class StartTests
     {
-        // Both starts stop, before the operator check, at MBizConfig.GetConfigVersion: the id of the settings row it
-        // reads is a hidden string (005 DataResourceInfo.Text(2640)), so it throws H_016 (see README). Past it, the
-        // check of the software account's user and the clearing of expired logs stop on hidden SQL as well
-        // (003 BLoginManage.GetUserByAccount's conditions, 005 BackupLogManage.ClearOverdueLog).
-        private const string HiddenSettingsRow = "the start stops at the hidden settings row of MBizConfig.GetConfigVersion (README)";
-
-        [Fact(Skip = HiddenSettingsRow)]
-        public void StartOfTheBusinessProductOpensTheMainWindowWithItsPanels()
-        {
-            using (ProgramFolder folder = new ProgramFolder())
-            {
-                string[] args = folder.Driver.BackupRunParam(Constant.InnerSystemMode, folder.SoftwareAccount, folder.SoftwarePassword);
-
-                string[] seen = folder.Driver.Run(args);
-
-                Assert.Equal(new[] { "FrmMain:t_btn_Backup,t_btn_Recovery" }, seen);
-            }
-        }
-
-        [Fact(Skip = HiddenSettingsRow)]
-        public void StartWithAWrongLoginValidationCodeIsRefused()
-        {
-            using (ProgramFolder folder = new ProgramFolder())
-            {
-                string[] seen = folder.Driver.Run(new[] { Constant.OutterCVDLMode, Irreversible.GetMd5("not" + folder.SoftwareAccount) });
-
-                Assert.Contains(seen, s => s.EndsWith(":H_261"));
-                Assert.DoesNotContain(seen, s => s.StartsWith("FrmMain"));
-            }
-        }
-
         [Fact]
         public void StartWithFewerThanTwoArgumentsWarnsAndEnds()
         {

@@ -32,6 +32,8 @@ namespace BRIRITOR.Tests.P012
             connect.DbType = DatabaseTypes.SQLite;
             connect.DbConnectString = string.Format(DataAccess.SQLITE_CONNECTION_FORMAT, BizFile);
             connect.IsServer = true;
+            // LocalDefault.db is opened once per run (a lazy static helper): a new folder needs it opened anew.
+            typeof(DataAccess).GetField("m_LocalDefaultHelper", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
             DataAccess.InitConfig(connect, AssistFolder);
         }
 
