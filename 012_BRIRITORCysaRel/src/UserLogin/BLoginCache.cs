@@ -38,7 +38,7 @@ namespace BRIRITOR.CysaRel.UserLogin
             {
                 using (Stream stream = File.Create(GetCacheFile(FrameRunConfig.SoftwareDefine?.AppType)))
                 {
-                    new XmlSerializer(typeof(MLoginCache)).Serialize(stream, model);
+                    CreateSerializer().Serialize(stream, model);
                 }
             }
             finally
@@ -59,8 +59,21 @@ namespace BRIRITOR.CysaRel.UserLogin
             }
             using (Stream stream = File.OpenRead(fileName))
             {
-                return (MLoginCache)new XmlSerializer(typeof(MLoginCache)).Deserialize(stream);
+                return (MLoginCache)CreateSerializer().Deserialize(stream);
             }
+        }
+
+        /// <summary>
+        /// 设置方法非公开的属性(登录次数、最近登录时间等，只在本地配置库中记录)不写入缓存文件：XmlSerializer 不能写入它们
+        /// </summary>
+        private static XmlSerializer CreateSerializer()
+        {
+            XmlAttributeOverrides overrides = new XmlAttributeOverrides();
+            foreach (System.Reflection.PropertyInfo property in typeof(MLoginCache).GetProperties())
+            {
+                if (property.GetSetMethod() == null) overrides.Add(property.DeclaringType, property.Name, new XmlAttributes { XmlIgnore = true });
+            }
+            return new XmlSerializer(typeof(MLoginCache), overrides);
         }
 
         private static string GetCacheFile(string appType)
