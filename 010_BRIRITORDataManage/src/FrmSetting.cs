@@ -126,7 +126,7 @@ namespace BRIRITOR.DataManage
             // open.
             t_nud_Full.Value = m_CurrentConfig.FullDays.GetIntValue();
             t_nud_Increment.Value = m_CurrentConfig.IncrementDays.GetIntValue();
-            t_ckb_Admin.Checked = m_CurrentConfig.IsOnlyAdmin.GetBoolValue();
+            t_ckb_Admin.Checked = m_CurrentConfig.IsOnlyAdmin.ParamsValue == SR.YesString;
             t_nud_FileCount.Value = m_ParamsManager.GetAutoBackupCount();
             t_nud_LogDays.Value = m_ParamsManager.GetMaxLogDays();
             // This overrides only the incremental box. A disabled parent group still locks it.
@@ -154,8 +154,8 @@ namespace BRIRITOR.DataManage
         { 
             m_CurrentConfig.FullDays.ParamsValue = t_nud_Full.Value.ToString();
             m_CurrentConfig.IncrementDays.ParamsValue = t_nud_Increment.Value.ToString();
-            // Stored as the lowercase strings "true" and "false".
-            m_CurrentConfig.IsOnlyAdmin.ParamsValue = t_ckb_Admin.Checked ? "true" : "false";
+            // Stored as SR.YesString / SR.NoString, the values BLocalParamsManage.IsOnlyAdminUsing reads.
+            m_CurrentConfig.IsOnlyAdmin.ParamsValue = t_ckb_Admin.Checked ? SR.YesString : SR.NoString;
 
             m_ParamsManager.UpdateConfigInfo(m_CurrentConfig);
 

@@ -91,10 +91,10 @@ namespace BRIRITOR.DataManage.Model
         VisitCloud = 1,
         VisitInnerCompany = 2,
         VisitInnerSystem = 3,
-        FullBackup = 4,
-        IncrementBackup = 5,
-        AutoBackup = 6,
-        SoftDataUpload = 7
+        FullBackup = VisitCloud,
+        IncrementBackup = VisitInnerCompany,
+        AutoBackup = VisitInnerSystem,
+        SoftDataUpload = 4
     }
 
     /// <summary>

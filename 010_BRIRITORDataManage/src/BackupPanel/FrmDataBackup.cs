@@ -289,6 +289,8 @@ namespace BRIRITOR.DataManage.BackupPanel
             // on the previous month's last day. Any other range throws.
             switch (myRange)
             {
+                case DateRanges.Week:
+                    return DateTime.Now.AddDays(-7);
                 case DateRanges.Month:
                     return DateTime.Now.AddMonths(-1);
                 case DateRanges.ThreeMonth:
