@@ -1,8 +1,6 @@
 using BRIRITOR.Common;
 using BRIRITOR.Common.DBUtility.RJEntity;
-using BRIRITOR.CysaRel.Manage.DataAccess;
-using BRIRITOR.NetLibrary.Service.ClientService.SO.Common;
-using BRIRITOR.NetLibrary.Service.ClientService.SO.Notice;
+using static BRIRITOR.CysaRel.DataAccess;
 using BRIRITOR.UStyle;
 using System;
 using System.Collections.Generic;
@@ -22,7 +20,7 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.Notice
         /// <returns></returns>
         public List<MNotice> GetNoticeList()
         {
-            string sqlWhere = "SYS_Notice";
+            string sqlWhere = string.Empty;
             List<MNotice> list = LocalConfigHelper.GetList<MNotice>(sqlWhere, false, true);
             if (list == null)
                 return new List<MNotice>();
