@@ -21,12 +21,12 @@ namespace BRIRITOR.Tests.P010
             string folder = Path.Combine(Path.GetTempPath(), "p010b_" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
             Directory.CreateDirectory(folder);
             MBizConfig config = new MBizConfig();
-            config.AppType = "Demo";
-            config.AppTitle = "Demo";
+            config.AppType = "P010";
+            config.AppTitle = "P010";
             config.SoftwareAccount = "acc";
             config.BackupNameFormat = NameFormats.Account;
             RunConfig.MainAppConfig = config;
-            RunConfig.AppCollection.Add(config.AppType, config);
+            RunConfig.AppCollection[config.AppType] = config;
             RunConfig.SaveDirectory = folder;
             try
             {
