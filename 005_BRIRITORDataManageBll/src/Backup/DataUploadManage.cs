@@ -76,7 +76,7 @@ namespace BRIRITOR.DataManage.Bll.Backup
         /// <param name="dataFilePath">离线数据文件的存放路径</param>
         /// <returns>返回文件的描述信息</returns>
         /// 描述信息包括：备份数据文件的大小，是否包含业务数据，备份应用的类型
-        /// 多个信息使用“^”分割
+        /// 多个信息使用“_”分割
         private string GetFileInfo(MBackupConfig myConfig, string dataFilePath)
         {
             FileInfo fileInfo = new FileInfo(dataFilePath);
@@ -85,7 +85,7 @@ namespace BRIRITOR.DataManage.Bll.Backup
             //是否包含业务数据
             int bizSoft = fileInfo.Name.Contains("_BizAll_") ? 0 : 1;
 
-            // Entries take the form type:title joined by commas. Two apps give "A:One,B:Two" once
+            // Entries take the form type-title joined by commas. Two apps give "A-One,B-Two" once
             // the trailing comma is trimmed.
             string appTypes = string.Empty;
             //包含所有应用
@@ -93,7 +93,7 @@ namespace BRIRITOR.DataManage.Bll.Backup
             {
                 foreach (MBizConfig item in RunConfig.AppCollection.Values)
                 {
-                    appTypes = appTypes + item.AppType + ":" + item.AppTitle + ",";
+                    appTypes = appTypes + item.AppType + "-" + item.AppTitle + ",";
                 }
             }
             else
@@ -104,14 +104,15 @@ namespace BRIRITOR.DataManage.Bll.Backup
                     // Only apps present in AppCollection are listed; types in the configuration
                     // without a matching app are dropped.
                     if (!myConfig.AppTypes.Contains(item.AppType)) continue;
-                    appTypes = appTypes + item.AppType + ":" + item.AppTitle + ",";
+                    appTypes = appTypes + item.AppType + "-" + item.AppTitle + ",";
                 }
             }
             //去掉末尾的分割符号
             appTypes = appTypes.TrimEnd(new char[] { ',' });
 
-            // The first field is the raw length in bytes, for example "5242880^0^A:One,B:Two".
-            string retInfo = string.Format("{0}^{1}^{2}", fileInfo.Length, bizSoft, appTypes);
+            // The first field is the raw length in bytes, for example "5242880_1_A-One,B-Two", as
+            // DownloadManage reads the list.
+            string retInfo = string.Format("{0}_{1}_{2}", fileInfo.Length, bizSoft, appTypes);
             return retInfo;
         }
         #endregion

@@ -45,9 +45,9 @@ namespace BRIRITOR.DataManage.Bll.Recovery
                 ValidateEnableRecovery();
                 DateTime startTime = DateTime.Now;
 
-                // Both Local and Remote data types go through the download path. Any other type
-                // restores from the configured file.
-                if (myConifg.DataType == Model.BackupDataTypes.Local || 
+                // A chosen server file (Setting) and the latest server chain (Remote) go through
+                // the download path. Any other type restores from the configured file.
+                if (myConifg.DataType == Model.BackupDataTypes.Setting || 
                     myConifg.DataType == Model.BackupDataTypes.Remote)
                 {
                     LogManager.StartRecovery(true);
