@@ -2,7 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.IO;
+using System.Reflection;
 using System.Threading;
+using BRIRITOR.Common.DBUtility.RJEntity;
 using BRIRITOR.CysaRel.LocalConfig;
 using BRIRITOR.DataManage;
 using BRIRITOR.DataManage.Bll;
@@ -104,6 +106,36 @@ namespace BRIRITOR.Tests.P005
                 Assert.Equal(2, count);
                 Assert.Equal("O1:newer:2024-05-01 08:00:00;O2:second:2024-02-10 08:00:00;"
                     + "O3:third:2024-03-10 08:00:00;O4:added:2024-04-01 08:00:00;", db.Rows());
+            }
+        }
+
+        /// <summary>
+        /// The version check RecoveryAbstract.Start makes for each application of a package: a
+        /// backup made by a newer program version is refused (logged as a failed recovery, H_018)
+        /// and the application is skipped; one of this version passes. (A newer database version is
+        /// refused by formatting H_015, a hidden text, so that refusal throws; see the README.)
+        /// </summary>
+        [Fact]
+        public void VersionCheck_RefusesABackupOfANewerVersion()
+        {
+            using (BizDatabase db = new BizDatabase())
+            {
+                db.Exec("CREATE TABLE Sys_Backup_Execute_Log (Record_Id TEXT NOT NULL PRIMARY KEY, Log_Type INT, Backup_Type INT, "
+                    + "Assembly_Version TEXT, Client_Id TEXT, Client_Version TEXT, Cloud_Account TEXT, Create_Date DATETIME, DB_Version INT, "
+                    + "Is_Remote BOOLEAN, Is_Hand BOOLEAN, Is_Exception BOOLEAN, Table_Count INT, Total_Time TEXT, Detail TEXT, Extend_Params TEXT)");
+                db.Config.DbEntityHelper = new EntityExecute(db.Config.DbHelper);
+                RunConfig.MainAppConfig = db.Config;
+                CoverRecovery recovery = new CoverRecovery();
+                recovery.LogManager = new BackupLogManage();
+                recovery.RecoveryConfig = new MRecoveryConfig { DataType = BackupDataTypes.Local, IsFullRecovery = true };
+                MethodInfo validate = typeof(RecoveryAbstract).GetMethod("RecoveryValidate", BindingFlags.NonPublic | BindingFlags.Instance);
+                Version current = new Version(RunConfig.AssemblyVersion);
+                MBackupRecord newer = new MBackupRecord { AssemblyVersion = new Version(current.Major + 1, 0).ToString(), DBVersionNo = db.Config.DBVersionNo };
+                MBackupRecord same = new MBackupRecord { AssemblyVersion = RunConfig.AssemblyVersion, DBVersionNo = db.Config.DBVersionNo };
+
+                Assert.False((bool)validate.Invoke(recovery, new object[] { newer, db.Config }));
+                Assert.Equal(1, db.Config.DbHelper.GetDataTable("SELECT * FROM Sys_Backup_Execute_Log WHERE Is_Exception = 1 AND Log_Type = 2").Rows.Count);
+                Assert.True((bool)validate.Invoke(recovery, new object[] { same, db.Config }));
             }
         }
 
