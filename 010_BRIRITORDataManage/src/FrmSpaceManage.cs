@@ -51,9 +51,9 @@ namespace BRIRITOR.DataManage
             DataGridViewStyleConfig gridStyle = new DataGridViewStyleConfig();
             gridStyle.ReadOnly = true;
             gridStyle.AddSelectedColumn("CycleAchieveList", 60, true);
-            gridStyle.Add("Field_AchieveFileName", Resources.H_250, 170);
+            gridStyle.Add("FileName", Resources.H_250, 170);
             gridStyle.Add("Field_AchieveFileType", Resources.H_251, 80);
-            gridStyle.Add("Field_AchieveFileSizeString", Resources.H_253, 80);
+            gridStyle.Add("FileSize", Resources.H_253, 80);
             gridStyle.Add("Field_ModuleDescription", Resources.H_252, 120);
             gridStyle.Add("StorePath", Resources.H_283, 200);
             return gridStyle;
@@ -139,7 +139,7 @@ namespace BRIRITOR.DataManage
             if (FrameRunConfig.SysAdm) return;
             foreach (DataGridViewRow row in t_dgv_Files.Rows)
             {
-                string fileName = row.Cells["Field_AchieveFileName"].Value.ToString();
+                string fileName = row.Cells["FileName"].Value.ToString();
                 // Rows whose file name lacks this marker are made read-only and shaded.
                 if (!fileName.Contains("自动"))
                 {

@@ -51,7 +51,7 @@ namespace BRIRITOR.DataManage.RecoveryPanel
             m_Config.Add("BackupMachineNo", Properties.Resources.H_250, 170);
             m_Config.Add("MachineNo", Properties.Resources.H_251, 80);
             m_Config.Add("IsFullPackage", Properties.Resources.H_253, 80);
-            m_Config.Add("CreateTime", Properties.Resources.H_252, 120);
+            m_Config.Add("CreateDate", Properties.Resources.H_252, 120);
             m_Config.Add("FileName", Properties.Resources.H_283, 200);
             return m_Config;
         }
@@ -75,9 +75,9 @@ namespace BRIRITOR.DataManage.RecoveryPanel
                 {
                     // 启用页面
                     this.SetControlEnable(true);
-                    // A lost connection shows a half-size warning with the message instead of the
-                    // exception dialog.
-                    if (ex is CenterException && (ex as CenterException).ExceptionType == ExceptionTypes.NotConnection)
+                    // A lost connection (a CommException of type Comm) shows a half-size warning
+                    // with the message instead of the exception dialog.
+                    if (ex is CommException && (ex as CommException).ExceptionType == ExceptionTypes.Comm)
                     {
                         UMessageBox.Waring(ex.Message, DialogSizes.Half);
                     }
