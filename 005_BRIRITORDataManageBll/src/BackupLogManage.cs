@@ -225,9 +225,9 @@ namespace BRIRITOR.DataManage.Bll
         private MExecuteLog CreateRecoveryExecuteLog(MRecoveryConfig myConfig, string totalTime)
         {
             bool flag = false;
-            // For restores, IsRemote is derived from the data type. It is true only for All or
-            // DBData.
-            if ((myConfig.DataType == BackupDataTypes.All) || (myConfig.DataType == BackupDataTypes.DBData))
+            // For restores, IsRemote is derived from the data type. It is true only for a chosen
+            // server file (Setting) or the latest server chain (Remote).
+            if ((myConfig.DataType == BackupDataTypes.Setting) || (myConfig.DataType == BackupDataTypes.Remote))
             {
                 flag = true;
             }

@@ -161,8 +161,9 @@ namespace BRIRITOR.DataManage.Bll
             if (AfterRecoveryComplated == null) return;
 
             string myLogTitle = string.Empty;
-            // AllData and LogData share one title. Every other data type gets the other one.
-            if (sender.DataType == BackupDataTypes.AllData || sender.DataType == BackupDataTypes.LogData)
+            // A recovery from the server (a chosen server file or the latest server chain) gets the
+            // title StartRecovery logs for it. Every other data type gets the other one.
+            if (sender.DataType == BackupDataTypes.Setting || sender.DataType == BackupDataTypes.Remote)
                 myLogTitle = Properties.Resources.L_211;
             else
                 myLogTitle = Properties.Resources.L_210;

@@ -111,8 +111,9 @@ namespace BRIRITOR.Tests.P005
 
         /// <summary>
         /// The version check RecoveryAbstract.Start makes for each application of a package: a
-        /// backup made by a newer program version is refused (logged as a failed recovery, H_018)
-        /// and the application is skipped; one of this version passes. (A newer database version is
+        /// backup made by a newer program version is refused (logged as a failed recovery, H_018,
+        /// from the server for a chosen server file) and the application is skipped; one of this
+        /// version passes. (A newer database version is
         /// refused by formatting H_015, a hidden text, so that refusal throws; see the README.)
         /// </summary>
         [Fact]
@@ -127,14 +128,14 @@ namespace BRIRITOR.Tests.P005
                 RunConfig.MainAppConfig = db.Config;
                 CoverRecovery recovery = new CoverRecovery();
                 recovery.LogManager = new BackupLogManage();
-                recovery.RecoveryConfig = new MRecoveryConfig { DataType = BackupDataTypes.Local, IsFullRecovery = true };
+                recovery.RecoveryConfig = new MRecoveryConfig { DataType = BackupDataTypes.Setting, IsFullRecovery = true };
                 MethodInfo validate = typeof(RecoveryAbstract).GetMethod("RecoveryValidate", BindingFlags.NonPublic | BindingFlags.Instance);
                 Version current = new Version(RunConfig.AssemblyVersion);
                 MBackupRecord newer = new MBackupRecord { AssemblyVersion = new Version(current.Major + 1, 0).ToString(), DBVersionNo = db.Config.DBVersionNo };
                 MBackupRecord same = new MBackupRecord { AssemblyVersion = RunConfig.AssemblyVersion, DBVersionNo = db.Config.DBVersionNo };
 
                 Assert.False((bool)validate.Invoke(recovery, new object[] { newer, db.Config }));
-                Assert.Equal(1, db.Config.DbHelper.GetDataTable("SELECT * FROM Sys_Backup_Execute_Log WHERE Is_Exception = 1 AND Log_Type = 2").Rows.Count);
+                Assert.Equal(1, db.Config.DbHelper.GetDataTable("SELECT * FROM Sys_Backup_Execute_Log WHERE Is_Exception = 1 AND Log_Type = 2 AND Is_Remote = 1").Rows.Count);
                 Assert.True((bool)validate.Invoke(recovery, new object[] { same, db.Config }));
             }
         }
