@@ -7,11 +7,10 @@ using System.Diagnostics;
 using System.IO;
 
 using BRIRITOR.UStyle;
-using BRIRITOR.UStyle.Extend;
 using BRIRITOR.DataManage.Bll;
 using BRIRITOR.DataManage.Model;
 
-namespace BRIRITOR.DataManage
+namespace BRIRITOR.DataManage.ExecPanel
 {
     internal partial class UcExecuteProcess : UserControl
     {
@@ -118,7 +117,7 @@ namespace BRIRITOR.DataManage
                             t_lbl_BackupType.Text = sender.Title;
                             switch (sender.Result)
                             {
-                                case ExecuteResults.Fail:
+                                case ExecuteResults.Failed:
                                     t_lbl_Result.Text = sender.ExceInfo.Message;
                                     t_lbl_Image.Image = Properties.Resources.Fail;
                                     // A failure writing the file is caught below and shown as a

@@ -60,14 +60,14 @@ namespace BRIRITOR.CysaRel.Manage.SoftwareAuth
 
             HttpMessager httpClient = new HttpMessager();
             httpClient.Proxy = BRIRITOR.Monitoring.InitMonitoring.Proxy;
-            bool successed = httpClient.TestUrl(Monitoring.InitMonitoring.ActivateAddress, ref exceInfo);
+            bool successed = httpClient.TestUrl(Monitoring.InitMonitoring.ActivateAddress, out exceInfo);
             if (successed)
             {
-                refValidate.ConnectStatus = Monitoring.Model.ConnectStatus.连接正常;
+                refValidate.ConnectStatus = Monitoring.Model.ConnectStatus.Success;
             }
             else
             {
-                refValidate.ConnectStatus = Monitoring.Model.ConnectStatus.连接异常;
+                refValidate.ConnectStatus = Monitoring.Model.ConnectStatus.Failed;
                 refValidate.ExceInfo = exceInfo;
             }
 

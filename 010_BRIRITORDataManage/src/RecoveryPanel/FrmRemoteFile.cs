@@ -14,7 +14,7 @@ using BRIRITOR.UStyle.Model;
 
 namespace BRIRITOR.DataManage.RecoveryPanel
 {
-    internal partial class FrmRemoteFile : BaseForm
+    internal partial class FrmRemoteFile : UBaseForm
     {
         private FlowEntrance m_FlowManager;                         //业务调用入口
         private DataGridViewStyleConfig m_GridStyle;                //数据表格样式
@@ -75,11 +75,11 @@ namespace BRIRITOR.DataManage.RecoveryPanel
                 {
                     // 启用页面
                     this.SetControlEnable(true);
-                    // A lost connection (a CommException of type Comm) shows a half-size warning
-                    // with the message instead of the exception dialog.
+                    // A lost connection (a CommException of type Comm) shows a warning with the
+                    // message instead of the exception dialog.
                     if (ex is CommException && (ex as CommException).ExceptionType == ExceptionTypes.Comm)
                     {
-                        UMessageBox.Waring(ex.Message, DialogSizes.Half);
+                        UMessageBox.Waring(ex.Message, DialogSizes.Standard);
                     }
                     else
                     {
