@@ -139,10 +139,12 @@ namespace BRIRITOR.DataManage.RecoveryPanel
                 // previous source from being reused.
                 t_txt_FilePath.Tag = String.Empty;
 
+                // The latest backup needs no file; a local or server file is picked with the
+                // box's button, which only ButtonExc leaves working on the read-only box.
                 if (t_rdo_New.Checked)
-                    t_txt_FilePath.ReadOnlyType = ReadOnlyTypes.ButtonExc;
-                else
                     t_txt_FilePath.ReadOnlyType = ReadOnlyTypes.Standard;
+                else
+                    t_txt_FilePath.ReadOnlyType = ReadOnlyTypes.ButtonExc;
             }
             catch (Exception ex)
             {
