@@ -93,6 +93,7 @@ namespace BRIRITOR.DataManage
                 return;
             switch (sender.Result)
             {
+                case ExecuteResults.Completed://无需备份
                 case ExecuteResults.Success://成功
                     CloseForm();
                     break;
