@@ -44,7 +44,8 @@ if [ -z "${DISPLAY:-}" ]; then
 fi
 trap '[ -n "$XPID" ] && kill $XPID 2>/dev/null || true' EXIT
 
-RUNNER=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe)
+PACKAGES=$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')
+RUNNER="${PACKAGES%/}/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe"
 OUT="$ROOT/bin/$CONF/BRIRITOR.Tests"
 set +e
 mono "$RUNNER" "$OUT/BRIRITOR.Tests.dll" -parallel none -noshadow -xml "$OUT/results.xml" "${@:2}"
