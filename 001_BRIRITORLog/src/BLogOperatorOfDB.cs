@@ -11,7 +11,7 @@ namespace BRIRITOR.Log
     /// <summary>
     /// 数据库日志：日志信息写入 Sys_Log_Info，详细内容写入 Sys_Log_Detail（SQLite）。
     /// </summary>
-    public class BLogOperatorOfDB : ILogOperator
+    public class BLogOperatorOfDB : LogOperatorAbstract
     {
         /// <summary>
         /// 日志表（库中没有时创建）
@@ -23,23 +23,6 @@ namespace BRIRITOR.Log
         /// 实体访问器
         /// </summary>
         EntityExecute m_EntityHelper;
-
-        #region 属性
-        /// <summary>
-        /// 业务标记
-        /// </summary>
-        public string BizMark { get; set; }
-
-        /// <summary>
-        /// 是否按调试配置（BLogDebug）决定是否写日志
-        /// </summary>
-        public bool SupportDebugConfig { get; set; }
-
-        /// <summary>
-        /// 当前流程日志编号，未开始流程或不记录日志时为空
-        /// </summary>
-        public string FlowLogId { get; private set; }
-        #endregion
 
         /// <summary>
         /// 连接SQLite日志库，库文件或日志表不存在时创建
@@ -59,7 +42,7 @@ namespace BRIRITOR.Log
         /// <summary>
         /// 通用文字日志
         /// </summary>
-        public void WriteNormalLog(string title, string detail, string keyword = "", int stateId = 0)
+        public override void WriteNormalLog(string title, string detail, string keyword = "", int stateId = 0)
         {
             if (!IsLogEnabled()) return;
             MLogDetail myDetail = new MLogDetail(true);
@@ -72,7 +55,7 @@ namespace BRIRITOR.Log
         /// <summary>
         /// 字节写入
         /// </summary>
-        public void WriteWordLog(string title, string keyword, byte[] detail, string remark)
+        public override void WriteWordLog(string title, string keyword, byte[] detail, string remark)
         {
             if (!IsLogEnabled()) return;
             MLogDetail myDetail = new MLogDetail(true);
@@ -82,43 +65,11 @@ namespace BRIRITOR.Log
         }
         #endregion
 
-        #region 流程日志方法
-        /// <summary>
-        /// 开始流程日志
-        /// </summary>
-        public void StartFlowLog(string title, string keyword = "")
-        {
-            FlowLogId = null;
-            if (!IsLogEnabled()) return;
-            FlowLogId = Guid.NewGuid().ToString("N");
-            StartCustomFlowLog(FlowLogId, title, keyword);
-        }
-
-        /// <summary>
-        /// 流程日志写入
-        /// </summary>
-        public void WriteFlowLog(string detail, int stated = 0)
-        {
-            if (string.IsNullOrEmpty(FlowLogId)) return;
-            WriteCustomFlowLog(FlowLogId, detail, stated);
-        }
-
-        /// <summary>
-        /// 结束流程日志
-        /// </summary>
-        public void EndFlowLog(string resultText, string detail = "", int stateId = 0)
-        {
-            if (string.IsNullOrEmpty(FlowLogId)) return;
-            EndCustomFlowLog(FlowLogId, resultText, detail, string.Empty, stateId);
-            FlowLogId = null;
-        }
-        #endregion
-
         #region 自定义流程日志方法
         /// <summary>
         /// 开始自定义流程日志
         /// </summary>
-        public void StartCustomFlowLog(string flowId, string title, string keyword = "")
+        public override void StartCustomFlowLog(string flowId, string title, string keyword = "")
         {
             if (!IsLogEnabled()) return;
             MLogDetail myDetail = new MLogDetail(true);
@@ -129,7 +80,7 @@ namespace BRIRITOR.Log
         /// <summary>
         /// 自定义流程日志写入
         /// </summary>
-        public void WriteCustomFlowLog(string flowId, string detail, int stated = 0)
+        public override void WriteCustomFlowLog(string flowId, string detail, int stated = 0)
         {
             if (!IsLogEnabled()) return;
             AppendDetail(flowId, BLogDebug.FormatLine(DateTime.Now, stated, detail));
@@ -138,7 +89,7 @@ namespace BRIRITOR.Log
         /// <summary>
         /// 结束自定义流程日志
         /// </summary>
-        public void EndCustomFlowLog(string flowId, string resultText, string detail = "", string keyword = "", int stateId = 0)
+        public override void EndCustomFlowLog(string flowId, string resultText, string detail = "", string keyword = "", int stateId = 0)
         {
             if (!IsLogEnabled()) return;
             MLogInfo myInfo = m_EntityHelper.GetModel<MLogInfo>(flowId);
@@ -161,7 +112,7 @@ namespace BRIRITOR.Log
         /// <summary>
         /// 查询本业务标记的日志
         /// </summary>
-        public List<MLogInfo> GetNormalLog(MLogQuery myCondition)
+        public override List<MLogInfo> GetNormalLog(MLogQuery myCondition)
         {
             string mySql = "SELECT Log_Id FROM Sys_Log_Info WHERE Biz_Mark = @BizMark AND Is_Flow_Log = @IsFlowLog";
             List<object> myParams = new List<object>();
@@ -190,7 +141,7 @@ namespace BRIRITOR.Log
         /// <summary>
         /// 按日志编号和业务标记取日志详细内容，找不到时返回空
         /// </summary>
-        public MLogDetail GetLogDetail(string logId, string bizMark)
+        public override MLogDetail GetLogDetail(string logId, string bizMark)
         {
             MLogInfo myInfo = m_EntityHelper.GetModel<MLogInfo>(logId);
             if (myInfo == null || myInfo.BizMark != bizMark)
@@ -203,7 +154,7 @@ namespace BRIRITOR.Log
         /// <summary>
         /// 删除业务标记下早于过期日期的日志
         /// </summary>
-        public void DeleteLog(DateTime overdueDate, string bizMark)
+        public override void DeleteLog(DateTime overdueDate, string bizMark)
         {
             const string WHERE_SQL = " WHERE Log_Id IN (SELECT Log_Id FROM Sys_Log_Info WHERE Biz_Mark = @BizMark AND Create_Date < @OverdueDate)";
             m_EntityHelper.ExecuteInTransaction(delegate(EntityExecute sender)
@@ -215,15 +166,6 @@ namespace BRIRITOR.Log
         #endregion
 
         #region 私有方法
-        /// <summary>
-        /// 是否写日志
-        /// </summary>
-        bool IsLogEnabled()
-        {
-            if (!SupportDebugConfig) return true;
-            return BLogDebug.IsDebug(BizMark);
-        }
-
         /// <summary>
         /// 新增日志信息及其详细内容
         /// </summary>

@@ -13,7 +13,7 @@ namespace BRIRITOR.Log
     /// 文件日志：日志写入程序目录Log文件夹下按业务标记分开的日志文件，
     /// 每条记录为一个XML元素（Log：日志信息；Line：流程日志行；End：流程日志结束）。
     /// </summary>
-    public class BLogOperatorOfFile : ILogOperator
+    public class BLogOperatorOfFile : LogOperatorAbstract
     {
         /// <summary>
         /// 文件写入锁（所有实例共用）
@@ -27,21 +27,6 @@ namespace BRIRITOR.Log
 
         #region 属性
         /// <summary>
-        /// 业务标记
-        /// </summary>
-        public string BizMark { get; set; }
-
-        /// <summary>
-        /// 是否按调试配置（BLogDebug）决定是否写日志
-        /// </summary>
-        public bool SupportDebugConfig { get; set; }
-
-        /// <summary>
-        /// 当前流程日志编号，未开始流程或不记录日志时为空
-        /// </summary>
-        public string FlowLogId { get; private set; }
-
-        /// <summary>
         /// 日志文件的创建方式
         /// </summary>
         public FileCreateTypes FileCreateType { get; set; }
@@ -51,7 +36,7 @@ namespace BRIRITOR.Log
         /// <summary>
         /// 通用文字日志
         /// </summary>
-        public void WriteNormalLog(string title, string detail, string keyword = "", int stateId = 0)
+        public override void WriteNormalLog(string title, string detail, string keyword = "", int stateId = 0)
         {
             if (!IsLogEnabled()) return;
             XElement myLog = CreateLogElement(Guid.NewGuid().ToString("N"), title, keyword, stateId, false);
@@ -64,7 +49,7 @@ namespace BRIRITOR.Log
         /// <summary>
         /// 字节写入
         /// </summary>
-        public void WriteWordLog(string title, string keyword, byte[] detail, string remark)
+        public override void WriteWordLog(string title, string keyword, byte[] detail, string remark)
         {
             if (!IsLogEnabled()) return;
             XElement myLog = CreateLogElement(Guid.NewGuid().ToString("N"), title, keyword, 0, false);
@@ -74,43 +59,11 @@ namespace BRIRITOR.Log
         }
         #endregion
 
-        #region 流程日志方法
-        /// <summary>
-        /// 开始流程日志
-        /// </summary>
-        public void StartFlowLog(string title, string keyword = "")
-        {
-            FlowLogId = null;
-            if (!IsLogEnabled()) return;
-            FlowLogId = Guid.NewGuid().ToString("N");
-            StartCustomFlowLog(FlowLogId, title, keyword);
-        }
-
-        /// <summary>
-        /// 流程日志写入
-        /// </summary>
-        public void WriteFlowLog(string detail, int stated = 0)
-        {
-            if (string.IsNullOrEmpty(FlowLogId)) return;
-            WriteCustomFlowLog(FlowLogId, detail, stated);
-        }
-
-        /// <summary>
-        /// 结束流程日志
-        /// </summary>
-        public void EndFlowLog(string resultText, string detail = "", int stateId = 0)
-        {
-            if (string.IsNullOrEmpty(FlowLogId)) return;
-            EndCustomFlowLog(FlowLogId, resultText, detail, string.Empty, stateId);
-            FlowLogId = null;
-        }
-        #endregion
-
         #region 自定义流程日志方法
         /// <summary>
         /// 开始自定义流程日志
         /// </summary>
-        public void StartCustomFlowLog(string flowId, string title, string keyword = "")
+        public override void StartCustomFlowLog(string flowId, string title, string keyword = "")
         {
             if (!IsLogEnabled()) return;
             AppendElement(CreateLogElement(flowId, title, keyword, 0, true));
@@ -119,7 +72,7 @@ namespace BRIRITOR.Log
         /// <summary>
         /// 自定义流程日志写入
         /// </summary>
-        public void WriteCustomFlowLog(string flowId, string detail, int stated = 0)
+        public override void WriteCustomFlowLog(string flowId, string detail, int stated = 0)
         {
             if (!IsLogEnabled()) return;
             AppendElement(new XElement("Line",
@@ -132,7 +85,7 @@ namespace BRIRITOR.Log
         /// <summary>
         /// 结束自定义流程日志
         /// </summary>
-        public void EndCustomFlowLog(string flowId, string resultText, string detail = "", string keyword = "", int stateId = 0)
+        public override void EndCustomFlowLog(string flowId, string resultText, string detail = "", string keyword = "", int stateId = 0)
         {
             if (!IsLogEnabled()) return;
             string myText = resultText ?? string.Empty;
@@ -151,7 +104,7 @@ namespace BRIRITOR.Log
         /// <summary>
         /// 查询本业务标记的日志
         /// </summary>
-        public List<MLogInfo> GetNormalLog(MLogQuery myCondition)
+        public override List<MLogInfo> GetNormalLog(MLogQuery myCondition)
         {
             Dictionary<string, MLogInfo> myInfos = new Dictionary<string, MLogInfo>();
             foreach (XElement myItem in ReadElements(BizMark))
@@ -188,7 +141,7 @@ namespace BRIRITOR.Log
         /// <summary>
         /// 按日志编号和业务标记取日志详细内容，找不到时返回空
         /// </summary>
-        public MLogDetail GetLogDetail(string logId, string bizMark)
+        public override MLogDetail GetLogDetail(string logId, string bizMark)
         {
             MLogDetail myDetail = null;
             StringBuilder myText = new StringBuilder();
@@ -228,7 +181,7 @@ namespace BRIRITOR.Log
         /// <summary>
         /// 删除业务标记下早于过期日期的日志
         /// </summary>
-        public void DeleteLog(DateTime overdueDate, string bizMark)
+        public override void DeleteLog(DateTime overdueDate, string bizMark)
         {
             string myDirectory = GetLogDirectory(bizMark);
             if (!Directory.Exists(myDirectory))
@@ -264,15 +217,6 @@ namespace BRIRITOR.Log
         #endregion
 
         #region 私有方法
-        /// <summary>
-        /// 是否写日志
-        /// </summary>
-        bool IsLogEnabled()
-        {
-            if (!SupportDebugConfig) return true;
-            return BLogDebug.IsDebug(BizMark);
-        }
-
         /// <summary>
         /// 日志目录：程序目录\Log\业务标记
         /// </summary>

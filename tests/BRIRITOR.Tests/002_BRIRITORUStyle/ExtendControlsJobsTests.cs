@@ -16,6 +16,7 @@ using BRIRITOR.UStyle.PageContainerEx;
 using BRIRITOR.UStyle.PaginationEx;
 using Mono.Data.Sqlite;
 using NPOI.HSSF.UserModel;
+using BRIRITOR.Tests.P013;
 using Xunit;
 
 namespace BRIRITOR.Tests.P002

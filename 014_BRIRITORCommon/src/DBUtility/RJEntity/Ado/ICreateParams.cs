@@ -26,9 +26,9 @@ namespace BRIRITOR.Common.DBUtility.RJEntity.Ado
                 case DatabaseTypes.SqlServer:
                     return new CreateParamsOfSqlServer(fieldCollection);
                 case DatabaseTypes.SQLite:
-                    return new CreateParamsOfSqlite(fieldCollection);
+                    return new CreateParamsOfDbParameter<Mono.Data.Sqlite.SqliteParameter>(fieldCollection);
                 case DatabaseTypes.MySQL:
-                    return new CreateParamsOfMySql(fieldCollection);
+                    return new CreateParamsOfDbParameter<MySqlConnector.MySqlParameter>(fieldCollection);
                 default:
                     throw new RJEntityException(ExceptionType.NotSupported, dbType.ToString());
             }

@@ -1,22 +1,24 @@
 using System.Data;
+using System.Data.Common;
 using System.Drawing;
-using Mono.Data.Sqlite;
 
 namespace BRIRITOR.Common.DBUtility.RJEntity.Ado
 {
     /// <summary>
-    /// 创建SQLite参数
+    /// 创建ADO.NET提供程序(SQLite、MySQL)的参数
     /// </summary>
-    internal class CreateParamsOfSqlite : CreateParamsAbstract<SqliteParameter>
+    internal class CreateParamsOfDbParameter<T> : CreateParamsAbstract<T> where T : DbParameter, new()
     {
-        public CreateParamsOfSqlite(FieldCollection fieldCollection)
+        public CreateParamsOfDbParameter(FieldCollection fieldCollection)
             : base(fieldCollection)
         {
         }
 
-        protected override SqliteParameter CreateFieldParams(Model.MFieldInfo myField, object myValue)
+        protected override T CreateFieldParams(Model.MFieldInfo myField, object myValue)
         {
-            SqliteParameter param = new SqliteParameter("@" + myField.FieldName, ParamsFactory.GetDbType(myField));
+            T param = new T();
+            param.ParameterName = "@" + myField.FieldName;
+            param.DbType = ParamsFactory.GetDbType(myField);
             bool isValid = true;
             if (myField.IsEnum)
                 myValue = (int)myValue;
