@@ -47,7 +47,7 @@ namespace BRIRITOR.DataManage.Bll.Backup
                 SELECT temp_id, data_table, data_id, delete_date FROM delete_temp WHERE is_upload=0 ORDER BY delete_date ASC";
             DataTable existTable = m_BizConfig.DbHelper.GetDataTable(sql);
             // GetDataTable may return null, which CreateDeleteReport treats like an empty result.
-            if (existTable != null) existTable.TableName = "DeleteReport";
+            if (existTable != null) existTable.TableName = "delete_temp";
             return existTable;
         }
         /// <summary>

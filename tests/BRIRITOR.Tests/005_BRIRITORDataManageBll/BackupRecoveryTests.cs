@@ -148,6 +148,27 @@ namespace BRIRITOR.Tests.P005
             }
         }
 
+        /// <summary>
+        /// A server increment reports the deletions not yet uploaded (BackupAbstract.Start) and, once the
+        /// package is uploaded, clears them from the business database (BackupFlowManage.UploadBackupFile).
+        /// </summary>
+        [Fact]
+        public void IncrementDeletions_AreReportedThenClearedOnceUploaded()
+        {
+            using (BizDatabase db = new BizDatabase())
+            {
+                db.Exec("CREATE TABLE delete_temp (temp_id TEXT NOT NULL PRIMARY KEY, data_table TEXT, data_id TEXT, "
+                    + "delete_date DATETIME, is_upload INT)");
+                db.Exec("INSERT INTO delete_temp VALUES ('D1', 'orders', 'O7', '2024-03-01 08:00:00', 0)");
+                db.Exec("INSERT INTO delete_temp VALUES ('D2', 'orders', 'O8', '2024-03-02 08:00:00', 1)");
+
+                Assert.Equal(1, db.Config.DeleteManager.CreateDeleteReport());
+                new FullRun().ClearDeleteData(BackupTypes.IncrementBackup, new List<MBizConfig> { db.Config });
+
+                Assert.Equal("D2", db.Config.DbHelper.GetObject("SELECT group_concat(temp_id) FROM delete_temp"));
+            }
+        }
+
         /// <summary>Runs BackupOfFull's export of one table, as BackupAbstract.Start does for each.</summary>
         internal class FullRun : BackupOfFull
         {
