@@ -115,12 +115,12 @@ namespace BRIRITOR.DataManage.RecoveryPanel
             if (t_rdb_Part.Checked)
             {
                 t_cmb_System.ReadOnlyColor = ReadOnlyColors.Standard;
-                t_cmb_System.ReadOnlyType = ReadOnlyTypes.Standard;
+                t_cmb_System.ReadOnlyType = ReadOnlyTypes.ButtonExc;
             }
             else
             {
                 t_cmb_System.ReadOnlyColor = ReadOnlyColors.Standard;
-                t_cmb_System.ReadOnlyType = ReadOnlyTypes.ButtonExc;
+                t_cmb_System.ReadOnlyType = ReadOnlyTypes.Standard;
             }
         }
         #endregion
