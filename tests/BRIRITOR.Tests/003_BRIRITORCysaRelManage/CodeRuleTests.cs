@@ -74,5 +74,47 @@ namespace BRIRITOR.Tests.P003
                 Assert.Equal(0, next.MaxNumber);
             }
         }
+
+        [Fact]
+        public void LocalCodeRule_OfMoreDigits_TakesAStartNumberUpToItsLength()
+        {
+            using (ManageDatabase db = new ManageDatabase())
+            {
+                ManageDatabase.Execute(db.BizFile, StdRuleTable, UserRuleTable, MaxNumberTable);
+                UserPersonalize.ModuleCollection = new List<MModuleDefine>
+                {
+                    new MModuleDefine { ModuleId = "0101", ModuleName = "Backup", ModuleState = ModuleStates.Enable, ModuleSort = ModuleSorts.LocalBusiness }
+                };
+                Timer closer = new Timer { Interval = 100 };
+                closer.Tick += (s, e) =>
+                {
+                    foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+                    {
+                        if (form.Modal) form.DialogResult = DialogResult.OK;
+                    }
+                };
+                closer.Start();
+                using (Form host = new Form())
+                {
+                    UecCodeManage screen = new UecCodeManage(null);
+                    host.Controls.Add(screen);
+                    host.Show();
+
+                    Click(screen, "t_btn_Add_Click");
+                    ((UComboBox)Field(screen, "t_cmb_RuleType")).SelectedIndex = 1;
+                    ((UComboBoxTree)Field(screen, "t_cmt_RuleModule")).SelectedValue = "0101";
+                    ((NumericUpDown)Field(screen, "t_num_NumberLength")).Value = 4;
+                    NumericUpDown start = (NumericUpDown)Field(screen, "t_num_StartNumber");
+                    Assert.Equal(9999, start.Maximum);
+                    start.Value = 1000;
+                    Click(screen, "t_btn_Save_Click");
+                }
+                closer.Dispose();
+
+                MUserCodeRule rule = LocalCodeManage.GetCodeRule("0101");
+                Assert.Equal(4, rule.NumberLength);
+                Assert.Equal(1000, rule.StartNumber);
+            }
+        }
     }
 }

@@ -174,7 +174,7 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.LocalCode
 
         private void t_num_NumberLength_ValueChanged(object sender, EventArgs e)
         {
-            string number = "000000000000000000000";
+            string number = string.Empty;
             number = number.PadRight(Convert.ToInt32(t_num_NumberLength.Value), '9');
             t_num_StartNumber.Maximum = Convert.ToInt32(number);
         }

@@ -31,7 +31,7 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.UserPopedom
                 mStyle.Add("RoleName", Properties.Resources.H_244, 120);
                 mStyle.Add("Remark", Properties.Resources.H_246, 120);
 
-                mStyle.AddHide("LockStatus");
+                mStyle.AddHide("RoleId");
 
 
                 BUserManage mBusinse = new BUserManage();
@@ -50,7 +50,7 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.UserPopedom
 
                     // Check the rows of the roles CurrentUser already holds, matched by role id.
                     // With a null or empty RoleList nothing is checked.
-                    this.t_dge_Roles.SetCheckStatus("LockStatus", mList.ToArray());
+                    this.t_dge_Roles.SetCheckStatus("RoleId", mList.ToArray());
                 }
             }
             catch (Exception ex)
@@ -94,6 +94,7 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.UserPopedom
                     MUserRole mRole = new MUserRole();
                     // Each role is marked as an addition.
                     mRole.ModelInstance.SetAdd();
+                    mRole.UserRoleId = LocalCodeManage.CreateUUID();
 
                     mRole.UserId = CurrentUser.UserId;
                     mRole.RoleId = item.RoleId;
