@@ -2,7 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
+using Timer = System.Windows.Forms.Timer;
+using BRIRITOR.CysaRel;
 using BRIRITOR.CysaRel.AuthInfo;
 using BRIRITOR.CysaRel.Manage.SystemSetting.UserPopedom;
 using BRIRITOR.UStyle;
@@ -74,6 +77,65 @@ namespace BRIRITOR.Tests.P003
                 Assert.True(shown.Count == 0, string.Join("\n", shown.Select(x => x.ToString())));
                 Assert.Equal(new[] { "R1" }, checkedOnOpen);
                 Assert.Equal("Operator", users.GetUsersWithSub().Single().RoleNameList);
+            }
+        }
+    }
+
+    [Collection("P003")]
+    public class RoleRightsDialogTests
+    {
+        static object Field(object owner, string name)
+        {
+            return owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+        }
+
+        /// <summary>
+        /// Opens the role dialog, ticks the given modules (and unticks the rest) as a user would,
+        /// presses OK and waits for the dialog's save thread to close it.
+        /// </summary>
+        static MRoleDefine SaveRole(MRoleDefine role, params string[] moduleIds)
+        {
+            using (FrmBaseRoleInfo dialog = new FrmBaseRoleInfo())
+            {
+                dialog.IsNewRole = role == null;
+                dialog.CurrentRole = role;
+                dialog.Show();
+                if (role == null) ((UTextBox)Field(dialog, "t_txt_RoleName")).Text = "Operator";
+                foreach (TreeNode node in ((UTreeView)Field(dialog, "t_tvw_Module")).Nodes)
+                {
+                    if (node.Checked != moduleIds.Contains(node.Name)) node.Checked = !node.Checked;
+                }
+                typeof(FrmBaseRoleInfo).GetMethod("t_btn_OK_Click", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(dialog, new object[] { null, EventArgs.Empty });
+                DateTime until = DateTime.Now.AddSeconds(10);
+                while (dialog.DialogResult != DialogResult.OK && DateTime.Now < until)
+                {
+                    Application.DoEvents();
+                    Thread.Sleep(10);
+                }
+                Assert.Equal(DialogResult.OK, dialog.DialogResult);
+                return dialog.CurrentRole;
+            }
+        }
+
+        [Fact]
+        public void RoleRights_ChangedInTheRoleDialog_ReplaceTheOldOnes()
+        {
+            using (new ManageDatabase())
+            {
+                UserPersonalize.ModuleCollection = new List<MModuleDefine>
+                {
+                    new MModuleDefine { ModuleId = "0101", ModuleName = "Backup", ModuleState = ModuleStates.Enable },
+                    new MModuleDefine { ModuleId = "0102", ModuleName = "Recovery", ModuleState = ModuleStates.Enable }
+                };
+                BUserManage users = new BUserManage();
+
+                SaveRole(null, "0101");
+                SaveRole(users.GetRolesWithSub().Single(), "0102");
+
+                MRoleDefine role = users.GetRolesWithSub().Single();
+                Assert.Equal("Operator", role.RoleName);
+                Assert.Equal(new[] { "0102" }, role.Items.Select(item => item.ModuleId).ToArray());
             }
         }
     }

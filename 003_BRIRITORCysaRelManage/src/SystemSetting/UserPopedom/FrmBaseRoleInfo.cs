@@ -419,6 +419,7 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.UserPopedom
                         MModuleDefine myModule = myNode.Tag as MModuleDefine;
                         MPopedomDefine authPopedom = new MPopedomDefine();
                         authPopedom.ModelInstance.SetAdd();
+                        authPopedom.PopedomId = LocalCodeManage.CreateUUID();
                         authPopedom.RoleId = CurrentRole.RoleId;
                         authPopedom.ModuleId = myModule.ModuleId;
                         CurrentRole.Items.Add(authPopedom);
