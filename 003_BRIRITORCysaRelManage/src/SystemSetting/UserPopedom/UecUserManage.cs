@@ -94,6 +94,7 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.UserPopedom {
                 // The new user is marked as added, custom, enabled and limited to its own data. It
                 // is then selected so it can be filled in.
                 myUser.ModelInstance.SetAdd();
+                myUser.UserId = LocalCodeManage.CreateUUID();
                 myUser.AccountType = AccountTypes.Normal;
                 myUser.State = UserStates.Normal;
                 myUser.DataAuthority = DataAuthoritys.Personal;
