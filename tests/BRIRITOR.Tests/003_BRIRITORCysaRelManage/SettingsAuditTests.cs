@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using Timer = System.Windows.Forms.Timer;
 using BRIRITOR.CysaRel;
 using BRIRITOR.CysaRel.AuthInfo;
+using BRIRITOR.CysaRel.Manage.SystemSetting.Copyright;
 using BRIRITOR.CysaRel.Manage.SystemSetting.UserPopedom;
 using BRIRITOR.UStyle;
 using Xunit;
@@ -136,6 +137,26 @@ namespace BRIRITOR.Tests.P003
                 MRoleDefine role = users.GetRolesWithSub().Single();
                 Assert.Equal("Operator", role.RoleName);
                 Assert.Equal(new[] { "0102" }, role.Items.Select(item => item.ModuleId).ToArray());
+            }
+        }
+    }
+
+    [Collection("P003")]
+    public class CopyrightTests
+    {
+        [Fact]
+        public void Copyright_IsReadFromTheDefaultDatabase()
+        {
+            using (new ManageDatabase())
+            {
+                DataAccess.LocalDefaultHelper.DbHelper.ExecuteCommand(
+                    "CREATE TABLE Sys_C_Copyright (RecordId TEXT PRIMARY KEY, SoftwareName TEXT, CopyrightDeclare TEXT, CopyrightText TEXT, WebSite TEXT, CopyrightImage BLOB);" +
+                    "INSERT INTO Sys_C_Copyright (RecordId, SoftwareName, CopyrightText) VALUES ('C1', 'Data manage', 'All rights reserved')");
+
+                MCopyright copyright = new BCopyright().ReadCopyright();
+
+                Assert.Equal("Data manage", copyright.SoftwareName);
+                Assert.Equal("All rights reserved", copyright.CopyrightText);
             }
         }
     }

@@ -13,7 +13,7 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.Copyright
         /// </summary>
         public MCopyright ReadCopyright()
         {
-            MCopyright myCopyright = DataAccess.LocalDefaultHelper.GetModel<MCopyright>("");
+            MCopyright myCopyright = DataAccess.LocalDefaultHelper.GetModelByCondition<MCopyright>("");
             if (myCopyright == null) throw new CysaRelException(Resources.H_217, ExceptionType.DbOperator);
             return myCopyright;
         }
