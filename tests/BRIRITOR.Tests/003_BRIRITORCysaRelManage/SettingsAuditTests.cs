@@ -160,4 +160,47 @@ namespace BRIRITOR.Tests.P003
             }
         }
     }
+
+    [Collection("P003")]
+    public class UserListTests
+    {
+        [Fact]
+        public void UserList_ShowsEachUsersStateAndRoles()
+        {
+            using (new ManageDatabase())
+            {
+                BUserManage users = new BUserManage();
+                users.UpdateRole(new MRoleDefine(true) { RoleId = "R1", RoleName = "Operator", Remark = "" });
+                MUserDefine added = new MUserDefine(true) { UserId = "u1", UserAccount = "alice", UserName = "alice", UserPassword = "pw", State = UserStates.Normal };
+                added.RoleList = new List<MUserRole> { new MUserRole(true) { UserRoleId = "u1R1", UserId = "u1", RoleId = "R1" } };
+                users.UpdateUser(added);
+
+                // The user detail panel below the list fails for want of hidden names; its
+                // message boxes are closed as a user would.
+                Timer closer = new Timer { Interval = 100 };
+                closer.Tick += (s, e) =>
+                {
+                    foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+                    {
+                        if (form.Modal) form.DialogResult = DialogResult.OK;
+                    }
+                };
+                closer.Start();
+                using (Form host = new Form())
+                {
+                    UecUserManage screen = new UecUserManage();
+                    host.Controls.Add(screen);
+                    host.Show();
+                    UDataGridViewExtend grid = (UDataGridViewExtend)typeof(UecUserManage)
+                        .GetField("t_dge_UserList", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(screen);
+                    DataGridViewRow row = grid.Rows[0];
+                    Func<string, object> cell = caption => row.Cells.Cast<DataGridViewCell>().Single(c => c.OwningColumn.HeaderText == caption).Value;
+
+                    Assert.Equal(UserStates.Normal, cell(BRIRITOR.CysaRel.Manage.Properties.Resources.H_231));
+                    Assert.Equal("Operator", cell(BRIRITOR.CysaRel.Manage.Properties.Resources.H_235));
+                }
+                closer.Dispose();
+            }
+        }
+    }
 }

@@ -43,12 +43,12 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.UserPopedom {
                     this.m_UserGridStyle = new DataGridViewStyleConfig();
                     this.m_UserGridStyle.EndColumnAutoSize = true;
                     //列的一点小确定,之所以没有通过Model的特性进行控制是因为这个用户选择默认是Check并且是必选
-                    this.m_UserGridStyle.AddCheckBox("Ena", Resources.H_231, 50, UserStates.Normal, UserStates.Disable);
+                    this.m_UserGridStyle.AddCheckBox("State", Resources.H_231, 50, UserStates.Normal, UserStates.Disable);
                     this.m_UserGridStyle.Add("UserAccount", Resources.H_232, 120);
                     this.m_UserGridStyle.Add("UserName", Resources.H_233, 120);
                     this.m_UserGridStyle.Add("Phone", Resources.H_234, 120);
 
-                    this.m_UserGridStyle.Add("RoleNames", Resources.H_235, 120);
+                    this.m_UserGridStyle.Add("RoleNameList", Resources.H_235, 120);
                 }
                 return this.m_UserGridStyle;
             }
