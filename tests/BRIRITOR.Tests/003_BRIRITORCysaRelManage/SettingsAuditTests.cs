@@ -202,5 +202,27 @@ namespace BRIRITOR.Tests.P003
                 closer.Dispose();
             }
         }
+
+        [Fact]
+        public void RoleList_ShowsEachRolesNameAndRemark()
+        {
+            using (new ManageDatabase())
+            {
+                new BUserManage().UpdateRole(new MRoleDefine(true) { RoleId = "R1", RoleName = "Operator", Remark = "Runs backups" });
+
+                using (FrmRoleManage dialog = new FrmRoleManage())
+                {
+                    dialog.Show();
+                    UDataGridViewExtend grid = (UDataGridViewExtend)typeof(FrmRoleManage)
+                        .GetField("t_dge_Roles", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog);
+                    DataGridViewRow row = grid.Rows[0];
+                    Func<string, object> cell = caption => row.Cells.Cast<DataGridViewCell>().Single(c => c.OwningColumn.HeaderText == caption).Value;
+
+                    Assert.Equal("Operator", cell(BRIRITOR.CysaRel.Manage.Properties.Resources.H_244));
+                    Assert.Equal(false, cell(BRIRITOR.CysaRel.Manage.Properties.Resources.H_245));
+                    Assert.Equal("Runs backups", cell(BRIRITOR.CysaRel.Manage.Properties.Resources.H_317));
+                }
+            }
+        }
     }
 }

@@ -37,9 +37,9 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.UserPopedom
                 {
                     m_RoleGridStyle = new DataGridViewStyleConfig();
                     m_RoleGridStyle.EndColumnAutoSize = false;
-                    m_RoleGridStyle.Add("RoleId", global::BRIRITOR.CysaRel.Manage.Properties.Resources.H_244, 130);
-                    m_RoleGridStyle.AddCheckBox("IsValid", global::BRIRITOR.CysaRel.Manage.Properties.Resources.H_245, 70, true, true, false, false);
-                    m_RoleGridStyle.Add("RoleDescript", global::BRIRITOR.CysaRel.Manage.Properties.Resources.H_317, 180);
+                    m_RoleGridStyle.Add("RoleName", global::BRIRITOR.CysaRel.Manage.Properties.Resources.H_244, 130);
+                    m_RoleGridStyle.AddCheckBox("IsSystemRole", global::BRIRITOR.CysaRel.Manage.Properties.Resources.H_245, 70, true, true, false, false);
+                    m_RoleGridStyle.Add("Remark", global::BRIRITOR.CysaRel.Manage.Properties.Resources.H_317, 180);
                 }
                 return m_RoleGridStyle;
             }
