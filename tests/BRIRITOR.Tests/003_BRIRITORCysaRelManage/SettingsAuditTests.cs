@@ -8,6 +8,7 @@ using Timer = System.Windows.Forms.Timer;
 using BRIRITOR.CysaRel;
 using BRIRITOR.CysaRel.AuthInfo;
 using BRIRITOR.CysaRel.Manage.SystemSetting.Copyright;
+using BRIRITOR.CysaRel.Manage.SystemSetting.Logout;
 using BRIRITOR.CysaRel.Manage.SystemSetting.UserPopedom;
 using BRIRITOR.UStyle;
 using Xunit;
@@ -221,6 +222,35 @@ namespace BRIRITOR.Tests.P003
                     Assert.Equal("Operator", cell(BRIRITOR.CysaRel.Manage.Properties.Resources.H_244));
                     Assert.Equal(false, cell(BRIRITOR.CysaRel.Manage.Properties.Resources.H_245));
                     Assert.Equal("Runs backups", cell(BRIRITOR.CysaRel.Manage.Properties.Resources.H_317));
+                }
+            }
+        }
+    }
+
+    [Collection("P003")]
+    public class ClientListTests
+    {
+        [Fact]
+        public void ClientList_ShowsEachClientsComputerAndLoginTime()
+        {
+            using (ManageDatabase db = new ManageDatabase())
+            {
+                ManageDatabase.Execute(db.BizFile,
+                    "CREATE TABLE Sys_Register_Client (Client_Id TEXT PRIMARY KEY, Machine_Code TEXT, Activate_Date DATETIME, Is_Main_Client INT, Computer_Name TEXT, Local_IP TEXT, Client_Version TEXT, Login_Date DATETIME)",
+                    "INSERT INTO Sys_Register_Client VALUES ('C1', 'M1', '2026-01-02 08:00:00', 0, 'OFFICE-PC', '127.0.0.1', '1.0', '2026-01-05 09:30:00')");
+
+                using (Form host = new Form())
+                {
+                    UecLogout screen = new UecLogout();
+                    host.Controls.Add(screen);
+                    host.Show();
+                    UDataGridViewExtend grid = (UDataGridViewExtend)typeof(UecLogout)
+                        .GetField("t_dgv_Client", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(screen);
+                    DataGridViewRow row = grid.Rows[0];
+                    Func<string, object> cell = caption => row.Cells.Cast<DataGridViewCell>().Single(c => c.OwningColumn.HeaderText == caption).Value;
+
+                    Assert.Equal("OFFICE-PC", cell(BRIRITOR.CysaRel.Manage.Properties.Resources.H_348));
+                    Assert.Equal(new DateTime(2026, 1, 5, 9, 30, 0), cell(BRIRITOR.CysaRel.Manage.Properties.Resources.H_350));
                 }
             }
         }

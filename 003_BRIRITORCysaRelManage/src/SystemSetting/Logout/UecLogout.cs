@@ -29,9 +29,9 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.Logout
             gridConfig.BindSource = myList;
             gridConfig.AddCheckBox("IsSelected", Resources.H_346, 80, true,false);
             gridConfig.Add("WindowsAccount", Resources.H_347, 120);
-            gridConfig.Add("Computer", Resources.H_348, 120);
+            gridConfig.Add("ComputerName", Resources.H_348, 120);
             gridConfig.Add("UserName", Resources.H_349, 100);
-            gridConfig.Add("LoginTime", Resources.H_350, 100);
+            gridConfig.Add("LoginDate", Resources.H_350, 100);
             t_dgv_Client.BindGridStyle = gridConfig;
         }
 
