@@ -554,7 +554,7 @@ namespace BRIRITOR.UStyle
         /// </summary>
         protected virtual void DropDownButtonFunction()
         {
-            if (this.ReadOnly) return;
+            if (this.ReadOnly && this.ReadOnlyType == ReadOnlyTypes.Standard) return;
             if (m_DropMenu != null && m_DropMenu.Visible) m_DropMenu.Close();
             else ShowDropMenu();
         }

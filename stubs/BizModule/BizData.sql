@@ -34,6 +34,10 @@ CREATE TABLE Sys_Backup_Execute_Log (Record_Id TEXT NOT NULL PRIMARY KEY, Log_Ty
     Is_Remote BOOLEAN, Is_Hand BOOLEAN, Is_Exception BOOLEAN, Table_Count INT, Total_Time TEXT, Detail TEXT,
     Extend_Params TEXT);
 
+-- The deletions the business product records for an increment backup to report (005 BDeleteManage).
+CREATE TABLE delete_temp (temp_id TEXT NOT NULL PRIMARY KEY, data_table TEXT, data_id TEXT, delete_date DATETIME,
+    is_upload INT);
+
 -- The administrator; its cloud account is the software account, which the business product logs in with.
 INSERT INTO T_SD_ROLES VALUES ('R001', 'Administrators', 1, NULL);
 INSERT INTO T_SD_USERS VALUES ('U001', 'admin', 'Administrator', '', '{SoftwareAccount}', NULL, NULL, 0, 0, 1, 1, NULL,

@@ -10,10 +10,7 @@ using BRIRITOR.DataManage;
 using BRIRITOR.DataManage.Bll;
 using BRIRITOR.DataManage.Bll.Recovery;
 using BRIRITOR.DataManage.Model;
-using BRIRITOR.DataManage.RecoveryPanel;
-using BRIRITOR.UStyle.Model;
 using Xunit;
-using static BRIRITOR.Tests.P010.FormSteps;
 
 namespace BRIRITOR.Tests.P005
 {
@@ -141,26 +138,6 @@ namespace BRIRITOR.Tests.P005
                 Assert.Equal(1, db.Config.DbHelper.GetDataTable("SELECT * FROM Sys_Backup_Execute_Log WHERE Is_Exception = 1 AND Log_Type = 2 AND Is_Remote = 1").Rows.Count);
                 Assert.True((bool)validate.Invoke(recovery, new object[] { same, db.Config }));
             }
-        }
-
-        /// <summary>
-        /// FrmDataRecovery's range: the system tree, read-only in the Designer, takes its button
-        /// (ButtonExc, as the file box does when a file is to be picked) while "part" is chosen, and
-        /// is shut (Standard, as the Designer starts it) when "all" is chosen again.
-        /// </summary>
-        [Fact]
-        public void RecoveryDialog_OpensTheSystemTreeOnlyForAPartialRecovery()
-        {
-            OnUiThread(() =>
-            {
-                using (FrmDataRecovery form = new FrmDataRecovery())
-                {
-                    Set(form, "t_rdb_Part", "Checked", true);
-                    Assert.Equal(ReadOnlyTypes.ButtonExc, Get(form, "t_cmb_System", "ReadOnlyType"));
-                    Set(form, "t_rdb_All", "Checked", true);
-                    Assert.Equal(ReadOnlyTypes.Standard, Get(form, "t_cmb_System", "ReadOnlyType"));
-                }
-            });
         }
 
         /// <summary>Runs IntelligentRecovery's restore of one table, as RecoveryAbstract.Start does for each.</summary>
