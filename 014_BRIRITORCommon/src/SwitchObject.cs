@@ -94,7 +94,6 @@ namespace BRIRITOR.Common
             }
         }
 
-    
         /// <summary>
         /// 类型名称转换为属性数据类型，不认识的类型按字符串处理
         /// </summary>

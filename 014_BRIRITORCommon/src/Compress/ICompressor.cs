@@ -8,10 +8,6 @@ namespace BRIRITOR.Common.Compress
         byte[] Compress(byte[] bytData);
         byte[] DeCompress(byte[] bytInput);
         /// <summary>
-        /// 解压缩文件到目标。
-        /// </summary>
-        void FileDeCompress(string zipFileName, string targetDirectroy);
-        /// <summary>
         /// 从压缩包中解压指定的文件到目标目录。
         /// </summary>
         void FileDeCompress(string zipFilePath, string targetDirectroy, string password = "", params string[] fileName);
@@ -35,10 +31,6 @@ namespace BRIRITOR.Common.Compress
         /// </summary>
         GZip,
         /// <summary>
-        /// Deflate 数据流。
-        /// </summary>
-        Deflate,
-        /// <summary>
         /// SharpZipLib：数据以 Deflater 压缩，目录以 zip 压缩包压缩。
         /// </summary>
         SharpZip
@@ -55,8 +47,6 @@ namespace BRIRITOR.Common.Compress
             {
                 case CompressorType.GZip:
                     return new GZipCompressor();
-                case CompressorType.Deflate:
-                    return new DeflateCompressor();
                 default:
                     return new SharpZipCompressor();
             }

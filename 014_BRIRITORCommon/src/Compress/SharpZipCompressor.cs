@@ -37,11 +37,6 @@ namespace BRIRITOR.Common.Compress
             }
         }
 
-        public void FileDeCompress(string zipFileName, string targetDirectroy)
-        {
-            FolderDeCompress(zipFileName, targetDirectroy);
-        }
-
         public void FileDeCompress(string zipFilePath, string targetDirectroy, string password = "", params string[] fileName)
         {
             CheckPath(zipFilePath, targetDirectroy);

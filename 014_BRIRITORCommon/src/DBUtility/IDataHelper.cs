@@ -27,7 +27,6 @@ namespace BRIRITOR.Common.DBUtility
         void CancelUpdate();
 
         void AddObject(object sender);
-        void AddObject(object sender, params object[] myParams);
         int ExecuteCommand(string commandText, params object[] parameters);
         void ExecuteDataReader(ReadDataReaderEventHandle myReadEvent, string commandText, params object[] parameters);
         void RunProcedure(string processName, params object[] parameters);

@@ -57,7 +57,7 @@ namespace BRIRITOR.Tests.P014
         {
             byte[] data = new byte[5000];
             for (int i = 0; i < data.Length; i++) data[i] = (byte)(i % 7);
-            foreach (CompressorType type in new[] { CompressorType.GZip, CompressorType.Deflate, CompressorType.SharpZip })
+            foreach (CompressorType type in new[] { CompressorType.GZip, CompressorType.SharpZip })
             {
                 ICompressor compressor = CompressorFactory.GetCompressor(type);
                 byte[] packed = compressor.Compress(data);

@@ -22,10 +22,6 @@ namespace BRIRITOR.Common.DBUtility.RJEntity
         /// </summary>
         Delete = 3,
         /// <summary>
-        /// 延迟新增（尚未取得编号的新单据）。
-        /// </summary>
-        LazyNew = 4,
-        /// <summary>
         /// 软删除。
         /// </summary>
         softdel = 5,
