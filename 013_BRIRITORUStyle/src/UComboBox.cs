@@ -78,7 +78,7 @@ namespace BRIRITOR.UStyle
         }
 
         [Category("UStyle控件集"), Description("定义当前组件的类型"), Browsable(false)]
-        public virtual ControlTypes ControlType
+        public ControlTypes ControlType
         {
             get { return ControlTypes.UComboBox; }
         }
@@ -168,7 +168,7 @@ namespace BRIRITOR.UStyle
 
         /// <summary> 当前选中的记录（绑定数据源时为 DataRowView 或实体），设为 null 清除选择 </summary>
         [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-        public virtual object SelectedRecord
+        public object SelectedRecord
         {
             get { return SelectedItem; }
             set

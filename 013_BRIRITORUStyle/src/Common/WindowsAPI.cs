@@ -126,11 +126,7 @@ namespace BRIRITOR.UStyle.Common
 
         public enum ImageListDrawItemConstants
         {
-            ILD_NORMAL = 0x0000,
-            ILD_TRANSPARENT = 0x0001,
-            ILD_BLEND25 = 0x0002,
-            ILD_SELECTED = 0x0004,
-            ILD_FOCUS = 0x0002
+            ILD_SELECTED = 0x0004
         }
         #endregion
 

@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
+using BRIRITOR.UStyle.Common;
 using BRIRITOR.UStyle.Model;
 using BRIRITOR.UStyle.StyleManage;
 
@@ -12,7 +13,6 @@ namespace BRIRITOR.UStyle.ControlEx
     /// </summary>
     internal class UScrollBarManage : NativeWindow, IDisposable
     {
-        private const int WM_PAINT = 0x000F;
         private const int WM_MOUSEMOVE = 0x0200;
         private const int WM_LBUTTONDOWN = 0x0201;
         private const int WM_LBUTTONUP = 0x0202;
@@ -132,7 +132,7 @@ namespace BRIRITOR.UStyle.ControlEx
         {
             switch (m.Msg)
             {
-                case WM_PAINT:
+                case WindowsAPI.WM_PAINT:
                     base.WndProc(ref m);
                     if (SkinStyleManage.StyleType != StyleTypes.SystemTheme) PaintScrollBar();
                     return;
