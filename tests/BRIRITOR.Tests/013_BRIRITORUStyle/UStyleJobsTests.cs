@@ -58,7 +58,7 @@ namespace BRIRITOR.Tests.P013
                     if (box == null) return;
                     answer.Stop();
                     shownText = box.Text;
-                    UButton no = Descendants(box).OfType<UButton>().First(b => b.Visible && (b.Tag as string) == "No");
+                    UButton no = UiThread.Descendants(box).OfType<UButton>().First(b => b.Visible && (b.Tag as string) == "No");
                     no.PerformClick();
                 };
                 answer.Start();
@@ -185,15 +185,6 @@ namespace BRIRITOR.Tests.P013
                     form.Close();
                 }
             });
-        }
-
-        private static System.Collections.Generic.IEnumerable<Control> Descendants(Control parent)
-        {
-            foreach (Control child in parent.Controls)
-            {
-                yield return child;
-                foreach (Control grandChild in Descendants(child)) yield return grandChild;
-            }
         }
 
         /// <summary>
