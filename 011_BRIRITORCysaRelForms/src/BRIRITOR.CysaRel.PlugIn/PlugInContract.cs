@@ -181,13 +181,8 @@ namespace BRIRITOR.CysaRel.PlugIn
         public ToolStrip BindToolStrip { get; set; }
         public ContextMenuStrip BindGridMenuStrip { get; set; }
         public Control BottomControl { get; set; }
-        public event CallEventHandler OnFunctionCalling;
+        public CallEventHandler OnFunctionCalling { get; set; }
         public ReadBizDataEventHandler OnReadBizData { get; set; }
-
-        protected bool CallFunction(CallTypes callType, params object[] bizDatas)
-        {
-            return OnFunctionCalling != null && OnFunctionCalling(callType, bizDatas);
-        }
 
         public virtual List<ToolStripItem> CreateGridRightStriptItem(string moduleId, string stateId)
         {

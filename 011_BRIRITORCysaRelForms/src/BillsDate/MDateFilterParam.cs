@@ -1,4 +1,5 @@
 using System;
+using BRIRITOR.Common.DBUtility;
 using BRIRITOR.Common.DBUtility.RJEntity.CustomAttribute;
 
 namespace BRIRITOR.CysaRel.Forms.BillsDate
@@ -45,32 +46,25 @@ namespace BRIRITOR.CysaRel.Forms.BillsDate
         /// </summary>
         public string GetFilterSql(string dateFieldName)
         {
+            DatabaseTypes dbType = DataAccess.BizEntityHelper.DbHelper.DatabaseType;
             DateTime today = DateTime.Today;
-            DateTime start, end;
             switch (DateFilterType)
             {
                 case DateFilterTypes.Today:
-                    start = today; end = today;
-                    break;
+                    return DateTimeScript.Instance.GetFilterSqlByDay(dbType, dateFieldName);
                 case DateFilterTypes.Week:
-                    start = today.AddDays(-(((int)today.DayOfWeek + 6) % 7)); end = start.AddDays(6);
-                    break;
+                    return DateTimeScript.Instance.GetFilterSqlByWeek(dbType, dateFieldName);
                 case DateFilterTypes.Month:
-                    start = new DateTime(today.Year, today.Month, 1); end = start.AddMonths(1).AddDays(-1);
-                    break;
+                    return DateTimeScript.Instance.GetFilterSqlByMonth(dbType, dateFieldName);
                 case DateFilterTypes.Year:
-                    start = new DateTime(today.Year, 1, 1); end = new DateTime(today.Year, 12, 31);
-                    break;
+                    return DateTimeScript.Instance.GetFilterSqlByFixedYear(dbType, dateFieldName, today.Year);
                 case DateFilterTypes.YearMonth:
-                    start = new DateTime(today.Year, today.Month, 1).AddYears(-1); end = today;
-                    break;
+                    return DateTimeScript.Instance.GetFilterSqlByCustom(dbType, dateFieldName, new DateTime(today.Year, today.Month, 1).AddYears(-1), today);
                 case DateFilterTypes.Custom:
-                    start = StartDate.Date; end = EndDate.Date;
-                    break;
+                    return DateTimeScript.Instance.GetFilterSqlByCustom(dbType, dateFieldName, StartDate, EndDate);
                 default:
                     return string.Empty;
             }
-            return string.Format("{0} >= '{1:yyyy-MM-dd} 00:00:00' and {0} <= '{2:yyyy-MM-dd} 23:59:59'", dateFieldName, start, end);
         }
     }
 }
