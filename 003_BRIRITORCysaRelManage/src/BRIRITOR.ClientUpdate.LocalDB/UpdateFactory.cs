@@ -38,8 +38,6 @@ namespace BRIRITOR.ClientUpdate.LocalDB
         /// <param name="beforeUpdate">每个有脚本的数据库更新前发生</param>
         public void Run(List<MConnectConfig> configs, UpdateEventHandle beforeUpdate)
         {
-            if (RunConfig.ScriptDirectory == null)
-                RunConfig.InitConfig();
             foreach (MConnectConfig config in configs)
             {
                 string scriptDirectory = Path.Combine(RunConfig.ScriptDirectory, config.DatabaseId);

@@ -62,11 +62,7 @@ namespace BRIRITOR.DataManage.Model
         AutoBackup = 0,
         Local = 1,
         Remote = 2,
-        Setting = 3,
-        All = 4,
-        AllData = 5,
-        DBData = 6,
-        LogData = 7
+        Setting = 3
     }
 
     /// <summary>
