@@ -108,10 +108,7 @@ namespace BRIRITOR.DynamicUI
     {
         public InterfaceEngine(string templatePath, string templateName)
         {
-            TemplatePath = templatePath;
         }
-
-        public string TemplatePath { get; private set; }
 
         public IDynamicForm CreatedByRJTemplate(string templateName, string primaryId, object myParams)
         {

@@ -12,13 +12,9 @@ namespace BRIRITOR.ReportPrint
 
     public static class DataConfig
     {
-        public static IDataHelper DbHelper { get; private set; }
-        public static IDataHelper ConfigHelper { get; private set; }
-
+        /// <summary>The renderer's connections: it renders nothing, so it keeps none.</summary>
         public static void InitDataConfig(IDataHelper dbHelper, IDataHelper configHelper)
         {
-            DbHelper = dbHelper;
-            ConfigHelper = configHelper;
         }
     }
 

@@ -14,11 +14,9 @@ namespace BRIRITOR.Common.RuleEngine
 
         public static bool IngoreUserId { get; set; }
 
-        public static IDataHelper DbHelper { get; private set; }
-
+        /// <summary>The rules' connection: no rule is evaluated, so none is kept.</summary>
         public static void SetDbConnection(IDataHelper dbHelper)
         {
-            DbHelper = dbHelper;
         }
 
         public static void Clear()
