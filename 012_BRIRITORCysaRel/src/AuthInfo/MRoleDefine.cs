@@ -20,6 +20,10 @@ namespace BRIRITOR.CysaRel.AuthInfo
         {
         }
         #endregion
+        /// <summary>
+        /// 超级角色的编号
+        /// </summary>
+        public const string SuperRoleID = "SuperRole";
         #region 公共域属性
         
         

@@ -1,7 +1,5 @@
 using System;
 using System.IO;
-using BRIRITOR.CysaRel;
-using BRIRITOR.CysaRel.FlowManage;
 using BRIRITOR.DataManage;
 using BRIRITOR.DataManage.Bll;
 using BRIRITOR.DataManage.Bll.Backup;
@@ -31,17 +29,7 @@ namespace BRIRITOR.Tests.P005
         {
             using (BizDatabase db = new BizDatabase())
             {
-                // The software definition as the start flow leaves it (FrameRunConfig.InitSoftware, which
-                // also reads the installed program's version and connection).
-                typeof(FrameRunConfig).GetProperty("SoftwareDefine").SetValue(null, new MSoftwareDefine { AppType = BizDatabase.AppType });
-                db.Config.Url = m_Center.BaseUrl;
-                db.Config.AuthUserName = "tester";
-                db.Config.AuthUserPw = "secret";
-                db.Config.CAAppType = "Backup";
-                db.Config.AuthBizId = "E1";
-                db.Config.SoftwareAccount = "acc";
-                RunConfig.MainAppConfig = db.Config;
-                RunConfig.AppCollection[BizDatabase.AppType] = db.Config;
+                ServerJobsTests.UseCenter(db, m_Center.BaseUrl);
                 string zip = BackupRecoveryTests.BackupWithValidAlias(db);
                 MBackupConfig backup = new MBackupConfig();
                 backup.IsAllApp = true;

@@ -311,7 +311,7 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.UserPopedom
         private void SetModuleTreeCheckOfSystem(MRoleDefine myRole)
         {
             // For the super role the whole tree is set to None, and nothing else is applied.
-            if (myRole.RoleId == "SuperRole")
+            if (myRole.RoleId == MRoleDefine.SuperRoleID)
             {
                 t_tvw_Module.SetCheckStatus(NodeCheckTypes.SelectNone);
                 return;

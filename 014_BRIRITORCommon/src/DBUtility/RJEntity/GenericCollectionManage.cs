@@ -24,6 +24,7 @@ namespace BRIRITOR.Common.DBUtility.RJEntity
         /// <param name="nestType"></param>
         public GenericCollectionManage(string genericName, Type nestType)
         {
+            DynamicOperation.DynamicInvoke();
             Type openType = GetTypeByName(genericName);
             // A null nestType makes MakeGenericType throw; every element type is accepted here, so
             // any name not matched below still yields a usable closed list type.
