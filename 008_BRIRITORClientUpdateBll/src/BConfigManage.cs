@@ -163,10 +163,10 @@ namespace BRIRITOR.ClientUpdate.Bll
             )]
         public string GetParentDirectory(string myDirectory)
         {
-            // The result keeps its trailing backslash. For example, "C:\App\Client\" trims to
+            // The result keeps its trailing separator. For example, "C:\App\Client\" trims to
             // "C:\App\Client", the last '\' is at 6, and the result is "C:\App\". With no
-            // backslash the result is "".
-            int lastIndex = myDirectory.TrimEnd('\\').LastIndexOf('\\');
+            // separator the result is "". The platform's own separator counts as one (Mono on Linux).
+            int lastIndex = myDirectory.TrimEnd('\\', Path.DirectorySeparatorChar).LastIndexOfAny(new[] { '\\', Path.DirectorySeparatorChar });
             string parentDir = myDirectory.Substring(0, lastIndex + 1);
             return parentDir;
         }
@@ -302,11 +302,11 @@ namespace BRIRITOR.ClientUpdate.Bll
             )]
         private string GetPreviousDirectory(string myDirectory)
         {
-            // The result has no trailing backslash. For example, "C:\App\Client\" gives "C:\App",
-            // and "C:\App" gives "C:".
+            // The result has no trailing separator. For example, "C:\App\Client\" gives "C:\App",
+            // and "C:\App" gives "C:". The platform's own separator counts as one, as above.
             if (string.IsNullOrEmpty(myDirectory)) return string.Empty;
-            myDirectory = myDirectory.TrimEnd(new char[] { '\\' });
-            int lastIndex = myDirectory.LastIndexOf('\\');
+            myDirectory = myDirectory.TrimEnd(new char[] { '\\', Path.DirectorySeparatorChar });
+            int lastIndex = myDirectory.LastIndexOfAny(new[] { '\\', Path.DirectorySeparatorChar });
             // No separator, or one only at index 0, gives an empty string. For example, "C:" gives
             // "".
             if (lastIndex <= 0) return string.Empty;

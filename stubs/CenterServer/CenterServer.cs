@@ -7,8 +7,12 @@
 //        FileUpload, FileUploadAffirm, StorageQuery, StorageDownload, StorageDelete, StorageSpace
 //   POST /block                                          one block of an upload (filetransferoperation headers)
 //   GET  /file/<FileId>                                  a stored file, with Range support
+//   POST /ClientUpgrade                                  the client updater's upgrade check, and
+//   GET  /ClientUpgrade/<SoftwareId>/...                 the files it downloads: the upgrade server (UpgradeServer.cs),
+//                                                        made from the published editions given with --editions (else 404)
 // Every envelope's send ticket is checked against the accounts given on the command line.
 // Start:  mono CenterServer.exe --port 8090 --data ./center-data --account NAME:PASSWORD [--account ...] [--quota BYTES]
+//         [--editions DIR]   (--account may be left out when --editions is given)
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -27,6 +31,7 @@ namespace CenterServer
         {
             int port = 0;
             string data = "center-data";
+            string editions = null;
             long quota = 1024L * 1024 * 1024;
             var accounts = new Dictionary<string, string>();
             for (int i = 0; i + 1 < args.Length; i += 2)
@@ -36,22 +41,26 @@ namespace CenterServer
                     case "--port": port = int.Parse(args[i + 1]); break;
                     case "--data": data = args[i + 1]; break;
                     case "--quota": quota = long.Parse(args[i + 1]); break;
+                    case "--editions": editions = args[i + 1]; break;
                     case "--account":
                         int p = args[i + 1].IndexOf(':');
                         accounts[args[i + 1].Substring(0, p)] = args[i + 1].Substring(p + 1);
                         break;
                 }
             }
-            if (port <= 0 || accounts.Count == 0)
+            if (port <= 0 || (accounts.Count == 0 && editions == null))
             {
-                Console.Error.WriteLine("usage: CenterServer.exe --port PORT --data DIR --account NAME:PASSWORD [--account ...] [--quota BYTES]");
+                Console.Error.WriteLine("usage: CenterServer.exe --port PORT --data DIR --account NAME:PASSWORD [--account ...] [--quota BYTES] [--editions DIR]");
+                Console.Error.WriteLine("       (--account may be left out when --editions is given)");
                 return 2;
             }
             // Total and Surplus travel as Int32.
             quota = Math.Min(quota, int.MaxValue);
-            var server = new Center(port, new CenterStore(data), accounts, quota);
+            var server = new Center(port, new CenterStore(data), accounts, quota, editions);
             server.Start();
             Console.WriteLine("center listening on http://127.0.0.1:{0}/ (data {1})", port, Path.GetFullPath(data));
+            if (editions != null)
+                Console.WriteLine("upgrade server on http://127.0.0.1:{0}/ClientUpgrade (editions {1})", port, Path.GetFullPath(editions));
             Thread.Sleep(Timeout.Infinite);
             return 0;
         }
@@ -75,13 +84,15 @@ namespace CenterServer
         private readonly CenterStore m_Store;
         private readonly Dictionary<string, string> m_Accounts;
         private readonly long m_Quota;
+        private readonly UpgradeServer m_Upgrade;
 
-        public Center(int port, CenterStore store, Dictionary<string, string> accounts, long quota)
+        public Center(int port, CenterStore store, Dictionary<string, string> accounts, long quota, string editions)
         {
             m_Port = port;
             m_Store = store;
             m_Accounts = accounts;
             m_Quota = quota;
+            m_Upgrade = editions == null ? null : new UpgradeServer(editions, BaseUrl);
             m_Listener.Prefixes.Add(string.Format("http://127.0.0.1:{0}/", port));
         }
 
@@ -107,6 +118,14 @@ namespace CenterServer
             string last = path.Substring(path.LastIndexOf('/') + 1);
             try
             {
+                if (path.StartsWith("/ClientUpgrade"))
+                {
+                    if (m_Upgrade != null)
+                        m_Upgrade.Serve(context, path);
+                    else
+                        NotFound(context.Response);
+                    return;
+                }
                 if (context.Request.HttpMethod == "GET" && path.StartsWith("/file/"))
                 {
                     ServeFile(context, last);
@@ -122,8 +141,7 @@ namespace CenterServer
                     reply = ReportCall(last, Encoding.UTF8.GetString(body));
                 else
                 {
-                    context.Response.StatusCode = 404;
-                    context.Response.Close();
+                    NotFound(context.Response);
                     return;
                 }
                 Write(context.Response, 200, "text/xml; charset=utf-8", Encoding.UTF8.GetBytes(reply));
@@ -139,7 +157,7 @@ namespace CenterServer
             }
         }
 
-        private static byte[] ReadAll(Stream stream)
+        internal static byte[] ReadAll(Stream stream)
         {
             using (var ms = new MemoryStream())
             {
@@ -148,7 +166,13 @@ namespace CenterServer
             }
         }
 
-        private static void Write(HttpListenerResponse response, int status, string contentType, byte[] body)
+        internal static void NotFound(HttpListenerResponse response)
+        {
+            response.StatusCode = 404;
+            response.Close();
+        }
+
+        internal static void Write(HttpListenerResponse response, int status, string contentType, byte[] body)
         {
             response.StatusCode = status;
             response.ContentType = contentType;
@@ -500,14 +524,16 @@ namespace CenterServer
         private void ServeFile(HttpListenerContext context, string fileId)
         {
             string path = m_Store.StoredFilePath(fileId);
-            HttpListenerResponse response = context.Response;
             if (path == null)
-            {
-                response.StatusCode = 404;
-                response.Close();
-                return;
-            }
-            byte[] data = File.ReadAllBytes(path);
+                NotFound(context.Response);
+            else
+                ServeBytes(context, File.ReadAllBytes(path));
+        }
+
+        /// <summary>Sends the bytes, or the part of them a Range header asks for.</summary>
+        internal static void ServeBytes(HttpListenerContext context, byte[] data)
+        {
+            HttpListenerResponse response = context.Response;
             long start = 0, end = data.Length - 1;
             string range = context.Request.Headers["Range"];
             response.AddHeader("Accept-Ranges", "bytes");

@@ -328,7 +328,7 @@ namespace BRIRITOR.ClientUpdate.Bll.FileDownload
             {
                 string url = string.Format(@"{0}{1}/{2}", myAssembly.BaseUrl, item.RelationPath, item.FileName);
                 url = url.Replace(@"\", "/");
-                url = url.Replace("//", "/");
+                url = url.Replace("//", "/").Replace(":/", "://");
                 string saveName = string.Format(@"{0}\{1}", item.RelationPath, item.FileName);
                 downloader.Download(url, saveName, item.FileMd5);
                 m_LogManager.AddProgressValue(childTotalValue, BlockTypes.Container);

@@ -21,19 +21,21 @@ namespace BRIRITOR.Tests.P006
         public string DataDir { get; private set; }
         public string BaseUrl { get; private set; }
 
-        public CenterServerFixture()
+        public CenterServerFixture() : this("--account tester:secret --account spacer:other")
+        {
+        }
+
+        /// <summary>Starts the server with these arguments besides its port, data folder and quota.</summary>
+        internal CenterServerFixture(string arguments)
         {
             string exe = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(typeof(CenterServerFixture).Assembly.Location), "..", "CenterServer", "CenterServer.exe"));
             if (!File.Exists(exe))
                 throw new FileNotFoundException("build stubs/CenterServer/CenterServer.csproj first", exe);
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
+            int port = FreePort();
             DataDir = Path.Combine(Path.GetTempPath(), "p006-center-" + Guid.NewGuid().ToString("N"));
             BaseUrl = "http://127.0.0.1:" + port + "/center";
-            var start = new ProcessStartInfo("mono", string.Format("\"{0}\" --port {1} --data \"{2}\" --quota {3} --account tester:secret --account spacer:other",
-                exe, port, DataDir, Quota)) { UseShellExecute = false, RedirectStandardOutput = true };
+            var start = new ProcessStartInfo("mono", string.Format("\"{0}\" --port {1} --data \"{2}\" --quota {3} {4}",
+                exe, port, DataDir, Quota, arguments)) { UseShellExecute = false, RedirectStandardOutput = true };
             m_Server = Process.Start(start);
             m_Server.OutputDataReceived += (sender, e) => { };
             m_Server.BeginOutputReadLine();
@@ -46,6 +48,16 @@ namespace BRIRITOR.Tests.P006
                 catch (SocketException) { Thread.Sleep(100); }
             }
             throw new TimeoutException("the replacement center did not start");
+        }
+
+        /// <summary>A port of 127.0.0.1 that nothing listens on.</summary>
+        internal static int FreePort()
+        {
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            return port;
         }
 
         public MCommAuth Auth(string account, string password)

@@ -5,14 +5,15 @@ using System.Threading;
 using BRIRITOR.ClientUpdate.Bll;
 using BRIRITOR.ClientUpdate.Bll.Model;
 using BRIRITOR.ClientUpdate.Model;
+using ClientUpgradeExample;
 
 namespace BRIRITOR.Tests.P008
 {
     /// <summary>
     /// Plays the updater's front end inside its own AppDomain, whose base directory ends with a
     /// separator as the updater's run directory does (the test runner's own domain has none):
-    /// configuration.xml in the run directory names this test assembly as the client's
-    /// realizeComponent, BConfigInfo.InitBizData reads it, and packages are imported with
+    /// configuration.xml in the run directory names the example's IBizConfig (examples/ClientUpgrade)
+    /// as the client's realizeComponent, BConfigInfo.InitBizData reads it, and packages are imported with
     /// BUpgradeManage.BeginImprotPackage.
     /// </summary>
     public class UpgradeDriver : MarshalByRefObject
@@ -27,28 +28,28 @@ namespace BRIRITOR.Tests.P008
             return null;
         }
 
-        public void Start(string bizConnection, string configHome)
+        public void Start(string bizDatabase, string configHome)
         {
             // The updater keeps its work folders under ApplicationData, which follows XDG_CONFIG_HOME;
-            // both variables are read while the updater starts and are put back afterwards.
+            // the variables are read while the updater starts and are put back afterwards. No upgrade
+            // server is asked: the Url names a port that nothing listens on.
             string oldConfigHome = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", configHome);
-            Environment.SetEnvironmentVariable(TestBizConfig.BIZ_DB_VARIABLE, bizConnection);
+            Environment.SetEnvironmentVariable(ExampleBizConfig.BIZ_DB_VARIABLE, bizDatabase);
+            Environment.SetEnvironmentVariable(ExampleBizConfig.UPGRADE_URL_VARIABLE, "http://127.0.0.1:1/ClientUpgrade");
 
             string runDir = AppDomain.CurrentDomain.BaseDirectory;
             Directory.CreateDirectory(runDir + "Common");
-            // The client sits in the run directory; its path is written the way the updater splits
-            // paths, with a backslash before the last folder.
-            string dir = runDir.TrimEnd('/');
-            string clientPath = dir.Substring(0, dir.LastIndexOf('/')) + "\\" + Path.GetFileName(dir) + "/";
+            // The client sits in the run directory; clientPath is relative to the run directory's parent.
+            string clientPath = Path.GetFileName(runDir.TrimEnd('/')) + "/";
             string configFile = runDir + "configuration.xml";
             File.WriteAllText(configFile,
                 "<configuration><appSettings>" +
                 "<clientPath>" + clientPath + "</clientPath>" +
                 "<clientTitle>TestClient</clientTitle>" +
                 "<clientMainName>System.Resources.Extensions.dll</clientMainName>" +
-                "<realizeComponent>BRIRITOR.Tests.dll</realizeComponent>" +
-                "<realizeNameSpace>" + typeof(TestBizConfig).FullName + "</realizeNameSpace>" +
+                "<realizeComponent>ClientUpgradeExample.exe</realizeComponent>" +
+                "<realizeNameSpace>" + typeof(ExampleBizConfig).FullName + "</realizeNameSpace>" +
                 "</appSettings></configuration>");
             try
             {
@@ -58,7 +59,8 @@ namespace BRIRITOR.Tests.P008
             {
                 File.Delete(configFile);
                 Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", oldConfigHome);
-                Environment.SetEnvironmentVariable(TestBizConfig.BIZ_DB_VARIABLE, null);
+                Environment.SetEnvironmentVariable(ExampleBizConfig.BIZ_DB_VARIABLE, null);
+                Environment.SetEnvironmentVariable(ExampleBizConfig.UPGRADE_URL_VARIABLE, null);
             }
         }
 

@@ -33,7 +33,7 @@ namespace BRIRITOR.Tests.P008
             var setup = new AppDomainSetup { ApplicationBase = m_RunDirectory };
             m_Domain = AppDomain.CreateDomain("Upgrade", null, setup);
             Driver = (UpgradeDriver)m_Domain.CreateInstanceAndUnwrap(typeof(UpgradeDriver).Assembly.FullName, typeof(UpgradeDriver).FullName);
-            Driver.Start("Data Source=" + BizDbPath, Path.Combine(TempRoot, "config"));
+            Driver.Start(BizDbPath, Path.Combine(TempRoot, "config"));
         }
 
         public void Execute(string sql)
