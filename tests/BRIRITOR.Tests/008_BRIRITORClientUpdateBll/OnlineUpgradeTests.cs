@@ -41,6 +41,10 @@ namespace BRIRITOR.Tests.P008
             Assert.Equal("2.0.0.0", offer.ProgramVersion);
             Assert.Equal("1", offer.CodeVersion);
             Assert.True(offer.IsNeedUpgradeCode && offer.IsNeedUpgradeAssembly && !offer.IsLatestVersion);
+            // The request and its response are logged (BReportLog).
+            string reports = File.ReadAllText(Path.Combine(client, "Upgrade", "Log", "ClientUpdate", "ClientUpdate.log"));
+            Assert.Contains("Title=\"Request:\"", reports);
+            Assert.Contains("Title=\"Response:\"", reports);
 
             Assert.Equal(ExecResultTypes.Success, session.Upgrade());
 
