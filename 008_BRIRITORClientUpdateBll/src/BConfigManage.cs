@@ -166,7 +166,7 @@ namespace BRIRITOR.ClientUpdate.Bll
             // The result keeps its trailing separator. For example, "C:\App\Client\" trims to
             // "C:\App\Client", the last '\' is at 6, and the result is "C:\App\". With no
             // separator the result is "". The platform's own separator counts as one (Mono on Linux).
-            int lastIndex = myDirectory.TrimEnd('\\', Path.DirectorySeparatorChar).LastIndexOfAny(new[] { '\\', Path.DirectorySeparatorChar });
+            int lastIndex = myDirectory.TrimEnd('\\', Path.DirectorySeparatorChar).LastIndexOfAny(new char[] { '\\', Path.DirectorySeparatorChar });
             string parentDir = myDirectory.Substring(0, lastIndex + 1);
             return parentDir;
         }
@@ -306,7 +306,7 @@ namespace BRIRITOR.ClientUpdate.Bll
             // and "C:\App" gives "C:". The platform's own separator counts as one, as above.
             if (string.IsNullOrEmpty(myDirectory)) return string.Empty;
             myDirectory = myDirectory.TrimEnd(new char[] { '\\', Path.DirectorySeparatorChar });
-            int lastIndex = myDirectory.LastIndexOfAny(new[] { '\\', Path.DirectorySeparatorChar });
+            int lastIndex = myDirectory.LastIndexOfAny(new char[] { '\\', Path.DirectorySeparatorChar });
             // No separator, or one only at index 0, gives an empty string. For example, "C:" gives
             // "".
             if (lastIndex <= 0) return string.Empty;

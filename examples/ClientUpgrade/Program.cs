@@ -9,6 +9,7 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using BRIRITOR.ClientUpdate.Model;
 using Mono.Data.Sqlite;
 
 namespace ClientUpgradeExample
@@ -49,10 +50,12 @@ namespace ClientUpgradeExample
             RequestResult answer = session.Request();
             Print("request", answer, session);
             if (answer == null) return 1;
-            Print("upgrade", session.Upgrade(), session);
+            ExecResultTypes upgraded = session.Upgrade();
+            Print("upgrade", upgraded, session);
             // The updater's next run.
             session = UpgradeSession.Open(main);
-            Print("request again", session.Request(), session);
+            answer = session.Request();
+            Print("request again", answer, session);
             Console.WriteLine("upgraded:   " + Describe(database, main));
 
             string package = Edition.WriteOfflinePackage(workDir, 2, "03:East");
@@ -64,7 +67,7 @@ namespace ClientUpgradeExample
             UpgradeSession branchSession = UpgradeSession.Open(branch);
             branchSession.JoinEnterprise("127.0.0.1", controlPort);
             Print("enterprise: the other client asks the main client", branchSession.Request(), branchSession);
-            return 0;
+            return upgraded == ExecResultTypes.Success && answer != null && answer.IsLatestVersion ? 0 : 1;
         }
 
         static void Print(string step, object result, UpgradeSession session)

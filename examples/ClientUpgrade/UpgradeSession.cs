@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Runtime.Remoting;
@@ -118,12 +119,13 @@ namespace ClientUpgradeExample
         }
 
         /// <summary>
-        /// The main client's part of the enterprise upgrade: it serves BUpgradeOfCenter over .NET remoting on the port
-        /// of the other clients' ControlPort setting, under the address they ask for (tcp://ControlIP:ControlPort).
+        /// The main client's part of the enterprise upgrade: it serves BUpgradeOfCenter over .NET remoting at the other
+        /// clients' ControlIP and ControlPort settings, under the address they ask for (tcp://ControlIP:ControlPort).
         /// </summary>
         public void ServeEnterprise(string controlIP, int controlPort)
         {
-            ChannelServices.RegisterChannel(new TcpServerChannel("Upgrade", controlPort), false);
+            var channel = new Hashtable { { "name", "Upgrade" }, { "port", controlPort }, { "bindTo", controlIP } };
+            ChannelServices.RegisterChannel(new TcpServerChannel(channel, null), false);
             RemotingConfiguration.RegisterWellKnownServiceType(typeof(BUpgradeOfCenter),
                 string.Format("tcp://{0}:{1}", controlIP, controlPort), WellKnownObjectMode.Singleton);
         }

@@ -10,10 +10,13 @@ dotnet build stubs/CenterServer/CenterServer.csproj -c Release -nologo -v q -clp
 dotnet build examples/ClientUpgrade/ClientUpgradeExample.csproj -c Release -nologo -v q -clp:ErrorsOnly
 export MONO_IOMAP=all
 WORK=$(mktemp -d)
+SERVER=""
+trap '[ -n "$SERVER" ] && kill $SERVER 2>/dev/null; rm -rf "$WORK"' EXIT
+# The updater keeps its work folders under ApplicationData, which follows XDG_CONFIG_HOME.
+export XDG_CONFIG_HOME="$WORK/config"
 EXAMPLE=bin/Release/ClientUpgradeExample/ClientUpgradeExample.exe
 mono $EXAMPLE publish "$WORK/editions"
 mono bin/Release/CenterServer/CenterServer.exe --port "$PORT" --data "$WORK/center" --editions "$WORK/editions" >/dev/null &
 SERVER=$!
-trap 'kill $SERVER 2>/dev/null || true; rm -rf "$WORK"' EXIT
 for i in $(seq 1 50); do (echo > "/dev/tcp/127.0.0.1/$PORT") 2>/dev/null && break; sleep 0.2; done
 mono $EXAMPLE run "$WORK/client" "http://127.0.0.1:$PORT/ClientUpgrade" $((PORT + 1))

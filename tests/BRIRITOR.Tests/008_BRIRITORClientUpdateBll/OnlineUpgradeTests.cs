@@ -111,8 +111,13 @@ namespace BRIRITOR.Tests.P008
             Assert.Null(branchSession.Request());
             Assert.Contains(Resources.H_035, branchSession.TakeLog());
             string policy = Path.Combine(main, "Upgrade", "Policy", Program.CLIENT_MAIN_NAME, "Assembly", "Client.xml");
-            for (int i = 0; i < 300 && !File.Exists(policy); i++) Thread.Sleep(100);
-            Assert.Contains("<AssemblyVersion>1.0.0.0</AssemblyVersion>", File.ReadAllText(policy));
+            string text = string.Empty;
+            for (int i = 0; i < 300 && !text.Contains("</MAssembleInfo>"); i++)
+            {
+                Thread.Sleep(100);
+                try { text = File.ReadAllText(policy); } catch (IOException) { }
+            }
+            Assert.Contains("<AssemblyVersion>1.0.0.0</AssemblyVersion>", text);
         }
 
         [Fact]

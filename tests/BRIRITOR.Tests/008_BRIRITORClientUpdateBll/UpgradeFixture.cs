@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using Mono.Data.Sqlite;
+using ClientUpgradeExample;
 
 namespace BRIRITOR.Tests.P008
 {
@@ -25,7 +25,7 @@ namespace BRIRITOR.Tests.P008
             TempRoot = Path.Combine(Path.GetTempPath(), "briritor008-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(TempRoot);
             BizDbPath = Path.Combine(TempRoot, "Business.db");
-            Execute("CREATE TABLE CMPT_UPGRADE_PARAMS (PARAMS_ID VARCHAR(100) PRIMARY KEY, PARAMS_VALUE VARCHAR(200), MODIFY_TIME DATETIME, LOCK_TIME DATETIME)");
+            Program.CreateBusinessDatabase(BizDbPath);
 
             m_RunDirectory = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/') + "/";
             m_CreatedCommon = !Directory.Exists(m_RunDirectory + "Common");
@@ -36,38 +36,14 @@ namespace BRIRITOR.Tests.P008
             Driver.Start(BizDbPath, Path.Combine(TempRoot, "config"));
         }
 
-        public void Execute(string sql)
-        {
-            using (var conn = new SqliteConnection("Data Source=" + BizDbPath))
-            {
-                conn.Open();
-                using (var cmd = conn.CreateCommand())
-                {
-                    cmd.CommandText = sql;
-                    cmd.ExecuteNonQuery();
-                }
-            }
-        }
-
         public List<string> Column(string sql)
         {
-            var result = new List<string>();
-            using (var conn = new SqliteConnection("Data Source=" + BizDbPath))
-            {
-                conn.Open();
-                using (var cmd = conn.CreateCommand())
-                {
-                    cmd.CommandText = sql;
-                    using (var reader = cmd.ExecuteReader())
-                        while (reader.Read()) result.Add(Convert.ToString(reader.GetValue(0)));
-                }
-            }
-            return result;
+            return Program.Query(BizDbPath, sql);
         }
 
         public bool TableExists(string name)
         {
-            return Column("SELECT name FROM sqlite_master WHERE type = 'table' AND name = '" + name + "'").Count == 1;
+            return Program.Query(BizDbPath, "SELECT name FROM sqlite_master WHERE type = 'table' AND name = @p", name).Count == 1;
         }
 
         public void Dispose()
