@@ -62,12 +62,23 @@ namespace ClientUpgradeExample
             Print("import offline code package 2", session.Import(package), session);
             Console.WriteLine("imported:   " + Describe(database, main));
 
-            // The enterprise path: the main client serves, another client of the enterprise asks it.
+            // The enterprise path: the main client, upgraded above, serves; another client of the enterprise asks it,
+            // upgrades from it, and asks again in the updater's next run.
             session.ServeEnterprise("127.0.0.1", controlPort);
             UpgradeSession branchSession = UpgradeSession.Open(branch);
             branchSession.JoinEnterprise("127.0.0.1", controlPort);
-            Print("enterprise: the other client asks the main client", branchSession.Request(), branchSession);
-            return upgraded == ExecResultTypes.Success && answer != null && answer.IsLatestVersion ? 0 : 1;
+            RequestResult branchAnswer = branchSession.Request();
+            Print("enterprise: the other client asks the main client", branchAnswer, branchSession);
+            if (branchAnswer == null) return 1;
+            ExecResultTypes branchUpgraded = branchSession.Upgrade();
+            Print("enterprise: the other client upgrades", branchUpgraded, branchSession);
+            branchSession = UpgradeSession.Open(branch);
+            branchSession.JoinEnterprise("127.0.0.1", controlPort);
+            branchAnswer = branchSession.Request();
+            Print("enterprise: the other client asks again", branchAnswer, branchSession);
+            Console.WriteLine("other:      " + Describe(database, branch));
+            return upgraded == ExecResultTypes.Success && answer != null && answer.IsLatestVersion
+                && branchUpgraded == ExecResultTypes.Success && branchAnswer != null && branchAnswer.IsLatestVersion ? 0 : 1;
         }
 
         static void Print(string step, object result, UpgradeSession session)

@@ -43,14 +43,10 @@ namespace BRIRITOR.ClientUpdate.Bll.UnifiedUpgrade
                 return myUploadInfo;
             }
 
-            XmlDocument myDocument = new XmlDocument();
-            myDocument.Load(fileName);
-
-            XmlNode myNode = myDocument.SelectSingleNode("/Update/RJCLient");
-            if (myNode == null) throw new ClientUpdateException(string.Format(Properties.Resources.H_009, "/Update/RJCLient"));
-
             try
             {
+                MAssembleInfo myPolicy = ReadPolicyFile(fileName);
+
                 byte[] fileBodys = null;
                 using (MemoryStream stream = new MemoryStream())
                 {
@@ -60,17 +56,13 @@ namespace BRIRITOR.ClientUpdate.Bll.UnifiedUpgrade
                         writer.Formatting = Formatting.Indented;
 
                         writer.WriteStartDocument();
-                        writer.WriteStartElement("Update");
+                        writer.WriteStartElement("UpgradeInfo");
 
-                        writer.WriteStartElement("Response");
+                        CreateResponseInfo(writer, myConfig);
 
-                        CreateResponseInfo(writer, myConfig, myNode);
-
-                        CreateMainClientInfo(writer, myConfig, myParam, myNode);
+                        CreateMainClientInfo(writer, myConfig, myParam, myPolicy);
 
                         CreateToolInfo(writer, myConfig, myParam);
-
-                        writer.WriteEndElement();
 
                         writer.WriteEndElement();
                         writer.WriteEndDocument();
@@ -187,38 +179,33 @@ namespace BRIRITOR.ClientUpdate.Bll.UnifiedUpgrade
         #region Private Method
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void CreateResponseInfo(XmlTextWriter myWriter, MAppConfig myConfig, XmlNode myNode)
+        private void CreateResponseInfo(XmlTextWriter myWriter, MAppConfig myConfig)
         {
-            myWriter.WriteElementString("UpdateMode", RJSpecialString.SUCCESS_RESULT);
-            myWriter.WriteElementString("ErrorInfo", RJSpecialString.EMPTY_STRING);
-            myWriter.WriteElementString("Date", DateTime.Now.ToString());
-            myWriter.WriteElementString("UpdateType", RJSpecialString.SUCCESS_RESULT);
+            myWriter.WriteElementString("ResultCode", RJSpecialString.SUCCESS_RESULT);
+            myWriter.WriteElementString("ResultDesc", RJSpecialString.EMPTY_STRING);
             myWriter.WriteElementString("SoftwareId", myConfig.BizSoftware.SoftwareId);
-            if (myNode == null)
-                myWriter.WriteElementString("Title", myConfig.AppTitle);
-            else
-                myWriter.WriteElementString("Title", ReadNodeValueOfString(myNode, "Text"));
+            myWriter.WriteElementString("SoftwareName", myConfig.AppTitle);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void CreateMainClientInfo(XmlTextWriter myWriter, MAppConfig myConfig, MUnifiedParams myParam, XmlNode myNode)
+        private void CreateMainClientInfo(XmlTextWriter myWriter, MAppConfig myConfig, MUnifiedParams myParam, MAssembleInfo myPolicy)
         {
             if (myParam.StartMode == StartModes.ExtendTools)
                 return;
 
-            myWriter.WriteStartElement("RJCLient"); //<RJCLient></RJCLient>
-            myWriter.WriteStartElement("Message");  //<RJCLient><Message></Message></RJCLient>
+            myWriter.WriteStartElement("MainClientAssemblies"); //<MainClientAssemblies></MainClientAssemblies>
+            myWriter.WriteStartElement("MainClientAssembly");   //<MainClientAssemblies><MainClientAssembly></MainClientAssembly></MainClientAssemblies>
 
-            myWriter.WriteElementString("Text", ReadNodeValueOfString(myNode, "Text"));
-            myWriter.WriteElementString("Time", ReadNodeValueOfString(myNode, "Time"));
-            myWriter.WriteElementString("Version", ReadNodeValueOfString(myNode, "Version"));
-            myWriter.WriteElementString("AssemblyId", "Client");
-            myWriter.WriteElementString("FileType", RJSpecialString.SUCCESS_RESULT);
-            myWriter.WriteElementString("RelationPath", RJSpecialString.EMPTY_STRING);
-            myWriter.WriteElementString("ScriptPath", ReadNodeValueOfString(myNode, "ScriptPath"));
+            myWriter.WriteElementString("ClientName", myPolicy.AssemblyName);
+            myWriter.WriteElementString("Version", myPolicy.AssemblyVersion);
+            myWriter.WriteElementString("ScriptVersion", myPolicy.ScriptVersion);
+            myWriter.WriteElementString("Edition", myPolicy.Edition.ToString());
+            myWriter.WriteElementString("UpgradeMode", myPolicy.UpdgradeMode.ToString());
+            myWriter.WriteElementString("UpgradeContent", myPolicy.UpgradeContent);
+            myWriter.WriteElementString("ClientLogUrl", myPolicy.AssemblyLogUrl);
 
-            myWriter.WriteEndElement();     //</Message>
-            myWriter.WriteEndElement();     //</RJCLient>
+            myWriter.WriteEndElement();     //</MainClientAssembly>
+            myWriter.WriteEndElement();     //</MainClientAssemblies>
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -227,34 +214,31 @@ namespace BRIRITOR.ClientUpdate.Bll.UnifiedUpgrade
             if (myParam.ToolCollection == null || myParam.ToolCollection.Count == 0)
                 return;
 
-            myWriter.WriteStartElement("Tools");  //<Tools></Tools>
+            myWriter.WriteStartElement("RequestTools");  //<RequestTools></RequestTools>
 
             foreach (string myTool in myParam.ToolCollection)
             {
-                string fileName = myConfig.ToolPolicyDir + myTool + @"\Update.xml";
+                string fileName = myConfig.ToolPolicyDir + myTool + RJSpecialString.CONFIG_FILE_NAME;
 
                 if (!IsUnderDirectory(myConfig.ToolPolicyDir, fileName) || !File.Exists(fileName)) continue;
 
-                XmlDocument myDocument = new XmlDocument();
-                myDocument.Load(fileName);
+                MAssembleInfo myPolicy = ReadPolicyFile(fileName);
 
-                XmlNode myNode = myDocument.SelectSingleNode("/Update/RJCLient");
-                if (myNode == null) throw new ClientUpdateException(string.Format(Properties.Resources.H_009, "/Update/RJCLient"));
+                //<Tool>
+                myWriter.WriteStartElement("Tool");
 
-                //<Message>
-                myWriter.WriteStartElement("Message");
+                myWriter.WriteElementString("ToolId", myTool);
+                myWriter.WriteElementString("ToolName", myPolicy.AssemblyName);
+                myWriter.WriteElementString("Version", myPolicy.AssemblyVersion);
+                myWriter.WriteElementString("ScriptVersion", myPolicy.ScriptVersion);
+                myWriter.WriteElementString("Edition", myPolicy.Edition.ToString());
+                myWriter.WriteElementString("UpgradeContent", myPolicy.UpgradeContent);
+                myWriter.WriteElementString("ClientFileRelationDir", myPolicy.RelationDir);
 
-                myWriter.WriteElementString("Text", ReadNodeValueOfString(myNode, "Text"));
-                myWriter.WriteElementString("Time", ReadNodeValueOfString(myNode, "Time"));
-                myWriter.WriteElementString("Version", ReadNodeValueOfString(myNode, "Version"));
-                myWriter.WriteElementString("AssemblyId", "Client");
-                myWriter.WriteElementString("FileType", RJSpecialString.SUCCESS_RESULT);
-                myWriter.WriteElementString("ScriptPath", ReadNodeValueOfString(myNode, "ScriptPath"));
-
-                myWriter.WriteEndElement(); //</Message>
+                myWriter.WriteEndElement(); //</Tool>
             }
 
-            myWriter.WriteEndElement();     //</Tools>
+            myWriter.WriteEndElement();     //</RequestTools>
         }
 
         private static bool IsUnderDirectory(string baseDir, string fileName)
@@ -267,14 +251,13 @@ namespace BRIRITOR.ClientUpdate.Bll.UnifiedUpgrade
             return fullName.StartsWith(root, StringComparison.OrdinalIgnoreCase);
         }
 
+        /// <summary>
+        /// Reads a policy file (Client.xml, an MAssembleInfo as XML).
+        /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private string ReadNodeValueOfString(XmlNode myParent, string nodeName)
+        private MAssembleInfo ReadPolicyFile(string fileName)
         {
-            XmlNode myNode = myParent.SelectSingleNode(nodeName);
-            if (myNode == null)
-                return string.Empty;
-            else
-                return myNode.InnerText;
+            return BRIRITOR.Common.IO.Serializer.DeserializeObjectFromXml<MAssembleInfo>(File.ReadAllBytes(fileName));
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

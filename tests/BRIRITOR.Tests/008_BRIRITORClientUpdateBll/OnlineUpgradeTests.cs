@@ -96,7 +96,7 @@ namespace BRIRITOR.Tests.P008
         }
 
         [Fact]
-        public void EnterpriseClientAsksTheMainClientWhichFetchesThePolicyOfItsEdition()
+        public void EnterpriseClientAsksTheMainClientAndUpgradesFromIt()
         {
             string work = m_Server.NewWork();
             string main = m_Server.Install(work, "main", typeof(ExampleBizConfig));
@@ -118,6 +118,21 @@ namespace BRIRITOR.Tests.P008
                 try { text = File.ReadAllText(policy); } catch (IOException) { }
             }
             Assert.Contains("<AssemblyVersion>1.0.0.0</AssemblyVersion>", text);
+
+            // Once the main client is upgraded, it offers its edition; the other client upgrades from it.
+            mainSession.Request();
+            Assert.Equal(ExecResultTypes.Success, mainSession.Upgrade());
+            RequestResult offer = branchSession.Request();
+            Assert.Equal("2.0.0.0", offer.ProgramVersion);
+            Assert.True(offer.IsNeedUpgradeAssembly && !offer.IsLatestVersion);
+            Assert.Equal(ExecResultTypes.Success, branchSession.Upgrade());
+            Assert.Equal("2.0.0.0", ProgramVersion(branch));
+            Assert.Equal(Md5.GetFileMd5(Path.Combine(main, Program.CLIENT_MAIN_NAME)), Md5.GetFileMd5(Path.Combine(branch, Program.CLIENT_MAIN_NAME)));
+
+            // The other client's next run.
+            branchSession = UpgradeSession.Open(branch);
+            branchSession.JoinEnterprise("127.0.0.1", port);
+            Assert.True(branchSession.Request().IsLatestVersion);
         }
 
         [Fact]
