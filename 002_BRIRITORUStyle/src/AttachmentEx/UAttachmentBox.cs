@@ -213,7 +213,7 @@ namespace BRIRITOR.UStyle.AttachmentEx
             if (this.m_CurrentPanel != null)
             {
                 //添加附件列表
-                this.CreateAttachPanel(myModel, this.Items.Count - 1);
+                this.CreateAttachPanel(myModel, this.Items.FindAll(mySub => mySub.AttachType != AttachTypes.Delete).Count - 1);
                 //重置附件列表容器尺寸
                 ReSetContainerHeight();
             }
@@ -234,7 +234,7 @@ namespace BRIRITOR.UStyle.AttachmentEx
             if (this.m_CurrentPanel != null)
             {
                 //添加附件列表
-                this.CreateAttachPanel(myModel, this.Items.Count - 1);
+                this.CreateAttachPanel(myModel, this.Items.FindAll(mySub => mySub.AttachType != AttachTypes.Delete).Count - 1);
                 //重置附件列表容器尺寸
                 ReSetContainerHeight();
             }
