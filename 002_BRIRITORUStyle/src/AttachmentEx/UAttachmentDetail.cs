@@ -152,7 +152,7 @@ namespace BRIRITOR.UStyle.AttachmentEx
                 }
                 else
                 {
-                    ExportExistAttachment(fileDialog.FileName);
+                    if (!ExportExistAttachment(fileDialog.FileName)) return;
                 }
                 UMessageBox.Enter(ResourcesEx.H_056);
             }
@@ -242,7 +242,7 @@ namespace BRIRITOR.UStyle.AttachmentEx
             // one.
             string filePath = UStyleConfig.TempDirectory + fileName;
             // The content must be on disk before the file can be opened.
-            ExportExistAttachment(filePath);
+            if (!ExportExistAttachment(filePath)) return;
             BRIRITOR.Common.IO.FileInfo.OpenFileWithOpenAs(filePath);
         }
 
@@ -258,7 +258,7 @@ namespace BRIRITOR.UStyle.AttachmentEx
             return new string(chars);
         }
 
-        private void ExportExistAttachment(string filePath)
+        private bool ExportExistAttachment(string filePath)
         {
             // A null Body means the content has not been loaded. An empty but non-null Body is
             // written as an empty file, while an empty result from the reader is rejected.
@@ -274,8 +274,8 @@ namespace BRIRITOR.UStyle.AttachmentEx
                 if (attachmentBody == null || attachmentBody.Length == 0)
                     throw new UStyleException(ResourcesEx.H_057, ExceptionType.NotFindInDB);
             }
-            // Write failures show a warning and are not rethrown, so callers such as
-            // OpenExistAttachment carry on after this method returns.
+            // Write failures show a warning and return false, so callers such as
+            // OpenExistAttachment stop when the file could not be written.
             try
             {
                 using (FileStream stream = new FileStream(
@@ -287,7 +287,9 @@ namespace BRIRITOR.UStyle.AttachmentEx
             catch (Exception)
             {
                 UMessageBox.Waring(ResourcesEx.H_070);
+                return false;
             }
+            return true;
         }
 
         #endregion
