@@ -56,11 +56,11 @@ namespace BRIRITOR.UStyle.ControlEx
             // '[' and ']' gives sIndex 1, eIndex 4, result "A01".
             int sIndex = StartChar == ' ' ? 0 : (oldText.IndexOf(StartChar) + 1);
             if (sIndex < 0) sIndex = 0;
-            int eIndex = EndChar == ' ' ? -1 : oldText.IndexOf(EndChar);
+            int eIndex = EndChar == ' ' ? -1 : oldText.IndexOf(EndChar, sIndex);
             if (eIndex < 0) eIndex = oldText.Length;
 
-            // An end char before the start char, as in "]x[", would give Substring a negative
-            // length.
+            // The end char is searched from sIndex on; an eIndex below sIndex would give
+            // Substring a negative length.
             if (eIndex < sIndex) throw new UStyleException(Properties.Resources.H_002, ExceptionType.FormatError);
 
             string result = oldText.Substring(sIndex, eIndex - sIndex);
