@@ -59,7 +59,7 @@ namespace BRIRITOR.UStyle.ControlEx
             // Always searches all bound columns, not SearchFields. Returns true only when exactly
             // one row matches, and a second match ends the scan with false. selectedValue must not
             // be null.
-            List<string> searchFields = GetDefaultSearchFields(bindGrid);
+            List<string> searchFields = GetDefaultColumnNames(bindGrid);
 
             bool isValidate = ValidateFieldNames(bindGrid, searchFields);
             if (!isValidate) return false;
@@ -77,10 +77,10 @@ namespace BRIRITOR.UStyle.ControlEx
             }
             if (recordCount == 1)
             {
-                // DataGridView refuses a current cell in a hidden column, so column 0 is used when
-                // the first search column is hidden.
+                // DataGridView refuses a current cell in a hidden column, so the first visible column
+                // is used when the first search column is hidden.
                 if (!bindGrid[searchFields[0], seekIndex].Visible)
-                    bindGrid.CurrentCell = bindGrid[0, seekIndex];
+                    bindGrid.CurrentCell = bindGrid[GetFirstVisibleColumn(bindGrid), seekIndex];
                 else
                     bindGrid.CurrentCell = bindGrid[searchFields[0], seekIndex];
                 return true;
@@ -278,6 +278,32 @@ namespace BRIRITOR.UStyle.ControlEx
             return fields;
         }
 
+        /// <summary>
+        /// 获取绑定列的列名
+        /// </summary>
+        private List<string> GetDefaultColumnNames(DataGridView bindGrid)
+        {
+            List<string> fields = new List<string>();
+            for (int i = 0; i < bindGrid.ColumnCount; i++)
+            {
+                if (string.IsNullOrEmpty(bindGrid.Columns[i].DataPropertyName)) continue;
+                fields.Add(bindGrid.Columns[i].Name);
+            }
+            return fields;
+        }
+
+        /// <summary>
+        /// 获取第一个可见列的索引
+        /// </summary>
+        private int GetFirstVisibleColumn(DataGridView bindGrid)
+        {
+            for (int i = 0; i < bindGrid.ColumnCount; i++)
+            {
+                if (bindGrid.Columns[i].Visible) return i;
+            }
+            return 0;
+        }
+
         private bool IsRecordExist(object myObject, string searchText)
         {
             // Custom mode matches without looking at the value.
@@ -303,7 +329,7 @@ namespace BRIRITOR.UStyle.ControlEx
         private bool SelectOneRecord(DataGridView bindGrid, string selectedValue, List<string> fieldName)
         {
             if (fieldName == null || fieldName.Count == 0)
-                fieldName = GetDefaultSearchFields(bindGrid);
+                fieldName = GetDefaultColumnNames(bindGrid);
 
             bool isValidate = ValidateFieldNames(bindGrid, fieldName);
             if (!isValidate) return false;
@@ -317,7 +343,7 @@ namespace BRIRITOR.UStyle.ControlEx
                 bool isMatched = CompareColumnValue(fieldName, bindGrid.CurrentRow.Cells, selectedValue);
                 if (isMatched)
                 {
-                    if (!bindGrid[fieldName[0], i].Visible) bindGrid.CurrentCell = bindGrid[0, i];
+                    if (!bindGrid[fieldName[0], i].Visible) bindGrid.CurrentCell = bindGrid[GetFirstVisibleColumn(bindGrid), i];
                     else bindGrid.CurrentCell = bindGrid[fieldName[0], i];
                     return true;
                 }
@@ -329,7 +355,7 @@ namespace BRIRITOR.UStyle.ControlEx
                 bool isMatched = CompareColumnValue(fieldName, bindGrid.Rows[i].Cells, selectedValue);
                 if (!isMatched) continue;
 
-                if (!bindGrid[fieldName[0], i].Visible) bindGrid.CurrentCell = bindGrid[0, i];
+                if (!bindGrid[fieldName[0], i].Visible) bindGrid.CurrentCell = bindGrid[GetFirstVisibleColumn(bindGrid), i];
                 else bindGrid.CurrentCell = bindGrid[fieldName[0], i];
                 return true;
             }
@@ -339,13 +365,16 @@ namespace BRIRITOR.UStyle.ControlEx
         /// <summary>
         /// Clears every check box, then checks each row that matches any value and moves the
         /// current cell to the first such row. The check-box column must exist. An empty field list
-        /// is not replaced by defaults, so the call only clears and returns false.
+        /// falls back to all bound columns.
         /// </summary>
         private bool SelectMoreRecord(DataGridView bindGrid, object selectedValue, List<string> fieldName)
         {
             string[] selectedArray = null;
             if (selectedValue != null) selectedArray = (string[])selectedValue;
             bool seleted = false;
+
+            if (fieldName == null || fieldName.Count == 0)
+                fieldName = GetDefaultColumnNames(bindGrid);
 
             bool isValidate = ValidateFieldNames(bindGrid,fieldName);
             if (!isValidate) return false;
@@ -372,8 +401,7 @@ namespace BRIRITOR.UStyle.ControlEx
         }
 
         /// <summary>
-        /// Checks the column Name, while default fields are DataPropertyName values, so defaults
-        /// pass only when columns are named after their data properties. An empty list passes.
+        /// Checks the column Name, which is what the default fields hold. An empty list passes.
         /// </summary>
         private bool ValidateFieldNames(DataGridView bindGrid, List<string> fieldName)
         {
