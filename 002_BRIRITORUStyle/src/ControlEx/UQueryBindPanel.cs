@@ -353,6 +353,8 @@ namespace BRIRITOR.UStyle.ControlEx {
                         myValue = "'" + myValue + "'";
                     break;
                 case Model.UQueryValueTypes.StringOfLeft:
+                    if (operatorValue == "=")
+                        operatorValue = "like";
                     myValue = "'" + myValue + "%'";
                     break;
                 default:
