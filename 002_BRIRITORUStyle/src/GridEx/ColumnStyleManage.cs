@@ -439,7 +439,7 @@ namespace BRIRITOR.UStyle.GridEx
                 if (iOrgColumn.State == ColumnStyleStates.Delete)
                 {
                     //删除
-                    int colDisplayIndex = this.CurrentGridView.Columns[iOrgColumn.ColumnName].DisplayIndex;
+                    int colDisplayIndex = this.CurrentGridView.Columns[iOrgColumn.ColumnName].Index;
                     this.CurrentGridView.Columns.RemoveAt(colDisplayIndex);
 
                     myDefaultStyles.RemoveAt(i);
@@ -478,7 +478,10 @@ namespace BRIRITOR.UStyle.GridEx
 
                 MColumnStyle columnStyle = itemRet.Tag as MColumnStyle;
                 if (columnStyle == null)
+                {
+                    itemRet = null;
                     continue;
+                }
 
                 if (newStyle.ColumnName == columnStyle.ColumnName)
                 {
@@ -552,6 +555,13 @@ namespace BRIRITOR.UStyle.GridEx
                     columnStyle.State = ColumnStyleStates.Modify;
                     break;
                 }
+            }
+
+            MColumnStyle mySubItem = this.StyleSource.LocalStyles.Items.Find(mySub => mySub.ColumnName == columnName);
+            if (mySubItem != null)
+            {
+                mySubItem.Width = columnWidth;
+                mySubItem.State = ColumnStyleStates.Modify;
             }
 
             //同步数据
