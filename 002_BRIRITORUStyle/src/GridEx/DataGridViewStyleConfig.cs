@@ -850,7 +850,7 @@ namespace BRIRITOR.UStyle.GridEx
 
             DataGridViewLinkColumn myColumn = new DataGridViewLinkColumn();
             myColumn.ReadOnly = readOnly;
-            myColumn.UseColumnTextForLinkValue = true;
+            myColumn.UseColumnTextForLinkValue = !string.IsNullOrEmpty(customText);
 
             if (EnableSort)
                 myColumn.SortMode = DataGridViewColumnSortMode.Automatic;
