@@ -415,8 +415,8 @@ namespace BRIRITOR.UStyle.GridEx
                 {
                     startRow = i * m_CurrentConfig.ExcelMaxPageRow;
                     string addFileName = string.Format("_{0}", i + 1);
-                    // Part n is written with _n in place of the ".xls" text in the chosen path.
-                    string iSavePath = savePath.Replace(".xls", addFileName);
+                    // Part n is written with _n inserted before the ".xls" text in the chosen path.
+                    string iSavePath = savePath.Replace(".xls", addFileName + ".xls");
                     if (i == 0) m_OpenFilePath = iSavePath;
                     // Only the last part carries the remark. Earlier parts pass an empty one,
                     // which CreateRemarkRow skips.
@@ -543,8 +543,8 @@ namespace BRIRITOR.UStyle.GridEx
             DataTable myDataTable = mySource as DataTable;
             if (!myDataTable.Columns.Contains(myColumn.ColumnName)) return null;
 
-            // The grid row index is used directly as the DataTable row index.
-            object value = myDataTable.Rows[rowNo][myColumn.ColumnName];
+            // The grid row index is used as the index into the table's default view, which holds the current sort and filter.
+            object value = myDataTable.DefaultView[rowNo][myColumn.ColumnName];
 
             // A DBNull value becomes an empty string through ToString.
             if (value == null) return null;

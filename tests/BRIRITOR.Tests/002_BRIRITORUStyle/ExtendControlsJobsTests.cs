@@ -553,5 +553,77 @@ namespace BRIRITOR.Tests.P002
                 form.Close();
             });
         }
+
+        // ----- mends of issue 27, 002 subfolders (GridEx) -----
+
+        [Fact]
+        public void ExtendedGridExportsTheSortedRowsIntoXlsPartFiles()
+        {
+            string xlsFile = Path.Combine(Path.GetTempPath(), "p002_parts_" + Guid.NewGuid().ToString("N") + ".xls");
+            string part1 = xlsFile.Replace(".xls", "_1.xls"), part2 = xlsFile.Replace(".xls", "_2.xls");
+            try
+            {
+                UiThread.Run(() =>
+                {
+                    DataTable table = CodeTable("01", "Alpha", "02", "Beta", "03", "Gamma");
+                    table.DefaultView.Sort = "Code DESC";
+                    DataGridViewStyleConfig style = new DataGridViewStyleConfig();
+                    style.Add("Code", "Code", 80);
+                    style.Add("Name", "Name", 120);
+                    style.BindSource = table;
+
+                    string exported = null;
+                    // two rows a file: three rows give two part files
+                    ExportExcelConfig excel = new ExportExcelConfig { ExcelDefaultName = "codes", ExcelMaxPageRow = 2 };
+                    excel.AfterExportData = path => exported = path;
+                    UDataGridViewExtend grid = new UDataGridViewExtend { Dock = DockStyle.Fill };
+                    Form form = NewForm(grid);
+                    form.Show();
+                    grid.ExcelExportConfig = excel;
+                    grid.BindGridStyle = style;
+                    UiThread.Pump();
+
+                    Timer answer = new Timer { Interval = 200 };
+                    answer.Tick += (s, e) =>
+                    {
+                        Form modal = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
+                        if (modal == null) return;
+                        UButton no = UiThread.Descendants(modal).OfType<UButton>().FirstOrDefault(b => b.Visible && (b.Tag as string) == "No");
+                        if (no != null) { no.PerformClick(); return; }
+                        ComboBox name = UiThread.Descendants(modal).OfType<ComboBox>().FirstOrDefault(c => c.Visible && c.DropDownStyle == ComboBoxStyle.DropDown);
+                        Button save = UiThread.Descendants(modal).OfType<Button>().FirstOrDefault(b => b.Visible && modal.AcceptButton == b);
+                        if (name == null || save == null) return;
+                        name.Text = xlsFile;
+                        save.PerformClick();
+                    };
+                    answer.Start();
+                    grid.ContextMenuStrip.Items.OfType<ToolStripMenuItem>().First(m => m.Name == "ColumnMenu_Excel_").PerformClick();
+                    Assert.True(UiThread.PumpUntil(() => exported != null && Application.OpenForms.Cast<Form>().All(f => !f.Modal), 20000, false), "export did not finish");
+                    answer.Stop();
+                    form.Close();
+                    Assert.Equal(part1, exported);
+                });
+
+                // the rows follow the order the grid shows, and each part is an .xls file
+                Assert.Equal(new[] { "03", "02" }, XlsFirstColumn(part1));
+                Assert.Equal(new[] { "01" }, XlsFirstColumn(part2));
+            }
+            finally
+            {
+                foreach (string f in new[] { xlsFile, part1, part2, xlsFile.Replace(".xls", "_1"), xlsFile.Replace(".xls", "_2") })
+                    if (File.Exists(f)) File.Delete(f);
+            }
+        }
+
+        private static string[] XlsFirstColumn(string xlsFile)
+        {
+            using (FileStream stream = File.OpenRead(xlsFile))
+            {
+                NPOI.SS.UserModel.ISheet sheet = new HSSFWorkbook(stream).GetSheetAt(0);
+                // sheet row 0 holds the titles
+                return Enumerable.Range(1, sheet.LastRowNum).Select(i => sheet.GetRow(i)).Where(r => r != null)
+                    .Select(r => r.GetCell(0).ToString()).ToArray();
+            }
+        }
     }
 }
