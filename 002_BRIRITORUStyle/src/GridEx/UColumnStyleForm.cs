@@ -101,6 +101,8 @@ namespace BRIRITOR.UStyle.GridEx
                         myElement.ColumnBindType = item.ColumnBindType;
                         myElement.Visible = item.Visible;
                         myElement.Tag = item.Tag;
+
+                        this.StyleManage.StyleSource.LocalStyles.Items.Add(myElement);
                     }
                     else
                     {
@@ -147,6 +149,7 @@ namespace BRIRITOR.UStyle.GridEx
             // This replaces the working list only. Nothing is stored until OK, and Cancel discards
             // the defaults.
             this.m_CurrentStyle = this.GetDefaultStyle(defaultStyles);
+            this.m_CurrentStyle.Sort(new ObjectComparer<MColumnStyle>(typeof(MColumnStyle), MColumnStyle.DISPLAY_INDEX, Direction.ASC));
             this.BindGridStyle();
         }
 
