@@ -49,6 +49,7 @@ namespace BRIRITOR.UStyle.GridEx
             set
             {
                 string newValue = value as string;
+                this.Text = newValue;
                 this.valueChanged = true;
                 this.dataGridView.NotifyCurrentCellDirty(true);
             }
