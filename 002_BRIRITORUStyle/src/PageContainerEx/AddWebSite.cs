@@ -67,6 +67,7 @@ namespace BRIRITOR.UStyle.PageContainerEx
             }
             string html = "";
             StreamReader str = null;
+            HttpWebResponse HttpWResp = null;
             try
             {
                 HttpWebRequest myReq = (HttpWebRequest) WebRequest.Create(url);
@@ -75,7 +76,7 @@ namespace BRIRITOR.UStyle.PageContainerEx
                 myReq.Accept = ResourcesEx.H_041;
                 myReq.KeepAlive = true;
                 myReq.Headers.Add(ResourcesEx.H_042, ResourcesEx.H_043);
-                HttpWebResponse HttpWResp = (HttpWebResponse) myReq.GetResponse();
+                HttpWResp = (HttpWebResponse) myReq.GetResponse();
                 if (HttpWResp.StatusCode != HttpStatusCode.OK)
                 {
                     return string.Empty;
@@ -103,6 +104,10 @@ namespace BRIRITOR.UStyle.PageContainerEx
                 if (str != null)
                 {
                     str.Close();
+                }
+                if (HttpWResp != null)
+                {
+                    HttpWResp.Close();
                 }
             }
             return string.Empty;
@@ -136,7 +141,11 @@ namespace BRIRITOR.UStyle.PageContainerEx
                 HttpWebRequest req = (HttpWebRequest) WebRequest.Create(str);
                 resp = (HttpWebResponse) req.GetResponse();
                 str2 = resp.GetResponseStream();
-                Bitmap bmp = new Bitmap(str2);
+                Bitmap bmp;
+                using (Bitmap tmp = new Bitmap(str2))
+                {
+                    bmp = new Bitmap(tmp);
+                }
                 resp.Close();
                 return bmp;
             }
