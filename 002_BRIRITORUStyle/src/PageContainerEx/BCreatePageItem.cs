@@ -162,7 +162,7 @@ namespace BRIRITOR.UStyle.PageContainerEx
                 // non-zero. Example: height 400, no reserve or offset, RowCount 4 gives
                 // m_ItemHeight 100, of which 80 is drawn below a 20-pixel title band.
                 this.m_ItemWidth = (this.Owner.Width - this.m_ItemLeft) / this.PageSource.ColumnCount;
-                this.m_ItemHeight = (this.Owner.Height + reserveHeight + MainControl.ItemOffset.Y) / this.PageSource.RowCount;
+                this.m_ItemHeight = (this.Owner.Height - reserveHeight - MainControl.ItemOffset.Y) / this.PageSource.RowCount;
             }
             else
             {
@@ -301,6 +301,7 @@ namespace BRIRITOR.UStyle.PageContainerEx
             //Not mean to Group
             if (isAllGroup)
             {
+                if (rowId == -1) rowId = 0;
                 SetDrawGroup(myPanel, PageSource.DefaultGroup, rowId);
                 this.SetGroupPanelItems(PageSource.DefaultGroup.Items, PageSource.DefaultGroup, ref myPanel, ref rowId, ref myPageCollection);
             }
@@ -382,8 +383,8 @@ namespace BRIRITOR.UStyle.PageContainerEx
             if (this.m_ShowAddItem && (this.MainControl.ShowPageButton || c_Index == 0))
             {
                 MPageItem myAddPageItem = CreateAddPageItem(myGroup);
-                // rowId can still be -1 here in group mode when no group advanced it, so the add
-                // tile is forced into row 0.
+                // A rowId of -1 would place the add tile above the panel, so it is forced into
+                // row 0.
                 if (rowId == -1) rowId = 0;
                 this.AddSubItem(myAddPageItem, ref columnId, ref rowId, myGroup, ref myPanel, ref myPageCollection);
             }
