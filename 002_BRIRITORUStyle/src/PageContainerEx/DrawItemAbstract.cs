@@ -177,11 +177,11 @@ namespace BRIRITOR.UStyle.PageContainerEx
         private void ReSetImagePosition()
         {
             float xy = (float)PageItem.Image.Width / (float)PageItem.Image.Height;
-            // The narrower side of ImagePosition is kept and the other side follows the picture's
-            // width/height ratio, centred. For example, a box of (0,0,80,100) with a 200x100
+            // The side of ImagePosition that limits the fit is kept and the other side follows the
+            // picture's width/height ratio, centred. For example, a box of (0,0,80,100) with a 200x100
             // picture becomes (0,30,80,40). ImagePosition is replaced, so each call starts from
             // its current value.
-            if (ImagePosition.Width < ImagePosition.Height)
+            if (ImagePosition.Width < xy * ImagePosition.Height)
             {
                 int height = (int)(ImagePosition.Width / xy);
                 int width = ImagePosition.Width;
