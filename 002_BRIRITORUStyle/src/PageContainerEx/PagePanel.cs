@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Diagnostics;
+using System.Runtime.Remoting.Messaging;
 using BRIRITOR.UStyle.StyleManage;
 using BRIRITOR.UStyle.Model;
 using BRIRITOR.Common;
@@ -100,7 +101,7 @@ namespace BRIRITOR.UStyle.PageContainerEx
             else
                 this.DrawModuleItemOfLabel(e.Graphics);
 
-            if (this.m_InDragDrop)
+            if (this.m_InDragDrop && m_DragMoveItem.PageItem.Image != null)
             {
                 Point mp = this.PointToClient(Control.MousePosition);
                 Point rp = new Point(mp.X - m_OffsetX, mp.Y - m_OffsetY);
@@ -347,6 +348,9 @@ namespace BRIRITOR.UStyle.PageContainerEx
 
         private void EndClickEvent(IAsyncResult ar)
         {
+            Exception error = null;
+            try { ((PageItemClickEventHandle)((AsyncResult)ar).AsyncDelegate).EndInvoke(ar); }
+            catch (Exception ex) { error = ex; }
             DrawItemAbstract myItem = ar.AsyncState as DrawItemAbstract;
             if (myItem == null) return;
 
@@ -358,6 +362,7 @@ namespace BRIRITOR.UStyle.PageContainerEx
                 {
                     myItem.WaiteBox.Visible = false;
                     this.Invalidate();
+                    if (error != null) UMessageBox.Exception(error);
                 });
 
             // Invoke blocks until the UI thread has run the update. It is skipped once the
