@@ -115,6 +115,7 @@ namespace BRIRITOR.UStyle.PaginationEx
         {
             double tmpValue = 0;
             bool hasValue = false;
+            int tmpCount = 0;
             foreach (DataRow dr in mySource.Rows)
             {
                 object tmpVal = dr[myStatisticsConfig.ColumnName];
@@ -137,9 +138,10 @@ namespace BRIRITOR.UStyle.PaginationEx
                         break;
                 }
                 hasValue = true;
+                tmpCount++;
             }
             if (myStatisticsConfig.FunctionType == FunctionNames.Avg)
-                tmpValue = tmpValue / mySource.Rows.Count;
+                tmpValue = tmpCount == 0 ? 0 : tmpValue / tmpCount;
             return tmpValue;
         }
 
