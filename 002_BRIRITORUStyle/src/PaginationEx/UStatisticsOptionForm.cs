@@ -523,7 +523,7 @@ namespace BRIRITOR.UStyle.PaginationEx
             t_cmb_Column.ValueMember = "ColumnName";
             t_cmb_Column.DisplayMember = "ColumnTitle";
             t_cmb_Column.DataSource = this.ColumnSource;
-            t_cmb_Column.SelectedIndex = 0;
+            if (this.ColumnSource.Rows.Count > 0) t_cmb_Column.SelectedIndex = 0;
         }
 
         /// <summary>
