@@ -739,14 +739,14 @@ namespace BRIRITOR.UStyle
             switch (queryItem.QueryValueType)
             {
                 case UQueryValueTypes.String:
-                    dt.DefaultView.RowFilter = "ValueMember<>'Operator_LeftLike' and ValueMember<>'Operator_NotLeftLike' and ValueMember<>'Operator_LargerThan' and ValueMember<>'Operator_LessThan' ";
+                    dt.DefaultView.RowFilter = "BindControlName<>'Operator_LeftLike' and BindControlName<>'Operator_NotLeftLike' and BindControlName<>'Operator_LargerThan' and BindControlName<>'Operator_LessThan' ";
                     break;
                 case UQueryValueTypes.StringOfLeft:
-                    dt.DefaultView.RowFilter = "ValueMember = 'Operator_Like' or ValueMember='Operator_NotLike' ";
+                    dt.DefaultView.RowFilter = "BindControlName = 'Operator_Like' or BindControlName='Operator_NotLike' ";
                     break;
                 case UQueryValueTypes.Int:
                 case UQueryValueTypes.DateTime:
-                    dt.DefaultView.RowFilter = "ValueMember = 'Operator_Equal' or ValueMember='Operator_NotEqual' or ValueMember='Operator_LargerThan' or ValueMember='Operator_LessThan' ";
+                    dt.DefaultView.RowFilter = "BindControlName = 'Operator_Equal' or BindControlName='Operator_NotEqual' or BindControlName='Operator_LargerThan' or BindControlName='Operator_LessThan' ";
                     break;
             }
         }
