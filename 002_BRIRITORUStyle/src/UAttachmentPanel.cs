@@ -592,6 +592,10 @@ namespace BRIRITOR.UStyle
         /// <param name="disposing">如果应释放托管资源，为 true；否则为 false。</param>
         protected override void Dispose(bool disposing)
         {
+            if (disposing)
+            {
+                SkinStyleManage.AfterStyleModeChanged -= SkinStyleManage_AfterStyleModeChanged;
+            }
             if (disposing && (components != null))
             {
                 components.Dispose();
