@@ -211,8 +211,8 @@ namespace BRIRITOR.UStyle
             //公共项
             bool isEmpty = false;
             // This block runs when the box is visible, or when it is hidden and includeHide is
-            // false.
-            if (this.MustInput && this.Enabled && (this.Visible || (!this.Visible && !includeHide)))
+            // true.
+            if (this.MustInput && this.Enabled && (this.Visible || (!this.Visible && includeHide)))
             {
                 isEmpty = string.IsNullOrEmpty(this.Text.Trim());
                 // In design mode an empty required box neither takes focus nor shows the hint, and
