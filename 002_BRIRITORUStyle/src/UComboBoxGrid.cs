@@ -755,7 +755,7 @@ namespace BRIRITOR.UStyle
 
                 case Keys.Up:
                     // Up on the first row returns focus to the text field and unselects the row.
-                    if (this.BindDataGridView.CurrentRow.Index == 0)
+                    if ((this.BindDataGridView.CurrentRow != null) && (this.BindDataGridView.CurrentRow.Index == 0))
                     {
                         this.Focus();
                         this.BindDataGridView.CurrentRow.Selected = false;
@@ -764,7 +764,7 @@ namespace BRIRITOR.UStyle
 
                 case Keys.Down:
                     // Down on the last row moves focus to DropSetContainer and unselects the row.
-                    if (this.BindDataGridView.CurrentRow.Index == (this.BindDataGridView.Rows.Count - 1))
+                    if ((this.BindDataGridView.CurrentRow != null) && (this.BindDataGridView.CurrentRow.Index == (this.BindDataGridView.Rows.Count - 1)))
                     {
                         this.DropSetContainer.Focus();
                         this.BindDataGridView.CurrentRow.Selected = false;
@@ -990,7 +990,7 @@ namespace BRIRITOR.UStyle
                             return;
                         }
                         list.Add(dataBoundItem[this.ValueMember]);
-                        builder.Append(dataBoundItem[this.DisplayMember] as string);
+                        builder.Append(Convert.ToString(dataBoundItem[this.DisplayMember]));
                         builder.Append(this.MultiSplitChar);
                         list2.Add(dataBoundItem);
                     }
