@@ -541,6 +541,10 @@ namespace BRIRITOR.UStyle
         /// </summary> 
         private void ReSetRadioBySelectedValue(object mySelectedValue)
         {
+            // A null value leaves the current checks as they are.
+            if (mySelectedValue == null)
+                return;
+
             foreach (URadioItem currentItem in this.m_ItemCollection)
             {
                 if (currentItem.KeyWord == mySelectedValue.ToString())
