@@ -129,8 +129,8 @@ namespace BRIRITOR.UStyle
                     m_ResultGridStyle = new DataGridViewStyleConfig();
                     m_ResultGridStyle.EndColumnAutoSize = true;
                     m_ResultGridStyle.EnableSort = false;
-                    m_ResultGridStyle.Add("Value", "代码值", 100);
-                    m_ResultGridStyle.Add("Text", "显示文本", 150);
+                    m_ResultGridStyle.Add("Key", "代码值", 100);
+                    m_ResultGridStyle.Add("Value", "显示文本", 150);
                 }
                 return m_ResultGridStyle;
             }
@@ -533,9 +533,11 @@ namespace BRIRITOR.UStyle
 
             // While focused, the box shows the raw SelectedText. The formatted text is kept here
             // so OnLeave can put it back.
-            m_FormatShowText = this.Text;
+            string myFormatText = this.Text;
 
             this.Text = SelectedText;
+
+            m_FormatShowText = myFormatText;
 
             this.SelectionStart = this.Text.Length;
 
@@ -1222,7 +1224,7 @@ namespace BRIRITOR.UStyle
             if (labels == null || labels.Count == 0)
                 return false;
 
-            // Only check marks change here. SelectedValue and the display text are not recomputed.
+            // The check marks are set here, then SelectedValue and the display text are recomputed.
             foreach (var node in this.BindTreeView.NodeNameCollect.Values)
             {
                 if (labels.Contains(node.Text))
@@ -1230,6 +1232,8 @@ namespace BRIRITOR.UStyle
                 else
                     node.Checked = false;
             }
+
+            SetSelectedValue(null);
 
             return true;
         }
@@ -1439,13 +1443,15 @@ namespace BRIRITOR.UStyle
 
             if (!forciblyEmpty)
             {
-                // The value is read from a DataRowView even for object binding, so nothing is
-                // written unless the tree nodes carry DataRowViews.
-                DataRowView mySelectedRow = this.BindTreeView.SelectedNode.Tag as DataRowView;
-                if (mySelectedRow == null)
+                // The value is read from a DataRowView, or from the node's object for list binding.
+                object mySelectedTag = this.BindTreeView.SelectedNode.Tag;
+                DataRowView mySelectedRow = mySelectedTag as DataRowView;
+                if (mySelectedRow != null)
+                    myFieldNewValue = mySelectedRow[this.ValueMember];
+                else if (mySelectedTag != null)
+                    myFieldNewValue = FormatText.Instance.GetAttributeValue<object>(mySelectedTag, this.ValueMember);
+                else
                     return;
-
-                myFieldNewValue = mySelectedRow[this.ValueMember];
             }
 
             // The property is looked up on the runtime type of the current item. A missing
