@@ -174,7 +174,7 @@ namespace BRIRITOR.UStyle
                 // same text.
                 m_PreFilterValue = string.Empty;
 
-                if (m_FilterType == FilterTypes.Locate)
+                if (m_FilterType == FilterTypes.Locate && DataSource is DataTable)
                 {
                     (DataSource as DataTable).DefaultView.RowFilter = m_DefaultExpression;
                 }
@@ -631,7 +631,7 @@ namespace BRIRITOR.UStyle
                 Rows[i].Cells[ControlConst.SELECT_COLUMN_NAME].Value = false;
                 foreach(object param in paramValue)
                 {
-                    if ( Rows[i].Cells[columnName].Value.Equals(param))
+                    if (object.Equals(Rows[i].Cells[columnName].Value, param))
                     {
                         Rows[i].Cells[ControlConst.SELECT_COLUMN_NAME].Value = true;
                         break;
@@ -924,22 +924,29 @@ namespace BRIRITOR.UStyle
             {
                 // The trailing "or" is always the last occurrence in exp, so the LastIndexOf below
                 // removes only that separator, even when a column name or value contains "or".
-                exp = exp + fil + " Like '%" + likeValue + "%'" + "or";
+                exp = exp + fil + " Like '%" + likeValue + "%'" + " or ";
             }
 
             //执行过滤操作
-            int lastindex = exp.LastIndexOf("or");
-            exp = exp.Remove(lastindex, exp.Length - lastindex);
+            int lastindex = exp.LastIndexOf(" or ");
+            if (lastindex >= 0) exp = "(" + exp.Remove(lastindex, exp.Length - lastindex) + ")";
 
             // The fixed expression, the default expression captured at bind time and the OR group
             // over all string columns are joined with "and", so the text filter only narrows rows
             // the default filter already shows.
             if (string.IsNullOrEmpty(m_DefaultExpression))
-                dataSource.DefaultView.RowFilter = fixedExpression + " and (" + exp + ")";
-            else  dataSource.DefaultView.RowFilter = fixedExpression + " and " + m_DefaultExpression + " and (" + exp + ")";
+                dataSource.DefaultView.RowFilter = JoinAnd(fixedExpression, exp);
+            else  dataSource.DefaultView.RowFilter = JoinAnd(JoinAnd(fixedExpression, m_DefaultExpression), exp);
 
             if (AllowFilter) m_CustomFilterButton.Image = SkinStyleManage.CurrentSkin.ReadImage(UStyleSkinConfig.Filter_Process);
             if (AfterDataFilter != null) AfterDataFilter(FilterOperateTypes.Filter, filterValue);
+        }
+
+        private static string JoinAnd(string left, string right)
+        {
+            if (string.IsNullOrEmpty(left)) return right;
+            if (string.IsNullOrEmpty(right)) return left;
+            return left + " and " + right;
         }
 
         private void ProcessReSetFilter()

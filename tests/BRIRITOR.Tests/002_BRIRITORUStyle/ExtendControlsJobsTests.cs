@@ -625,5 +625,36 @@ namespace BRIRITOR.Tests.P002
                     .Select(r => r.GetCell(0).ToString()).ToArray();
             }
         }
+
+        #region mends of the files directly in 002_BRIRITORUStyle/src (issue 27)
+
+        [Fact]
+        public void ExtendedGridFiltersItsRowsByTheTypedText()
+        {
+            UiThread.Run(() =>
+            {
+                DataTable table = CodeTable("01", "Alpha", "02", "Beta", "03", "Gamma");
+                DataGridViewStyleConfig style = new DataGridViewStyleConfig();
+                style.Add("Code", "Code", 80);
+                style.Add("Name", "Name", 120);
+                style.BindSource = table;
+                // .NET's binding types the columns from the table; Mono's leaves them untyped
+                foreach (DataGridViewColumn column in style.Items) column.ValueType = typeof(string);
+                UDataGridViewExtend grid = new UDataGridViewExtend { Dock = DockStyle.Fill };
+                Form form = NewForm(grid);
+                form.Show();
+                grid.BindGridStyle = style;
+                UiThread.Pump();
+
+                // as the bill list's filter box calls it: a typed value and no fixed expression
+                grid.DataFilter("Bet", "");
+
+                Assert.Equal(1, table.DefaultView.Count);
+                Assert.Equal("Beta", table.DefaultView[0]["Name"]);
+                form.Close();
+            });
+        }
+
+        #endregion
     }
 }
