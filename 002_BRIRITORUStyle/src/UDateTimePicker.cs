@@ -204,8 +204,9 @@ namespace BRIRITOR.UStyle
             base.OnValidating(e);
             if (base.ReadOnly || this.DesignMode) return;
             if (this.IsDisposed || !this.Created) return;
-            // Validation parses the text snapshot, not the live text. If parsing fails, focus is
+            // Validation takes a snapshot of the live text and parses it. If parsing fails, focus is
             // kept in the control and a hint is shown.
+            m_TmpDateValue = this.Text;
             if (m_TmpDateValue.Equals("'  '") || m_TmpDateValue.Equals(ControlConst.DATE_EMPTY) || 
                 m_TmpDateValue.Equals(ControlConst.TAKE_MINUTE_EMPTY))
             {
@@ -284,7 +285,7 @@ namespace BRIRITOR.UStyle
         {
             // When the snapshot is an empty text that differs from the current text, the value is
             // set to 1900-01-01. The Value setter then turns this into the empty text.
-            if (this.Text == m_TmpDateValue) return;
+            if (this.Text == m_TmpDateValue) { base.OnBindingContextChanged(e); return; }
             if (m_TmpDateValue != null && (m_TmpDateValue.Equals(ControlConst.DATE_EMPTY) || m_TmpDateValue.Equals(ControlConst.TAKE_MINUTE_EMPTY)))
                 this.Value = new DateTime(1900, 1, 1, 0, 0, 0);
             base.OnBindingContextChanged(e);
@@ -321,7 +322,7 @@ namespace BRIRITOR.UStyle
         /// <param name="newValue"></param>
         private void SubmitEmptyValue(string newValue)
         {
-            if (newValue != ControlConst.DATE_EMPTY) return;
+            if (newValue != ControlConst.DATE_EMPTY && newValue != ControlConst.TAKE_MINUTE_EMPTY) return;
             // 1900-01-01 stands for "no date" throughout this control.
             m_Value = new DateTime(1900, 1, 1, 0, 0, 0);
             IsValidatePass = true;
@@ -664,7 +665,7 @@ namespace BRIRITOR.UStyle
         {
             // Backspace does not delete. It writes '0' over the character before the caret, so the
             // text keeps its length. Without a selection, the caret moves back by one.
-            if (selectionStart > 0 && arrText[selectionStart - 1] != '-' && !(arrText[selectionStart - 1] == ':')) arrText[selectionStart - 1] = '0';
+            if (selectionStart > 0 && arrText[selectionStart - 1] != '-' && arrText[selectionStart - 1] != ' ' && !(arrText[selectionStart - 1] == ':')) arrText[selectionStart - 1] = '0';
             if (this.SelectionLength <= 0) selectionStart = (selectionStart == 0) ? 0 : selectionStart - 1;
             string value = this.PackageArrayText(arrText);
             this.SubmitEmptyValue(value);
@@ -681,7 +682,9 @@ namespace BRIRITOR.UStyle
             if (!isSucessd)
             {
                 EmptyHitInstance.ShowHit(ResourcesEx.H_011);
-                this.Value = DateTime.Parse(this.m_OldDateValue);
+                DateTime dtOld;
+                if (DateTime.TryParse(this.m_OldDateValue, out dtOld)) this.Value = dtOld;
+                else this.Text = this.m_OldDateValue;
             }
             else this.Value = dtTemp;
         }

@@ -655,6 +655,38 @@ namespace BRIRITOR.Tests.P002
             });
         }
 
+        [Fact]
+        public void DateTimePickerKeepsADateTypedAndLeftWithTab()
+        {
+            UiThread.Run(() =>
+            {
+                TabbingDateTimePicker picker = new TabbingDateTimePicker { Location = new Point(10, 10), Width = 200 };
+                Form form = NewForm(picker);
+                form.Show();
+                picker.Value = new DateTime(2000, 1, 1);
+
+                picker.Focus();
+                picker.SelectionStart = 0;
+                foreach (char c in "20261213") picker.Press(c);
+                picker.TabOut();
+
+                Assert.Equal(new DateTime(2026, 12, 13), picker.Value.Date);
+                form.Close();
+            });
+        }
+
+        private sealed class TabbingDateTimePicker : UDateTimePicker
+        {
+            public void Press(char key) { OnKeyPress(new KeyPressEventArgs(key)); }
+
+            /// <summary>Tab raises Validating before LostFocus.</summary>
+            public void TabOut()
+            {
+                OnValidating(new CancelEventArgs());
+                OnLostFocus(EventArgs.Empty);
+            }
+        }
+
         #endregion
     }
 }
