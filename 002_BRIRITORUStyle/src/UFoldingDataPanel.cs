@@ -623,11 +623,14 @@ namespace BRIRITOR.UStyle
                     dataGridViewEx.Visible = false;
                 }
 
-                base.ResumeLayout();
             }
             catch (Exception ex)
             {
                 UMessageBox.Exception(ex);
+            }
+            finally
+            {
+                base.ResumeLayout();
             }
         }
 
