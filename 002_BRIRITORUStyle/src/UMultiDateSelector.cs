@@ -92,8 +92,8 @@ namespace BRIRITOR.UStyle
                     //容器控件
                     bindCalendar = new MonthCalendar();
 
-                    bindCalendar.MinDate = DateTime.MinValue;
-                    bindCalendar.MaxDate = DateTime.MaxValue;
+                    bindCalendar.MinDate = DateTimePicker.MinimumDateTime;
+                    bindCalendar.MaxDate = DateTimePicker.MaximumDateTime;
                     // With one date per selection, e.End is the clicked day, and
                     // bindCalendar_DateSelected relies on that.
                     bindCalendar.MaxSelectionCount = 1;
@@ -372,6 +372,7 @@ namespace BRIRITOR.UStyle
             // The static skin event keeps the add icon in step with skin changes after
             // construction.
             SkinStyleManage.AfterStyleModeChanged += new EventHandler(SkinStyleManage_AfterStyleModeChanged);
+            this.Disposed += (s, e) => SkinStyleManage.AfterStyleModeChanged -= new EventHandler(SkinStyleManage_AfterStyleModeChanged);
         }
 
         #endregion

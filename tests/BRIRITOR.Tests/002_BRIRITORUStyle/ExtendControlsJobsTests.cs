@@ -687,6 +687,27 @@ namespace BRIRITOR.Tests.P002
             }
         }
 
+        [Fact]
+        public void MultiDateSelectorOpensItsCalendarAndAddsThePickedDate()
+        {
+            UiThread.Run(() =>
+            {
+                UMultiDateSelector selector = new UMultiDateSelector { Location = new Point(10, 10) };
+                Form form = NewForm(selector);
+                form.Show();
+                UiThread.Pump();
+
+                Control add = selector.Controls.Find("t_lbl_Add", true).Single();
+                typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(add, new object[] { EventArgs.Empty });
+                MonthCalendar calendar = (MonthCalendar)typeof(UMultiDateSelector).GetField("bindCalendar", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(selector);
+                DateTime day = new DateTime(2026, 12, 13);
+                typeof(MonthCalendar).GetMethod("OnDateSelected", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(calendar, new object[] { new DateRangeEventArgs(day, day) });
+
+                Assert.Equal(new[] { day }, selector.GetValues().Select(d => d.Date).ToArray());
+                form.Close();
+            });
+        }
+
         #endregion
     }
 }
