@@ -56,8 +56,8 @@ namespace BRIRITOR.UStyle
                 if (m_BindCalendar == null)
                 {
                     m_BindCalendar = new MonthCalendar();
-                    m_BindCalendar.MinDate = DateTime.MinValue;
-                    m_BindCalendar.MaxDate = DateTime.MaxValue;
+                    m_BindCalendar.MinDate = DateTimePicker.MinimumDateTime;
+                    m_BindCalendar.MaxDate = DateTimePicker.MaximumDateTime;
                     m_BindCalendar.MaxSelectionCount = 1;
                     m_BindCalendar.DateSelected += new DateRangeEventHandler(bindCalendar_DateSelected);
                 }
@@ -123,8 +123,8 @@ namespace BRIRITOR.UStyle
                 {
                     m_AddDateDropMenu = new ToolStripDropDown();
                     MonthCalendar chooseDate = new MonthCalendar();
-                    chooseDate.MinDate = DateTime.MinValue;
-                    chooseDate.MaxDate = DateTime.MaxValue;
+                    chooseDate.MinDate = DateTimePicker.MinimumDateTime;
+                    chooseDate.MaxDate = DateTimePicker.MaximumDateTime;
                     chooseDate.MaxSelectionCount = 1;
                     chooseDate.Margin = new Padding(0, 0, 0, 0);
                     chooseDate.DateSelected += new DateRangeEventHandler(AddCalendar_DateSelected);
