@@ -239,6 +239,12 @@ namespace BRIRITOR.UStyle
             }
             catch
             {
+                if ((this.m_DropHostContainer == null) && (this.m_DropMenu != null))
+                {
+                    this.m_DropMenu.Dispose();
+                    this.m_DropMenu = null;
+                }
+                this.m_IsShoDropMenu = (this.m_DropMenu != null) && this.m_DropMenu.Visible;
             }
         }
 
@@ -414,7 +420,7 @@ namespace BRIRITOR.UStyle
                     // replaced m_DropMenuHeight with rows * 27, so a DropMenuHeight set beforehand
                     // is ignored in grid mode.
                     this.m_DropHostContainer.Height = this.m_DropMenuHeight;
-                    this.m_DropHostContainer.Width = this.m_DropMenuWidth;
+                    this.m_DropHostContainer.Width = (this.m_BindControl == this.m_CurrentPanel) ? Math.Max(this.m_DropMenuWidth, this.m_CurrentPanel.Width) : this.m_DropMenuWidth;
                 }
                 return this.m_DropHostContainer;
             }
@@ -424,9 +430,9 @@ namespace BRIRITOR.UStyle
         {
             get
             {
-                // Computed once from the client area at first read and reused after that: 15 wide,
+                // Recomputed from the client area whenever it changes: 15 wide,
                 // 18 high, near the bottom-right corner.
-                if (this.m_ButtonRect.IsEmpty)
+                if (this.m_ButtonRect.IsEmpty || (this.m_ButtonRect.Right != (base.ClientRectangle.Right - 2)) || (this.m_ButtonRect.Bottom != (base.ClientRectangle.Bottom - 2)))
                 {
                     this.m_ButtonRect = new Rectangle(base.ClientRectangle.Right - 0x11, base.ClientRectangle.Bottom - 20, 15, 0x12);
                 }
