@@ -615,11 +615,12 @@ namespace BRIRITOR.UStyle
                     // Right-aligned with a 20 pixel margin. A panel width of 470 gives left 385.
                     // The Anchor keeps it right-aligned on resize.
                     this.m_SettingButton.Left = this.t_plButton.Width - this.m_SettingButton.Width - 20;
-                    this.t_plButton.Controls.Add(this.m_SettingButton);
                 }
+                this.t_plButton.Controls.Add(this.m_SettingButton);
             }
             else
             {
+                this.t_lbl_Setting.Visible = true;
                 this.t_pl_Top.Controls.Add(this.t_lbl_Setting);
             }
         }
@@ -725,7 +726,7 @@ namespace BRIRITOR.UStyle
             // the page switch applies to the new panels.
             this.BindSource(this.m_DataSource, this.m_ItemSize);
             /// 调转至当前页码
-            if (myTarget.BindPanel.PageNo != 0)
+            if (myTarget.BindPanel.PageNo != 0 && this.m_CreateButton != null)
                 this.m_CreateButton.TurnOverPage(myTarget.BindPanel.PageNo, null, false);
             // Raised after the view is rebuilt, with the whole data source.
             if (this.AfterUpdatePageItem != null)
@@ -889,6 +890,8 @@ namespace BRIRITOR.UStyle
             {
                 components.Dispose();
             }
+            if (disposing)
+                StyleManage.SkinStyleManage.AfterStyleModeChanged -= this.SkinStyleManage_AfterStyleModeChanged;
             base.Dispose(disposing);
         }
 
