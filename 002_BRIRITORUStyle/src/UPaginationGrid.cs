@@ -230,7 +230,10 @@ namespace BRIRITOR.UStyle
                 this.m_TotalPage = value;
                 // Setting the page count also updates the "/n页" label, so the count and the label
                 // never differ.
-                this.t_lb_TotalPage.Text = String.Format("/{0}页", value);
+                if (this.InvokeRequired)
+                    this.Invoke(new Action(() => this.t_lb_TotalPage.Text = String.Format("/{0}页", value)));
+                else
+                    this.t_lb_TotalPage.Text = String.Format("/{0}页", value);
             }
         }
 
@@ -429,6 +432,7 @@ namespace BRIRITOR.UStyle
             this.m_PaginationConfig = pageConfig;
             // A new initialisation always starts on page 1.
             this.m_CurrentPage = 1;
+            this.t_txt_CurrPage.Text = "1";
 
             //实例化采集工厂
             PaginationEx.DataAccess.CollectorFactory factory = new PaginationEx.DataAccess.CollectorFactory();
@@ -595,6 +599,7 @@ namespace BRIRITOR.UStyle
 
             // 重置当前页码为第1页
             this.m_CurrentPage = 1;
+            this.t_txt_CurrPage.Text = "1";
 
             // 应用配置到属性
             this.DataLoadMode = paramOption.DataLoadMode;
@@ -916,6 +921,7 @@ namespace BRIRITOR.UStyle
 
                 // 如果重新计算总页数时发现当前页码比总页数大则取总页数，避免当前页码超出时抛出异常
                 if (this.m_CurrentPage > this.TotalPage) this.m_CurrentPage = this.TotalPage;
+                if (this.m_CurrentPage < 1) this.m_CurrentPage = 1;
             }
 
             // The collector takes a zero-based page index, so page 3 is requested as 2.
