@@ -299,6 +299,8 @@ namespace BRIRITOR.UStyle
                     // also disable the panel.
                     if (ctrl.Contains(this)) continue;
                 }
+                // Any container that holds this panel is skipped for the same reason.
+                if (ctrl.Contains(this)) continue;
                 if (ctrl == this) continue;
                 ctrl.Enabled = isEnable;
             }
