@@ -366,10 +366,11 @@ namespace BRIRITOR.UStyle
         {
             try
             {
-                // SelectionFont returns the cached font set through this control, not the font
-                // read back from the box. It is null until the size list first triggers the font
-                // handler, and a null here ends in the exception message box.
-                var font = SelectionFont;
+                // The font is read back from the box. When the selection mixes fonts the box
+                // returns null, and the cached font set through this control is used instead. That
+                // cache is null until the size list first triggers the font handler, and a null
+                // here ends in the exception message box.
+                var font = t_rtx_Content.SelectionFont ?? SelectionFont;
                 if (font.Bold)
                 {
                     //除去加粗
@@ -398,7 +399,7 @@ namespace BRIRITOR.UStyle
         {
             try
             {
-                var font = SelectionFont;
+                var font = t_rtx_Content.SelectionFont ?? SelectionFont;
                 if (font.Italic)
                 {
                     //除去斜体
@@ -424,7 +425,7 @@ namespace BRIRITOR.UStyle
         {
             try
             {
-                var font = SelectionFont;
+                var font = t_rtx_Content.SelectionFont ?? SelectionFont;
                 if (font.Underline)
                 {
                     //除去下划线
@@ -450,7 +451,7 @@ namespace BRIRITOR.UStyle
         {
             try
             {
-                var font = SelectionFont;
+                var font = t_rtx_Content.SelectionFont ?? SelectionFont;
                 if (font.Strikeout)
                 {
                     //除去被删除线
