@@ -819,6 +819,10 @@ namespace BRIRITOR.UStyle
             if (myModel == null)
                 return;
 
+            // Items without their own table alias fall back to MainAlias.
+            if (string.IsNullOrEmpty(myModel.TableAlisa))
+                myModel.TableAlisa = MainAlias;
+
             //添加简单查询解析模型
             UQueryCache myCache = new UQueryCache();
             myCache.ValueMember = myModel.ValueMember;
