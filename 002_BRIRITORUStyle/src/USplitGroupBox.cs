@@ -222,6 +222,7 @@ namespace BRIRITOR.UStyle
         protected override void OnCreateControl()
         {
             base.OnCreateControl();
+            ModeSelect.Location = new Point(CalculateTitleWidth() + 4, -1);
 
             //如果当前是在设计模式下
             if (DesignMode)
@@ -234,9 +235,9 @@ namespace BRIRITOR.UStyle
                 if (this.Controls.Count > 2)
                     return;
                 //增加一个用户面板，折叠后隐藏
-                if (this.Controls.ContainsKey("USplitGroupBox_HideUserPanel") == false)
+                if (this.Controls.ContainsKey(Site.Name + "_HideUserPanel") == false)
                 {
-                    UPanel panelHide = host.CreateComponent(typeof(UPanel), "USplitGroupBox_HideUserPanel") as UPanel;                    
+                    UPanel panelHide = host.CreateComponent(typeof(UPanel), Site.Name + "_HideUserPanel") as UPanel;                    
                     // SplitHideMode true marks this panel to be hidden on fold; it fills the rest
                     // of the box.
                     panelHide.SplitHideMode = true;
@@ -244,9 +245,9 @@ namespace BRIRITOR.UStyle
                     panelHide.Parent = this;                    
                 }
                 //增加一个用户面板用于显示折叠后的状态
-                if (this.Controls.ContainsKey("USplitGroupBox_ShowUserPanel") == false)
+                if (this.Controls.ContainsKey(Site.Name + "_ShowUserPanel") == false)
                 {
-                    UPanel panelShow = host.CreateComponent(typeof(UPanel), "USplitGroupBox_ShowUserPanel") as UPanel;                    
+                    UPanel panelShow = host.CreateComponent(typeof(UPanel), Site.Name + "_ShowUserPanel") as UPanel;                    
                     panelShow.SplitHideMode = false;
                     panelShow.Dock = DockStyle.Top;
                     // Added after the Fill panel, so it lies behind it in z-order. WinForms docks
