@@ -41,6 +41,11 @@ namespace BRIRITOR.UStyle
             {
                 components.Dispose();
             }
+            if (disposing && (m_DropDownList != null))
+            {
+                m_DropDownList.Dispose();
+                m_Container.Dispose();
+            }
             base.Dispose(disposing);
         }
 
