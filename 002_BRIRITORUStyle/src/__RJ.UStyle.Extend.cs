@@ -957,6 +957,7 @@ namespace BRIRITOR.UStyle
 			}
 			catch (Exception ex)
 			{
+				m_IsNoScroll = false;
 				UMessageBox.Exception(ex);
 			}
 		}
@@ -1028,6 +1029,7 @@ namespace BRIRITOR.UStyle
 			}
 			catch (Exception ex)
 			{
+				m_IsNoScroll = false;
 				UMessageBox.Exception(ex);
 			}
 		}
@@ -1528,10 +1530,16 @@ namespace BRIRITOR.UStyle
 				// AddNew raises PositionChanged. The flag holds the refresh back until
 				// EndCurrentEdit has committed the new row and AfterAddRecord has run.
 				m_IsNoScroll = true;
-				TotalRecord++;
-				m_BindManager.AddNew();
-				m_BindManager.EndCurrentEdit();
-				m_IsNoScroll = false;
+				try
+				{
+					TotalRecord++;
+					m_BindManager.AddNew();
+					m_BindManager.EndCurrentEdit();
+				}
+				finally
+				{
+					m_IsNoScroll = false;
+				}
 				if (AfterAddRecord != null)
 				{
 					AfterAddRecord(m_BindManager.Current, m_BindManager.Position);
@@ -1614,9 +1622,11 @@ namespace BRIRITOR.UStyle
 			DataTable dataTable = mySource.BindSource as DataTable;
 			// Clearing the table may not move the position, so the counts are refreshed from this
 			// event.
+			dataTable.TableCleared -= BindTable_TableCleared;
 			dataTable.TableCleared += BindTable_TableCleared;
 			InitBindSourceDefault(mySource, dataTable);
 			m_BindManager = (CurrencyManager)base.BindingContext[dataTable];
+			m_BindManager.PositionChanged -= m_BindManager_PositionChanged;
 			m_BindManager.PositionChanged += m_BindManager_PositionChanged;
 			InitControlMapped(mySource);
 			if (m_BindManager.List != null)
@@ -1632,6 +1642,7 @@ namespace BRIRITOR.UStyle
 		{
 			BindingList<T> bindingList = mySource.BindSource as BindingList<T>;
 			m_BindManager = (CurrencyManager)base.BindingContext[bindingList];
+			m_BindManager.PositionChanged -= m_BindManager_PositionChanged;
 			m_BindManager.PositionChanged += m_BindManager_PositionChanged;
 			InitControlMapped(mySource);
 			if (m_BindManager.List != null)
