@@ -123,12 +123,12 @@ namespace BRIRITOR.CysaRel.Manage.BizPlugin
         /// </summary>
         public List<MPluginEntity> GetNotInstallPlugins()
         {
-            // These are metadata rows with no row in the plugin tool table for any machine. The
+            // These are metadata rows with no row in the plugin tool table for this machine. The
             // per-machine check follows in the loop.
-            var condition = @"select e.* from T_SO_Setting_plugin_metadata AS e
+            var condition = $@"select e.* from T_SO_Setting_plugin_metadata AS e
 where not exists
 (
-select 1 from  T_SO_Setting_plugin_tool e1 where e1.Tool_Id=e.Tool_Id 
+select 1 from  T_SO_Setting_plugin_tool e1 where e1.Tool_Id=e.Tool_Id and e1.Machine_Id='{EscapeSqlValue(InitMonitoring.MachineCode)}'
 )";
             List<MToolInfo> toolList = BizEntityHelper.GetList<MToolInfo>(condition,false, false);
             // A null list is passed on as null, not as an empty list, so callers must check for
