@@ -226,8 +226,8 @@ namespace BRIRITOR.CysaRel.Manage.BizPlugin
         {
             try
             {
-                // Plugins are reloaded only when the installed list is empty.
-                if (PluginConfig.InstalledPlugins.Count == 0)
+                // Plugins are reloaded only when the installed list is missing or empty.
+                if (PluginConfig.InstalledPlugins == null || PluginConfig.InstalledPlugins.Count == 0)
                     PluginConfig.ReloadPlugins();
 
                 // The tree must exist before SetSelectedNode, because the search walks its nodes.
