@@ -215,7 +215,7 @@ namespace BRIRITOR.CysaRel.Manage.MainForm.ConciseForm
             else
             {
                 //询问用户是否退出应用程序
-                string msg = string.Format(Resources.H_216, FrameRunConfig.SoftwareDefine.AppTitle);
+                string msg = string.Format(Resources.H_216, FrameRunConfig.SoftwareDefine != null ? FrameRunConfig.SoftwareDefine.AppTitle : string.Empty);
                 DialogResult ret = UMessageBox.Ask(msg, BRIRITOR.UStyle.Model.DialogSizes.Standard);
 
                 // Only Yes lets the window close. Any other answer resets ExitType to None, so the
