@@ -85,7 +85,7 @@ namespace BRIRITOR.CysaRel.Manage.MainForm
             // Columns are fetched through this delegate only when the panel asks for them. A
             // subclass that never overrides CreateBizColumns fails at that point, not here.
             m_BizModulePanel.OnReadColumnConfig = () => CreateBizColumns();
-            m_BizModulePanel.Dock = DockStyle.Bottom;
+            m_BizModulePanel.Dock = DockStyle.Fill;
             m_BizModulePanel.BackColor = BackColor;
 
             m_BizModulePanel.SuspendLayout();
@@ -94,7 +94,7 @@ namespace BRIRITOR.CysaRel.Manage.MainForm
 
             Controls.Add(m_BizModulePanel);
             // Being first in the z-order means the panel is docked after the form's other docked
-            // controls and fills the space they leave at the bottom.
+            // controls and fills the space they leave.
             m_BizModulePanel.BringToFront();
         }
 
