@@ -253,12 +253,14 @@ namespace BRIRITOR.CysaRel.Manage.MainForm.MultipleForm
             MBizSystem tempModel = new MBizSystem();
             tempModel.SystemId = "dropSys";
             tempModel.Name = string.Empty;
-            // The drop button gets the handlers from CreateButton. A left click raises
-            // AfterClickButton with this placeholder model and also opens the menu.
+            // The drop button gets the hover handlers from CreateButton. A left click only opens
+            // the menu.
             UStyle.ULabel tempButton = CreateButton(tempModel);
-            // Leaves room for 8 slots of 86 after the home button. With the home button at 20 and
+            tempButton.MouseClick -= myButton_MouseClick;
+            // Leaves room for 8 slots of 86 after the home button, or after 8 when there is none
+            // (the slots then start at 10). With the home button at 20 and
             // width 84: 20 + 84 + 688 + 6 = 798.
-            tempButton.Left = HomePageButton.Left + HomePageButton.Width + 8 * 86 + 6;
+            tempButton.Left = (m_CurrentConfig.HomePage == null ? 8 : HomePageButton.Left + HomePageButton.Width) + 8 * 86 + 6;
             tempButton.Click += ShowDropSystemMenu;
             tempButton.Width = 25;
             m_BindPanel.Controls.Add(tempButton);
