@@ -123,7 +123,10 @@ namespace BRIRITOR.CysaRel.Manage.MainForm.SysPanel
 					{
 						//删除旧模块
 						this.SuspendLayout();
+						Control[] myOldPanels = new Control[this.Controls.Count];
+						this.Controls.CopyTo(myOldPanels, 0);
 						this.Controls.Clear();
+						foreach(Control myOld in myOldPanels) myOld.Dispose();
 
 						//创建新模块
 						this.InitPanel(); 
