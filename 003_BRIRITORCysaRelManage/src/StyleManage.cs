@@ -186,8 +186,9 @@ namespace BRIRITOR.CysaRel.Manage
             if (CurrentStyle==myStyleName) return;
 
             //创建皮肤资源管理器
-            m_ResourceManager = CreateStyleResourceManager(myStyleName);
-            if (m_ResourceManager == null) return;
+            ResourceManager manager = CreateStyleResourceManager(myStyleName);
+            if (manager == null) return;
+            m_ResourceManager = manager;
             // Cached images and colours came from the previous package. They are cleared before
             // the refresh event so handlers read the new package.
             m_ImageList.Clear();
