@@ -318,6 +318,11 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting
 		/// </summary>
 		protected override void Dispose(bool disposing)
 		{
+			if(disposing)
+			{
+				BRIRITOR.UStyle.StyleManage.SkinStyleManage.AfterStyleModeChanged -= SkinStyleManage_AfterStyleModeChanged;
+				StyleManage.OnRefreshStyle -= StyleManage_OnRefreshStyle;
+			}
 			if(disposing && components != null)
 			{
 				components.Dispose();
