@@ -59,8 +59,8 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.Links
                 t_pnl_Container.Controls.Add(myItem);
 
                 // Four items fill a row: columns 0 to 2 step right, and placing the item in column
-                // 3 wraps the next one.
-                if (myColumn < 3)
+                // 3 or the last item wraps the next one.
+                if (myColumn < 3 && i < mySort.Items.Count - 1)
                 {
                     // With the designer width of 125, columns start at 20, 145, 270 and 395.
                     myLeft += (myItem.Width + 10);
@@ -70,7 +70,7 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.Links
                 {
                     myColumn = 0;
                     myLeft = 10;
-                    // With the designer height of 75, each full row moves the next row down 85
+                    // With the designer height of 75, each row moves the next row down 85
                     // pixels.
                     myTop = myTop + (myItem.Height + 10);
                 }
