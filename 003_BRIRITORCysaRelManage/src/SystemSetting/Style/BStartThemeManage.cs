@@ -92,13 +92,15 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.Style
             List<MStartTheme> tempConnection = new List<MStartTheme>();
             foreach (MStartTheme item in myCollection)
             {
-                // Only month and day are used, projected onto the current year. Both ends are
+                // Only month and day are used, compared without the year; a period whose end comes
+                // before its start runs across the new year. Both ends are
                 // inclusive because the comparisons use today's date without its time.
-                DateTime tempBeginDate = new DateTime(DateTime.Now.Year, item.StartDate.Month, item.StartDate.Day);
-                if (tempBeginDate > DateTime.Now.Date) continue;
-
-                DateTime tempEndDate = new DateTime(DateTime.Now.Year, item.EndDate.Month, item.EndDate.Day);
-                if (tempEndDate < DateTime.Now.Date) continue;
+                DateTime tempNow = DateTime.Now.Date;
+                int tempToday = tempNow.Month * 100 + tempNow.Day;
+                int tempBegin = item.StartDate.Month * 100 + item.StartDate.Day;
+                int tempEnd = item.EndDate.Month * 100 + item.EndDate.Day;
+                if (tempBegin <= tempEnd && (tempBegin > tempToday || tempEnd < tempToday)) continue;
+                if (tempBegin > tempEnd && tempBegin > tempToday && tempEnd < tempToday) continue;
 
                 tempConnection.Add(item);
             }
