@@ -332,7 +332,7 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.UserPopedom.CloudManage
                 myParam.AccountName = this.m_CurrentUser.CloudAccount;
                 myParam.LocalUserId = m_CurrentUser.UserId;
                 myParam.UserName = this.t_txt_UserName.Text;
-                myParam.AccountPassword = this.t_txt_UserPassword.Text;
+                myParam.AccountPassword = this.m_CurrentUser.UserPassword;
                 myParam.NewPassword = this.t_txt_UserPassword.Text;
                 myParam.ModifySign = m_ModifySign;
                 myParam.UpdateType = UpdateTypes.UserUpdate;
