@@ -140,6 +140,44 @@ namespace BRIRITOR.Tests.P003
                 Assert.Equal(new[] { "0102" }, role.Items.Select(item => item.ModuleId).ToArray());
             }
         }
+
+        [Fact]
+        public void RoleSave_RefusedByTheDatabase_IsShownAndTheDialogStaysOpen()
+        {
+            using (ManageDatabase db = new ManageDatabase())
+            {
+                ManageDatabase.Execute(db.BizFile, "DROP TABLE T_SD_ROLES");
+                List<Exception> shown = new List<Exception>();
+                UStyleConfig.AfterOpenExceptionForm = ex => shown.Add(ex);
+                Timer closer = new Timer { Interval = 100 };
+                closer.Tick += (s, e) =>
+                {
+                    foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+                    {
+                        if (form.Modal) form.DialogResult = DialogResult.OK;
+                    }
+                };
+                closer.Start();
+                using (FrmBaseRoleInfo dialog = new FrmBaseRoleInfo())
+                {
+                    dialog.IsNewRole = true;
+                    dialog.Show();
+                    ((UTextBox)Field(dialog, "t_txt_RoleName")).Text = "Operator";
+                    typeof(FrmBaseRoleInfo).GetMethod("t_btn_OK_Click", BindingFlags.NonPublic | BindingFlags.Instance)
+                        .Invoke(dialog, new object[] { null, EventArgs.Empty });
+                    DateTime until = DateTime.Now.AddSeconds(10);
+                    while (shown.Count == 0 && DateTime.Now < until)
+                    {
+                        Application.DoEvents();
+                        Thread.Sleep(10);
+                    }
+                    Assert.NotEmpty(shown);
+                    Assert.NotEqual(DialogResult.OK, dialog.DialogResult);
+                }
+                closer.Dispose();
+                UStyleConfig.AfterOpenExceptionForm = null;
+            }
+        }
     }
 
     [Collection("P003")]

@@ -263,7 +263,20 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.UserPopedom
         /// <param name="obj"></param>
         private void RoleSaveThread(object obj)
         {
-            m_UserManage.UpdateRole(CurrentRole);
+            try
+            {
+                m_UserManage.UpdateRole(CurrentRole);
+            }
+            catch (Exception ex)
+            {
+                if (Created)
+                    base.Invoke(new MethodInvoker(() =>
+                    {
+                        SaveProgress.Visible = false;
+                        UStyle.UMessageBox.Exception(ex);
+                    }));
+                return;
+            }
             BRIRITOR.Common.AnonymityEventHandle m_HandleHandle = new BRIRITOR.Common.AnonymityEventHandle(SaveComplete);
             // Controls may only be touched on the UI thread, so completion is marshalled with
             // Invoke. This is skipped when the form's handle no longer exists.
