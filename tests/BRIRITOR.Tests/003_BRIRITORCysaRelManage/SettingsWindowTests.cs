@@ -181,6 +181,41 @@ namespace BRIRITOR.Tests.P003
     }
 
     [Collection("P003")]
+    public class DepartmentDialogTests
+    {
+        [Fact]
+        public void Department_AddedSavedThenDeleted_IsGoneFromTheDatabase()
+        {
+            using (ManageDatabase db = new ManageDatabase())
+            {
+                ManageDatabase.Execute(db.BizFile, "CREATE TABLE t_Staff (Id TEXT PRIMARY KEY, DepartmentId TEXT)");
+                // The saved and delete-confirm message boxes are answered Yes as a user would.
+                Timer closer = new Timer { Interval = 100 };
+                closer.Tick += (s, e) =>
+                {
+                    foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+                    {
+                        if (form.Modal) form.DialogResult = DialogResult.Yes;
+                    }
+                };
+                closer.Start();
+                using (FrmDepartment dialog = new FrmDepartment(false))
+                {
+                    dialog.Show();
+                    foreach (string button in new[] { "t_btn_Add_Click", "t_btn_Save_Click", "t_btn_Delete_Click" })
+                    {
+                        typeof(FrmDepartment).GetMethod(button, BindingFlags.NonPublic | BindingFlags.Instance)
+                            .Invoke(dialog, new object[] { null, EventArgs.Empty });
+                    }
+                }
+                closer.Dispose();
+
+                Assert.Empty(new BDepartmentManage().GetDepartments());
+            }
+        }
+    }
+
+    [Collection("P003")]
     public class CopyrightTests
     {
         [Fact]

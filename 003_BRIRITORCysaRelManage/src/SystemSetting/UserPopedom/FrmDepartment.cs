@@ -184,7 +184,7 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.UserPopedom
 
                 //初始化一个新部门节点
                 TreeNode departmentNode = new TreeNode();
-                departmentNode.Name = newDepartment.LevelCode;
+                departmentNode.Name = newDepartment.DepartmentId;
                 departmentNode.Text = String.Format(Resources.H_255, newDepartment.LevelCode);
                 departmentNode.Tag = newDepartment;
 
