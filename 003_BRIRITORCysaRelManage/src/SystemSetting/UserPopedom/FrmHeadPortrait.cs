@@ -306,9 +306,10 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.UserPopedom
                         // The frame stays square: width and height grow by the same delta. The
                         // step is dropped whole if the right edge would reach the image's right
                         // edge or the bottom would come within 8 px of the image's bottom. This is
-                        // the only limit on growing.
+                        // the only limit on growing. A step that would shrink the frame below 1 px is dropped too.
                         if (this.m_ImageRect.Right + delta >= this.m_ImageOffsetX + this.m_ZoomImageFuzzy.Width
-                            || this.m_ImageRect.Bottom + delta >= this.m_ImageOffsetY + this.m_ZoomImageFuzzy.Height - 8)
+                            || this.m_ImageRect.Bottom + delta >= this.m_ImageOffsetY + this.m_ZoomImageFuzzy.Height - 8
+                            || this.m_ImageRect.Width + delta < 1)
                         {
                             delta = 0;
                         }
@@ -420,7 +421,9 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.UserPopedom
         /// </summary>
         private void LoadUserPortrait()
         {
+            Image previousSource = this.m_SourceImage;
             this.ReadSelectedImage();
+            if (this.m_SourceImage == previousSource) return;
 
             this.m_IsChanged = true;
             // Centres the zoomed image in the 329x246 panel. A 300x246 image gives offsets (14,0).
@@ -463,7 +466,10 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.UserPopedom
             byte[] tmpByte = File.ReadAllBytes(openFileDlg.FileName);
             using (MemoryStream memoryStream = new MemoryStream(tmpByte))
             {
-                this.m_SourceImage = Image.FromStream(memoryStream);
+                using (Image loadedImage = Image.FromStream(memoryStream))
+                {
+                    this.m_SourceImage = new Bitmap(loadedImage);
+                }
                 this.m_ZoomImage = ImageZoom.ZoomAuto(m_SourceImage, this.t_pl_Image.Width, this.t_pl_Image.Height);
 
                 // Source pixels per zoomed pixel. A 1316 px wide source zoomed to 329 gives 4.0.
