@@ -87,9 +87,9 @@ namespace BRIRITOR.CysaRel.Manage.UserLogin
             UserPersonalize.UserInfo.ModifySign = InitMonitoring.AccountInfo.ModifySign;
 
             BUserManage business = new BUserManage();
-            // In AdminSpecific mode only the sign is saved. In other modes the name and remark
-            // from the cloud also overwrite the local user.
-            if (ParamsConfig.LoginControlMode != LoginControlModes.AdminSpecific)
+            // In AdminSpecific mode, or when no account came back, only the sign is saved. In other
+            // modes the name and remark from the cloud also overwrite the local user.
+            if (ParamsConfig.LoginControlMode != LoginControlModes.AdminSpecific && myAccount != null)
             {
                 UserPersonalize.UserInfo.UserName = myAccount.UserName;
                 UserPersonalize.UserInfo.Remark = myAccount.Remark;
@@ -124,7 +124,10 @@ namespace BRIRITOR.CysaRel.Manage.UserLogin
             {
                 using (MemoryStream stream = new MemoryStream(myAccount.HeadPortrait))
                 {
-                    portrait.HeadPortrait = new Bitmap(stream);
+                    using (Bitmap source = new Bitmap(stream))
+                    {
+                        portrait.HeadPortrait = new Bitmap(source);
+                    }
                 }
             }
 
