@@ -48,7 +48,7 @@ namespace BRIRITOR.NetLibrary.Bll
         private void WriteTestContent(NetworkStream stream, MNetProxy myProxy)
         {
             System.IO.StreamWriter writer = new System.IO.StreamWriter(stream);
-            string testContent = string.Format("CONNECT {0}:{1} HTTP/1.1", myProxy.HostName, myProxy.HostPort);
+            string testContent = "CONNECT www.proxycheck.example:443 HTTP/1.1";
             writer.WriteLine();
             writer.WriteLine(testContent);
             writer.WriteLine("Accept: text/plain,text/html,text/*");
@@ -123,7 +123,7 @@ namespace BRIRITOR.NetLibrary.Bll
         {
             Microsoft.Win32.RegistryKey settings = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(@"Software\Microsoft\Windows\CurrentVersion\Internet Settings", true);
             // The value is compared as a boxed int, so only a DWORD of 1 counts as enabled.
-            if (!settings.GetValue("ProxyEnable").Equals(1)) { return string.Empty; }
+            if (!1.Equals(settings.GetValue("ProxyEnable"))) { return string.Empty; }
             return settings.GetValue("ProxyServer") as string;
         }
         /// <summary>连接远程代理
