@@ -103,6 +103,7 @@ namespace BRIRITOR.NetLibrary.Download.HttpWeb
 				// A mismatched cache discards the whole temp folder, including partly downloaded
 				// block files.
 				Directory.Delete(fileConfig.TempDownloadDir, true);
+				Directory.CreateDirectory(fileConfig.TempDownloadDir);
 				fileCache = CreateDownloadCache(fileConfig, isAsyncDownload);
 			}
 			else
