@@ -126,6 +126,11 @@ namespace BRIRITOR.NetLibrary.Download.HttpWeb
 			{
 				myBlock.SetBlockState(DownloadState.Create);
 				myLocalFileStream = GetFileStream(myBlock.BlockTempPath, out x);
+				if (!myBlock.Owner.IsBreakpoint && x > 0)
+				{
+					myLocalFileStream.SetLength(0);
+					x = 0;
+				}
 				// reSet is true only when RetryCount is exactly 1.
 				bool reSet = myBlock.RetryCount == 1 ? true : false;
 				myBlock.ReSetStartPost(x, reSet);
@@ -167,7 +172,8 @@ namespace BRIRITOR.NetLibrary.Download.HttpWeb
 			if (myBlock.State == DownloadState.Exception)
 			{
 				// Retries recursively on the same thread while RetryCount is below 5. Each retry
-				// reopens the temp file and resumes from its length. After that the block is
+				// reopens the temp file and resumes from its length, or starts the file over when the
+				// server does not support ranges. After that the block is
 				// marked failed.
 				if (myBlock.RetryCount < 5)
 				{
