@@ -62,6 +62,38 @@ namespace BRIRITOR.Tests.P004
         }
 
         [Fact]
+        public void FileDownload_ServerWithoutRanges_ConnectionLostMidway_StartsTheFileOver()
+        {
+            byte[] data = Data(200000);
+            int cut = 0;
+            using (var server = new LoopbackHttpServer((req, stream, socket) =>
+            {
+                // the server ignores Range and always sends the whole file with 200
+                LoopbackHttpServer.ReplyFileHead(stream, new LoopbackRequest(), data.Length);
+                bool isProbe = req.Range != null && req.Range[1] < 0;
+                if (!isProbe && Interlocked.Exchange(ref cut, 1) == 0)
+                {
+                    stream.Write(data, 0, 80000);
+                    stream.Flush();
+                    Thread.Sleep(100);
+                    socket.LingerState = new LingerOption(true, 0);
+                    socket.Close();
+                    return;
+                }
+                stream.Write(data, 0, data.Length);
+            }))
+            {
+                string target = Path.Combine(m_Dir, "c.bin");
+                IDownloader downloader = DownloaderFactory.CreateDownloader(DownloaderType.HttpWeb);
+
+                downloader.FileDownload(server.BaseUrl + "/files/c.bin", target);
+
+                Assert.True(data.SequenceEqual(File.ReadAllBytes(target)));
+                Assert.False(downloader.IsBreakpoint());
+            }
+        }
+
+        [Fact]
         public void FileDownloadAsync_CancelledThenStartedAgain_FetchesOnlyTheMissingPartsOfEachBlock()
         {
             byte[] data = Data(3 * 1024 * 1024 + 17);

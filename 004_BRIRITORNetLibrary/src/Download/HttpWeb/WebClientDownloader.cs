@@ -94,6 +94,8 @@ namespace BRIRITOR.NetLibrary.Download.HttpWeb
                 httpReq.AddRange(0);
                 myResp = httpReq.GetResponse();
                 fileLength = myResp.ContentLength;
+                if (((HttpWebResponse)myResp).StatusCode != HttpStatusCode.PartialContent)
+                    isBreakpoint = false;
             }
             catch
             {
