@@ -93,7 +93,7 @@ namespace BRIRITOR.NetLibrary.Download.Model
                 m_FileLength = value;
                 // Each block is a thousandth of the file, e.g. 5,000,000 bytes gives 5000-byte
                 // blocks. Setting the length also moves the state to GetLength.
-                BlockLength = (int)value / 1000;
+                BlockLength = (int)(value / 1000);
                 State = DownloadState.GetLength;
             }
         }
@@ -190,7 +190,7 @@ namespace BRIRITOR.NetLibrary.Download.Model
                 // Complete.
                 BlockManage blockMgn = new BlockManage();
                 blockMgn.PackageFile(this);
-                m_DownloadLength = (int)FileLength;
+                m_DownloadLength = FileLength;
                 Percentum = 100f;
                 EndDate = DateTime.Now;
                 State = DownloadState.Complete;
