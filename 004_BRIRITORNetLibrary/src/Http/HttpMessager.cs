@@ -268,9 +268,14 @@ namespace BRIRITOR.NetLibrary.Http {
       // every exception is caught.
       try {
         MHttpAsync myAsync = asyncResult.AsyncState as MHttpAsync;
-        myAsync.RequestObject.EndGetRequestStream(asyncResult);
-
-        this.BeginSendReport(myAsync.RequestObject, myAsync.BizMsg);
+        using (System.IO.Stream myRequestStream
+          = myAsync.RequestObject.EndGetRequestStream(asyncResult)) {
+          MHttpMessage model = myAsync.BizMsg;
+          int iOffset = model.IsWholeBody ? 0 : model.StartIndex;
+          int iSendLen = model.IsWholeBody ?
+            model.Body.Length : model.EndIndex - model.StartIndex + 1;
+          myRequestStream.Write(model.Body, iOffset, iSendLen);
+        }
         string sResult = this.GetResponseBody(myAsync.RequestObject);
 
         this.WriteCommDebugLog(StepTypes.SendResponse, sResult, "");
