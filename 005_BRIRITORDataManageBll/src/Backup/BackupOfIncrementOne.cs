@@ -284,10 +284,10 @@ namespace BRIRITOR.DataManage.Bll.Backup
             if (objDate == null) return false;
 
             //将日期字段的值转换为日期格式
-            DateTime curDate;
-            // The value is parsed from its text form using the current culture, so a text column
-            // holding dates is handled like a datetime column.
-            bool isDate = DateTime.TryParse(objDate.ToString(), out curDate);
+            DateTime curDate = objDate is DateTime ? (DateTime)objDate : DateTime.MinValue;
+            // A datetime value is used as it is; any other value is parsed from its text form using
+            // the current culture, so a text column holding dates is handled like a datetime column.
+            bool isDate = objDate is DateTime || DateTime.TryParse(objDate.ToString(), out curDate);
             // A value that cannot be read as a date is backed up rather than skipped. The kept
             // range excludes the start and includes the end: a row stamped exactly at the start
             // time belongs to the earlier backup, while one stamped exactly at the end time is

@@ -79,6 +79,25 @@ namespace BRIRITOR.Tests.P005
         }
 
         [Fact]
+        public void IncrementBackup_TakesADatetimeRowLaterInTheSecondOfTheStart()
+        {
+            using (BizDatabase db = new BizDatabase())
+            {
+                db.Exec("DROP TABLE orders");
+                db.Exec("CREATE TABLE orders (order_id TEXT NOT NULL PRIMARY KEY, title TEXT, biz_date DATETIME)");
+                db.Exec("INSERT INTO orders VALUES ('O1', 'before', '2024-01-10 08:00:00.200')");
+                db.Exec("INSERT INTO orders VALUES ('O2', 'after', '2024-01-10 08:00:00.700')");
+                Directory.CreateDirectory(db.Config.BackupTempDirectory);
+                // The start is the previous backup's time, half a second into that second.
+                BackupOfIncrementOne export = new BackupOfIncrementOne(db.Table, new DateTime(2024, 1, 10, 8, 0, 0, 500));
+                export.AliasManager = new AliasManage();
+
+                Assert.Equal(1, export.BeginExport(db.Config));
+                Assert.Equal(new List<string> { "O2" }, ExportedIds(db.Config.BackupTempDirectory));
+            }
+        }
+
+        [Fact]
         public void FullBackup_ZipHoldsEveryRowOfTheTable()
         {
             using (BizDatabase db = new BizDatabase())
