@@ -86,8 +86,8 @@ namespace BRIRITOR.DataManage.Bll.Recovery
          
         private int RecoveryMainTableFromFull(MBizConfig myConfig, MBizTable myTableConfig, MAliasMapping myAliasConfig)
         {
-            // The delete uses "<" and the keep-newer query uses ">" on EndTime, so a local row
-            // dated exactly at EndTime is neither deleted nor protected.
+            // The delete uses "<=" and the keep-newer query uses ">" on EndTime, so a local row
+            // dated exactly at EndTime is deleted and replaced from the backup.
             this.DeleteBeforeRecord(myConfig, myTableConfig);
             var cache = this.CreateFullRecoveryCache(myConfig, myTableConfig);
             this.m_PrimaryCache.Add(cache);
@@ -126,7 +126,7 @@ namespace BRIRITOR.DataManage.Bll.Recovery
         /// </summary>
         private void DeleteBeforeRecord(MBizConfig myConfig, MBizTable myTableConfig)
         {
-            string deleteSql = string.Format(@"DELETE FROM {0} WHERE {1} < '{2:yyyy-MM-dd HH:mm:ss}'",
+            string deleteSql = string.Format(@"DELETE FROM {0} WHERE {1} <= '{2:yyyy-MM-dd HH:mm:ss}'",
                 myTableConfig.TableName, myTableConfig.BizDateField, this.BackupRecord.EndTime);
             myConfig.DbHelper.ExecuteCommand(deleteSql);
             // After parents are deleted, child rows whose foreign key no longer matches a parent
