@@ -76,9 +76,8 @@ namespace BRIRITOR.DataManage.Bll.Recovery
                 if (myTableList == null || myTableList.Count == 0)
                 {
                     LogManager.AddProccessLogContent(string.Format(Properties.Resources.L_222, item.AppTitle), BizLogTypes.BizInfo);
-                    // This returns from Start, so later configurations are not processed and the
-                    // closing log line is not written.
-                    return;
+                    // This skips only this configuration; later configurations are still processed.
+                    continue;
                 }
 
                 //从临时文件缓存根目录下读取备份配置文件
