@@ -43,6 +43,10 @@ namespace BRIRITOR.NetLibrary.Center2.Bll
             }
 
             MCenterResult myResult = this.ReadResponseResult(resultTable);
+            if (!myResult.IsSuccess)
+            {
+                throw new CenterException(myResult.ResultDesc, ExceptionTypes.BizDeal);
+            }
 
             // Items is set before the early return, so callers get an empty list, never null, when
             // there is no CenterReceive table.
