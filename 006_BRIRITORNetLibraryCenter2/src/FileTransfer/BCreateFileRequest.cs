@@ -301,7 +301,7 @@ namespace BRIRITOR.NetLibrary.Center2.FileTransfer
             {
                 writer.WriteStartElement("BatchInfo");
                 writer.WriteElementString("BatchId", item.BatchId);
-                writer.WriteElementString("IsExcetion", item.IsExcetion?"false":"true");
+                writer.WriteElementString("IsExcetion", item.IsExcetion?"true":"false");
                 writer.WriteElementString("ExecptionDesc", item.ExecptionDesc);
                 // DateTime.ToString() with no format follows the current culture, so the text
                 // depends on the machine's regional settings.
