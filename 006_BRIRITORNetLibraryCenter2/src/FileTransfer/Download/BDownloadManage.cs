@@ -189,7 +189,10 @@ namespace BRIRITOR.NetLibrary.Center2.FileTransfer.Download
                 //如果当前批次文件已下载则跳过
                 bool isExist = IsLocalBatchExist(result);
                 if (isExist)
+                {
+                    result.SetBatchCompleted();
                     myDownloadBatchs.Add(result);
+                }
                 else
                 {
                     result.AfterDownloadComplete += new DownloadEventHandle(myModel_AfterDownloadComplete);
@@ -210,7 +213,7 @@ namespace BRIRITOR.NetLibrary.Center2.FileTransfer.Download
         {
             if (m_DownloadBatchs.Contains(model))
             {
-                m_ComplateCount++;
+                System.Threading.Interlocked.Increment(ref m_ComplateCount);
                 ResetBatchFolderName(model);
             }
         }
