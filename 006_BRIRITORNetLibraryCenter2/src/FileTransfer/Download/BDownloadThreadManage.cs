@@ -32,8 +32,11 @@ namespace BRIRITOR.NetLibrary.Center2.FileTransfer.Download
             if (myCollection == null)
                 return;
             InitThread();
-            foreach (MFileInfo item in myCollection)
-                m_BlockQueue.Enqueue(item);
+            lock (m_LockObj)
+            {
+                foreach (MFileInfo item in myCollection)
+                    m_BlockQueue.Enqueue(item);
+            }
             foreach (BDownloadThread thread in m_TheadCollection)
                 thread.Start();
         }
