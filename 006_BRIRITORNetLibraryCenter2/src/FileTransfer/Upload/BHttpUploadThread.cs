@@ -59,10 +59,11 @@ namespace BRIRITOR.NetLibrary.Center2.FileTransfer.Upload
                 // AfterException when a handler is attached.
                 while (true)
                 {
+                    m_ThreadReset.Reset();
                     var myBlock = OnReadBlock();
-                    // An empty queue parks the thread until Start signals again. Reset comes first
-                    // so that an earlier signal does not keep it spinning.
-                    if (myBlock == null) { m_ThreadReset.Reset(); m_ThreadReset.WaitOne(); continue; }
+                    // An empty queue parks the thread until Start signals again. Reset comes before
+                    // the read so that an earlier signal does not keep it spinning.
+                    if (myBlock == null) { m_ThreadReset.WaitOne(); continue; }
                     BeginUploadBlock(myBlock);
                 }
             }
