@@ -173,7 +173,7 @@ namespace BRIRITOR.DataBaseTool.Bll
                     break;
 
                 case "<--DateTimeNow8-->":
-                    strValue = ParamsConfig.AppPath;
+                    strValue = DateTime.Now.ToString("yyyyMMdd");
                     break;
             }
 
