@@ -99,6 +99,8 @@ namespace BRIRITOR.DataBaseTool.Bll
                 return onSqlServerInstances;
 
             RegistryKey instanceKey = localKey.OpenSubKey(ResourceStrings.StringTable.e8Z2cyNK3(4212));
+            if (instanceKey == null)
+                return onSqlServerInstances;
 
             string[] instanceNames = instanceKey.GetValueNames();                
             for (int i = 0; i < instanceNames.Length; i++)
@@ -123,7 +125,7 @@ namespace BRIRITOR.DataBaseTool.Bll
                 if (result.Length == 0)
                     return string.Empty;
 
-                return result[0].ToUpper();
+                return Environment.MachineName.ToUpper();
             }
             catch
             {
