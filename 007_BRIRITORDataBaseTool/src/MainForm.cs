@@ -353,7 +353,7 @@ namespace BRIRITOR.DataBaseTool
 			}
 			else
 			{
-				this.t_grp_SoftMode.Enabled = true;
+				this.t_grp_SoftMode.Enabled = ParamsConfig.StartMode != 1;
 			}
 
 			//更新当前界面
@@ -478,6 +478,10 @@ namespace BRIRITOR.DataBaseTool
 				bool result = myInterface.ExecuteFunction();
 				if (!result)
 				{
+					if (this.Created)
+					{
+						this.Invoke(new AnonymityEventHandle(delegate() { this.SetInterfaceEnable(true); }));
+					}
 					return;
 				}
 
