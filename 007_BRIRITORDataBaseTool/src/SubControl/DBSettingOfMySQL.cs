@@ -252,15 +252,13 @@ namespace BRIRITOR.DataBaseTool.SubControl
         /// <returns></returns>
         private bool JudgeDatabaseIsExist(IDataHelper myDataHelper, string databaseName)
         {
-            string special1 = string.Format("USE [{0}]", EscapeIdentifier(databaseName, "]"));            
-            object result1 = myDataHelper.GetObject(special1);
-            if (result1 == null)//不存在
-                return false;
-            
-            // Only a result of exactly "1" counts as existing; a null result means the database is
-            // absent.
-            bool output = result1.ToString() == "1";
-            return output;
+            // The name is looked up in the server's list, ignoring case as MySQL's schema list does.
+            foreach (System.Data.DataRow row in myDataHelper.GetDataTable("SHOW DATABASES").Rows)
+            {
+                if (string.Equals(row[0].ToString(), databaseName, StringComparison.OrdinalIgnoreCase))
+                    return true;
+            }
+            return false;
         }
 
         /// <summary>
@@ -269,7 +267,7 @@ namespace BRIRITOR.DataBaseTool.SubControl
         /// <param name="databaseName">数据库名称</param>
         private void DetachDatabase(IDataHelper myDataHelper, string databaseName)
         {
-            string special = string.Format("DROP DATABASE [{0}]", EscapeIdentifier(databaseName, "]"));
+            string special = string.Format("DROP DATABASE `{0}`", EscapeIdentifier(databaseName, "`"));
             myDataHelper.ExecuteCommand(special);
         }
 
