@@ -240,7 +240,7 @@ namespace BRIRITOR.DataBaseTool.SubControl
                     string[] ParamArray = myModel.ConnectString.Split(';');
                     foreach (string Param in ParamArray)
                     {
-                        string[] tmpArray = Param.Split('=');
+                        string[] tmpArray = Param.Split(new char[] { '=' }, 2);
                         if (tmpArray.Length < 2)
                         {
                             continue;
@@ -648,9 +648,9 @@ namespace BRIRITOR.DataBaseTool.SubControl
             if (serverName.Trim().Contains("\\"))
             {
                 string[] serveraddr = serverName.Trim().Split('\\');
-                // Only the second segment is used. "HOST\SQLEXPRESS" gives "mssql$SQLEXPRESS (",
-                // and "A\B\C" gives "mssql$B (".
-                return "mssql$"+serveraddr[1].ToString()+ " (";
+                // Only the second segment is used. "HOST\SQLEXPRESS" gives "mssql$SQLEXPRESS",
+                // and "A\B\C" gives "mssql$B".
+                return "mssql$"+serveraddr[1].ToString();
             }
             else
             {
@@ -669,11 +669,11 @@ namespace BRIRITOR.DataBaseTool.SubControl
             try
             {
                 // Statuses come from the snapshot taken at load, so a service changed since then
-                // is seen in its old state. Only the first service with a matching display name is
-                // handled.
+                // is seen in its old state. Only the first service with a matching display name or
+                // service name is handled.
                 foreach (ServiceController item in ServiceList)
                 {
-                    if (item.DisplayName != myName)
+                    if (item.DisplayName != myName && !string.Equals(item.ServiceName, myName, StringComparison.OrdinalIgnoreCase))
                     {
                         continue;
                     }
