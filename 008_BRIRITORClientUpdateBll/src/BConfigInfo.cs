@@ -382,7 +382,7 @@ namespace BRIRITOR.ClientUpdate.Bll
         private static void SetTempDirectory(MAppConfig myConfig, string relativeDir)
         {
             #region 设置临时目录
-            myConfig.UpgradeTempDir = CacheRootDirecory + myConfig.AppType + @"\";
+            myConfig.UpgradeTempDir = CacheRootDirecory + @"\" + myConfig.AppType + @"\";
             // relativeDir adds one more level under the per-app temp folder, so runs with
             // different suffixes keep separate script, code, assembly and tool folders.
             if (!string.IsNullOrEmpty(relativeDir))
