@@ -1319,7 +1319,8 @@ namespace BRIRITOR.ClientUpdate.Bll
 
 
                 // 重写日志和数据库
-                this.UpdateNormalForceVersion(myEdition);
+                if (myEdition.AssemblyResult != ExecResultTypes.Failure)
+                    this.UpdateNormalForceVersion(myEdition);
                 this.WriteUpgradeResult(myEdition);
 
                 return myEdition.AssemblyResult;
