@@ -155,9 +155,11 @@ namespace BRIRITOR.ClientUpdate.Bll
             var xmlDoc = new XmlDocument();
             var xmlSettings = new XmlReaderSettings();
             xmlSettings.IgnoreComments = true;
-            var xmlReader = XmlReader.Create(m_UpgradeConfigFilePath, xmlSettings);
-            xmlDoc.Load(xmlReader);
-            xmlReader.Close();
+            using (var xmlReader = XmlReader.Create(m_UpgradeConfigFilePath, xmlSettings))
+            {
+                xmlDoc.Load(xmlReader);
+                xmlReader.Close();
+            }
 
             var _configNode = xmlDoc.SelectSingleNode("配置列表");
             // A document whose root is not 配置列表 is treated as empty and yields defaults.

@@ -44,5 +44,25 @@ namespace BRIRITOR.Tests.P008
                 Directory.Delete(runDir, true);
             }
         }
+
+        [Fact]
+        public void MalformedSettingsFileGivesTheDefaultsAndIsRewritten()
+        {
+            string runDir = Path.Combine(Path.GetTempPath(), "briritor008-settings-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Path.Combine(runDir, "Common"));
+            try
+            {
+                // A file cut off while written.
+                File.WriteAllText(Path.Combine(runDir, "Common", "UpgradeConfig.xml"), "<配置列表><自动升级>1</自动升级>");
+
+                Assert.False(new BUserSettingManage(runDir).ReadUserSetting().AutoUpgrade);
+
+                Assert.Contains("</配置列表>", File.ReadAllText(Path.Combine(runDir, "Common", "UpgradeConfig.xml")));
+            }
+            finally
+            {
+                Directory.Delete(runDir, true);
+            }
+        }
     }
 }
