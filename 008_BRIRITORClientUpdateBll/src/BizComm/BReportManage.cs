@@ -429,7 +429,12 @@ namespace BRIRITOR.ClientUpdate.Bll.BizComm
                 return string.Empty;
 
             int end = myUrl.LastIndexOf("/ClientScript");
-            int start = myUrl.LastIndexOf("/ClientUpgrade/") + 13;
+            int start = myUrl.LastIndexOf("/ClientUpgrade/");
+            if (end < 0 || start < 0)
+                return string.Empty;
+            start += "/ClientUpgrade/".Length;
+            if (end < start)
+                return string.Empty;
             string result = myUrl.Substring(start, end - start);
             return result;
         }
