@@ -66,13 +66,18 @@ namespace BRIRITOR.ClientUpdate.Bll.CodeUpdate.XmlReport
                 case FieldTypes.Date:
                     // On OleDb, dates are wrapped in # only when the value holds no # or single
                     // quote. Anything else falls back to a quoted string.
-                    if(AppConfig.BizDBType == DatabaseTypes.OleDb && (msg == null || (msg.IndexOf('#') < 0 && msg.IndexOf('\'') < 0)))
+                    if(AppConfig.BizDBType == DatabaseTypes.OleDb && string.IsNullOrEmpty(msg))
+                        result = "NULL";
+                    else if(AppConfig.BizDBType == DatabaseTypes.OleDb && (msg == null || (msg.IndexOf('#') < 0 && msg.IndexOf('\'') < 0)))
                         result = string.Format("#{0}#",msg);
                     else
                         result = QuoteSqlValue(msg);
                     break;
                 case FieldTypes.Decimal:
-                    result = QuoteSqlValue(msg);
+                    if(string.IsNullOrEmpty(msg))
+                        result = "NULL";
+                    else
+                        result = QuoteSqlValue(msg);
                     break;
                 case FieldTypes.Long:
                 case FieldTypes.Bool:
