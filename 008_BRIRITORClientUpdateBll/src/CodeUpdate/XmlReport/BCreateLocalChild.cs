@@ -63,7 +63,7 @@ namespace BRIRITOR.ClientUpdate.Bll.CodeUpdate.XmlReport
                 {
                     continue;
                 }
-                sb.AppendFormat(",{0}", cf.FieldName);
+                sb.AppendFormat(",{0}", cf.LocalFieldName);
             }
             string s = sb.ToString();
             // If no field has a local name, the insert would hold only the two key columns, so
@@ -362,9 +362,9 @@ namespace BRIRITOR.ClientUpdate.Bll.CodeUpdate.XmlReport
                 }
 
                 string localUpdateTaleValue = GetLocalUpdateFieldValueString(TableConfig, myNode, parentPrimaryValue, myUpdateSign);
-                // The row is changed only while its LocalOneSignName column still equals the
+                // The row is changed only while its LocalOneSignName column does not yet hold the
                 // node's UpdateSign.
-                string sql = string.Format("update [{0}] set {1} where {2} = '{3}' and {4} = '{5}'", TableConfig.LocalTableName, localUpdateTaleValue, TableConfig.LocalPrimary, EscapeSqlText(localPrimaryValue), TableConfig.LocalOneSignName, EscapeSqlText(myUpdateSign));
+                string sql = string.Format("update [{0}] set {1} where {2} = '{3}' and ({4} is null or {4} <> '{5}')", TableConfig.LocalTableName, localUpdateTaleValue, TableConfig.LocalPrimary, EscapeSqlText(localPrimaryValue), TableConfig.LocalOneSignName, EscapeSqlText(myUpdateSign));
 
                 sqlList.Add(sql);
             }
