@@ -60,7 +60,7 @@ namespace BRIRITOR.ClientUpdate.Bll.CodeUpdate.XmlReport
                 {
                     continue;
                 }
-                LocalFieldNames.AppendFormat(",{0}", field.FieldName);
+                LocalFieldNames.AppendFormat(",{0}", field.LocalFieldName);
             }
             string fieldNames = LocalFieldNames.ToString();
             if (string.IsNullOrEmpty(fieldNames)) throw new ClientUpdateException(string.Format(Resources.H_468, myTable.TableName));
@@ -229,7 +229,7 @@ namespace BRIRITOR.ClientUpdate.Bll.CodeUpdate.XmlReport
                             myMark.UserMark = userMark;
                             myCollection.Add(myMark);
                         }
-                        string fieldValue = myReader.GetString(1);
+                        string fieldValue = Convert.ToString(myReader.GetValue(1));
                         if (!myMark.SortItems.Contains(fieldValue)) myMark.SortItems.Add(fieldValue);
                     }
                     isContinue = true;
