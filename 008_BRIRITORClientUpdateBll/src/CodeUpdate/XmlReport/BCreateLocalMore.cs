@@ -61,11 +61,12 @@ namespace BRIRITOR.ClientUpdate.Bll.CodeUpdate.XmlReport
 
                     string parentBizMark = myReader.GetString(2);
                     string bizMark = myReader.GetString(3);
-                    // Biz marks are grouped under their parent biz mark and appended for every row
-                    // without a duplicate check; each entry later yields its own insert or update.
+                    // Biz marks are grouped under their parent biz mark and kept once each;
+                    // each entry later yields its own insert or update.
                     if (!myData.BizMarkItems.ContainsKey(parentBizMark))
                         myData.BizMarkItems.Add(parentBizMark, new List<string>());
-                    myData.BizMarkItems[parentBizMark].Add(bizMark);
+                    if (!myData.BizMarkItems[parentBizMark].Contains(bizMark))
+                        myData.BizMarkItems[parentBizMark].Add(bizMark);
                 }
 
                 // Always true, so the whole local table is read.
