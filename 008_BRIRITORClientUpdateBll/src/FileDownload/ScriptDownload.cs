@@ -97,7 +97,8 @@ namespace BRIRITOR.ClientUpdate.Bll.FileDownload
                 e.IsPass = false;
             else e.IsPass = true;
 
-            m_ScriptPackageList.Add(myScriptInfo);
+            if (myScriptInfo != null)
+                m_ScriptPackageList.Add(myScriptInfo);
         }
 
     }
