@@ -40,6 +40,7 @@ namespace BRIRITOR.ClientUpdate.Bll
             var temp = args.Name.Split(',');
             var assmeblyPath = Path.Combine(ClientDirectory, temp[0]);
             assmeblyPath = string.Format(@"{0}.dll", assmeblyPath);
+            if (!File.Exists(assmeblyPath)) return null;
             var assem = Assembly.LoadFrom(assmeblyPath);
             return assem;
         }
