@@ -120,7 +120,7 @@ namespace BRIRITOR.ClientUpdate.Bll.ScriptUpdate
             }
             catch (Exception ex)
             {
-                // scriptParams is set once IsNeedUpdateScript has run. Writing back its current
+                // scriptParams is set once the lock has been tried. Writing back its current
                 // version also clears LockTime.
                 if (scriptParams != null)
                 {
@@ -282,13 +282,23 @@ namespace BRIRITOR.ClientUpdate.Bll.ScriptUpdate
             // Scripts run from one past the stored version to the latest, inclusive: local 12,
             // latest 15 runs 13, 14 and 15.
             myLocalVersion++; 
+            MUpgradeParams lockParams = myScriptParams;
+            myScriptParams = null;
             if (downloadMethod != null) //下载Script
                 downloadMethod(myLocalVersion, myLatestVersion);
             // The lock is checked only after downloading, so the download runs without holding it.
             // On false the lock is left to the run that holds it.
-            bool isEnableUpdate = CycleJudgeEnableUpdate(ref myScriptParams, 3);
+            bool isEnableUpdate = CycleJudgeEnableUpdate(ref lockParams, 3);
+            myScriptParams = lockParams;
             if (!isEnableUpdate)
                 return false;
+            myLocalVersion = int.Parse(myScriptParams.ParamsValue) + 1;
+            if (myLocalVersion > myLatestVersion)
+            {
+                UpdateScriptVersion(myScriptParams, myLocalVersion - 1);
+                BConfigInfo.DeleteDirectory(m_AppConfig.ScriptTempDir);
+                return true;
+            }
             ExecScriptUpdate(myLocalVersion, myLatestVersion, myScriptParams);
             BConfigInfo.DeleteDirectory(m_AppConfig.ScriptTempDir);
             m_LogManager.AddProccessLogContent(string.Format(Resources.H_408, m_AppConfig.AppTitle), LogStates.Info);
