@@ -93,10 +93,10 @@ namespace BRIRITOR.Common.XmlEngine.ReportBll
             for (int i = 0; i < myTable.Rows.Count; i++)
             {
                 object myValue = myTable.Rows[i][myFieldNode.NodeName + S_TempFieldSuffix];
-                // A row indexer returns DBNull, not null, so this never skips.
-                // Convert.FromBase64String on the empty text of DBNull gives a zero-length array.
+                // A row indexer returns DBNull rather than null, so both are skipped and the cell stays DBNull.
+                // Convert.FromBase64String on empty text gives a zero-length array.
                 // Invalid Base64 throws and stops the conversion.
-                if (myValue == null) continue;
+                if (myValue == null || myValue == DBNull.Value) continue;
 
                 // 对二进制数据特别处理
                 Model.DataPropertyType fieldType = myFieldNode.DataType;
