@@ -131,6 +131,9 @@ namespace BRIRITOR.Common.XmlEngine.ReportBll
             DataRow row = dt.NewRow();
             foreach (PropertyInfo info in myCollect.Keys)
             {
+                //该字段在首个对象中为子模型，表中无对应列
+                if (!dt.Columns.Contains(info.Name))
+                    continue;
                 if (myCollect[info] == null)
                     row[info.Name] = DBNull.Value;
                 else
