@@ -171,6 +171,35 @@ namespace BRIRITOR.Tests.P009
             Assert.Equal(deleteCount, mySql.Count);
         }
 
+        // An order without lines has no line table in its report; the notes after it are still found existing.
+        [Fact]
+        public void InsertUpdateImportOfAnOrderWithoutLinesUpdatesItsNotes()
+        {
+            string myFile = Path.Combine(m_Dir, "order_notes.xml");
+            File.WriteAllText(myFile, TEMPLATE.Replace("  </Orders>", @"    <Notes Sign=""Table"" TableName=""T_Note"">
+      <Note_Id IsPrimary=""true"">Note_Id</Note_Id>
+      <Order_No RelationField=""Order_No"">Order_No</Order_No>
+    </Notes>
+  </Orders>"));
+            IReportTemplate myTemplate = TemplateManage.ReadReportTemplet(myFile);
+            ReportManage myEngine = new ReportManage();
+            DataSet myData = CreateOrder("A1", "Tom");
+            DataTable myNote = myData.Tables.Add("T_Note");
+            myNote.Columns.Add("Note_Id");
+            myNote.Columns.Add("Order_No");
+            myNote.Rows.Add("N1", "A1");
+            byte[] myReport = myEngine.CreateXmlReport(myTemplate, myData, null);
+
+            List<DataTable> mySaved = null;
+            myEngine.OnGetRecordCount = sqlText => 1;
+            myEngine.OnLoadData = (sqlText, tableName) => new DataTable(tableName);
+            myEngine.OnUpdateData = (updateSql, tables, condition) => mySaved = tables;
+            myEngine.DataUpdateMode = ReportUpdateType.IUI;
+            myEngine.ImportXmlReport(myTemplate, myReport, null);
+
+            Assert.Equal(DataRowState.Modified, mySaved.Find(myTable => myTable.TableName == "T_Note").Rows[0].RowState);
+        }
+
         [Fact]
         public void DeleteModeDeletesTheOrderAndItsLinesAndSavesNoTable()
         {

@@ -292,10 +292,10 @@ namespace BRIRITOR.Common.XmlEngine.ReportBll.WriteToDB
             foreach (string key in m_TableCollect.Keys)
             {
                 System.Data.DataTable table = xmlSource.Tables[m_TableCollect[key].DataTableName];
-                if (table == null) return;
+                if (table == null) continue;
                 if (m_TableCollect[key].IsBusinessRootTable)
                 {
-                    JudgeAndSetRowState(table.Rows[0], m_BusinessRootNode);
+                    if (table.Rows.Count > 0) JudgeAndSetRowState(table.Rows[0], m_BusinessRootNode);
                 }
                 else
                 {
@@ -317,7 +317,7 @@ namespace BRIRITOR.Common.XmlEngine.ReportBll.WriteToDB
             foreach (string key in m_TableCollect.Keys)
             {
                 System.Data.DataTable table = xmlSource.Tables[m_TableCollect[key].DataTableName];
-                if (table == null) return;
+                if (table == null) continue;
                 if (m_TableCollect[key].IsBusinessRootTable)
                 {
                     table.AcceptChanges();
