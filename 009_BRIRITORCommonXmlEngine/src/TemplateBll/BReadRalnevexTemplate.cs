@@ -21,9 +21,8 @@ namespace BRIRITOR.Common.XmlEngine.TemplateBll
         protected override TempleteConfig SubReadTemplate(XmlDocument xmlTempletDoc)
         {
             TempleteConfig myResult = new TempleteConfig();
-            // The first node is taken as the declaration, so the element after it is used as the
-            // root and gives the template its name.
-            myResult.NodeName = xmlTempletDoc.FirstChild.NextSibling.Name;
+            // The document element is used as the root and gives the template its name.
+            myResult.NodeName = xmlTempletDoc.DocumentElement.Name;
             myResult.NodeType = NodeSignType.Root;
             myResult.EncodingName = GetTempletEncoding(xmlTempletDoc);
             myResult.UpdateFieldName = string.Empty;
@@ -31,7 +30,7 @@ namespace BRIRITOR.Common.XmlEngine.TemplateBll
             myResult.CustomAttribute = null;
 
             //植入对象包
-            XmlElement rootNode = xmlTempletDoc.FirstChild.NextSibling as XmlElement;
+            XmlElement rootNode = xmlTempletDoc.DocumentElement;
 
             TempletNode mainTableConfig = ReadMainTableConfig(rootNode);
             myResult.Items = new List<TempletNode>();
@@ -87,19 +86,21 @@ namespace BRIRITOR.Common.XmlEngine.TemplateBll
             // container R holding table Main.
             string[] items = guideName.Split(new char[] { '/' });
             TempletNode parent = null;
+            TempletNode last = null;
             realMainTable = null;
             for (int index = 0; index < items.Length; index++)
             {
                 TempletNode newNode = new TempletNode();
                 newNode.NodeName = items[index];
-                if (parent != null)
+                if (last != null)
                 {
-                    newNode.Owner = parent;
-                    parent.Items = new List<TempletNode>();
-                    parent.Items.Add(newNode);
+                    newNode.Owner = last;
+                    last.Items = new List<TempletNode>();
+                    last.Items.Add(newNode);
                 }
                 else
                     parent = newNode;
+                last = newNode;
 
                 if (index == items.Length - 1)
                 {
