@@ -177,20 +177,20 @@ namespace BRIRITOR.Common.XmlEngine.TemplateBll
             Model.TempleteConfig saveConfig = new Model.TempleteConfig();
 
             // 得当根节点
-            saveConfig.NodeName = xmlTempletDoc.FirstChild.NextSibling.Name;
+            saveConfig.NodeName = xmlTempletDoc.DocumentElement.Name;
             saveConfig.NodeType = Model.NodeSignType.Root;
             saveConfig.EncodingName = GetTempletEncoding(xmlTempletDoc);
 
             // Update, cascade and table names are read only from the root element. ReadTemplet
             // later overwrites MainTableName with the first Table or Object node it finds.
-            XmlElement xeMain = xmlTempletDoc.FirstChild.NextSibling as XmlElement;
+            XmlElement xeMain = xmlTempletDoc.DocumentElement;
             saveConfig.UpdateFieldName = xeMain.GetAttribute(NODE_UPDATEFIELDNAME);
             saveConfig.CascadeFieldName = xeMain.GetAttribute(NODE_CASCADEFIELDNAME);
             saveConfig.MainTableName = xeMain.GetAttribute(NODE_TABLENAME);
             saveConfig.CustomAttribute = ReadCustomAttribute(xeMain);
 
             // 调用方法，递归处理子节点
-            SubReadTempletNode(xmlTempletDoc.FirstChild.NextSibling, saveConfig);
+            SubReadTempletNode(xmlTempletDoc.DocumentElement, saveConfig);
 
             return saveConfig;
         }

@@ -127,8 +127,7 @@ namespace BRIRITOR.Common.XmlEngine.TemplateBll
 
             // Dom方式
             XmlReaderSettings settings = new XmlReaderSettings();
-            // Comments must be dropped at load. Otherwise a comment before the root would be taken
-            // as the root by FirstChild.NextSibling in SubReadTemplate.
+            // Comments are dropped at load; SubReadTemplate takes the document element as the root.
             settings.IgnoreComments = true;
             XmlReader reader = XmlReader.Create(templetFile, settings);
             xDocument.Load(reader);

@@ -72,6 +72,18 @@ namespace BRIRITOR.Tests.P009
         }
 
         [Fact]
+        public void TemplateWithoutDeclarationIsRead()
+        {
+            string myFile = Path.Combine(m_Dir, "order_nodecl.xml");
+            File.WriteAllText(myFile, TEMPLATE.Substring(TEMPLATE.IndexOf("<Report>")));
+
+            TempleteConfig myTemplate = TemplateManage.ReadXmlTempletFile(myFile);
+
+            Assert.Equal("Report", myTemplate.NodeName);
+            Assert.Equal("T_Order", myTemplate.MainTableName);
+        }
+
+        [Fact]
         public void TemplateNotNamedXmlIsRefused()
         {
             ReportEngineException myError = Assert.Throws<ReportEngineException>(
