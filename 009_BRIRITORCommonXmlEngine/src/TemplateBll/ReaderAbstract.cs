@@ -129,8 +129,8 @@ namespace BRIRITOR.Common.XmlEngine.TemplateBll
             XmlReaderSettings settings = new XmlReaderSettings();
             // Comments are dropped at load; SubReadTemplate takes the document element as the root.
             settings.IgnoreComments = true;
-            XmlReader reader = XmlReader.Create(templetFile, settings);
-            xDocument.Load(reader);
+            using (XmlReader reader = XmlReader.Create(templetFile, settings))
+                xDocument.Load(reader);
 
             // 调用接口实现，来读取xml文件中的信息，得到定义
             Model.TempleteConfig templetConfig = this.SubReadTemplate(xDocument);
