@@ -62,18 +62,21 @@ namespace BRIRITOR.Common.XmlEngine
             TempleteConfig myResult = null;
 
             //1.1
-            if (m_XmlTempletCollect.ContainsKey(fileName))
-                myResult = m_XmlTempletCollect[fileName];
-            else
+            lock (m_XmlTempletCollect)
             {
-                //读取文件
-                ReaderAbstract reader = GetTemplateReader(myType);
-                // The template is cached only after a successful read, so a failed read is retried
-                // next time. The cache is keyed by the exact string and never emptied, and on a
-                // hit myType is not used.
-                myResult = reader.ReadTemplet(fileName);
-                m_XmlTempletCollect.Add(fileName, myResult);
-            } //end else
+                if (m_XmlTempletCollect.ContainsKey(fileName))
+                    myResult = m_XmlTempletCollect[fileName];
+                else
+                {
+                    //读取文件
+                    ReaderAbstract reader = GetTemplateReader(myType);
+                    // The template is cached only after a successful read, so a failed read is retried
+                    // next time. The cache is keyed by the exact string and never emptied, and on a
+                    // hit myType is not used.
+                    myResult = reader.ReadTemplet(fileName);
+                    m_XmlTempletCollect.Add(fileName, myResult);
+                } //end else
+            }
 
             //返回
             return myResult;
@@ -92,13 +95,16 @@ namespace BRIRITOR.Common.XmlEngine
             TempleteConfig myResult = null;
             // This shares the cache with the file overload. On a hit the given content is not read
             // at all.
-            if (m_XmlTempletCollect.ContainsKey(templeteName))
-                myResult = m_XmlTempletCollect[templeteName];
-            else
+            lock (m_XmlTempletCollect)
             {
-                ReaderAbstract reader = GetTemplateReader(myType);
-                myResult = reader.ReadTemplet(content);
-                m_XmlTempletCollect.Add(templeteName, myResult);
+                if (m_XmlTempletCollect.ContainsKey(templeteName))
+                    myResult = m_XmlTempletCollect[templeteName];
+                else
+                {
+                    ReaderAbstract reader = GetTemplateReader(myType);
+                    myResult = reader.ReadTemplet(content);
+                    m_XmlTempletCollect.Add(templeteName, myResult);
+                }
             }
 
             return myResult;
