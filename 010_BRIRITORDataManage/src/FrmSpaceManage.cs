@@ -390,6 +390,7 @@ namespace BRIRITOR.DataManage
         {
             try
             {
+                m_CurrentIndex = 0;
                 this.ReadRemoteBackupFile();
             }
             catch (Exception ex)
