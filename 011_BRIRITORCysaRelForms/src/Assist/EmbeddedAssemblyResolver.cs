@@ -77,8 +77,8 @@ foreach (Assembly tmpAssembly in AppDomain.CurrentDomain.GetAssemblies()) if (tm
 			        if (loaderror) 
 			        { string tempSavePath=Path.Combine(Path.GetTempPath(), resoureName);
 			        string fileSaver=Path.Combine(tempSavePath, tmpAssName+e5d1OZESgxkHKTAiuF.eqqrt5LE3cVaS2s6Kr.e8Z2cyNK3(20516));
-			        // An existing file is reused without being rewritten.
-			        if (!File.Exists(fileSaver)) 
+			        // An existing file is reused only when its contents match the embedded bytes.
+			        if (!File.Exists(fileSaver) || Convert.ToBase64String(File.ReadAllBytes(fileSaver))!=Convert.ToBase64String(_byteAssembly)) 
 			        { Directory.CreateDirectory(Path.GetDirectoryName(fileSaver)); 
 			        FileStream tempFileStream=new FileStream(fileSaver, FileMode.Create, FileAccess.Write); 
 			        tempFileStream.Write(_byteAssembly,0,_byteAssembly.Length); 
