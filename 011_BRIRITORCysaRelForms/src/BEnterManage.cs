@@ -198,8 +198,11 @@ namespace BRIRITOR.CysaRel.Forms
                 this.m_ControlManage.SetControlInfo(tCurrControl, this.m_ControlConfigCollection);
 
             }
-            // Applying the settings always leaves the manager unlocked.
-            this.IsLock = false;
+            // While the manager is locked, the new controls are made read-only as well.
+            if (this.IsLock)
+            {
+                foreach (Control tItem in myCollection) this.m_ControlManage.SetControlReadOnly(tItem, true);
+            }
         }
 
         /// <summary>
@@ -381,6 +384,7 @@ namespace BRIRITOR.CysaRel.Forms
         {
             foreach (DataGridViewRow tRow in myGrid.Rows)
             {
+                if (tRow.IsNewRow) { continue; }
                 bool tFind = false;
                 foreach (string tFieldName in this.NotNullFieldNames)
                 {
@@ -413,8 +417,9 @@ namespace BRIRITOR.CysaRel.Forms
             if (this.BindControls == null) return;
             foreach (var tItem in this.BindControls)
             {
-                // Trimming starts from each bound control's children, not from the bound control
-                // itself.
+                // Each bound text control is trimmed, and then its children are searched.
+                var tTextSource = tItem as IUStyleText;
+                if (tTextSource != null) tTextSource.Text = tTextSource.Text.Trim();
                 AutoRemoveTextEmpty(tItem.Controls);
             }
         }
