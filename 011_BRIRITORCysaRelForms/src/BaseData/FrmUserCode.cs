@@ -155,6 +155,11 @@ namespace BRIRITOR.CysaRel.Forms.BaseData
                 t_tlp_BaseInfo.Controls.Add(vLabel, vColIndex, vRow);
                 vColIndex++;
                 Control vControl = CreateControl(vColumn, i);
+                if (vControl == null)
+                {
+                    vColIndex++;
+                    continue;
+                }
                 // The style item index is stored so OK can map the text back through SetCode.
                 vControl.Tag = i;
                 vControl.Dock = DockStyle.Fill;
