@@ -105,6 +105,7 @@ namespace BRIRITOR.CysaRel.Forms.BaseData
         {
             // Points the shown list back at the full list, so any filtered view is dropped.
             this.ItemsCourceCache = this.ItemsCource;
+            m_FilterText = null;
             this.IsInitialization = isInit;
         }
 
@@ -305,10 +306,12 @@ namespace BRIRITOR.CysaRel.Forms.BaseData
             myItem.BackColor = System.Drawing.Color.LightBlue;
             myItem.ForeColor = System.Drawing.Color.Red;
             myItem.SubItems.Add(myModel.CodeName);
-            // This counts every configured column, hidden ones included. For example, 5 configured
+            // Hidden configured columns are skipped, as the headers skip them. For example, 5 visible
             // columns give CodeId, CodeName and GetCode(2) through GetCode(4), 5 cells in all.
             for (int i = 0; i < BaseCodeSource.Items.Count - 2; i++)
             {
+                if (!BaseCodeSource.Items[i + 2].Visible)
+                    continue;
                 ListViewItem.ListViewSubItem subItem = new ListViewItem.ListViewSubItem();
                 subItem.Text = myModel.GetCode(i + 2);
                 subItem.ForeColor = System.Drawing.Color.Red;
