@@ -90,7 +90,7 @@ namespace BRIRITOR.CysaRel.Forms.BillsManage
             List<string> result = new List<string>();
             foreach (DataRowView myRow in selectedRows)
             {
-                string thisState = myRow[stateConfig.FieldName].ToString();
+                string thisState = myRow[stateConfig.FieldName].ToString().Trim();
                 // Only two-character states carry a previous state; other rows are skipped.
                 // Example: "A2" is restored to "2".
                 if (thisState.Length != 2) continue;
