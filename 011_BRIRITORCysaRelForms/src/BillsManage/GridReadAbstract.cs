@@ -407,7 +407,12 @@ namespace BRIRITOR.CysaRel.Forms.BillsManage
         private void FormatBindData(object sender)
         {
             DataTable bindSource = sender as DataTable;
-            this.FormatBindData(m_CurrentModuleId, bindSource);
+            DataTable formatted = this.FormatBindData(m_CurrentModuleId, bindSource);
+            if (bindSource != null && formatted != null && !object.ReferenceEquals(formatted, bindSource))
+            {
+                bindSource.Reset();
+                bindSource.Merge(formatted);
+            }
         }
         #endregion
         

@@ -32,6 +32,14 @@ namespace BRIRITOR.Tests.P011
                 if (!string.IsNullOrEmpty(extendFilter)) sql += " and " + extendFilter;
                 return new MSimpleQuery { QuerySql = sql, OrderBy = "Bill_Code" };
             }
+
+            /// <summary>The form's own formatting of the list (none unless set).</summary>
+            public Func<DataTable, DataTable> Format;
+
+            protected override DataTable FormatBindData(string moduleId, DataTable mySource)
+            {
+                return Format == null ? mySource : Format(mySource);
+            }
         }
 
         /// <summary>Runs a (re)load of the grid and waits for its background load to end.</summary>
@@ -88,6 +96,33 @@ namespace BRIRITOR.Tests.P011
 
                 Load(grid, () => list.InitPageGrid("0101", "1", string.Empty));
                 Assert.Equal(1, grid.TotalRecord);
+            }
+        }
+
+        [Fact]
+        public void ManageList_ShowsTheTableItsFormattingReturns()
+        {
+            using (BizDatabase db = new BizDatabase(ColumnStyleTable, UserColumnStyleTable, BillTable,
+                "INSERT INTO Sys_C_Column_Style VALUES ('c1','BGridView_0101','Bill_Code','No',0,0,80,1,'')",
+                "INSERT INTO Sys_C_Column_Style VALUES ('c3','BGridView_0101','Bill_State','State',0,1,40,1,'')",
+                "INSERT INTO T_Bill VALUES ('b1','BK01','1','A','2020-01-05 10:00:00')"))
+            using (Form form = new Form())
+            {
+                UPaginationGrid grid = new UPaginationGrid();
+                grid.DataLoadMode = DataLoadModes.Pagination;
+                form.Controls.Add(grid);
+                form.Show();
+                BillList list = new BillList();
+                list.BindPageGrid = grid;
+                list.Format = source =>
+                {
+                    DataTable named = source.Copy();
+                    foreach (DataRow row in named.Rows) row["Bill_State"] = "New";
+                    return named;
+                };
+
+                Load(grid, () => list.InitPageGrid("0101", "1", string.Empty));
+                Assert.Equal("New", ((DataRowView)grid.BindDataGridView.Rows[0].DataBoundItem)["Bill_State"]);
             }
         }
     }
