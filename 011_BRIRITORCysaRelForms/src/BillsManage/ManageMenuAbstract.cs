@@ -145,6 +145,7 @@ namespace BRIRITOR.CysaRel.Forms.BillsManage
             var printSubItemList = this.GetPrintModuleSubMenuList( newModuleId );
             if( printSubItemList == null )
             {
+                m_PreviousPrintModuleId = newModuleId;
                 return;
             }
             //反向插入

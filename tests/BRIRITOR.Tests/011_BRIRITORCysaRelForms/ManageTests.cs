@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using BRIRITOR.CysaRel.Forms.BillsDate;
 using BRIRITOR.CysaRel.Forms.BillsManage;
@@ -39,6 +41,15 @@ namespace BRIRITOR.Tests.P011
             protected override DataTable FormatBindData(string moduleId, DataTable mySource)
             {
                 return Format == null ? mySource : Format(mySource);
+            }
+        }
+
+        /// <summary>The print menu of a management form, with print items for module "A" only.</summary>
+        private sealed class BillMenus : ManageMenuAbstract
+        {
+            protected override List<ToolStripItem> CreatePrintModuleMenus(string moduleId)
+            {
+                return moduleId == "A" ? new List<ToolStripItem> { new ToolStripMenuItem("Order slip") } : null;
             }
         }
 
@@ -124,6 +135,27 @@ namespace BRIRITOR.Tests.P011
                 Load(grid, () => list.InitPageGrid("0101", "1", string.Empty));
                 Assert.Equal("New", ((DataRowView)grid.BindDataGridView.Rows[0].DataBoundItem)["Bill_State"]);
             }
+        }
+
+        [Fact]
+        public void PrintMenu_ShowsAModulesItems_AgainAfterAModuleWithout()
+        {
+            string module = "A";
+            BillMenus menus = new BillMenus { MenuName = "Bills" };
+            menus.ReadModuleId = () => module;
+            ToolStripSplitButton print = (ToolStripSplitButton)menus.CreateMainPrintMenu();
+            Action open = () => typeof(ManageMenuAbstract).GetMethod("m_MainPrintMenu_DropDownOpening", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(menus, new object[] { print, EventArgs.Empty });
+            Func<bool> listed = () => print.DropDownItems.Cast<ToolStripItem>().Any(item => item.Text == "Order slip");
+
+            ExceptionBoxes.Run(open);
+            Assert.True(listed());
+            module = "B";
+            ExceptionBoxes.Run(open);
+            Assert.False(listed());
+            module = "A";
+            ExceptionBoxes.Run(open);
+            Assert.True(listed());
         }
     }
 }
