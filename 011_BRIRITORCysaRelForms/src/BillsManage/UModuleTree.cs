@@ -634,15 +634,19 @@ namespace BRIRITOR.CysaRel.Forms.BillsManage
 
         private void RefreshNodeDisplayMode(object sender)
         {
-            ResetBillCountAndState();
-            AnonymityEventHandle refreshNodeMethod = new AnonymityEventHandle(delegate
+            try
             {
-                SubReSetNodeDisplayMode();
-                foreach (MNodeConfig model in m_ParentCollection.Values)
-                    CalculateRootNodeBillCount(model);
-            });
-            if (base.Created)
-                base.Invoke(refreshNodeMethod);
+                ResetBillCountAndState();
+                AnonymityEventHandle refreshNodeMethod = new AnonymityEventHandle(delegate
+                {
+                    SubReSetNodeDisplayMode();
+                    foreach (MNodeConfig model in m_ParentCollection.Values)
+                        CalculateRootNodeBillCount(model);
+                });
+                if (base.Created)
+                    base.Invoke(refreshNodeMethod);
+            }
+            catch { }
         }
 
         private void ExpandAllNode()
