@@ -450,8 +450,8 @@ namespace BRIRITOR.CysaRel.Forms.BizBills
                 //自动填充界面，左右子区
                 if (this.m_AutoFillPages.Contains(myCtrl.Text) && myCtrl.Controls.Count > 0)
                 {
-                    myCtrl.Controls[myCtrl.Controls.Count - 1].Padding = new System.Windows.Forms.Padding(0);
-                    myCtrl.Controls[myCtrl.Controls.Count - 1].Dock = DockStyle.Fill;
+                    myCtrl.Controls[0].Padding = new System.Windows.Forms.Padding(0);
+                    myCtrl.Controls[0].Dock = DockStyle.Fill;
                 }
             }
             // 28 pixels are added for the tab strip.
@@ -541,6 +541,7 @@ namespace BRIRITOR.CysaRel.Forms.BizBills
             if (string.IsNullOrEmpty(sender.Name)) sender.Name = LocalCodeManage.CreateUUID();
             this.BizContainer.Controls.Remove(sender);
             this.EnterManager.BindControls.Remove(sender);
+            if (resetSize) this.ReSetFormSize();
             // The name is recorded so that a later Append of the same control takes the re-add
             // path.
             if (!this.m_ExtendPanels.ContainsKey(sender.Name))
@@ -608,6 +609,7 @@ namespace BRIRITOR.CysaRel.Forms.BizBills
                 throw new CysaRelException(Resources.H_2144, ExceptionType.CommonFun);
             //加到界面
             TabPage tabPage = this.CreateBizControlGroup(pageTtitle, autoFill, myIndex, controls);
+            this.SetTabControlSize();
             //加入绑定事件
             if (this.m_ExtendPanels.ContainsKey(tabPage.Name))
             {
