@@ -89,7 +89,7 @@ namespace BRIRITOR.CysaRel.Forms.CheckRule
         /// <summary>
         /// IsEnable has no DBField mapping, so it reaches the table only through RuleState.
         /// </summary>
-        private bool m_IsEnable;
+        private bool m_IsEnable = true;
 
         /// <summary>
         /// 是否启用
