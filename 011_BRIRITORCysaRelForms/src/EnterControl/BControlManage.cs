@@ -171,12 +171,13 @@ namespace BRIRITOR.CysaRel.Forms.EnterControl
             {
                 return this.m_ModuleCollection[moduleKeyId];
             }
-            controlModule = this.CreateModuleControlInfo(moduleKeyId, false);
+            controlModule = this.CreateModuleControlInfo(moduleId, false);
             // A null result is not cached, so the next call queries again.
             if (controlModule == null)
             {
                 return null;
             }
+            controlModule.ModuleId = moduleKeyId;
             this.m_ModuleCollection.Add(moduleKeyId, controlModule);
             return controlModule;
         }
