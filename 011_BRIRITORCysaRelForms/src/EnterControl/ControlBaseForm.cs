@@ -179,6 +179,7 @@ namespace BRIRITOR.CysaRel.Forms.EnterControl
             }
             catch (Exception ex)
             {
+                e.Cancel = true;
                 UMessageBox.Exception(ex);
             }
         }
