@@ -275,7 +275,11 @@ namespace BRIRITOR.CysaRel.Forms
 
             Action act = new Action(() =>
             {
-                if (callForm != null) callForm.Close();
+                if (callForm != null)
+                {
+                    if (callForm.InvokeRequired) callForm.Invoke(new Action(callForm.Close));
+                    else callForm.Close();
+                }
             })
             ;
             // BeginInvoke runs the close step on a thread-pool thread, and the callback runs there
