@@ -187,6 +187,7 @@ namespace BRIRITOR.CysaRel.Forms
                 }
             }
             catch (Exception ex) {
+                e.Cancel = true;
                 UMessageBox.Exception(ex);
             }
         }
