@@ -114,6 +114,7 @@ namespace BRIRITOR.CysaRel.Forms
                 switch (UMessageBox.Select(Resources.H_2021))
                 {
                     case DialogResult.Yes:
+                        e.Cancel = true;
                         BSwitchManage.Instance.UpdateSwitch(CurrentSwitch, ModuleId);
                         e.Cancel = false;
                         break;
