@@ -50,15 +50,21 @@ namespace BRIRITOR.CysaRel.Check
             {
                 //服务器上处理
                 List<string> nameList = GetDatabaseServerList();
+                bool anyFound = nameList.Count == 0;
 
                 foreach (string svrStr in nameList)
                 {
-                    // If any expected service is not installed, this returns false without testing
-                    // the connection.
-                    if (!DetectServerAndStart(svrStr))
+                    // If none of the expected services is installed, this returns false without
+                    // testing the connection.
+                    if (DetectServerAndStart(svrStr))
                     {
-                        return false;
+                        anyFound = true;
                     }
+                }
+
+                if (!anyFound)
+                {
+                    return false;
                 }
             }
 
@@ -94,8 +100,8 @@ namespace BRIRITOR.CysaRel.Check
             switch (m_ClientConfig.DbType)
             {
                 case DatabaseTypes.SqlServer:
-                    // Both the default instance and a named instance are required. If either is
-                    // not installed, DetectServerAndStart fails.
+                    // The default instance and a named instance are both checked. If neither is
+                    // installed, DetectServerAndStart fails.
                     tmpList.Add("MSSQLSERVER");
 
                     // If the connection string names this host, the SQLEXPRESS instance service is
