@@ -223,8 +223,16 @@ namespace BRIRITOR.CysaRel.FlowManage
                 throw new CysaRelException(ExceptionType.ArgIsInValid,BRIRITOR.CysaRel.Properties.Resources.H_009);
             }
             // Clearing the cache makes InstallDirectory be recomputed from the new run directory.
-            // A folder path should end with a backslash; a file path yields its own folder as the
-            // install directory.
+            // A file path is reduced to its folder, and a folder path is given a trailing
+            // backslash.
+            if (System.IO.File.Exists(myDirectory))
+            {
+                myDirectory = System.IO.Path.GetDirectoryName(myDirectory);
+            }
+            if (!myDirectory.EndsWith("\\"))
+            {
+                myDirectory += "\\";
+            }
             this.m_InstallDirectory = string.Empty;//清空安装目录，重新设置
             this.RunDirectory = myDirectory;
         }
