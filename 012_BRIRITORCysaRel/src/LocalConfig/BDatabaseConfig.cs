@@ -106,11 +106,11 @@ namespace BRIRITOR.CysaRel.LocalConfig
             }
             else if (m_CurrentConfig.IsWindowsAuth)
             {
-                myConnectString = string.Format("AttachDbFilename={0}.mdf;Data Source={1};Integrated Security=True;Pooling=False;User Instance=True", m_CurrentConfig.DatabaseName, m_CurrentConfig.SqlServerAddress);
+                myConnectString = string.Format("AttachDbFilename={0}\\{1}.mdf;Data Source={2};Integrated Security=True;Pooling=False;User Instance=True", m_CurrentConfig.DatabaseDirectory, m_CurrentConfig.DatabaseName, m_CurrentConfig.SqlServerAddress);
             }
             else
             {
-                myConnectString = string.Format(@"Data Source={0};User ID={1};Password={2};Initial Catalog={3};Timeout=20;Persist Security Info=True;Network Library=DBMSSOCN;Pooling=False;DataBase=Persist Security Info=False;MultipleActiveResultSets=False", m_CurrentConfig.SqlServerAddress, m_CurrentConfig.AuthUserName, m_CurrentConfig.AuthPassword, m_CurrentConfig.DatabaseName);
+                myConnectString = string.Format(@"Data Source={0};User ID={1};Password={2};Initial Catalog={3};Timeout=20;Persist Security Info=True;Network Library=DBMSSOCN;Pooling=False;MultipleActiveResultSets=False", m_CurrentConfig.SqlServerAddress, m_CurrentConfig.AuthUserName, m_CurrentConfig.AuthPassword, m_CurrentConfig.DatabaseName);
             }
             return myConnectString;
         }
