@@ -125,8 +125,12 @@ namespace BRIRITOR.CysaRel.Reflect
             // LoadFrom.
             fileName = String.Format(Resources.H_015, fileName);
             // LoadFrom uses the load-from context, so the resolved assembly can in turn have its
-            // own references found next to it; a missing file throws here rather than returning
-            // null.
+            // own references found next to it; a missing file returns null so that other
+            // resolution can proceed.
+            if (!File.Exists(fileName))
+            {
+                return null;
+            }
             return Assembly.LoadFrom(fileName);
         }
 
