@@ -65,7 +65,10 @@ namespace BRIRITOR.CysaRel
             {
                 // Cleared before the callback runs, so a Cancel issued from the callback will not
                 // abort this finishing thread.
-                m_IsThreadRunnging = false;
+                if (m_ExecuteThread == Thread.CurrentThread)
+                {
+                    m_IsThreadRunnging = false;
+                }
                 // An aborted run skips the completion callback entirely, so a cancelled job never
                 // reports back.
                 if (!isExcuteInterrupt)
