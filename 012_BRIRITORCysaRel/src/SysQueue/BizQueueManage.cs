@@ -49,7 +49,7 @@ namespace BRIRITOR.CysaRel.SysQueue
             while (true)
             {
                 //如果队列为空
-                if (m_BizQueueCollection.Count == 0)
+                if (GetQueueCount() == 0)
                 {
                     //靠一个对象的阻塞，来实现不是让队列一直为空，还停顿，
                     if (m_ThreadReset == null)
@@ -60,7 +60,10 @@ namespace BRIRITOR.CysaRel.SysQueue
                     // Reset comes before WaitOne so that an earlier Set does not wake the thread
                     // again on an empty queue.
                     m_ThreadReset.Reset();
-                    m_ThreadReset.WaitOne();
+                    if (GetQueueCount() == 0)
+                    {
+                        m_ThreadReset.WaitOne();
+                    }
                 }
                 else
                 {
@@ -68,7 +71,10 @@ namespace BRIRITOR.CysaRel.SysQueue
 
                     try
                     {
-                        myModel = m_BizQueueCollection.Dequeue();
+                        lock (m_BizQueueCollection)
+                        {
+                            myModel = m_BizQueueCollection.Dequeue();
+                        }
                         myModel.Start();
 
                         // Messages run one at a time. The next one is not dequeued until this one
@@ -104,10 +110,15 @@ namespace BRIRITOR.CysaRel.SysQueue
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public void Start()
         {
-            // A thread that has finished cannot be started again, so calling this after a
-            // non-resident loop has ended throws instead of restarting it.
+            // A thread that has finished cannot be started again, so a new thread replaces it
+            // once a non-resident loop has ended.
             if (!m_QueueThread.IsAlive)
             {
+                if ((m_QueueThread.ThreadState & ThreadState.Stopped) != 0)
+                {
+                    m_QueueThread = new Thread(LoopExecMsg);
+                    m_QueueThread.IsBackground = true;
+                }
                 m_QueueThread.Start();
             }
         }
@@ -124,8 +135,11 @@ namespace BRIRITOR.CysaRel.SysQueue
                 throw new CysaRelException(ExceptionType.ArgumentNull, "队列消息实体为空");
             }
 
-            // The queue is a plain Queue<T> shared with the worker thread and takes no lock.
-            m_BizQueueCollection.Enqueue(myModel);
+            // The queue is a plain Queue<T> shared with the worker thread, so access takes a lock on it.
+            lock (m_BizQueueCollection)
+            {
+                m_BizQueueCollection.Enqueue(myModel);
+            }
 
             // Only a resident queue needs waking; a non-resident one relies on Start being called.
             if (m_ThreadReset != null)
@@ -148,5 +162,13 @@ namespace BRIRITOR.CysaRel.SysQueue
         /// 线程控制对象
         /// </summary>
         private ManualResetEvent m_ThreadReset;
+
+        private int GetQueueCount()
+        {
+            lock (m_BizQueueCollection)
+            {
+                return m_BizQueueCollection.Count;
+            }
+        }
     }
 }

@@ -34,6 +34,24 @@ namespace BRIRITOR.Tests.P012
         }
 
         [Fact]
+        public void DrainedQueue_RunsAMessageAddedLater_OnStart()
+        {
+            ManualResetEvent done = new ManualResetEvent(false);
+            BizQueueManage queue = new BizQueueManage();
+            queue.AddQueueMsg(new TestMsg { QueueName = "first", Body = () => { }, AfterComplated = sender => done.Set() });
+            queue.Start();
+            Assert.True(done.WaitOne(10000));
+            // The worker looks at the queue again a second after the message completes, finds it empty and ends.
+            Thread.Sleep(2500);
+
+            done.Reset();
+            queue.AddQueueMsg(new TestMsg { QueueName = "second", Body = () => { }, AfterComplated = sender => done.Set() });
+            queue.Start();
+
+            Assert.True(done.WaitOne(10000));
+        }
+
+        [Fact]
         public void FailingMessage_IsReportedToTheQueue()
         {
             ManualResetEvent done = new ManualResetEvent(false);
