@@ -37,11 +37,19 @@ namespace BRIRITOR.CysaRel.SysQueue
         {
             while (true)
             {
-                if (m_SysStartQueue.Count == 0)
+                bool isEmpty;
+                lock (m_SysStartQueue)
                 {
-                    // Reset comes before WaitOne so that an earlier Set does not wake the thread
-                    // again on an empty queue.
-                    m_ThreadReset.Reset();
+                    isEmpty = m_SysStartQueue.Count == 0;
+                    if (isEmpty)
+                    {
+                        // Reset comes before WaitOne so that an earlier Set does not wake the thread
+                        // again on an empty queue.
+                        m_ThreadReset.Reset();
+                    }
+                }
+                if (isEmpty)
+                {
                     m_ThreadReset.WaitOne();
                 }
                 else
@@ -50,7 +58,10 @@ namespace BRIRITOR.CysaRel.SysQueue
 
                     try
                     {
-                        myModel = m_SysStartQueue.Dequeue();
+                        lock (m_SysStartQueue)
+                        {
+                            myModel = m_SysStartQueue.Dequeue();
+                        }
                         myModel.Start();
 
                         // The loop polls once a second until the task sets IsFinish itself; a task
@@ -97,9 +108,12 @@ namespace BRIRITOR.CysaRel.SysQueue
                 throw new CysaRelException(ExceptionType.ArgumentNull, "队列消息实体为空");
             }
 
-            m_SysStartQueue.Enqueue(myModel);
-            // Set wakes the worker if it is blocked on an empty queue.
-            m_ThreadReset.Set();
+            lock (m_SysStartQueue)
+            {
+                m_SysStartQueue.Enqueue(myModel);
+                // Set wakes the worker if it is blocked on an empty queue.
+                m_ThreadReset.Set();
+            }
         }
 
         /// <summary>
