@@ -107,6 +107,7 @@ namespace BRIRITOR.UStyle.BaseForm
         private void UStateMessageBox_Load(object sender, EventArgs e)
         {
             this.BackColor = SkinStyleManage.CurrentSkin.CommonBackColor;
+            SkinStyleManage.AfterStyleModeChanged -= new EventHandler(SkinStyleManage_AfterStyleModeChanged);
             SkinStyleManage.AfterStyleModeChanged += new EventHandler(SkinStyleManage_AfterStyleModeChanged);
             // Saved once on Load; the countdown suffix and every reset are built on this text.
             m_OriginTitle = this.Text;
@@ -369,6 +370,8 @@ namespace BRIRITOR.UStyle.BaseForm
 
         protected override void Dispose(bool disposing)
         {
+            if (disposing)
+                SkinStyleManage.AfterStyleModeChanged -= new EventHandler(SkinStyleManage_AfterStyleModeChanged);
             if (disposing && (components != null))
             {
                 components.Dispose();
