@@ -157,8 +157,8 @@ namespace BRIRITOR.UStyle.Common
         }
 
         /// <summary>
-        /// The end marker is searched from the start marker's position, so a range whose markers
-        /// overlap can end inside its own start marker.
+        /// The end marker is searched from just after the start marker, so a range never ends
+        /// inside its own start marker.
         /// </summary>
         public void SetKeyWordRange(string startText, string endText, Color rangeColor, Color bodyColor)
         {
@@ -176,12 +176,14 @@ namespace BRIRITOR.UStyle.Common
                 // Comes before the end-marker search, which overwrites startPos with the end
                 // position.
                 int bodyStartPos = startPos + startText.Length;
+                startPos = bodyStartPos;
                 SetKeyWordColor(endText, ref startPos, rangeColor);
                 if (startPos < 0)
                     return;
                 m_BindTextBox.SelectionStart = bodyStartPos;
                 m_BindTextBox.SelectionLength = startPos - bodyStartPos;
                 m_BindTextBox.SelectionColor = bodyColor;
+                startPos += endText.Length;
             }
         }
     }
