@@ -581,7 +581,7 @@ namespace BRIRITOR.UStyle.StyleManage
 
             // The corners and the top row are drawn before the other cells. The side and centre
             // cells depend on the height left between the top and bottom rows, 2 * HeightNum.
-            if (TestIndex > 0)
+            if (TestIndex1 > 0)
 
             {
 
@@ -611,7 +611,7 @@ namespace BRIRITOR.UStyle.StyleManage
 
             TestIndex1 = myRect.Height - 2 * HeightNum;
 
-            if (TestIndex > 0)
+            if (TestIndex1 > 0)
 
             {
 
@@ -643,7 +643,7 @@ namespace BRIRITOR.UStyle.StyleManage
 
             TestIndex1 = myRect.Height - 2 * HeightNum;
 
-            if (TestIndex > 0)
+            if (TestIndex > 0 && TestIndex1 > 0)
 
             {
 
@@ -846,7 +846,7 @@ namespace BRIRITOR.UStyle.StyleManage
 
             int TestIndex1 = myRect.Height - 2 * HeightNum;
 
-            if (TestIndex > 0)
+            if (TestIndex1 > 0)
 
             {
 
@@ -876,7 +876,7 @@ namespace BRIRITOR.UStyle.StyleManage
 
             TestIndex1 = myRect.Height - 2 * HeightNum;
 
-            if (TestIndex > 0)
+            if (TestIndex1 > 0)
 
             {
 
@@ -908,7 +908,7 @@ namespace BRIRITOR.UStyle.StyleManage
 
             TestIndex1 = myRect.Height - 2 * HeightNum;
 
-            if (TestIndex > 0)
+            if (TestIndex > 0 && TestIndex1 > 0)
 
             {
 
