@@ -100,9 +100,9 @@ namespace BRIRITOR.UStyle.StyleManage
 			get { return m_UseCustomFormImage; }
 			set {
 				if (m_UseCustomFormImage == value) return;
-				// The flag stays unchanged unless a config with a back image exists, so turning it
+				// Turning the flag on needs a config with a back image, so turning it
 				// on before CustomConfig is assigned is silently ignored.
-				if (CustomConfig == null || CustomConfig.BackImage == null) 
+				if (value && (CustomConfig == null || CustomConfig.BackImage == null)) 
 					return;
 				m_UseCustomFormImage = value;
 				if(m_OnImageFormInvalidate!=null)
@@ -116,9 +116,10 @@ namespace BRIRITOR.UStyle.StyleManage
 
 				if ((object)m_CustomConfig == (object)value) return;
 				m_CustomConfig = value;
-				// Throws if value is null, since the handler is attached without a check; the old
+				// The handler is attached only to a non-null config; the old
 				// config's handler is never detached and can still trigger repaints.
-				m_CustomConfig.OnImageFormInvalidate += new NullParamVoidDelegate(m_CustomConfig_OnImageFormInvalidate);
+				if (m_CustomConfig != null)
+					m_CustomConfig.OnImageFormInvalidate += new NullParamVoidDelegate(m_CustomConfig_OnImageFormInvalidate);
 				if(UseCustomFormImage&&m_OnImageFormInvalidate!=null)
 					m_OnImageFormInvalidate();
 			}
