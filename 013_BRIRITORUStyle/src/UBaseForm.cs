@@ -545,8 +545,8 @@ namespace BRIRITOR.UStyle
 				DrawFormCaption(e);
 				DrawFormControlBox(e);
 				DrawFormCustomBox(e);
-				base.OnPaint(e);
 			}
+			base.OnPaint(e);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -576,6 +576,7 @@ namespace BRIRITOR.UStyle
 		{
 			if (!SupportEscapeExit)
 			{
+				base.OnKeyDown(e);
 				return;
 			}
 			switch (e.KeyCode)
@@ -763,7 +764,7 @@ namespace BRIRITOR.UStyle
 			// mapped to client coordinates before any test. Order matters: the icon is tested
 			// first, then the 5-pixel corners before the 3-pixel edges, so the corner zones win
 			// where they overlap.
-			int lParam = m.LParam.ToInt32();
+			int lParam = (int)m.LParam.ToInt64();
 			Point point = new Point(WindowsAPI.LOWORD(lParam), WindowsAPI.HIWORD(lParam));
 			point = PointToClient(point);
 			if (IconRect.Contains(point))
@@ -901,6 +902,11 @@ namespace BRIRITOR.UStyle
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected override void Dispose(bool disposing)
 		{
+			if (disposing)
+			{
+				SkinStyleManage.AfterStyleModeChanged -= SkinStyleManage_AfterStyleModeChanged;
+				SkinStyleManage.OnImageFormInvalidate -= ImageFormConfig_OnImageFormInvalidate;
+			}
 			if (disposing && components != null)
 			{
 				components.Dispose();
