@@ -84,13 +84,20 @@ namespace BRIRITOR.UStyle
         /// <param name="mySize">窗体的大小</param>
         /// <returns>无</returns>
         public void Show(string myTitle, UserControl myControl, Form parentForm, FormLocations myLocation, Size mySize) {
-            // Each call makes a new window and overwrites the field, so Close and the after-close
-            // cleanup only ever reach the most recently shown window.
+            // Each call makes a new window and overwrites the field, so Close only ever reaches the
+            // most recently shown window.
             m_MessageBox = new UStateMessageBox();
             m_MessageBox.IsShowCloseButton = true;
-            // This callback lets the box dispose the window and clear the field once it closes, so
-            // Close after that point does nothing.
-            m_MessageBox.AfterClose = AfterMessageBoxClose;
+            // This callback lets the box dispose its own window once it closes, and clear the field
+            // when it is still the current one, so Close after that point does nothing.
+            UStateMessageBox box = m_MessageBox;
+            m_MessageBox.AfterClose = () =>
+            {
+                if (box == m_MessageBox)
+                    AfterMessageBoxClose();
+                else
+                    box.Dispose();
+            };
 
             m_MessageBox.AddNestingControl(myControl);
             m_MessageBox.Text = myTitle;
