@@ -222,7 +222,7 @@ namespace BRIRITOR.UStyle
         /// <summary>
         /// 是否将新行高亮显示
         /// </summary>
-        [DefaultValue(true)]
+        [DefaultValue(false)]
         [CategoryAttribute("UStyle控件集"), DescriptionAttribute("定义是否将新行高亮显示"), LocalizableAttribute(true)]
         public bool NewRowHighlight
         {
@@ -1055,6 +1055,8 @@ namespace BRIRITOR.UStyle
             {
                 components.Dispose();
             }
+            if (disposing)
+                SkinStyleManage.AfterStyleModeChanged -= new EventHandler(SkinStyleManage_AfterStyleModeChanged);
             base.Dispose(disposing);
         }
 
