@@ -534,6 +534,7 @@ namespace BRIRITOR.UStyle
 
         protected override void Dispose(bool disposing)
         {
+            if (disposing) SkinStyleManage.AfterStyleModeChanged -= SkinStyleManage_AfterStyleModeChanged;
             if (disposing && components != null)
             {
                 components.Dispose();
