@@ -80,6 +80,10 @@ namespace BRIRITOR.UStyle
             {
                 this.components.Dispose();
             }
+            if (disposing)
+            {
+                SkinStyleManage.AfterStyleModeChanged -= new EventHandler(this.SkinStyleManage_AfterStyleModeChanged);
+            }
             base.Dispose(disposing);
         }
 
