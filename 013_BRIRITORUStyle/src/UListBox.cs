@@ -253,6 +253,10 @@ namespace BRIRITOR.UStyle
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void Dispose(bool disposing)
         {
+            if (disposing)
+            {
+                SkinStyleManage.AfterStyleModeChanged -= new EventHandler(this.SkinStyleManage_AfterStyleModeChanged);
+            }
             if (disposing && (this.components != null))
             {
                 this.components.Dispose();
