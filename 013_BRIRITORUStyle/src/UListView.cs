@@ -340,6 +340,7 @@ namespace BRIRITOR.UStyle
             else if (!string.IsNullOrEmpty(item.ImageKey))
             {
                 imageIndex = item.ImageList.Images.IndexOfKey(item.ImageKey);
+                if (imageIndex == -1) return false;
             }
             else
             {
@@ -470,6 +471,10 @@ namespace BRIRITOR.UStyle
         #region 生成的方法
         protected override void Dispose(bool disposing)
         {
+            if (disposing)
+            {
+                SkinStyleManage.AfterStyleModeChanged -= new EventHandler(SkinStyleManage_AfterStyleModeChanged);
+            }
             if (disposing && (components != null))
             {
                 components.Dispose();
