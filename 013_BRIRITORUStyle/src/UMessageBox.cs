@@ -135,6 +135,7 @@ namespace BRIRITOR.UStyle
             else
                 BaseMessageBox.Text = UStyleConfig.UnifiedMessageTitle;
 
+            BaseMessageBox.AutoCloseTimeSpan = 0;
             // Boxes with a checkbox always use the Auto size, whatever size the caller used
             // before.
             MessageControl.DialogSize = DialogSizes.Auto;
@@ -258,6 +259,7 @@ namespace BRIRITOR.UStyle
             else
                 BaseMessageBox.Text = UStyleConfig.UnifiedMessageTitle;
 
+            BaseMessageBox.AutoCloseTimeSpan = 0;
             MessageControl.DialogSize = DialogSizes.Auto;
             MessageControl.CustomCheckValue = checkValue;
             MessageControl.SetMessageContent(myMessage, MessageBoxTypes.Warning, checkText);
@@ -373,6 +375,7 @@ namespace BRIRITOR.UStyle
             else
                 BaseMessageBox.Text = UStyleConfig.UnifiedMessageTitle;
 
+            BaseMessageBox.AutoCloseTimeSpan = 0;
             MessageControl.DialogSize = DialogSizes.Auto;
             MessageControl.CustomCheckValue = checkValue;
             MessageControl.SetMessageContent(myMessage, MessageBoxTypes.Error, checkText);
@@ -446,8 +449,9 @@ namespace BRIRITOR.UStyle
             else
                 BaseMessageBox.Text = UStyleConfig.UnifiedMessageTitle;
 
-            // Ask sets only the size and content. The auto-close values and TopMost keep whatever
+            // Ask turns auto-close off and sets the size and content. TopMost keeps whatever
             // the shared box last held.
+            BaseMessageBox.AutoCloseTimeSpan = 0;
             MessageControl.DialogSize = mySize;
 
             MessageControl.SetMessageContent(myMessage, MessageBoxTypes.Ask, false, true);
@@ -471,6 +475,7 @@ namespace BRIRITOR.UStyle
             // TopMost is a property of the shared box, so the value set here is still in effect
             // for later Enter, Waring, Error and Select calls.
             BaseMessageBox.TopMost = isTop;
+            BaseMessageBox.AutoCloseTimeSpan = 0;
             MessageControl.DialogSize = mySize;
 
             MessageControl.SetMessageContent(myMessage, MessageBoxTypes.Ask, false, true);
@@ -498,6 +503,7 @@ namespace BRIRITOR.UStyle
             else
                 BaseMessageBox.Text = UStyleConfig.UnifiedMessageTitle;
 
+            BaseMessageBox.AutoCloseTimeSpan = 0;
             MessageControl.DialogSize = DialogSizes.Auto;
             MessageControl.CustomCheckValue = checkValue;
             // This overload uses the checkbox text and the Auto size. The result is read after
@@ -540,6 +546,7 @@ namespace BRIRITOR.UStyle
 
             // Select uses the same shared box as Ask, with the H_014 title and the Select message
             // type.
+            BaseMessageBox.AutoCloseTimeSpan = 0;
             MessageControl.DialogSize = mySize;
 
             MessageControl.SetMessageContent(myMessage, MessageBoxTypes.Select, false, true);
@@ -567,6 +574,7 @@ namespace BRIRITOR.UStyle
             else
                 BaseMessageBox.Text = UStyleConfig.UnifiedMessageTitle;
 
+            BaseMessageBox.AutoCloseTimeSpan = 0;
             MessageControl.DialogSize = DialogSizes.Auto;
             MessageControl.CustomCheckValue = checkValue;
             MessageControl.SetMessageContent(myMessage, MessageBoxTypes.Select, checkText);

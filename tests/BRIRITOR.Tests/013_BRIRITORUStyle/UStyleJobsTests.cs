@@ -72,6 +72,32 @@ namespace BRIRITOR.Tests.P013
         }
 
         [Fact]
+        public void AskAfterATimedMessageWaitsForTheAnswer()
+        {
+            UiThread.Run(() =>
+            {
+                // This message closes itself after about two seconds; the question after it must not.
+                UMessageBox.Enter("Saved.", DialogSizes.Standard, 1);
+
+                DateTime asked = DateTime.Now;
+                System.Windows.Forms.Timer answer = new System.Windows.Forms.Timer { Interval = 300 };
+                answer.Tick += (s, e) =>
+                {
+                    Form box = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal);
+                    if (box == null || DateTime.Now - asked < TimeSpan.FromSeconds(3.5)) return;
+                    answer.Stop();
+                    UiThread.Descendants(box).OfType<UButton>().First(b => b.Visible && (b.Tag as string) == "No").PerformClick();
+                };
+                answer.Start();
+
+                DialogResult result = UMessageBox.Ask("Delete it?");
+
+                answer.Stop();
+                Assert.Equal(DialogResult.No, result);
+            });
+        }
+
+        [Fact]
         public void TextBoxInputRulesRefuseWhatTheyShould()
         {
             UiThread.Run(() =>
