@@ -195,9 +195,8 @@ namespace BRIRITOR.UStyle
 				this.SetStyle(ControlStyles.AllPaintingInWmPaint, true);
 				this.SetStyle(ControlStyles.SupportsTransparentBackColor, true);
 				this.BackColor = Color.Transparent;
-				// A static event holds a reference to every instance that subscribes, and nothing
-				// shown unsubscribes, so a disposed control stays reachable and keeps getting
-				// invalidated on skin changes.
+				// A static event holds a reference to every instance that subscribes, so Dispose
+				// unsubscribes to let a disposed control be released.
 				SkinStyleManage.AfterStyleModeChanged += new EventHandler(SkinStyleManage_AfterStyleModeChanged);
 			}
 			catch
@@ -317,6 +316,7 @@ namespace BRIRITOR.UStyle
 			{
 				components.Dispose();
 			}
+			SkinStyleManage.AfterStyleModeChanged -= new EventHandler(SkinStyleManage_AfterStyleModeChanged);
 			base.Dispose(disposing);
 		}
 
