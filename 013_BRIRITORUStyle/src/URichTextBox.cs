@@ -341,6 +341,15 @@ namespace BRIRITOR.UStyle
 			this.Invalidate();//强制发生 WM_PAINT
 		}
 
+		/// <summary>
+		/// 控件创建完成时发生
+		/// </summary>
+		protected override void OnCreateControl()
+		{
+			base.OnCreateControl();
+			ReSetControlBackColor();
+		}
+
 		#endregion
 
 		#region "自定义方法"
@@ -371,9 +380,8 @@ namespace BRIRITOR.UStyle
 		/// </summary>
 		private void ReSetControlBackColor()
 		{
-			// Before the handle exists the colour is not applied. Nothing shown calls this again
-			// after creation, so a value set earlier only takes effect when one of these
-			// properties changes again.
+			// Before the handle exists the colour is not applied. OnCreateControl calls this again
+			// once the control is created, so a value set earlier takes effect then.
 			if (Created == false)
 				return;
 
