@@ -156,6 +156,8 @@ namespace BRIRITOR.UStyle
         #region 组件设计器生成的代码...
         protected override void Dispose(bool disposing)
         {
+            if (disposing)
+                StyleManage.SkinStyleManage.AfterStyleModeChanged -= new EventHandler(SkinStyleManage_AfterStyleModeChanged);
             if (disposing && (components != null))
             {
                 components.Dispose();
