@@ -59,9 +59,9 @@ namespace BRIRITOR.UStyle
         /// </summary>
         private static void SetFormMinimized(Form myFrm)
         {
-            // Modal mode applies only when the owner itself is modal. Otherwise every other titled
+            // Modal mode applies when the form itself is shown modally with an owner. Otherwise every other titled
             // open form is minimized.
-            bool isModal = myFrm.Owner != null && myFrm.Owner.Modal;
+            bool isModal = myFrm.Owner != null && myFrm.Modal;
             if (isModal)
             {
                 // 若模态窗口，则设置当前模态窗口为普通，则首窗体为最小化，设置模态窗口的父窗口为最小化
