@@ -759,6 +759,8 @@ namespace BRIRITOR.UStyle
             {
                 this.components.Dispose();
             }
+            if (disposing)
+                BRIRITOR.UStyle.StyleManage.SkinStyleManage.AfterStyleModeChanged -= new EventHandler(this.SkinStyleManage_AfterStyleModeChanged);
             base.Dispose(disposing);
         }
 
