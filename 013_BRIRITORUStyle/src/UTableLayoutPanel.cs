@@ -269,6 +269,8 @@ namespace BRIRITOR.UStyle
     {
       // Only the components created by InitializeComponent are disposed here; the base class
       // handles child controls.
+      if (disposing)
+        SkinStyleManage.AfterStyleModeChanged -= new EventHandler(this.SkinStyleManage_AfterStyleModeChanged);
       if (disposing && this.components != null)
         this.components.Dispose();
       base.Dispose(disposing);
