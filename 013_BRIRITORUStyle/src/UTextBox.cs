@@ -275,7 +275,7 @@ namespace BRIRITOR.UStyle
         }
 
         /// <summary> 定义当前文本框的全角控制模式 </summary>
-        [DefaultValue(DoubleByteControlModes.AutoTransform), Category("UStyle控件集"), Description("定义当前文本框的全角控制模式"), Localizable(true)]
+        [DefaultValue(DoubleByteControlModes.None), Category("UStyle控件集"), Description("定义当前文本框的全角控制模式"), Localizable(true)]
         public DoubleByteControlModes DoubleByteControlMode
         {
             get { return m_DoubleByteControlMode; }
@@ -514,6 +514,8 @@ namespace BRIRITOR.UStyle
             {
                 components.Dispose();
             }
+            if (disposing)
+                SkinStyleManage.AfterStyleModeChanged -= SkinStyleManage_AfterStyleModeChanged;
             base.Dispose(disposing);
         }
 
@@ -690,9 +692,8 @@ namespace BRIRITOR.UStyle
             }
             else
             {
-                // With no selection the value is checked as appended at the end, whatever the
-                // caret position.
-                myValue = this.Text + myValue;
+                // With no selection the value is checked as inserted at the caret position.
+                myValue = this.Text.Insert(this.SelectionStart, myValue);
             }
 
             switch (InputValueType)
