@@ -233,7 +233,8 @@ namespace BRIRITOR.UStyle
             base.OnBeforeCheck(e);
             // Read-only cancels every check change, including programmatic ones and those made by
             // the cascade helpers.
-            e.Cancel = this.ReadOnly;
+            if (this.ReadOnly)
+                e.Cancel = true;
         }
 
         protected override void OnAfterCheck(TreeViewEventArgs e)
@@ -512,6 +513,9 @@ namespace BRIRITOR.UStyle
                     continue;
                 }
 
+                while (fNode.Parent != null && !(n.IndexOf(fNode.Name) == 0 && n.Length > fNode.Name.Length))
+                    fNode = fNode.Parent;
+
                 // A code nests only under a strictly shorter prefix. For example, the sorted codes
                 // 01, 0101, 010101 give 01 > 0101 > 010101.
                 if (n.IndexOf(fNode.Name) == 0 && n.Length > fNode.Name.Length)
@@ -580,6 +584,9 @@ namespace BRIRITOR.UStyle
                     continue;
                 }
 
+                while (fNode.Parent != null && !(key.IndexOf(fNode.Name) == 0 && key.Length > fNode.Name.Length))
+                    fNode = fNode.Parent;
+
                 // Same prefix rule as the DataView version. It relies on SortedList's ordinal key
                 // order instead of an explicit sort.
                 if (key.IndexOf(fNode.Name) == 0 && key.Length > fNode.Name.Length)
@@ -615,8 +622,8 @@ namespace BRIRITOR.UStyle
             //绑定设置
             foreach (T model in ds)
             {
-                // Codes that are not strings come back as null through the "as" cast.
-                string n = FormatText.Instance.GetAttributeValue(model, mySource.ValueMember) as string;
+                // Codes that are not strings are converted to their text form.
+                string n = FormatText.Instance.GetAttributeValue(model, mySource.ValueMember)?.ToString();
                 string t = mySource.GetNodeDisplayText(model, mySource.NodeDisplayType, mySource.NodeDisplayFormat);
 
                 //创建节点
@@ -643,7 +650,7 @@ namespace BRIRITOR.UStyle
             //绑定设置
             foreach (T model in ds)
             {
-                string n = FormatText.Instance.GetAttributeValue(model, mySource.ValueMember) as string;
+                string n = FormatText.Instance.GetAttributeValue(model, mySource.ValueMember)?.ToString();
                 string t = mySource.GetNodeDisplayText(model, mySource.NodeDisplayType, mySource.NodeDisplayFormat);
 
                 //创建节点

@@ -213,6 +213,27 @@ namespace BRIRITOR.Tests.P013
             });
         }
 
+        [Fact]
+        public void RuleCodedTreeNestsEachCodeUnderItsPrefix()
+        {
+            UiThread.Run(() =>
+            {
+                System.Data.DataTable table = new System.Data.DataTable();
+                table.Columns.Add("Code");
+                table.Columns.Add("Name");
+                foreach (string code in new[] { "01", "0101", "010101", "0102", "02" }) table.Rows.Add(code, "n" + code);
+                using (UTreeView tree = new UTreeView())
+                {
+                    tree.BindTreeView(new BRIRITOR.UStyle.ControlEx.UTreeViewSource { BindSource = table, DisplayMember = "Name", ValueMember = "Code", AutoMatchingCode = true });
+
+                    Assert.Equal(new[] { "01", "02" }, tree.Nodes.Cast<TreeNode>().Select(n => n.Name));
+                    // After the deeper 010101, its uncle 0102 still goes under 01.
+                    Assert.Equal(new[] { "0101", "0102" }, tree.Nodes["01"].Nodes.Cast<TreeNode>().Select(n => n.Name));
+                    Assert.Equal("010101", tree.Nodes["01"].Nodes["0101"].Nodes[0].Name);
+                }
+            });
+        }
+
         /// <summary>
         /// Presses a key on a UTextBox the way the keyboard does.
         /// </summary>
