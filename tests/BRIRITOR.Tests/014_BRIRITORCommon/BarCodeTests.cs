@@ -52,6 +52,13 @@ namespace BRIRITOR.Tests.P014
         }
 
         [Fact]
+        public void Code39DrawsAnAlphanumericValue()
+        {
+            using (Bitmap bitmap = Print(CodeTypes.Code39, "ab-12", 400))
+                Assert.True(BlackRuns(bitmap, 20).Count > 20, "no bars drawn");
+        }
+
+        [Fact]
         public void InvalidValueDrawsNoBars()
         {
             using (Bitmap bitmap = Print(CodeTypes.Code128C, "12A4", 200))

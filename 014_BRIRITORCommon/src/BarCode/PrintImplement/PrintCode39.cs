@@ -176,7 +176,7 @@ namespace BRIRITOR.Common.BarCode.PrintImplement
             //小写转为大写
             codeValue = codeValue.ToUpper();
             //是否全为大写
-            bool checkHaveLower = Regex.IsMatch(codeValue, "[A-Z]");
+            bool checkHaveLower = Regex.IsMatch(codeValue, "[a-z]");
             if (checkHaveLower)
             {
                 errorInfo = Resources.B_009;
