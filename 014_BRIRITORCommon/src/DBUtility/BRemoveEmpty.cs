@@ -153,17 +153,17 @@ namespace BRIRITOR.Common.DBUtility
                     resultBool = myInt32 == targetInt32;
                     break;
                 case RJEntity.Model.AttributeTypes.Int64:
-                    int myInt64 = (int)myEmptyConfig.EmptyValue;
-                    int targetInt64 = int.Parse(myStringValue);
+                    long myInt64 = Convert.ToInt64(myEmptyConfig.EmptyValue);
+                    long targetInt64 = long.Parse(myStringValue);
                     resultBool = myInt64 == targetInt64;
                     break;
                 case RJEntity.Model.AttributeTypes.Single:
-                    decimal mySingle = (decimal)myEmptyConfig.EmptyValue;
+                    decimal mySingle = Convert.ToDecimal(myEmptyConfig.EmptyValue);
                     decimal targetSingle = decimal.Parse(myStringValue);
                     resultBool = mySingle == targetSingle;
                     break;
                 case RJEntity.Model.AttributeTypes.Double:
-                    decimal myDouble = (decimal)myEmptyConfig.EmptyValue;
+                    decimal myDouble = Convert.ToDecimal(myEmptyConfig.EmptyValue);
                     decimal targetDouble = decimal.Parse(myStringValue);
                     resultBool = myDouble == targetDouble;
                     break;
