@@ -52,7 +52,7 @@ namespace BRIRITOR.Common.DBUtility.RJEntity.Ado
                         break;
                     case Model.AttributeTypes.DateTime:
                         sqlParam = new SqlParameter(myField.FieldName, SqlDbType.DateTime);
-                        // An empty or invalid date leaves the parameter value unset instead of
+                        // An empty or invalid date is sent as a database NULL instead of
                         // writing a placeholder date.
                         isValid = JudgeDateValidate(myValue);
                         break;
@@ -89,9 +89,11 @@ namespace BRIRITOR.Common.DBUtility.RJEntity.Ado
                 }
             }
 
-            // When the date check fails, Value stays unassigned.
+            // When the date check fails, Value is set to DBNull.
             if (isValid)
                 sqlParam.Value = myValue;
+            else
+                sqlParam.Value = DBNull.Value;
             // A length of -1 means no size is set, so the provider's default size is used.
             if (myField.Length != -1)
                 sqlParam.Size = myField.Length;
