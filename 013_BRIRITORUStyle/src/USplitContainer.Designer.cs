@@ -13,6 +13,8 @@ namespace BRIRITOR.UStyle
         /// <param name="disposing">如果应释放托管资源，为 true；否则为 false。</param>
         protected override void Dispose(bool disposing)
         {
+            if (disposing)
+                StyleManage.SkinStyleManage.AfterStyleModeChanged -= new System.EventHandler(SkinStyleManage_AfterStyleModeChanged);
             if (disposing && (components != null))
             {
                 components.Dispose();

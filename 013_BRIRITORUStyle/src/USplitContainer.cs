@@ -527,8 +527,8 @@ namespace BRIRITOR.UStyle
                 this.SetStyle(ControlStyles.AllPaintingInWmPaint, true);
                 // An 8-pixel splitter leaves room for the skin's split-button image.
                 this.SplitterWidth = 8;
-                // This static event keeps a reference to the control, and the handler is never
-                // removed.
+                // This static event keeps a reference to the control until Dispose removes the
+                // handler.
                 SkinStyleManage.AfterStyleModeChanged += new EventHandler(SkinStyleManage_AfterStyleModeChanged);
             }
             catch { }
