@@ -873,6 +873,8 @@ namespace BRIRITOR.UStyle
         /// </summary>
         protected override void Dispose(bool disposing)
         {
+            if (disposing)
+                SkinStyleManage.AfterStyleModeChanged -= SkinStyleManage_AfterStyleModeChanged;
             if (disposing && components != null)
             {
                 components.Dispose();
