@@ -67,7 +67,7 @@ namespace BRIRITOR.NetLibrary.Download
             MBlock item = new MBlock(null);
             item.Index = 0;
             item.StartIndex = 0;
-            item.EndIndex = (int)myConfig.FileLength;
+            item.EndIndex = myConfig.FileLength;
             item.BlockTempPath = GetTempFilePath(myConfig, item.Index);
             myList.Add(item);
             return myList;
