@@ -17,7 +17,7 @@ namespace BRIRITOR.CysaRel.Forms.CheckRule
 		/// </summary>
 		private int m_RuleState;
 
-		private bool m_IsEnable;
+		private bool m_IsEnable = true;
 
 		public MUserRuleDefine()
 		{
