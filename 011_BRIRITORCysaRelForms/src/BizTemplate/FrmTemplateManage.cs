@@ -100,7 +100,9 @@ namespace BRIRITOR.CysaRel.Forms.BizTemplate
                     if (dr == DialogResult.Yes)
                     {
                         //保存数据
+                        e.Cancel = true;
                         BizEntityHelper.AddObject(source);
+                        e.Cancel = false;
                         this.m_HasChanged = true;
                     }
                 }
