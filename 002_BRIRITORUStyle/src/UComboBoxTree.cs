@@ -1046,7 +1046,7 @@ namespace BRIRITOR.UStyle
                 // list can be longer than the displayed items.
                 myValueList.Add(myValue);
 
-                string myRowText = myRow[this.DisplayMember] as string;
+                string myRowText = Convert.ToString(myRow[this.DisplayMember]);
 
                 //格式化示值
                 if (OnForamtSelectedText != null)
