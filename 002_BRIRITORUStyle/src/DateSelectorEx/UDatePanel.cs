@@ -74,8 +74,8 @@ namespace BRIRITOR.UStyle.DateSelectorEx
                     // The calendar and its host are created on first access and then reused for
                     // every later opening of this row.
                     bindCalendar = new MonthCalendar();
-                    bindCalendar.MinDate = DateTime.MinValue;
-                    bindCalendar.MaxDate = DateTime.MaxValue;
+                    bindCalendar.MinDate = DateTimePicker.MinimumDateTime;
+                    bindCalendar.MaxDate = DateTimePicker.MaximumDateTime;
                     // With a selection count of 1, e.End in DateSelected is the single picked day.
                     bindCalendar.MaxSelectionCount = 1;
                     bindCalendar.DateSelected += bindCalendar_DateSelected;
