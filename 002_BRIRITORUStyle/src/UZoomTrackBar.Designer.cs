@@ -13,6 +13,8 @@ namespace BRIRITOR.UStyle
         /// <param name="disposing"></param>
         protected override void Dispose(bool disposing)
         {
+            if (disposing)
+                StyleManage.SkinStyleManage.AfterStyleModeChanged -= new System.EventHandler(SkinStyleManage_AfterStyleModeChanged);
             if (disposing && (components != null))
             {
                 components.Dispose();

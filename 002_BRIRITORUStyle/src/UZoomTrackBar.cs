@@ -161,8 +161,7 @@ namespace BRIRITOR.UStyle
         {
             this.t_btn_Reduction.Image = SkinStyleManage.CurrentSkin.ReadImage(UStyleSkinConfig.RemoveButton_Normal);
             this.t_btn_Addition.Image = SkinStyleManage.CurrentSkin.ReadImage(UStyleSkinConfig.AddButton_Normal);
-            // The handler is attached to a static skin event, so it runs for every skin change
-            // during this control's lifetime.
+            // The handler is attached to a static skin event until Dispose removes it.
             SkinStyleManage.AfterStyleModeChanged+=new EventHandler(SkinStyleManage_AfterStyleModeChanged);
         }
 
