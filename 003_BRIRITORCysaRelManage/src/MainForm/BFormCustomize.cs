@@ -93,7 +93,7 @@ namespace BRIRITOR.CysaRel.Manage.MainForm
             try
             {
                 //上下左右BORDER的像素点
-                int pval = m.LParam.ToInt32();
+                int pval = (int)m.LParam.ToInt64();
                 // LParam carries screen coordinates, x in the low word and y in the high word. The
                 // short casts keep negative positions on monitors left of or above the primary,
                 // e.g. 0xFFF6 becomes -10.
