@@ -89,12 +89,12 @@ namespace EmbeddedAssemblies
 								}
 								// If the bytes cannot be loaded from memory, they are written once
 								// under the temp folder and loaded from that file; an existing
-								// file is reused.
+								// file is reused only when its contents match.
 								if (loadFailed)
 								{
 									string tempFolder = Path.Combine(Path.GetTempPath(), resourceName);
 									string path = Path.Combine(tempFolder, simpleName + "AecF5e6fdDe35bc4b6bfD0843cd448ac1a6a048c69ALecccF9D2ef9CE9aF3C24");
-									if (!File.Exists(path))
+									if (!File.Exists(path) || Convert.ToBase64String(File.ReadAllBytes(path)) != Convert.ToBase64String(data))
 									{
 										Directory.CreateDirectory(Path.GetDirectoryName(path));
 										FileStream fileStream = new FileStream(path, FileMode.Create, FileAccess.Write);
