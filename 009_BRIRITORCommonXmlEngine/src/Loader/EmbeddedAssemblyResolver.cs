@@ -113,10 +113,10 @@ namespace BRIRITOR.Common.XmlEngine.Loader
                                 if (flag)
                                 {
                                     // The temp folder is named after the resource name. An
-                                    // existing file is reused as is and never rewritten.
+                                    // existing file is reused only when its contents match.
                                     string str5 = Path.Combine(Path.GetTempPath(), name);
                                     string str6 = Path.Combine(str5, str3 + e5d1OZESgxkHKTAiuF.eqqrt5LE3cVaS2s6Kr.e8Z2cyNK3(2372));
-                                    if (!File.Exists(str6))
+                                    if (!File.Exists(str6) || Convert.ToBase64String(File.ReadAllBytes(str6)) != Convert.ToBase64String(buffer))
                                     {
                                         Directory.CreateDirectory(Path.GetDirectoryName(str6));
                                         FileStream stream2 = new FileStream(str6, FileMode.Create, FileAccess.Write);
