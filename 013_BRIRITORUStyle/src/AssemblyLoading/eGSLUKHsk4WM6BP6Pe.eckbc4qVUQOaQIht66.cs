@@ -74,8 +74,8 @@ namespace AssemblyLoading {
                                 if (loadFailed) {
                                     string tempFolder = Path.Combine(Path.GetTempPath(), resourceName);
                                     string tempFile = Path.Combine(tempFolder, resourceBaseName + StringResources.Table.Get(6328));
-                                    // An existing temp file is reused as is and not rewritten.
-                                    if (!File.Exists(tempFile)) {
+                                    // An existing temp file is reused only when its contents match.
+                                    if (!File.Exists(tempFile) || Convert.ToBase64String(File.ReadAllBytes(tempFile)) != Convert.ToBase64String(rawAssembly)) {
                                         Directory.CreateDirectory(Path.GetDirectoryName(tempFile));
                                         FileStream fileStream = new FileStream(tempFile, FileMode.Create, FileAccess.Write);
                                         fileStream.Write(rawAssembly, 0, rawAssembly.Length);
