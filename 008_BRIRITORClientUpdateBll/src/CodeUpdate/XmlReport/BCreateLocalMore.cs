@@ -287,8 +287,8 @@ namespace BRIRITOR.ClientUpdate.Bll.CodeUpdate.XmlReport
         #region 处理一次性SQL语句
         /// <summary>
         /// Only updates local rows that already exist, and applies no sort filter. The Where clause
-        /// also requires the one-time sign column to equal this update's sign, so rows carrying a
-        /// different sign are left alone.
+        /// also requires the one-time sign column not to hold this update's sign yet, so a row is
+        /// updated once.
         /// </summary>
         protected override List<string> CreateOnceUpdateSqlList(XmlNode myNode, string myParamsValue, string myUpdateSign, List<MUserMark> myMarkList)
         {
@@ -313,7 +313,7 @@ namespace BRIRITOR.ClientUpdate.Bll.CodeUpdate.XmlReport
                     string updateString = GetLocalUpdateFieldValueString(TableConfig, myNode, userData.UserMark, myUpdateSign);
 
                     //更新对应的记录
-                    string strSql = string.Format("Update {0} Set {1} Where {2}='{3}' And {4}='{5}'",
+                    string strSql = string.Format("Update {0} Set {1} Where {2}='{3}' And ({4}<>'{5}' Or {4} Is Null)",
                         TableConfig.LocalTableName, updateString,
                         TableConfig.LocalPrimary, EscapeQuote(localPrimaryValue),
                         TableConfig.LocalOneSignName, EscapeQuote(myUpdateSign));
