@@ -108,7 +108,7 @@ namespace EmbeddedAssemblies
 								}
 								// Images that cannot load from a byte array are written under a
 								// temp folder and loaded from disk; an existing file there is
-								// reused without comparing contents.
+								// reused only when its contents match.
 								if (loadFailed)
 								{
 									string tempDirectory = Path.Combine(
@@ -118,7 +118,7 @@ namespace EmbeddedAssemblies
 										tempDirectory, 
 										name + eqqrt5LE3cVaS2s6Kr
 									.e8Z2cyNK3(26918));
-									if (!File.Exists(tempFile))
+									if (!File.Exists(tempFile) || Convert.ToBase64String(File.ReadAllBytes(tempFile)) != Convert.ToBase64String(data))
 									{
 										Directory.CreateDirectory(
 											Path.GetDirectoryName(
