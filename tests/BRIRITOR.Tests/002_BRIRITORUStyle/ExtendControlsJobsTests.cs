@@ -213,20 +213,7 @@ namespace BRIRITOR.Tests.P002
                     UiThread.Pump();
 
                     // the user answers the save dialog with the file name, then "No" to opening the file
-                    Timer answer = new Timer { Interval = 200 };
-                    answer.Tick += (s, e) =>
-                    {
-                        Form modal = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
-                        if (modal == null) return;
-                        UButton no = UiThread.Descendants(modal).OfType<UButton>().FirstOrDefault(b => b.Visible && (b.Tag as string) == "No");
-                        if (no != null) { no.PerformClick(); return; }
-                        ComboBox name = UiThread.Descendants(modal).OfType<ComboBox>().FirstOrDefault(c => c.Visible && c.DropDownStyle == ComboBoxStyle.DropDown);
-                        Button save = UiThread.Descendants(modal).OfType<Button>().FirstOrDefault(b => b.Visible && modal.AcceptButton == b);
-                        if (name == null || save == null) return;
-                        name.Text = xlsFile;
-                        save.PerformClick();
-                    };
-                    answer.Start();
+                    Timer answer = AnswerSaveDialog(xlsFile);
 
                     ToolStripMenuItem excelMenu = grid.ContextMenuStrip.Items.OfType<ToolStripMenuItem>().First(m => m.Name == "ColumnMenu_Excel_");
                     excelMenu.PerformClick();
@@ -583,20 +570,7 @@ namespace BRIRITOR.Tests.P002
                     grid.BindGridStyle = style;
                     UiThread.Pump();
 
-                    Timer answer = new Timer { Interval = 200 };
-                    answer.Tick += (s, e) =>
-                    {
-                        Form modal = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
-                        if (modal == null) return;
-                        UButton no = UiThread.Descendants(modal).OfType<UButton>().FirstOrDefault(b => b.Visible && (b.Tag as string) == "No");
-                        if (no != null) { no.PerformClick(); return; }
-                        ComboBox name = UiThread.Descendants(modal).OfType<ComboBox>().FirstOrDefault(c => c.Visible && c.DropDownStyle == ComboBoxStyle.DropDown);
-                        Button save = UiThread.Descendants(modal).OfType<Button>().FirstOrDefault(b => b.Visible && modal.AcceptButton == b);
-                        if (name == null || save == null) return;
-                        name.Text = xlsFile;
-                        save.PerformClick();
-                    };
-                    answer.Start();
+                    Timer answer = AnswerSaveDialog(xlsFile);
                     grid.ContextMenuStrip.Items.OfType<ToolStripMenuItem>().First(m => m.Name == "ColumnMenu_Excel_").PerformClick();
                     Assert.True(UiThread.PumpUntil(() => exported != null && Application.OpenForms.Cast<Form>().All(f => !f.Modal), 20000, false), "export did not finish");
                     answer.Stop();
@@ -613,6 +587,26 @@ namespace BRIRITOR.Tests.P002
                 foreach (string f in new[] { xlsFile, part1, part2, xlsFile.Replace(".xls", "_1"), xlsFile.Replace(".xls", "_2") })
                     if (File.Exists(f)) File.Delete(f);
             }
+        }
+
+        /// <summary>Answers the save dialog with the file name, then "No" to opening the file.</summary>
+        private static Timer AnswerSaveDialog(string xlsFile)
+        {
+            Timer answer = new Timer { Interval = 200 };
+            answer.Tick += (s, e) =>
+            {
+                Form modal = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
+                if (modal == null) return;
+                UButton no = UiThread.Descendants(modal).OfType<UButton>().FirstOrDefault(b => b.Visible && (b.Tag as string) == "No");
+                if (no != null) { no.PerformClick(); return; }
+                ComboBox name = UiThread.Descendants(modal).OfType<ComboBox>().FirstOrDefault(c => c.Visible && c.DropDownStyle == ComboBoxStyle.DropDown);
+                Button save = UiThread.Descendants(modal).OfType<Button>().FirstOrDefault(b => b.Visible && modal.AcceptButton == b);
+                if (name == null || save == null) return;
+                name.Text = xlsFile;
+                save.PerformClick();
+            };
+            answer.Start();
+            return answer;
         }
 
         private static string[] XlsFirstColumn(string xlsFile)
