@@ -40,15 +40,7 @@ namespace BRIRITOR.Tests.P003
                     new MModuleDefine { ModuleId = "0101", ModuleName = "Backup", ModuleState = ModuleStates.Enable, ModuleSort = ModuleSorts.LocalBusiness }
                 };
                 // The screen confirms a save with a message box; it is closed as a user would.
-                Timer closer = new Timer { Interval = 100 };
-                closer.Tick += (s, e) =>
-                {
-                    foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
-                    {
-                        if (form.Modal) form.DialogResult = DialogResult.OK;
-                    }
-                };
-                closer.Start();
+                Timer closer = ManageDatabase.AnswerModalBoxes(DialogResult.OK);
                 List<Exception> shown = new List<Exception>();
                 UStyleConfig.AfterOpenExceptionForm = ex => shown.Add(ex);
                 using (Form host = new Form())
@@ -85,15 +77,7 @@ namespace BRIRITOR.Tests.P003
                 {
                     new MModuleDefine { ModuleId = "0101", ModuleName = "Backup", ModuleState = ModuleStates.Enable, ModuleSort = ModuleSorts.LocalBusiness }
                 };
-                Timer closer = new Timer { Interval = 100 };
-                closer.Tick += (s, e) =>
-                {
-                    foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
-                    {
-                        if (form.Modal) form.DialogResult = DialogResult.OK;
-                    }
-                };
-                closer.Start();
+                Timer closer = ManageDatabase.AnswerModalBoxes(DialogResult.OK);
                 using (Form host = new Form())
                 {
                     UecCodeManage screen = new UecCodeManage(null);

@@ -1,4 +1,6 @@
 using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
 using BRIRITOR.CysaRel;
 using BRIRITOR.CysaRel.AuthInfo;
 using BRIRITOR.CysaRel.FlowManage;
@@ -59,6 +61,23 @@ namespace BRIRITOR.Tests.P003
         {
             typeof(UserPersonalize).GetProperty("UserInfo").SetValue(null, user);
             typeof(UserPersonalize).GetProperty("UserConfig").SetValue(null, cache);
+        }
+
+        /// <summary>
+        /// Answers every modal box with <paramref name="answer"/> every 100 ms, as a user would; dispose the timer to stop.
+        /// </summary>
+        public static Timer AnswerModalBoxes(DialogResult answer)
+        {
+            Timer closer = new Timer { Interval = 100 };
+            closer.Tick += (s, e) =>
+            {
+                foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+                {
+                    if (form.Modal) form.DialogResult = answer;
+                }
+            };
+            closer.Start();
+            return closer;
         }
     }
 }

@@ -60,15 +60,7 @@ namespace BRIRITOR.Tests.P003
                 // A failure would open the exception box modally; it is recorded and closed.
                 List<Exception> shown = new List<Exception>();
                 UStyleConfig.AfterOpenExceptionForm = ex => shown.Add(ex);
-                Timer closer = new Timer { Interval = 100 };
-                closer.Tick += (s, e) =>
-                {
-                    foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
-                    {
-                        if (form.Modal) form.DialogResult = DialogResult.OK;
-                    }
-                };
-                closer.Start();
+                Timer closer = ManageDatabase.AnswerModalBoxes(DialogResult.OK);
                 MUserDefine user = users.GetUsersWithSub().Single();
                 List<string> checkedOnOpen = ChooseRoles(users, user);
                 ChooseRoles(users, user, "R2");
@@ -149,15 +141,7 @@ namespace BRIRITOR.Tests.P003
                 ManageDatabase.Execute(db.BizFile, "DROP TABLE T_SD_ROLES");
                 List<Exception> shown = new List<Exception>();
                 UStyleConfig.AfterOpenExceptionForm = ex => shown.Add(ex);
-                Timer closer = new Timer { Interval = 100 };
-                closer.Tick += (s, e) =>
-                {
-                    foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
-                    {
-                        if (form.Modal) form.DialogResult = DialogResult.OK;
-                    }
-                };
-                closer.Start();
+                Timer closer = ManageDatabase.AnswerModalBoxes(DialogResult.OK);
                 using (FrmBaseRoleInfo dialog = new FrmBaseRoleInfo())
                 {
                     dialog.IsNewRole = true;
@@ -190,15 +174,7 @@ namespace BRIRITOR.Tests.P003
             {
                 ManageDatabase.Execute(db.BizFile, "CREATE TABLE t_Staff (Id TEXT PRIMARY KEY, DepartmentId TEXT)");
                 // The saved and delete-confirm message boxes are answered Yes as a user would.
-                Timer closer = new Timer { Interval = 100 };
-                closer.Tick += (s, e) =>
-                {
-                    foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
-                    {
-                        if (form.Modal) form.DialogResult = DialogResult.Yes;
-                    }
-                };
-                closer.Start();
+                Timer closer = ManageDatabase.AnswerModalBoxes(DialogResult.Yes);
                 using (FrmDepartment dialog = new FrmDepartment(false))
                 {
                     dialog.Show();
@@ -251,15 +227,7 @@ namespace BRIRITOR.Tests.P003
 
                 // The user detail panel below the list fails for want of hidden names; its
                 // message boxes are closed as a user would.
-                Timer closer = new Timer { Interval = 100 };
-                closer.Tick += (s, e) =>
-                {
-                    foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
-                    {
-                        if (form.Modal) form.DialogResult = DialogResult.OK;
-                    }
-                };
-                closer.Start();
+                Timer closer = ManageDatabase.AnswerModalBoxes(DialogResult.OK);
                 using (Form host = new Form())
                 {
                     UecUserManage screen = new UecUserManage();
