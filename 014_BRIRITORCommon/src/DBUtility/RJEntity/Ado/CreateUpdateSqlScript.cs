@@ -241,7 +241,7 @@ namespace BRIRITOR.Common.DBUtility.RJEntity.Ado
         {
             string sortedSql;
             StringBuilder select = SubCreateSelectSql(myCollection, out sortedSql);
-            string primary = GetPrimaryFields(myCollection);
+            string primary = GetPrimaryFields(myCollection, "m.");
             select.AppendFormat(" where {0}", primary);
             if (!string.IsNullOrEmpty(sortedSql))
                 select.AppendFormat(" order by {0} ", sortedSql);
@@ -260,9 +260,9 @@ namespace BRIRITOR.Common.DBUtility.RJEntity.Ado
                 throw new RJEntityException(string.Format(BRIRITOR.Common.Properties.Resources.DBUtility_102,myCollection.Owner.TableName),ExceptionType.Business);
             string sortedSql;
             StringBuilder select = SubCreateSelectSql(myCollection, out sortedSql);
-            // Only the single relation field filters the rows, for example "where
-            // ParentId=@ParentId". Composite parent links are not expressed here.
-            select.AppendFormat(" where {0}={1}{0}", myCollection.RelationField.FieldName,m_ParamsPrefix);
+            // Only the single relation field of the main table filters the rows, for example
+            // "where m.ParentId=@ParentId". Composite parent links are not expressed here.
+            select.AppendFormat(" where m.{0}={1}{0}", myCollection.RelationField.FieldName,m_ParamsPrefix);
             if (!string.IsNullOrEmpty(sortedSql))
                 select.AppendFormat(" order by {0} ", sortedSql);
             return select.ToString();
@@ -358,8 +358,9 @@ namespace BRIRITOR.Common.DBUtility.RJEntity.Ado
         /// 获取主键条件。
         /// </summary>
         /// <param name="myCollection">字段集合。</param>
+        /// <param name="alias">列名前缀，如联表查询中主表的"m."。</param>
         /// <returns>返回的主键字段。</returns>
-        private string GetPrimaryFields(FieldCollection myCollection)
+        private string GetPrimaryFields(FieldCollection myCollection, string alias = "")
         {
             bool isFirstPrimary = true;
             string primary = string.Empty;
@@ -369,10 +370,10 @@ namespace BRIRITOR.Common.DBUtility.RJEntity.Ado
                 if (!myInfo.IsPrimaryKey) continue;
                 if (isFirstPrimary)
                 {
-                    primary = string.Format("{0}={1}{0}", myInfo.FieldName,m_ParamsPrefix);
+                    primary = string.Format("{2}{0}={1}{0}", myInfo.FieldName,m_ParamsPrefix, alias);
                     isFirstPrimary = false;
                 }
-                else primary += string.Format(" and {0}={1}{0}", myInfo.FieldName, m_ParamsPrefix);
+                else primary += string.Format(" and {2}{0}={1}{0}", myInfo.FieldName, m_ParamsPrefix, alias);
             }
             // A table with no primary key field is rejected here. This protects update, delete,
             // read by primary key and partial update from building an unfiltered statement.
