@@ -112,23 +112,25 @@ namespace BRIRITOR.Common.DBUtility.RJEntity.Mapping
         {
             if (objType == null)
                 throw new DbHelperException(ExceptionType.ArgumentNull, "objType");
-            // The cache is keyed by the simple type name, so types sharing a name across
-            // namespaces receive whichever mapping was cached first.
-            string paraStr = objType.Name;
+            // The cache is keyed by the full type name, so types sharing a simple name across
+            // namespaces keep separate mappings.
+            string paraStr = objType.FullName ?? objType.Name;
             MTableInfo myConfig = null;
-            if (m_ConfigCollection.ContainsKey(paraStr))
+            lock (m_ConfigCollection)
             {
-                myConfig = m_ConfigCollection[paraStr];
-            }
-            else
-            {
-                // 通过自定义特性判断创建配置的方式
-                bool isSaveConfigByXml = JudgeIsSaveConfigByXml(objType);
-                myConfig = CreateOjbectMapping(objType, isSaveConfigByXml);
-                // The dictionary has no locking: concurrent misses for the same type can make Add
-                // throw on a duplicate key. A failed build throws before this point, so nothing is
-                // cached and the next call retries.
-                m_ConfigCollection.Add(paraStr, myConfig);
+                if (m_ConfigCollection.ContainsKey(paraStr))
+                {
+                    myConfig = m_ConfigCollection[paraStr];
+                }
+                else
+                {
+                    // 通过自定义特性判断创建配置的方式
+                    bool isSaveConfigByXml = JudgeIsSaveConfigByXml(objType);
+                    myConfig = CreateOjbectMapping(objType, isSaveConfigByXml);
+                    // The lock makes concurrent misses build and add the mapping once. A failed
+                    // build throws before this point, so nothing is cached and the next call retries.
+                    m_ConfigCollection.Add(paraStr, myConfig);
+                }
             }
             return myConfig;
         }
