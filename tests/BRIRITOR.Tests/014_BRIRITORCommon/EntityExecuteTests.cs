@@ -185,6 +185,7 @@ namespace BRIRITOR.Tests.P014
             lines.Columns.Add("Qty");
             lines.Rows.Add("L1", "O9", "4");
             lines.Rows.Add("L2", "O9", "6");
+            lines.Rows.Add("L3", "O8", "5");
 
             MOrder copy = m_Helper.GetModel<MOrder>(source, true);
             Assert.Equal("Copied", copy.Title);

@@ -54,7 +54,7 @@ namespace BRIRITOR.Common.DBUtility.RJEntity
                 findTable = myDataSet.Tables[tableInfo.TableName];
             }
 
-            if (findTable == null)
+            if ((findTable == null) || (findTable.Rows.Count == 0))
             {
                 return default(T);
             }
@@ -67,7 +67,7 @@ namespace BRIRITOR.Common.DBUtility.RJEntity
             }
 
             //扩展各关联属性的赋值
-            this.SetRelationValues(findObject, tableInfo, useAttribute, null);
+            this.SetRelationValues(findObject, tableInfo, useAttribute, m_PrimaryMapped[0].OriginalValue);
 
             //返回值
             return findObject;
@@ -132,7 +132,7 @@ namespace BRIRITOR.Common.DBUtility.RJEntity
                 }
 
                 //处理主键的映射对应关系字段
-                if ((myRelation != null) && (fieldInfo.AttributeName == myRelation.PrimaryKey))
+                if ((myRelation != null) && (fieldInfo.AttributeName == myTablInfo.FieldCollection.RelationField.AttributeName))
                 {
                     // The relation field gets the mapping's temporary value, which equals the
                     // parent's temporary key when the mapping was found rather than newly made.
@@ -200,7 +200,7 @@ namespace BRIRITOR.Common.DBUtility.RJEntity
                 }
 
                 //处理主键的映射对应关系字段
-                if ((myRelation != null) && (fieldInfo.FieldName == myRelation.PrimaryKey))
+                if ((myRelation != null) && (fieldInfo.FieldName == myTablInfo.FieldCollection.RelationField.FieldName))
                 {
                     myRelation.OriginalValue = objValue.ToString();
                     objValue = myRelation.NewValue;
@@ -491,8 +491,9 @@ namespace BRIRITOR.Common.DBUtility.RJEntity
 
         /// <summary>
         /// Reuses the mapping whose key name matches the relation field and, when a parent key is
-        /// given, whose original value matches it. Without a parent key, the first mapping with
-        /// that name is taken. A new temporary key is made when none matches.
+        /// given, whose original value matches it; failing that, the first mapping with that
+        /// original value, the parent's (made before its children's). Without a parent key, the
+        /// first mapping with that name is taken. A new temporary key is made when none matches.
         /// </summary>
         private MPrimaryMapped GetRelationMapped(MTableInfo myTablInfo, bool useAttribute, string myPrimaryId)
         {
@@ -524,6 +525,10 @@ namespace BRIRITOR.Common.DBUtility.RJEntity
             else
             {
                 racialValue = m_PrimaryMapped.Find(mySub => (mySub.PrimaryKey == myRelationKey) && (mySub.OriginalValue == myPrimaryId));
+                if (racialValue == null)
+                {
+                    racialValue = m_PrimaryMapped.Find(mySub => mySub.OriginalValue == myPrimaryId);
+                }
             }
 
             if (racialValue == null)
@@ -545,13 +550,15 @@ namespace BRIRITOR.Common.DBUtility.RJEntity
         /// </summary>
         private object FormatValue(object myValue, AttributeTypes myType)
         {
+            // DBNull passes through unformatted, so the callers skip it and the property stays unset.
+            if (myValue == DBNull.Value) return myValue;
             switch (myType)
             {
                 case AttributeTypes.Int32:
                     myValue = this.FormatValueOfInt32(myValue);
                     break;
                 case AttributeTypes.Char:
-                    // char.Parse needs exactly one character, so empty or DBNull text throws.
+                    // char.Parse needs exactly one character, so empty text throws.
                     myValue = char.Parse(myValue.ToString());
                     break;
                 case AttributeTypes.Single:
@@ -580,7 +587,7 @@ namespace BRIRITOR.Common.DBUtility.RJEntity
         }
 
         /// <summary>
-        /// Text that fails to parse, DBNull included, becomes 0.
+        /// Text that fails to parse becomes 0.
         /// </summary>
         private object FormatValueOfInt32(object myObject)
         {
@@ -599,12 +606,12 @@ namespace BRIRITOR.Common.DBUtility.RJEntity
         }
 
         /// <summary>
-        /// Only the text "1" is true; "True", "0" and empty text all give false.
+        /// Only the text "1" or "True" (any case) is true; "0" and empty text give false.
         /// </summary>
         private object FormatValueOfBoolean(object myObject)
         {
             string returnString = myObject.ToString();
-            if (returnString == "1")
+            if (returnString == "1" || string.Equals(returnString, "True", StringComparison.OrdinalIgnoreCase))
             {
                 return true;
             }
