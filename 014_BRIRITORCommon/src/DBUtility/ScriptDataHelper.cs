@@ -135,9 +135,9 @@ namespace BRIRITOR.Common.DBUtility
             System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public void BeginUpdate()
         {
-            // CreateConnection in both subclasses hands back the same cached connection object
-            // each time, so every later command on this helper shares it and joins the transaction
-            // opened here.
+            // While the transaction is set, CreateSqlCommand and SubUpdateTable take m_MyConnection
+            // instead of calling CreateConnection, so every command of the batch runs on the
+            // connection opened here and joins the transaction.
             m_MyConnection = this.CreateConnection();
             if (m_MyConnection.State != ConnectionState.Open)
                 m_MyConnection.Open();
@@ -171,8 +171,8 @@ namespace BRIRITOR.Common.DBUtility
         public void CancelUpdate()
         {
             // A transaction whose Connection is null has already been completed or rolled back
-            // elsewhere, for example by SubExecuteSql's catch, so only the field is cleared and
-            // the connection stays as it is.
+            // elsewhere, for example by SQL Server when a command chosen as a deadlock victim ended
+            // it, so only the field is cleared and the connection stays as it is.
             if (m_MyTransaction == null || m_MyTransaction.Connection == null)
             {
                 m_MyTransaction = null;
@@ -585,14 +585,9 @@ namespace BRIRITOR.Common.DBUtility
             }
             catch (Exception ex)
             {
-                // This rolls back the passed transaction but leaves the m_MyTransaction field set,
-                // and setting the parameter to null has no effect outside this method;
-                // CancelUpdate later sees a transaction whose Connection is null.
-                if (myTransaction != null)
-                {
-                    myTransaction.Rollback();
-                    myTransaction = null;
-                }
+                // Every caller passes m_MyTransaction, so CancelUpdate rolls it back and clears
+                // the field; the batch ends here and the connection is closed below.
+                this.CancelUpdate();
                 throw ex;
             }
             finally
@@ -668,11 +663,7 @@ namespace BRIRITOR.Common.DBUtility
             }
             catch (Exception ex)
             {
-                if (myTransaction != null)
-                {
-                    myTransaction.Rollback();
-                    myTransaction = null;
-                }
+                this.CancelUpdate();
                 throw ex;
             }
             finally
@@ -857,11 +848,7 @@ namespace BRIRITOR.Common.DBUtility
             }
             catch (Exception ex)
             {
-                if (myTransaction != null)
-                {
-                    myTransaction.Rollback();
-                    myTransaction = null;
-                }
+                this.CancelUpdate();
                 throw ex;
             }
             finally

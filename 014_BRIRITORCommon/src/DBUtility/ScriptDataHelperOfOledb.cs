@@ -104,7 +104,7 @@ namespace BRIRITOR.Common.DBUtility
                 catch (Exception ex)
                 {
                     //报告异常
-                    if (m_MyTransaction!=null)m_MyTransaction.Rollback();
+                    this.CancelUpdate();
                     throw ex;
                 }
             }

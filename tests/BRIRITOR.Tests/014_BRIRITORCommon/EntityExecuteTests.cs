@@ -117,6 +117,19 @@ namespace BRIRITOR.Tests.P014
         }
 
         [Fact]
+        public void FailedCommandInBatchEndsTheBatch()
+        {
+            m_Helper.BeginUpdate();
+            Add("D", 1);
+            Assert.ThrowsAny<Exception>(() => m_Helper.DbHelper.ExecuteCommand("insert into T_Missing values (1)"));
+            Assert.Equal(ConnectionState.Closed, m_Helper.DbHelper.Connection.State);
+            // The batch is over: a later command commits on its own and EndUpdate has nothing left.
+            Add("E", 2);
+            m_Helper.EndUpdate();
+            Assert.Equal(new[] { "E" }, m_Helper.GetList<MStockItem>("", false, false).ConvertAll(m => m.ItemName));
+        }
+
+        [Fact]
         public void OnlyChangedOrNewModelsAreWritten()
         {
             MStockItem item = Add("F", 5);
