@@ -16,7 +16,6 @@ namespace BRIRITOR.Common.DBUtility
             }
 
             private string m_ConnectString;
-            private MySqlConnection m_MySqlConnection;
 
             public override DatabaseTypes DatabaseType
             {
@@ -29,8 +28,8 @@ namespace BRIRITOR.Common.DBUtility
             protected internal override DbConnection CreateConnection()
             {
                 if (string.IsNullOrEmpty(m_ConnectString)) throw new DbHelperException(ExceptionType.ArgumentNull, "ConnectString");
-                if (m_MySqlConnection == null) m_MySqlConnection = new MySqlConnection(m_ConnectString);
-                return m_MySqlConnection;
+                // A new MySqlConnection is created for each call, as in ScriptDataHelperOfSql.
+                return new MySqlConnection(m_ConnectString);
             }
             protected internal override DbCommand CreateDbCommand()
             {

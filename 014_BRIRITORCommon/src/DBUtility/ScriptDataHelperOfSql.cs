@@ -17,7 +17,6 @@ namespace BRIRITOR.Common.DBUtility
             }
 
             private string m_ConnectString;
-            private SqlConnection m_SqlConnection;
 
             public override DatabaseTypes DatabaseType
             {
@@ -38,10 +37,8 @@ namespace BRIRITOR.Common.DBUtility
             protected internal override DbConnection CreateConnection()
             {
                 if (string.IsNullOrEmpty(m_ConnectString)) throw new DbHelperException(ExceptionType.ArgumentNull, "ConnectString");
-                // One SqlConnection is created lazily and reused for the life of this helper, so
-                // every command and transaction shares it.
-                if (m_SqlConnection == null) m_SqlConnection = new SqlConnection(m_ConnectString);
-                return m_SqlConnection;
+                // A new SqlConnection is created for each call, so callers own and dispose it.
+                return new SqlConnection(m_ConnectString);
             }
 
             [System.Runtime.CompilerServices.MethodImpl(
@@ -110,7 +107,7 @@ namespace BRIRITOR.Common.DBUtility
                 catch (Exception ex)
                 {
                     //报告异常
-                    if (m_MyTransaction != null) m_MyTransaction.Rollback();
+                    this.CancelUpdate();
                     throw ex;
                 }
             }
