@@ -46,13 +46,12 @@ namespace BRIRITOR.Common.DBUtility.Stateless
             // mapped table name; the relation lookups follow the same rule.
             if (useAttribute) dt = myDataSet.Tables[tableInfo.ObjType.Name];
             else dt = myDataSet.Tables[tableInfo.TableName];
-            if (dt == null) return null;
-            // Only the first row is read. A table with no rows makes this index throw instead of
-            // returning null.
+            if (dt == null || dt.Rows.Count == 0) return null;
+            // Only the first row is read. A table with no rows returns null.
             T model = (T)CreateModel(tableInfo, dt.Rows[0], useAttribute, null);
             if (model == null) return null;
             //处理关系
-            this.SetRelationValues<T>(model, tableInfo, useAttribute, null);
+            this.SetRelationValues<T>(model, tableInfo, useAttribute, this.m_PrimaryMapped[0].OriginalValue);
             return model;
         }
 
@@ -89,7 +88,7 @@ namespace BRIRITOR.Common.DBUtility.Stateless
                     tempRowValue = myPrimary.NewValue;
                 }
                 //判断关系
-                if (myRelation != null && tempField.AttributeName == myRelation.PrimaryKey)
+                if (myRelation != null && tempField.AttributeName == myTablInfo.FieldCollection.RelationField.AttributeName)
                 {
                     myRelation.OriginalValue = tempRowValue.ToString();
                     tempRowValue = myRelation.NewValue;
@@ -99,6 +98,7 @@ namespace BRIRITOR.Common.DBUtility.Stateless
                 {
                     continue;
                 }
+                if (tempRowValue == null || tempRowValue == DBNull.Value) continue;
                 tempRowValue = this.FormatValue(tempRowValue, tempField.AttributeTypeName);
                 // Nulls, DBNull and values that print as empty are skipped, so the property keeps
                 // its default value.
@@ -138,7 +138,7 @@ namespace BRIRITOR.Common.DBUtility.Stateless
                     tempRowValue = myPrimary.NewValue;
                 }
                 //判断关系
-                if (myRelation != null && tempField.FieldName == myRelation.PrimaryKey)
+                if (myRelation != null && tempField.FieldName == myTablInfo.FieldCollection.RelationField.FieldName)
                 {
                     myRelation.OriginalValue = tempRowValue.ToString();
                     tempRowValue = myRelation.NewValue;
@@ -150,6 +150,7 @@ namespace BRIRITOR.Common.DBUtility.Stateless
                 {
                     continue;
                 }
+                if (tempRowValue == null || tempRowValue == DBNull.Value) continue;
                 tempRowValue = this.FormatValue(tempRowValue, tempField.AttributeTypeName);
                 if (tempRowValue == null || tempRowValue == DBNull.Value || string.IsNullOrEmpty(tempRowValue.ToString())) continue;
                 if (relationInfo.PropertyType.IsGenericType)
@@ -336,9 +337,10 @@ namespace BRIRITOR.Common.DBUtility.Stateless
             else strRelationKey = myTablInfo.FieldCollection.RelationField.FieldName;
             // With no parent id the first mapping recorded for this key is reused, so a top-level
             // child shares its parent's fresh identifier; with an id, only the mapping whose
-            // original value matches is taken.
+            // original value matches is taken, by key name first, else the first one, the parent's.
             if (string.IsNullOrEmpty(myPrimaryId)) tempPrimaryMapped = this.m_PrimaryMapped.Find(mySub => mySub.PrimaryKey == strRelationKey);
-            else tempPrimaryMapped = this.m_PrimaryMapped.Find(mySub => mySub.PrimaryKey == strRelationKey && mySub.OriginalValue == myPrimaryId);
+            else tempPrimaryMapped = this.m_PrimaryMapped.Find(mySub => mySub.PrimaryKey == strRelationKey && mySub.OriginalValue == myPrimaryId)
+                ?? this.m_PrimaryMapped.Find(mySub => mySub.OriginalValue == myPrimaryId);
             // No match means the parent was never seen, so the relation still gets a fresh
             // identifier, which is recorded so later rows can find it.
             if (tempPrimaryMapped == null)
@@ -407,8 +409,8 @@ namespace BRIRITOR.Common.DBUtility.Stateless
         private object FormatValueOfBoolean(object myObject)
         {
             string strBool = myObject.ToString();
-            // Only the exact text "1" is true; "True", "0" and anything else are false.
-            if (strBool == "1") return true;
+            // Only the text "1" or "True" (any case) is true; "0" and anything else are false.
+            if (strBool == "1" || string.Equals(strBool, "True", StringComparison.OrdinalIgnoreCase)) return true;
             return false;
         }
         /// <summary>
