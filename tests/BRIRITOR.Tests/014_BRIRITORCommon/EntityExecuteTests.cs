@@ -38,6 +38,7 @@ namespace BRIRITOR.Tests.P014
             item.Qty = 7;
             item.Price = 1.25m;
             item.CreateTime = new DateTime(2026, 12, 13, 8, 30, 0);
+            item.IsActive = true;
             helper.UpdateModel(item);
 
             MStockItem read = helper.GetModel<MStockItem>(item.ItemId);
@@ -46,6 +47,7 @@ namespace BRIRITOR.Tests.P014
             Assert.Equal(7, read.Qty);
             Assert.Equal(1.25m, read.Price);
             Assert.Equal(item.CreateTime, read.CreateTime);
+            Assert.True(read.IsActive);
             Assert.Equal(RecordStates.None, read.ModelInstance.State);
 
             read.Qty = 9;

@@ -47,6 +47,9 @@ namespace BRIRITOR.Tests.P014
 
         [DBField("Create_Time")]
         public DateTime CreateTime { get; set; }
+
+        [DBField("Is_Active")]
+        public bool IsActive { get; set; }
     }
 
     /// <summary>
@@ -54,7 +57,7 @@ namespace BRIRITOR.Tests.P014
     /// </summary>
     internal static class StockTable
     {
-        public const string SQLITE = "create table T_Stock_Item (Item_Id varchar(36) primary key, Item_Name varchar(50), Qty int, Price decimal(10,2), Create_Time datetime)";
-        public const string MYSQL = "create table T_Stock_Item (Item_Id varchar(36) primary key, Item_Name varchar(50), Qty int, Price decimal(10,2), Create_Time datetime)";
+        public const string SQLITE = "create table T_Stock_Item (Item_Id varchar(36) primary key, Item_Name varchar(50), Qty int, Price decimal(10,2), Create_Time datetime, Is_Active boolean)";
+        public const string MYSQL = "create table T_Stock_Item (Item_Id varchar(36) primary key, Item_Name varchar(50), Qty int, Price decimal(10,2), Create_Time datetime, Is_Active boolean)";
     }
 }

@@ -125,9 +125,9 @@ namespace BRIRITOR.Common.DBUtility.Stateless
                     break;
                 case AttributeTypes.Boolean:
                     string myCurrentValue = myValue.ToString();
-                    // Only the text "1" maps to true. Any other value, including "True" or "-1",
-                    // becomes false.
-                    myValue = (myCurrentValue == "1") ? true : false;
+                    // A native boolean keeps its value. Otherwise only the text "1" maps to true,
+                    // and any other value, including "True" or "-1", becomes false.
+                    myValue = (myValue is bool) ? (bool)myValue : ((myCurrentValue == "1") ? true : false);
                     break;
                 case AttributeTypes.Image:
                     byte[] myBuffer = myValue as byte[];
