@@ -48,10 +48,10 @@ namespace BRIRITOR.Common.Drawing
         {
             Bitmap resultbmp = new Bitmap(sender.Width, sender.Height);
             Color pixelColor;
-            // The loops start at 1, so column 0 and row 0 of the result stay transparent black.
-            for (int i = 1; i < sender.Width; i++)
+            // The loops cover every column and row of the source.
+            for (int i = 0; i < sender.Width; i++)
             {
-                for (int j = 1; j < sender.Height; j++)
+                for (int j = 0; j < sender.Height; j++)
                 {
                     pixelColor = sender.GetPixel(i, j);
                     int r = 255 - pixelColor.R;
@@ -211,9 +211,9 @@ namespace BRIRITOR.Common.Drawing
                     g = g < 0 ? 0 : g;
                     b = b > 255 ? 255 : b;
                     b = b < 0 ? 0 : b;
-                    // The output is shifted up and left by one pixel, so the last two columns and
-                    // rows stay transparent.
-                    resultbmp.SetPixel(i - 1, j - 1, Color.FromArgb(r, g, b));
+                    // The output is written at the centre pixel, so only the one-pixel border
+                    // stays transparent.
+                    resultbmp.SetPixel(i, j, Color.FromArgb(r, g, b));
                 }
             }
             return resultbmp;
@@ -259,8 +259,8 @@ namespace BRIRITOR.Common.Drawing
                     g = g < 0 ? 0 : g;
                     b = b > 255 ? 255 : b;
                     b = b < 0 ? 0 : b;
-                    // As with softening, the output is offset by one pixel.
-                    resultbmp.SetPixel(i - 1, j - 1, Color.FromArgb(r, g, b));
+                    // As with softening, the output is written at the centre pixel.
+                    resultbmp.SetPixel(i, j, Color.FromArgb(r, g, b));
                 }
             }
             return resultbmp;
@@ -279,13 +279,11 @@ namespace BRIRITOR.Common.Drawing
         {
             Bitmap resultbmp = new Bitmap(sender.Width, sender.Height);
             Color pixelColor;
+            Random temp = new Random();//设置随机数
             for (int i = 1; i < sender.Width - 1; i++)
             {
                 for (int j = 1; j < sender.Height - 1; j++)
                 {
-                    // A new Random is made on each pixel with a time seed, so nearby pixels
-                    // usually share the same offset.
-                    Random temp = new Random();//设置随机数
                     int value = temp.Next(123456);//取一个足够大的随机数
                     // The same value % 19 moves both coordinates by 0..18, so the samples shift
                     // only along the diagonal.
