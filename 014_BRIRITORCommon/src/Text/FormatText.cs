@@ -240,9 +240,9 @@ namespace BRIRITOR.Common.Text
             // decodes to a replacement character. The result then stops being a prefix of str, so
             // one byte is dropped and the decode is redone. Example: "a中" is 3 bytes, and a count
             // of 2 gives "a".
-            var newStr = TextEncoding.GetString(myByte, 0, appointCount);
+            var newStr = TextEncoding.GetString(myByte, 0, Math.Min(appointCount, myByte.Length));
             // IndexOf is culture-sensitive, and an empty newStr gives 0. A count of zero therefore
-            // returns an empty string. A count above the byte length makes GetString throw.
+            // returns an empty string. A count above the byte length returns the whole string.
             if (str.IndexOf(newStr) != 0)
             {
                 newStr = TextEncoding.GetString(myByte, 0, appointCount - 1);
@@ -499,9 +499,8 @@ namespace BRIRITOR.Common.Text
                     c[i] = (char)12288;
                     continue;
                 }
-                // Control chars below 32 are also shifted by 65248, to 65248..65279. Those are not
-                // full-width forms, and ToDBC does not map them back.
-                if (c[i] < 127)
+                // Control chars below 32 are kept as they are. Only 33..126 are shifted by 65248.
+                if (c[i] > 32 && c[i] < 127)
                     c[i] = (char)(c[i] + 65248);
             }
             return new string(c);
