@@ -98,7 +98,6 @@ namespace BRIRITOR.Common.DBUtility.Stateless
                 {
                     continue;
                 }
-                if (tempRowValue == null || tempRowValue == DBNull.Value) continue;
                 tempRowValue = this.FormatValue(tempRowValue, tempField.AttributeTypeName);
                 // Nulls, DBNull and values that print as empty are skipped, so the property keeps
                 // its default value.
@@ -150,7 +149,6 @@ namespace BRIRITOR.Common.DBUtility.Stateless
                 {
                     continue;
                 }
-                if (tempRowValue == null || tempRowValue == DBNull.Value) continue;
                 tempRowValue = this.FormatValue(tempRowValue, tempField.AttributeTypeName);
                 if (tempRowValue == null || tempRowValue == DBNull.Value || string.IsNullOrEmpty(tempRowValue.ToString())) continue;
                 if (relationInfo.PropertyType.IsGenericType)
@@ -359,6 +357,8 @@ namespace BRIRITOR.Common.DBUtility.Stateless
         /// </summary>
         private object FormatValue(object myValue, AttributeTypes myType)
         {
+            // DBNull passes through unformatted, so the callers skip it and the property stays unset.
+            if (myValue == DBNull.Value) return myValue;
             switch (myType)
             {
                 case AttributeTypes.Int32:
