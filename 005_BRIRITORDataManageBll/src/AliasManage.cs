@@ -20,7 +20,7 @@ namespace BRIRITOR.DataManage.Bll
         [MethodImpl(MethodImplOptions.NoInlining)]
         public AliasManage()
         {
-            eIQAJ3BrGWBNhiB9AM.edJcH9OrQ64WNrbZRf.X9sXM36zHdv2p();
+            ObfuscatorRuntime.RuntimeStartup.Initialize();
             this.AliasCollection = new List<MAliasMapping>();
             // Table aliases are numbered from 1 in the order CreateAlias is called.
             this.m_AliasIndex = 1;
@@ -40,7 +40,7 @@ namespace BRIRITOR.DataManage.Bll
             {
                 model = this.CreateAliasOfLess(myTable, myConfig);
             }
-            model.TableAlias = string.Format(e5d1OZESgxkHKTAiuF.eqqrt5LE3cVaS2s6Kr.e8Z2cyNK3(0x92), this.m_AliasIndex);
+            model.TableAlias = string.Format(ObfuscatorStrings.StringTable.Get(0x92), this.m_AliasIndex);
             this.m_AliasIndex++;
             return model;
         }
@@ -120,11 +120,11 @@ namespace BRIRITOR.DataManage.Bll
         {
             if (myTable == null)
             {
-                throw new DataManageException(ExceptionType.TypeError, e5d1OZESgxkHKTAiuF.eqqrt5LE3cVaS2s6Kr.e8Z2cyNK3(0xa6));
+                throw new DataManageException(ExceptionType.TypeError, ObfuscatorStrings.StringTable.Get(0xa6));
             }
             if (myMapping == null)
             {
-                throw new DataManageException(ExceptionType.TypeError, e5d1OZESgxkHKTAiuF.eqqrt5LE3cVaS2s6Kr.e8Z2cyNK3(0xb8));
+                throw new DataManageException(ExceptionType.TypeError, ObfuscatorStrings.StringTable.Get(0xb8));
             }
             // Aliases that are not found in the table are skipped. Columns that are not in the
             // mapping keep their current names.

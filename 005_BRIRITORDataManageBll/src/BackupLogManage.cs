@@ -27,7 +27,7 @@ namespace BRIRITOR.DataManage.Bll
         [MethodImpl(MethodImplOptions.NoInlining)]
         public BackupLogManage()
         {
-            eIQAJ3BrGWBNhiB9AM.edJcH9OrQ64WNrbZRf.X9sXM36zHdv2p();
+            ObfuscatorRuntime.RuntimeStartup.Initialize();
         }
 
         internal event LogTextEventHandle OnCreateLogText
@@ -68,7 +68,7 @@ namespace BRIRITOR.DataManage.Bll
         {
             if (model == null)
             {
-                throw new DataManageException(ExceptionType.TypeError, e5d1OZESgxkHKTAiuF.eqqrt5LE3cVaS2s6Kr.e8Z2cyNK3(0xce));
+                throw new DataManageException(ExceptionType.TypeError, ObfuscatorStrings.StringTable.Get(0xce));
             }
             // Only SetupBackup is recorded as a manual run. Every other backup type is logged as
             // automatic.
@@ -124,7 +124,7 @@ namespace BRIRITOR.DataManage.Bll
         {
             if (myConfig == null)
             {
-                throw new DataManageException(ExceptionType.TypeError, e5d1OZESgxkHKTAiuF.eqqrt5LE3cVaS2s6Kr.e8Z2cyNK3(220));
+                throw new DataManageException(ExceptionType.TypeError, ObfuscatorStrings.StringTable.Get(220));
             }
             MExecuteLog item = this.CreateRecoveryExecuteLog(myConfig, myTotalTime);
             // Only HandComplete gets L_209. Every other result is logged with L_224.
@@ -165,8 +165,8 @@ namespace BRIRITOR.DataManage.Bll
             DateTime time = DateTime.Now.AddDays((double) (0 - maxLogDays));
             // The comparison text is built for the configured database type, so the date literal
             // matches that dialect.
-            string filterSqlCompare = DateTimeScript.Instance.GetFilterSqlCompare(RunConfig.MainAppConfig.DbHelper.DatabaseType, e5d1OZESgxkHKTAiuF.eqqrt5LE3cVaS2s6Kr.e8Z2cyNK3(0x238), e5d1OZESgxkHKTAiuF.eqqrt5LE3cVaS2s6Kr.e8Z2cyNK3(0x252), time);
-            string cmdText = e5d1OZESgxkHKTAiuF.eqqrt5LE3cVaS2s6Kr.e8Z2cyNK3(0x25e) + filterSqlCompare;
+            string filterSqlCompare = DateTimeScript.Instance.GetFilterSqlCompare(RunConfig.MainAppConfig.DbHelper.DatabaseType, ObfuscatorStrings.StringTable.Get(0x238), ObfuscatorStrings.StringTable.Get(0x252), time);
+            string cmdText = ObfuscatorStrings.StringTable.Get(0x25e) + filterSqlCompare;
             RunConfig.MainAppConfig.DbHelper.ExecuteCommand(cmdText, new object[0]);
         }
 
@@ -260,14 +260,14 @@ namespace BRIRITOR.DataManage.Bll
             // appended to the condition text unchanged.
             if (myLogType == LogTypes.All)
             {
-                condition = e5d1OZESgxkHKTAiuF.eqqrt5LE3cVaS2s6Kr.e8Z2cyNK3(0x1ac) + dateFilter;
+                condition = ObfuscatorStrings.StringTable.Get(0x1ac) + dateFilter;
             }
             else
             {
-                condition = string.Format(e5d1OZESgxkHKTAiuF.eqqrt5LE3cVaS2s6Kr.e8Z2cyNK3(0x1be), (int) myLogType, dateFilter);
+                condition = string.Format(ObfuscatorStrings.StringTable.Get(0x1be), (int) myLogType, dateFilter);
             }
             // This suffix is appended in both branches.
-            condition = condition + e5d1OZESgxkHKTAiuF.eqqrt5LE3cVaS2s6Kr.e8Z2cyNK3(510);
+            condition = condition + ObfuscatorStrings.StringTable.Get(510);
             List<MExecuteLog> list = RunConfig.MainAppConfig.DbEntityHelper.GetList<MExecuteLog>(condition, false, false);
             return list;
         }
@@ -277,7 +277,7 @@ namespace BRIRITOR.DataManage.Bll
         {
             // The flag is written into the condition as 1 or 0.
             int num = isRemote ? 1 : 0;
-            string condition = string.Format(e5d1OZESgxkHKTAiuF.eqqrt5LE3cVaS2s6Kr.e8Z2cyNK3(240), (int) myBackupType, num);
+            string condition = string.Format(ObfuscatorStrings.StringTable.Get(240), (int) myBackupType, num);
             MExecuteLog modelByCondition = RunConfig.MainAppConfig.DbEntityHelper.GetModelByCondition<MExecuteLog>(condition, true, true);
             return modelByCondition;
         }

@@ -46,11 +46,11 @@ namespace BRIRITOR.CysaRel.Manage.UserLogin
     }
 }
 
-namespace eIQAJ3BrGWBNhiB9AM
+namespace ObfuscatorRuntime
 {
-    internal static class edJcH9OrQ64WNrbZRf
+    internal static class RuntimeStartup
     {
-        internal static void DKiSCYAzaIxJS()
+        internal static void Initialize()
         {
         }
     }

@@ -2,16 +2,16 @@
 // The real table holds the encrypted text of the code's hidden strings; it is not part of this source.
 // This stand-in decodes nothing: every string call returns a placeholder that names its id ("#206"),
 // and the byte call hands its bytes back unchanged. Each part links its own internal copy of this file.
-namespace e5d1OZESgxkHKTAiuF
+namespace ObfuscatorStrings
 {
-    internal static class eqqrt5LE3cVaS2s6Kr
+    internal static class StringTable
     {
-        internal static string e8Z2cyNK3(int id)
+        internal static string Get(int id)
         {
             return "#" + id;
         }
 
-        internal static byte[] egf0s7Q7M(byte[] data)
+        internal static byte[] Transform(byte[] data)
         {
             return data;
         }

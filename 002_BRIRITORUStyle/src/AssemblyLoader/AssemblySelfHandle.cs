@@ -61,11 +61,11 @@ namespace AssemblyLoader
                             RSACryptoServiceProvider.UseMachineKeyStore = true;
 
                             // The resource name is a fixed prefix plus Base64 of the simple name's
-                            // UTF-16 bytes passed through egf0s7Q7M. It must be built the same way
+                            // UTF-16 bytes passed through Transform. It must be built the same way
                             // the resources were named when embedded.
                             string shortName = AssemblySelfHandle.GetAssemblyName(assemblyName);
                             byte[] nameBytes = System.Text.Encoding.Unicode.GetBytes (shortName);
-                            string resourceName = e5d1OZESgxkHKTAiuF.eqqrt5LE3cVaS2s6Kr.e8Z2cyNK3(17444) + Convert.ToBase64String(e5d1OZESgxkHKTAiuF.eqqrt5LE3cVaS2s6Kr.egf0s7Q7M(nameBytes));
+                            string resourceName = ObfuscatorStrings.StringTable.Get(17444) + Convert.ToBase64String(ObfuscatorStrings.StringTable.Transform(nameBytes));
 
                             // 引用内嵌资源文件
                             Stream stream = typeof(AssemblySelfHandle).Assembly.GetManifestResourceStream(resourceName);
@@ -108,7 +108,7 @@ namespace AssemblyLoader
                                         // The file is written only when absent, so a file already
                                         // there is loaded as it is.
                                         string tempFolder = Path.Combine (Path.GetTempPath (), resourceName);
-                                        string targetFile = Path.Combine (tempFolder, shortName + e5d1OZESgxkHKTAiuF.eqqrt5LE3cVaS2s6Kr.e8Z2cyNK3(17476));
+                                        string targetFile = Path.Combine (tempFolder, shortName + ObfuscatorStrings.StringTable.Get(17476));
                                         if (!System.IO.File.Exists(targetFile))
                                         {
                                             System.IO.Directory.CreateDirectory (System.IO.Path.GetDirectoryName (targetFile));

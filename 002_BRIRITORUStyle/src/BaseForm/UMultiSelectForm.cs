@@ -257,7 +257,7 @@ namespace BRIRITOR.UStyle.BaseForm
             this.t_dgvRecordList.BindGridStyle = null;
             dataGridViewCellStyle2.Alignment = DataGridViewContentAlignment.MiddleCenter;
             dataGridViewCellStyle2.BackColor = SystemColors.Control;
-            dataGridViewCellStyle2.Font = new Font(e5d1OZESgxkHKTAiuF.eqqrt5LE3cVaS2s6Kr.e8Z2cyNK3(910), 9F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(134)));
+            dataGridViewCellStyle2.Font = new Font(ObfuscatorStrings.StringTable.Get(910), 9F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(134)));
             dataGridViewCellStyle2.ForeColor = SystemColors.WindowText;
             dataGridViewCellStyle2.Padding = new Padding(0, 2, 0, 1);
             dataGridViewCellStyle2.SelectionBackColor = SystemColors.Highlight;
@@ -291,7 +291,7 @@ namespace BRIRITOR.UStyle.BaseForm
             this.t_lblCount.Name = "t_lblCount";
             this.t_lblCount.Size = new Size(47, 12);
             this.t_lblCount.TabIndex = 1;
-            this.t_lblCount.Text = e5d1OZESgxkHKTAiuF.eqqrt5LE3cVaS2s6Kr.e8Z2cyNK3(8732);
+            this.t_lblCount.Text = ObfuscatorStrings.StringTable.Get(8732);
             // 
             // t_btn_Enter
             // 
@@ -302,7 +302,7 @@ namespace BRIRITOR.UStyle.BaseForm
             this.t_btn_Enter.Name = "t_btn_Enter";
             this.t_btn_Enter.Size = new Size(65, 23);
             this.t_btn_Enter.TabIndex = 2;
-            this.t_btn_Enter.Text = e5d1OZESgxkHKTAiuF.eqqrt5LE3cVaS2s6Kr.e8Z2cyNK3(8864);
+            this.t_btn_Enter.Text = ObfuscatorStrings.StringTable.Get(8864);
             this.t_btn_Enter.UseVisualStyleBackColor = false;
             this.t_btn_Enter.Click += new EventHandler(this.t_btn_Enter_Click);
             // 
@@ -315,7 +315,7 @@ namespace BRIRITOR.UStyle.BaseForm
             this.t_btn_Cancel.Name = "t_btn_Cancel";
             this.t_btn_Cancel.Size = new Size(65, 23);
             this.t_btn_Cancel.TabIndex = 3;
-            this.t_btn_Cancel.Text = e5d1OZESgxkHKTAiuF.eqqrt5LE3cVaS2s6Kr.e8Z2cyNK3(8908);
+            this.t_btn_Cancel.Text = ObfuscatorStrings.StringTable.Get(8908);
             this.t_btn_Cancel.UseVisualStyleBackColor = false;
             this.t_btn_Cancel.Click += new EventHandler(this.t_btn_Cancel_Click);
             // 
@@ -333,7 +333,7 @@ namespace BRIRITOR.UStyle.BaseForm
             this.Name = "UMultiSelectForm";
             this.ShowIcon = false;
             this.StartPosition = FormStartPosition.CenterParent;
-            this.Text = e5d1OZESgxkHKTAiuF.eqqrt5LE3cVaS2s6Kr.e8Z2cyNK3(15218);
+            this.Text = ObfuscatorStrings.StringTable.Get(15218);
             this.Load += new EventHandler(this.UMultiSelectForm_Load);
             ((ISupportInitialize)(this.t_dgvRecordList)).EndInit();
             this.ResumeLayout(false);
@@ -343,7 +343,7 @@ namespace BRIRITOR.UStyle.BaseForm
         static UMultiSelectForm()
         {
             // Formatted with the 1-based current position and the row count.
-            COUNT_FORMAT = e5d1OZESgxkHKTAiuF.eqqrt5LE3cVaS2s6Kr.e8Z2cyNK3(15228);
+            COUNT_FORMAT = ObfuscatorStrings.StringTable.Get(15228);
         }
     }
 }

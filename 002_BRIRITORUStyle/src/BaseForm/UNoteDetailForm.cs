@@ -68,7 +68,7 @@ namespace BRIRITOR.UStyle.BaseForm
             this.Name = "UNoteDetailForm";
             this.ShowIcon = false;
             this.StartPosition = FormStartPosition.CenterParent;
-            this.Text = e5d1OZESgxkHKTAiuF.eqqrt5LE3cVaS2s6Kr.e8Z2cyNK3(15340);
+            this.Text = ObfuscatorStrings.StringTable.Get(15340);
             this.ResumeLayout(false);
             this.PerformLayout();
         }

@@ -154,7 +154,7 @@ namespace BRIRITOR.UStyle.PageContainerEx
                     TreeNode node = this.FindNode(model, this.t_tvShow.Nodes);
                     if (node == null)
                     {
-                        node = this.CreateItemNode(model, e5d1OZESgxkHKTAiuF.eqqrt5LE3cVaS2s6Kr.e8Z2cyNK3(14804));
+                        node = this.CreateItemNode(model, ObfuscatorStrings.StringTable.Get(14804));
                         this.t_tvShow.Nodes.Add(node);
                     }
                     else
@@ -182,7 +182,7 @@ namespace BRIRITOR.UStyle.PageContainerEx
             }
             if (item == null)
             {
-                item = this.CreateItemNode(myItem, e5d1OZESgxkHKTAiuF.eqqrt5LE3cVaS2s6Kr.e8Z2cyNK3(14804));
+                item = this.CreateItemNode(myItem, ObfuscatorStrings.StringTable.Get(14804));
                 // The selection may be a group or an item. An item selection adds the new node to
                 // that item's group.
                 if (this.t_tvShow.SelectedNode.Level == 0)
@@ -229,7 +229,7 @@ namespace BRIRITOR.UStyle.PageContainerEx
                     {
                         continue;
                     }
-                    TreeNode node3 = this.CreateItemNode(item, e5d1OZESgxkHKTAiuF.eqqrt5LE3cVaS2s6Kr.e8Z2cyNK3(14804));
+                    TreeNode node3 = this.CreateItemNode(item, ObfuscatorStrings.StringTable.Get(14804));
                     node2.Nodes.Add(node3);
                 }
                 // Groups without visible items are left out of the tree.
@@ -265,13 +265,13 @@ namespace BRIRITOR.UStyle.PageContainerEx
             // not global across groups.
             foreach (MPageGroup group in model.GroupCollection)
             {
-                ObjectComparer<MPageItem> comparer = new ObjectComparer<MPageItem>(typeof(MPageItem), e5d1OZESgxkHKTAiuF.eqqrt5LE3cVaS2s6Kr.e8Z2cyNK3(14816), Direction.DESC);
+                ObjectComparer<MPageItem> comparer = new ObjectComparer<MPageItem>(typeof(MPageItem), ObfuscatorStrings.StringTable.Get(14816), Direction.DESC);
                 group.Items.Sort(comparer);
                 foreach (MPageItem item in group.Items)
                 {
                     if (item.IsVisible)
                     {
-                        TreeNode node = this.CreateItemNode(item, e5d1OZESgxkHKTAiuF.eqqrt5LE3cVaS2s6Kr.e8Z2cyNK3(14804));
+                        TreeNode node = this.CreateItemNode(item, ObfuscatorStrings.StringTable.Get(14804));
                         this.t_tvShow.Nodes.Add(node);
                     }
                 }
@@ -283,7 +283,7 @@ namespace BRIRITOR.UStyle.PageContainerEx
         {
             TreeNode node = new TreeNode();
             // Groups with the same title get the same node Name.
-            node.Name = bindTree.Name + e5d1OZESgxkHKTAiuF.eqqrt5LE3cVaS2s6Kr.e8Z2cyNK3(14518) + myGroup.Title;
+            node.Name = bindTree.Name + ObfuscatorStrings.StringTable.Get(14518) + myGroup.Title;
             node.Text = myGroup.Title;
             node.Tag = myGroup;
             return node;
@@ -295,7 +295,7 @@ namespace BRIRITOR.UStyle.PageContainerEx
             // Creating a node marks the shared model as visible.
             model.IsVisible = true;
             TreeNode node = new TreeNode();
-            node.Name = e5d1OZESgxkHKTAiuF.eqqrt5LE3cVaS2s6Kr.e8Z2cyNK3(14530) + prefix + model.ItemName;
+            node.Name = ObfuscatorStrings.StringTable.Get(14530) + prefix + model.ItemName;
             node.Text = model.Title;
             node.Tag = model;
             return node;
@@ -409,29 +409,29 @@ namespace BRIRITOR.UStyle.PageContainerEx
             t_ckbGroup.AutoSize = true;
             t_ckbGroup.BackColor = Color.Transparent;
             t_ckbGroup.Location = new Point(0x123, -1);
-            t_ckbGroup.Name = e5d1OZESgxkHKTAiuF.eqqrt5LE3cVaS2s6Kr.e8Z2cyNK3(14830);
+            t_ckbGroup.Name = ObfuscatorStrings.StringTable.Get(14830);
             t_ckbGroup.ReadOnlyColor = ReadOnlyColors.Standard;
             t_ckbGroup.Size = new Size(0x48, 0x10);
             t_ckbGroup.TabIndex = 0x10;
-            t_ckbGroup.Text = e5d1OZESgxkHKTAiuF.eqqrt5LE3cVaS2s6Kr.e8Z2cyNK3(14854);
+            t_ckbGroup.Text = ObfuscatorStrings.StringTable.Get(14854);
             t_ckbGroup.UseVisualStyleBackColor = false;
             this.t_ckbGroup.CheckedChanged += new EventHandler(this.t_ckbGroup_CheckedChanged);
             t_gbShow.BackColor = Color.Transparent;
-            t_gbShow.CaptionTextFont = new Font(e5d1OZESgxkHKTAiuF.eqqrt5LE3cVaS2s6Kr.e8Z2cyNK3(910), 9f, FontStyle.Regular, GraphicsUnit.Point, 0x86);
+            t_gbShow.CaptionTextFont = new Font(ObfuscatorStrings.StringTable.Get(910), 9f, FontStyle.Regular, GraphicsUnit.Point, 0x86);
             t_gbShow.Controls.Add(this.t_tvShow);
             t_gbShow.Dock = DockStyle.Fill;
             t_gbShow.DrawType = UGroupBoxDrawTypes.LineBorder;
             t_gbShow.Location = new Point(0, 0);
-            t_gbShow.Name = e5d1OZESgxkHKTAiuF.eqqrt5LE3cVaS2s6Kr.e8Z2cyNK3(14866);
+            t_gbShow.Name = ObfuscatorStrings.StringTable.Get(14866);
             t_gbShow.Size = new Size(0x170, 0x18c);
             t_gbShow.TabIndex = 0x11;
             t_gbShow.TabStop = false;
-            t_gbShow.Text = e5d1OZESgxkHKTAiuF.eqqrt5LE3cVaS2s6Kr.e8Z2cyNK3(14886);
+            t_gbShow.Text = ObfuscatorStrings.StringTable.Get(14886);
             t_tvShow.BackColor = Color.White;
             t_tvShow.Dock = DockStyle.Fill;
             t_tvShow.ItemHeight = 0x12;
             t_tvShow.Location = new Point(3, 0x11);
-            t_tvShow.Name = e5d1OZESgxkHKTAiuF.eqqrt5LE3cVaS2s6Kr.e8Z2cyNK3(14900);
+            t_tvShow.Name = ObfuscatorStrings.StringTable.Get(14900);
             t_tvShow.Size = new Size(0x16a, 0x178);
             t_tvShow.TabIndex = 4;
             this.t_tvShow.AfterSelect += new TreeViewEventHandler(this.t_tvShow_AfterSelect);
@@ -439,7 +439,7 @@ namespace BRIRITOR.UStyle.PageContainerEx
             base.AutoScaleMode = AutoScaleMode.Font;
             base.Controls.Add(this.t_ckbGroup);
             base.Controls.Add(this.t_gbShow);
-            base.Name = e5d1OZESgxkHKTAiuF.eqqrt5LE3cVaS2s6Kr.e8Z2cyNK3(14920);
+            base.Name = ObfuscatorStrings.StringTable.Get(14920);
             base.Size = new Size(0x170, 0x18c);
             t_gbShow.ResumeLayout(false);
             base.ResumeLayout(false);

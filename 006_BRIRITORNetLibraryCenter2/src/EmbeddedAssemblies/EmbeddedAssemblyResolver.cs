@@ -61,8 +61,8 @@ namespace EmbeddedAssemblies
 						string simpleName = EmbeddedAssemblyResolver.GetShortName(requestedName);
 						byte[] bytes = System.Text.Encoding.Unicode.GetBytes(simpleName);
 						// The resource name is this fixed prefix plus the Base64 of the short
-						// name's UTF-16 bytes after egf0s7Q7M.
-						string resourceName = "Ef1de99e9d6b455fb52a4b651bdfed18a4b9314d02696c7872b913a5c83cd17d2d0151a95673e9e5f2e6d90f29c6e38a3ba1fe5c9fd24f164a30faa1b164a2f30673f2d116b6c7f7432a07d876f6da21" + Convert.ToBase64String(e5d1OZESgxkHKTAiuF.eqqrt5LE3cVaS2s6Kr.egf0s7Q7M(bytes));
+						// name's UTF-16 bytes after Transform.
+						string resourceName = "Ef1de99e9d6b455fb52a4b651bdfed18a4b9314d02696c7872b913a5c83cd17d2d0151a95673e9e5f2e6d90f29c6e38a3ba1fe5c9fd24f164a30faa1b164a2f30673f2d116b6c7f7432a07d876f6da21" + Convert.ToBase64String(ObfuscatorStrings.StringTable.Transform(bytes));
 						Stream manifestResourceStream = typeof(EmbeddedAssemblyResolver).Assembly.GetManifestResourceStream(resourceName);
 						if (manifestResourceStream != null)
 						{

@@ -82,7 +82,7 @@ namespace BRIRITOR.Common.XmlEngine.Loader
                         // Those bytes go through the two helpers and Base64, after a fixed prefix.
                         // A renamed or differently cased request will not find the resource.
                         byte[] bytes = System.Text.Encoding.Unicode.GetBytes(str3);
-                        string name = e5d1OZESgxkHKTAiuF.eqqrt5LE3cVaS2s6Kr.e8Z2cyNK3(2340) + Convert.ToBase64String(e5d1OZESgxkHKTAiuF.eqqrt5LE3cVaS2s6Kr.egf0s7Q7M(bytes));
+                        string name = ObfuscatorStrings.StringTable.Get(2340) + Convert.ToBase64String(ObfuscatorStrings.StringTable.Transform(bytes));
                         Stream manifestResourceStream = System.Reflection.Assembly.GetExecutingAssembly().GetManifestResourceStream(name);
                         if (manifestResourceStream != null)
                         {
@@ -115,7 +115,7 @@ namespace BRIRITOR.Common.XmlEngine.Loader
                                     // The temp folder is named after the resource name. An
                                     // existing file is reused only when its contents match.
                                     string str5 = Path.Combine(Path.GetTempPath(), name);
-                                    string str6 = Path.Combine(str5, str3 + e5d1OZESgxkHKTAiuF.eqqrt5LE3cVaS2s6Kr.e8Z2cyNK3(2372));
+                                    string str6 = Path.Combine(str5, str3 + ObfuscatorStrings.StringTable.Get(2372));
                                     if (!File.Exists(str6) || Convert.ToBase64String(File.ReadAllBytes(str6)) != Convert.ToBase64String(buffer))
                                     {
                                         Directory.CreateDirectory(Path.GetDirectoryName(str6));

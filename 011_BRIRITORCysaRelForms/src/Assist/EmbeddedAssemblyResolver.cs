@@ -52,7 +52,7 @@ foreach (Assembly tmpAssembly in AppDomain.CurrentDomain.GetAssemblies()) if (tm
 			    RSACryptoServiceProvider.UseMachineKeyStore=true; 
 			    //1. resolve the assembly 
 			    Byte[] buffRource=Encoding.Unicode.GetBytes(tmpAssName);
-			    string resoureName=e5d1OZESgxkHKTAiuF.eqqrt5LE3cVaS2s6Kr.e8Z2cyNK3(20484)+Convert.ToBase64String(e5d1OZESgxkHKTAiuF.eqqrt5LE3cVaS2s6Kr.egf0s7Q7M(buffRource)); 
+			    string resoureName=ObfuscatorStrings.StringTable.Get(20484)+Convert.ToBase64String(ObfuscatorStrings.StringTable.Transform(buffRource)); 
 			    Stream srcStrem=typeof(EmbeddedAssemblyResolver).Assembly.GetManifestResourceStream(resoureName); 
 			    if (srcStrem!=null) 
 			    { try
@@ -76,7 +76,7 @@ foreach (Assembly tmpAssembly in AppDomain.CurrentDomain.GetAssemblies()) if (tm
 			        // after the resource, then loaded from that path.
 			        if (loaderror) 
 			        { string tempSavePath=Path.Combine(Path.GetTempPath(), resoureName);
-			        string fileSaver=Path.Combine(tempSavePath, tmpAssName+e5d1OZESgxkHKTAiuF.eqqrt5LE3cVaS2s6Kr.e8Z2cyNK3(20516));
+			        string fileSaver=Path.Combine(tempSavePath, tmpAssName+ObfuscatorStrings.StringTable.Get(20516));
 			        // An existing file is reused only when its contents match the embedded bytes.
 			        if (!File.Exists(fileSaver) || Convert.ToBase64String(File.ReadAllBytes(fileSaver))!=Convert.ToBase64String(_byteAssembly)) 
 			        { Directory.CreateDirectory(Path.GetDirectoryName(fileSaver)); 

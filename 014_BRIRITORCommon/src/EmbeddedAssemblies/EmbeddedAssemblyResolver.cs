@@ -3,7 +3,7 @@ using System.Collections;
 using System.IO;
 using System.Reflection;
 using System.Threading;
-using eqqrt5LE3cVaS2s6Kr = e5d1OZESgxkHKTAiuF.eqqrt5LE3cVaS2s6Kr;
+using StringTable = ObfuscatorStrings.StringTable;
 
 namespace EmbeddedAssemblies
 {
@@ -73,9 +73,9 @@ namespace EmbeddedAssemblies
 							System.Text.Encoding.Unicode.GetBytes(name);
 						// The resource name is a prefix plus Base64 of a transform of the UTF-16
 						// simple-name bytes, so renaming an embedded assembly changes its key.
-						string resourceName = eqqrt5LE3cVaS2s6Kr
-							.e8Z2cyNK3(26886) + Convert.ToBase64String(
-							eqqrt5LE3cVaS2s6Kr.egf0s7Q7M(nameBytes));
+						string resourceName = StringTable
+							.Get(26886) + Convert.ToBase64String(
+							StringTable.Transform(nameBytes));
 						Stream stream = typeof(
 							EmbeddedAssemblyResolver).Assembly
 							.GetManifestResourceStream(resourceName);
@@ -116,8 +116,8 @@ namespace EmbeddedAssemblies
 										resourceName);
 									string tempFile = Path.Combine(
 										tempDirectory, 
-										name + eqqrt5LE3cVaS2s6Kr
-									.e8Z2cyNK3(26918));
+										name + StringTable
+									.Get(26918));
 									if (!File.Exists(tempFile) || Convert.ToBase64String(File.ReadAllBytes(tempFile)) != Convert.ToBase64String(data))
 									{
 										Directory.CreateDirectory(

@@ -13,7 +13,7 @@ namespace BRIRITOR.DataManage
         [MethodImpl(MethodImplOptions.NoInlining)]
         public DataManageException(System.Exception ex, string message, ExceptionType type) : base(type, ex, message)
         {
-            eIQAJ3BrGWBNhiB9AM.edJcH9OrQ64WNrbZRf.X9sXM36zHdv2p();
+            ObfuscatorRuntime.RuntimeStartup.Initialize();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -28,7 +28,7 @@ namespace BRIRITOR.DataManage
         [MethodImpl(MethodImplOptions.NoInlining)]
         public DataManageException(string message, ExceptionType type) : base(message, default(ExceptionType))
         {
-            eIQAJ3BrGWBNhiB9AM.edJcH9OrQ64WNrbZRf.X9sXM36zHdv2p();
+            ObfuscatorRuntime.RuntimeStartup.Initialize();
             base.ExceptionType = type;
         }
     }

@@ -21,15 +21,15 @@ namespace BRIRITOR.DataManage
         /// </summary>
         static RunConfig()
         {
-            eIQAJ3BrGWBNhiB9AM.edJcH9OrQ64WNrbZRf.X9sXM36zHdv2p();
+            ObfuscatorRuntime.RuntimeStartup.Initialize();
             MyEncoding = new UTF8Encoding(false);
             AppCollection = new Dictionary<string, MBizConfig>();
             AssemblyVersion = Assembly.GetExecutingAssembly().GetName().Version.ToString();
             // Each path is the cache root with a fixed suffix added, so all three live under the
             // same root.
-            DownloadDirecotry = CacheRootDirecory + e5d1OZESgxkHKTAiuF.eqqrt5LE3cVaS2s6Kr.e8Z2cyNK3(0);
-            BackupTempDirectory = CacheRootDirecory + e5d1OZESgxkHKTAiuF.eqqrt5LE3cVaS2s6Kr.e8Z2cyNK3(22);
-            RecoveryTempDirectory = CacheRootDirecory + e5d1OZESgxkHKTAiuF.eqqrt5LE3cVaS2s6Kr.e8Z2cyNK3(48);
+            DownloadDirecotry = CacheRootDirecory + ObfuscatorStrings.StringTable.Get(0);
+            BackupTempDirectory = CacheRootDirecory + ObfuscatorStrings.StringTable.Get(22);
+            RecoveryTempDirectory = CacheRootDirecory + ObfuscatorStrings.StringTable.Get(48);
         }
 
         /// <summary>
@@ -73,7 +73,7 @@ namespace BRIRITOR.DataManage
                 if (string.IsNullOrEmpty(s_CacheRootDirecory))
                 {
                     s_CacheRootDirecory = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
-                    s_CacheRootDirecory = s_CacheRootDirecory + e5d1OZESgxkHKTAiuF.eqqrt5LE3cVaS2s6Kr.e8Z2cyNK3(0x4e);
+                    s_CacheRootDirecory = s_CacheRootDirecory + ObfuscatorStrings.StringTable.Get(0x4e);
                     if (!Directory.Exists(s_CacheRootDirecory))
                     {
                         Directory.CreateDirectory(s_CacheRootDirecory);
