@@ -541,7 +541,7 @@ namespace BRIRITOR.Tests.P002
             });
         }
 
-        // ----- mends of issue 27, 002 subfolders (GridEx) -----
+        // ----- GridEx -----
 
         [Fact]
         public void ExtendedGridExportsTheSortedRowsIntoXlsPartFiles()
@@ -620,7 +620,7 @@ namespace BRIRITOR.Tests.P002
             }
         }
 
-        #region mends of the files directly in 002_BRIRITORUStyle/src (issue 27)
+        #region controls directly in 002_BRIRITORUStyle/src
 
         [Fact]
         public void ExtendedGridFiltersItsRowsByTheTypedText()
