@@ -194,21 +194,21 @@ namespace BRIRITOR.UStyle
                     }
                     else
                     {
-                        bool flag = false;
+                        bool matched = false;
                         if (this.MultiSelect)
                         {
                             // In multi-select mode the text is split on MultiSplitChar, and each
                             // part is matched against DisplayMember.
                             string[] valueSet = value.Split(new char[] { this.MultiSplitChar });
-                            flag = TextSearchFormat.SetSelectedRecord(this.BindDataGridView, valueSet, new string[] { this.DisplayMember });
+                            matched = TextSearchFormat.SetSelectedRecord(this.BindDataGridView, valueSet, new string[] { this.DisplayMember });
                         }
                         else
                         {
-                            flag = TextSearchFormat.SetSelectedRecord(this.BindDataGridView, value, new string[] { this.DisplayMember });
+                            matched = TextSearchFormat.SetSelectedRecord(this.BindDataGridView, value, new string[] { this.DisplayMember });
                         }
                         // When nothing matches, the record and current cell are cleared but the
                         // text is kept.
-                        if (!flag)
+                        if (!matched)
                         {
                             this.m_SelectedRecoed = null;
                             this.BindDataGridView.CurrentCell = null;
@@ -487,10 +487,10 @@ namespace BRIRITOR.UStyle
             else if ((this.m_LastOperate != 2) && (!this.DisableSearch))
             {
                 // No search runs when a value was just committed or when search is disabled.
-                bool flag;
+                bool found;
                 if (base.MultiSelect)
                 {
-                    flag = this.SearchMoreRowFromGrid(text);
+                    found = this.SearchMoreRowFromGrid(text);
                 }
                 else
                 {
@@ -499,17 +499,17 @@ namespace BRIRITOR.UStyle
                     string queryKeyText = TextDisplayFormat.GetQueryKeyText(text);
                     if (BindDataGridView.DataType == BindDataTypes.DataTable)
                     {
-                        flag = this.SearchRowOfDataTable(queryKeyText);
+                        found = this.SearchRowOfDataTable(queryKeyText);
                     }
                     else
                     {
-                        flag = this.SearchRowOfListT(queryKeyText);
+                        found = this.SearchRowOfListT(queryKeyText);
                     }
                 }
                 if (e != null)
                 {
                     // A failed search cancels the Enter.
-                    e.Cancel = !flag;
+                    e.Cancel = !found;
                 }
             }
         }
@@ -625,20 +625,20 @@ namespace BRIRITOR.UStyle
             }
             else
             {
-                int num = Convert.ToInt32(e.KeyChar);
+                int charCode = Convert.ToInt32(e.KeyChar);
                 if (this.CharacterCasing == CharacterCasing.Upper)
                 {
                     // Only ASCII letters change: 'a' (0x61) to 'z' (0x7A) move down by 0x20, so
                     // 'a' becomes 'A'. Every other character passes through unchanged.
-                    if ((num >= 0x61) && (num <= 0x7a))
+                    if ((charCode >= 0x61) && (charCode <= 0x7a))
                     {
-                        e.KeyChar = Convert.ToChar(num - 0x20);
+                        e.KeyChar = Convert.ToChar(charCode - 0x20);
                     }
                 }
-                else if ((num >= 0x41) && (num <= 90))
+                else if ((charCode >= 0x41) && (charCode <= 90))
                 {
                     // In Lower mode 'A' (0x41) to 'Z' (90) move up by 0x20, so 'A' becomes 'a'.
-                    e.KeyChar = Convert.ToChar(num + 0x20);
+                    e.KeyChar = Convert.ToChar(charCode + 0x20);
                 }
                 base.OnKeyPress(e);
             }
@@ -877,22 +877,22 @@ namespace BRIRITOR.UStyle
 
         private int GetGridWidth()
         {
-            int num = 0;
+            int totalWidth = 0;
             // For example, visible columns of 100 and 80 plus row headers 40 wide give 220. With
             // MultiSelect on, the 60-wide check column makes it 280.
             foreach (DataGridViewColumn column in this.m_DropGridStyle.Items)
             {
                 if (column.Visible)
                 {
-                    num += column.Width;
+                    totalWidth += column.Width;
                 }
             }
-            num += this.BindDataGridView.RowHeadersWidth;
+            totalWidth += this.BindDataGridView.RowHeadersWidth;
             if (this.MultiSelect)
             {
-                num += this.SelectedColumn.Width;
+                totalWidth += this.SelectedColumn.Width;
             }
-            return num;
+            return totalWidth;
         }
 
         /// <summary>
@@ -943,10 +943,10 @@ namespace BRIRITOR.UStyle
             if (dataBoundItem != null)
             {
                 this.IsValidatePass = true;
-                object obj2 = dataBoundItem[this.DisplayMember];
-                if (obj2 != null)
+                object displayValue = dataBoundItem[this.DisplayMember];
+                if (displayValue != null)
                 {
-                    this.m_SelectedText = obj2.ToString();
+                    this.m_SelectedText = displayValue.ToString();
                 }
                 this.m_IsSameRecord = false;
                 // This is a reference comparison. Re-picking the same DataRowView sets
@@ -974,8 +974,8 @@ namespace BRIRITOR.UStyle
         private void SetSelectedValueOfDataTableMore(CancelEventArgs e)
         {
             StringBuilder builder = new StringBuilder();
-            List<object> list = new List<object>();
-            List<object> list2 = new List<object>();
+            List<object> selectedValues = new List<object>();
+            List<object> selectedRecords = new List<object>();
             for (int i = 0; i < this.BindDataGridView.RowCount; i++)
             {
                 if (this.BindDataGridView.Rows[i].Cells[ControlConst.SELECT_COLUMN_NAME].Value != null)
@@ -989,10 +989,10 @@ namespace BRIRITOR.UStyle
                             // Text and both selected values as they were.
                             return;
                         }
-                        list.Add(dataBoundItem[this.ValueMember]);
+                        selectedValues.Add(dataBoundItem[this.ValueMember]);
                         builder.Append(Convert.ToString(dataBoundItem[this.DisplayMember]));
                         builder.Append(this.MultiSplitChar);
-                        list2.Add(dataBoundItem);
+                        selectedRecords.Add(dataBoundItem);
                     }
                 }
             }
@@ -1000,10 +1000,10 @@ namespace BRIRITOR.UStyle
             base.Text = builder.ToString().Trim(new char[] { this.MultiSplitChar });
             // In multi-select mode SelectedValue is a List<object> of ValueMember values, and
             // SelectedValueMulti holds the matching bound rows, both in grid order.
-            this.m_SelectedValue = list;
+            this.m_SelectedValue = selectedValues;
             this.m_SelectedText = this.Text;
             base.SelectionStart = base.Text.Length;
-            this.SelectedValueMulti = list2;
+            this.SelectedValueMulti = selectedRecords;
         }
 
         private void SetSelectedValueOfListT()
@@ -1042,8 +1042,8 @@ namespace BRIRITOR.UStyle
         private void SetSelectedValueOfListTMore(CancelEventArgs e)
         {
             StringBuilder builder = new StringBuilder();
-            List<object> list = new List<object>();
-            List<object> list2 = new List<object>();
+            List<object> selectedValues = new List<object>();
+            List<object> selectedRecords = new List<object>();
             for (int i = 0; i < this.BindDataGridView.RowCount; i++)
             {
                 if (this.BindDataGridView.Rows[i].Cells[ControlConst.SELECT_COLUMN_NAME].Value != null)
@@ -1055,11 +1055,11 @@ namespace BRIRITOR.UStyle
                         {
                             return;
                         }
-                        list.Add(BRIRITOR.Common.Text.FormatText.Instance.GetAttributeValue<object>(dataBoundItem, this.ValueMember));
-                        object obj3 = BRIRITOR.Common.Text.FormatText.Instance.GetAttributeValue<object>(dataBoundItem, this.DisplayMember);
-                        if (obj3 != null)
+                        selectedValues.Add(BRIRITOR.Common.Text.FormatText.Instance.GetAttributeValue<object>(dataBoundItem, this.ValueMember));
+                        object displayValue = BRIRITOR.Common.Text.FormatText.Instance.GetAttributeValue<object>(dataBoundItem, this.DisplayMember);
+                        if (displayValue != null)
                         {
-                            builder.Append(obj3.ToString());
+                            builder.Append(displayValue.ToString());
                         }
                         else
                         {
@@ -1068,20 +1068,20 @@ namespace BRIRITOR.UStyle
                             builder.Append(string.Empty);
                         }
                         builder.Append(this.MultiSplitChar);
-                        list2.Add(dataBoundItem);
+                        selectedRecords.Add(dataBoundItem);
                     }
                 }
             }
             base.Text = builder.ToString().Trim(new char[] { this.MultiSplitChar });
-            this.m_SelectedValue = list;
+            this.m_SelectedValue = selectedValues;
             this.m_SelectedText = base.Text;
             base.SelectionStart = base.Text.Length;
-            this.SelectedValueMulti = list2;
+            this.SelectedValueMulti = selectedRecords;
         }
 
         private bool SearchMoreRowFromGrid(string text)
         {
-            bool flag = false;
+            bool found = false;
             string[] valueSet = null;
             // A separator only splits when it comes after the first character, so ",a" is treated
             // as unsplit text.
@@ -1102,14 +1102,14 @@ namespace BRIRITOR.UStyle
             }
             // Values are matched against both ValueMember and DisplayMember. A hit commits the
             // checked rows; otherwise the hint is shown and the caller cancels the Enter.
-            flag = TextSearchFormat.SetSelectedRecord(this.BindDataGridView, valueSet, new string[] { this.ValueMember, this.DisplayMember });
-            if (flag)
+            found = TextSearchFormat.SetSelectedRecord(this.BindDataGridView, valueSet, new string[] { this.ValueMember, this.DisplayMember });
+            if (found)
             {
                 this.SelectedRecordValue();
-                return flag;
+                return found;
             }
             this.EmptyHitInstance.ShowHit(ResourcesEx.H_051);
-            return flag;
+            return found;
         }
 
         private bool SearchRowOfDataTable(string text)
@@ -1183,8 +1183,8 @@ namespace BRIRITOR.UStyle
                 }
                 return false;
             }
-            bool flag = this.GoToFilterRecord(UMultiSelectForm.Instance.SelectedResult);
-            return flag;
+            bool found = this.GoToFilterRecord(UMultiSelectForm.Instance.SelectedResult);
+            return found;
         }
 
         private void ReSetMultiSelectForm()
@@ -1211,19 +1211,19 @@ namespace BRIRITOR.UStyle
                     // In validation mode the handler may rewrite the text. A non-null result
                     // repeats the search with that text; a null result falls through to the
                     // not-found handling.
-                    object obj2 = this.OnCustomQueryRecord(ref text);
-                    if (obj2 != null)
+                    object queryResult = this.OnCustomQueryRecord(ref text);
+                    if (queryResult != null)
                     {
-                        bool flag;
+                        bool found;
                         if (BindDataGridView.DataType == BindDataTypes.DataTable)
                         {
-                            flag = this.SearchRowOfDataTable(text);
+                            found = this.SearchRowOfDataTable(text);
                         }
                         else
                         {
-                            flag = this.SearchRowOfListT(text);
+                            found = this.SearchRowOfListT(text);
                         }
-                        return flag;
+                        return found;
                     }
                 }
                 CancelEventArgs e = new CancelEventArgs();
@@ -1244,8 +1244,8 @@ namespace BRIRITOR.UStyle
             {
                 // In non-validation mode the handler's result becomes SelectedValue, even if it is
                 // null, and the typed text is kept.
-                object obj3 = this.OnCustomQueryRecord(ref text);
-                this.m_SelectedValue = obj3;
+                object queryResult = this.OnCustomQueryRecord(ref text);
+                this.m_SelectedValue = queryResult;
                 this.m_SelectedText = text;
                 this.m_LastOperate = 2;
                 return true;
@@ -1327,7 +1327,7 @@ namespace BRIRITOR.UStyle
                 string bindingField = this.DataBindings[0].BindingMemberInfo.BindingField;
                 if (!string.IsNullOrEmpty(bindingField) && (this.BindDataGridView.CurrentRow != null))
                 {
-                    object obj2 = null;
+                    object bindValue = null;
                     if (!forciblyEmpty)
                     {
                         // The value is taken only when the grid row is a DataRowView; otherwise
@@ -1337,14 +1337,14 @@ namespace BRIRITOR.UStyle
                         {
                             return;
                         }
-                        obj2 = dataBoundItem[this.ValueMember];
+                        bindValue = dataBoundItem[this.ValueMember];
                     }
                     // The binding field must name a public property of the current item; without
                     // one nothing is written.
                     PropertyInfo property = type.GetProperty(bindingField);
                     if (property != null)
                     {
-                        property.SetValue(mySource.Current, obj2, null);
+                        property.SetValue(mySource.Current, bindValue, null);
                         mySource.EndEdit();
                     }
                 }

@@ -41,20 +41,20 @@ namespace BRIRITOR.UStyle.PageContainerEx
             base.SizeMode = myParam.SizeMode;
             // Everything is first inset 4 px on each side. The image box then loses another 7 px
             // on each side and 28 px of height, which leaves room below it for the title.
-            int num = left + 4;
-            int num2 = top + 4;
-            int num3 = width - 8;
-            int num4 = height - 8 - 7;
+            int innerLeft = left + 4;
+            int innerTop = top + 4;
+            int innerWidth = width - 8;
+            int innerHeight = height - 8 - 7;
             // Example: width 100 and height 120 give an image box of 78 x 77, starting 11 px right
             // of left and 9 px below top.
-            base.ImagePosition = new Rectangle(num + 7, num2 - 2 + 7, num3 - 14, num4 - 14 - 14);
+            base.ImagePosition = new Rectangle(innerLeft + 7, innerTop - 2 + 7, innerWidth - 14, innerHeight - 14 - 14);
             // Order matters here. The outline is built from ImagePosition, and the title is placed
             // under the outline.
             CreateSelectRect();
-            bool num5 = CreateTitleRect(myParam);
+            bool titleWiderThanOutline = CreateTitleRect(myParam);
             // If the title is wider than the outline, the item bounds widen to cover whichever of
             // title and image is wider.
-            if (num5)
+            if (titleWiderThanOutline)
             {
                 int x = Math.Min(base.TitleRect.Left, base.ImagePosition.Left);
                 int maxWidth = Math.Max(base.TitleRect.Width, base.ImagePosition.Width);
@@ -76,24 +76,24 @@ namespace BRIRITOR.UStyle.PageContainerEx
         private bool CreateTitleRect(MDrawItemParam myParam)
         {
             SizeF sizeF = myParam.MyGraphics.MeasureString(myParam.PageItem.Title, myParam.ItemTextFont);
-            int num = base.SelectRect.Bottom + 2;
+            int titleTop = base.SelectRect.Bottom + 2;
             // Up to two text lines are allowed. It drops to one line when two would run past the
             // visible height of the drawing surface.
-            int num2 = (int)sizeF.Height * 2;
-            if (num + num2 > (int)myParam.MyGraphics.VisibleClipBounds.Height)
+            int titleHeight = (int)sizeF.Height * 2;
+            if (titleTop + titleHeight > (int)myParam.MyGraphics.VisibleClipBounds.Height)
             {
-                num2 = (int)sizeF.Height;
+                titleHeight = (int)sizeF.Height;
             }
             // A title that fits is centred under the outline; +1 keeps the measured width from
             // being cut off. A wider title is clipped to the outline width.
             if (sizeF.Width <= (float)base.SelectRect.Width)
             {
                 int x = base.SelectRect.Left + (base.SelectRect.Width - (int)sizeF.Width) / 2;
-                base.TitleRect = new Rectangle(x, num, (int)sizeF.Width + 1, num2);
+                base.TitleRect = new Rectangle(x, titleTop, (int)sizeF.Width + 1, titleHeight);
                 return false;
             }
-            int x2 = base.SelectRect.Left;
-            base.TitleRect = new Rectangle(x2, num, base.SelectRect.Width, num2);
+            int titleLeft = base.SelectRect.Left;
+            base.TitleRect = new Rectangle(titleLeft, titleTop, base.SelectRect.Width, titleHeight);
             return true;
         }
 
@@ -103,8 +103,8 @@ namespace BRIRITOR.UStyle.PageContainerEx
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void CreateSelectRect()
         {
-            int num = 0;
-            int num2 = 0;
+            int padX = 0;
+            int padY = 0;
             // Size modes other than these three do not assign SelectRect here.
             switch (base.SizeMode)
             {
@@ -112,25 +112,25 @@ namespace BRIRITOR.UStyle.PageContainerEx
                     {
                         // The outline is padded by a tenth of the image size on each side. For
                         // example, a 48 x 48 image gets 4 px padding and a 56 x 56 outline.
-                        num = base.PageItem.Image.Width / 10;
-                        num2 = base.PageItem.Image.Height / 10;
-                        int num4 = base.ImagePosition.Left + (base.ImagePosition.Width - base.PageItem.Image.Width) / 2;
-                        int num5 = base.ImagePosition.Top + (base.ImagePosition.Height - base.PageItem.Image.Height) / 2;
+                        padX = base.PageItem.Image.Width / 10;
+                        padY = base.PageItem.Image.Height / 10;
+                        int outlineLeft = base.ImagePosition.Left + (base.ImagePosition.Width - base.PageItem.Image.Width) / 2;
+                        int outlineTop = base.ImagePosition.Top + (base.ImagePosition.Height - base.PageItem.Image.Height) / 2;
                         // The origin is clamped at 0 but the size is kept, so near the edge the
                         // outline shifts right or down.
-                        num4 = Math.Max(num4 - num, 0);
-                        num5 = Math.Max(num5 - num2, 0);
-                        base.SelectRect = new Rectangle(num4, num5, base.PageItem.Image.Width + num * 2, base.PageItem.Image.Height + num2 * 2);
+                        outlineLeft = Math.Max(outlineLeft - padX, 0);
+                        outlineTop = Math.Max(outlineTop - padY, 0);
+                        base.SelectRect = new Rectangle(outlineLeft, outlineTop, base.PageItem.Image.Width + padX * 2, base.PageItem.Image.Height + padY * 2);
                         break;
                     }
                 case PictureBoxSizeMode.StretchImage:
                 case PictureBoxSizeMode.Zoom:
                     {
-                        num = base.ImagePosition.Width / 10;
-                        num2 = base.ImagePosition.Height / 10;
-                        int num3 = Math.Max(base.ImagePosition.Left - num, 0);
-                        int num4 = Math.Max(base.ImagePosition.Top - num2, 0);
-                        base.SelectRect = new Rectangle(num3, num4, base.ImagePosition.Width + num * 2, base.ImagePosition.Height + num2 * 2);
+                        padX = base.ImagePosition.Width / 10;
+                        padY = base.ImagePosition.Height / 10;
+                        int outlineLeft = Math.Max(base.ImagePosition.Left - padX, 0);
+                        int outlineTop = Math.Max(base.ImagePosition.Top - padY, 0);
+                        base.SelectRect = new Rectangle(outlineLeft, outlineTop, base.ImagePosition.Width + padX * 2, base.ImagePosition.Height + padY * 2);
                         break;
                     }
             }
@@ -149,11 +149,11 @@ namespace BRIRITOR.UStyle.PageContainerEx
             {
                 case PictureBoxSizeMode.CenterImage:
                     {
-                        int num2 = base.ImagePosition.Left + (base.ImagePosition.Width - base.PageItem.Image.Width) / 2;
-                        int num3 = base.ImagePosition.Top + (base.ImagePosition.Height - base.PageItem.Image.Height) / 2;
+                        int imageLeft = base.ImagePosition.Left + (base.ImagePosition.Width - base.PageItem.Image.Width) / 2;
+                        int imageTop = base.ImagePosition.Top + (base.ImagePosition.Height - base.PageItem.Image.Height) / 2;
                         // The badge sits 16 px in from the right edge and 4 px above the drawn
                         // image, not above the whole image box.
-                        base.StateRect = new Rectangle(num2 + base.PageItem.Image.Width - 16, num3 - 4, bitmap.Width, bitmap.Height);
+                        base.StateRect = new Rectangle(imageLeft + base.PageItem.Image.Width - 16, imageTop - 4, bitmap.Width, bitmap.Height);
                         break;
                     }
                 case PictureBoxSizeMode.StretchImage:

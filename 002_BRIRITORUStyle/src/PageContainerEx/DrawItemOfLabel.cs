@@ -35,16 +35,16 @@ namespace BRIRITOR.UStyle.PageContainerEx
         {
             base.PageItem = myParam.PageItem;
             base.SizeMode = myParam.SizeMode;
-            int num = left + 4;
-            int num2 = top + 4;
-            int num3 = width - 8;
-            int num4 = height - 8;
-            base.Position = new Rectangle(num, num2, num3, num4);
+            int innerLeft = left + 4;
+            int innerTop = top + 4;
+            int innerWidth = width - 8;
+            int innerHeight = height - 8;
+            base.Position = new Rectangle(innerLeft, innerTop, innerWidth, innerHeight);
             // The image is a square whose side equals the inner height, at the left end.
-            base.ImagePosition = new Rectangle(num, num2, num4, num4);
+            base.ImagePosition = new Rectangle(innerLeft, innerTop, innerHeight, innerHeight);
             // A fixed sample string is measured, so the row height never depends on the title.
             SizeF sizeF = myParam.MyGraphics.MeasureString("我是测试文字", myParam.ItemTextFont);
-            base.TitleRect = new Rectangle(num + 5, num2 + 2, num3 - 14, (int)sizeF.Height);
+            base.TitleRect = new Rectangle(innerLeft + 5, innerTop + 2, innerWidth - 14, (int)sizeF.Height);
             Bitmap bitmap = SkinStyleManage.CurrentSkin.ReadImage(UStyleSkinConfig.PageItem_New) as Bitmap;
             // The badge sits 12 px in from the title's right end, on the same top line.
             base.StateRect = new Rectangle(base.TitleRect.Left + base.TitleRect.Width - 12, base.TitleRect.Top, bitmap.Width, bitmap.Height);
