@@ -142,15 +142,15 @@ namespace BRIRITOR.Common.BarCode.PrintImplement
             posCodeStrings.Add(checkCode % 47);
 
             // 搜索校验码
-            DataRow[] row1 = PrintCode93.CodeCollection.Select("Position = '" + checkCode % 47 + "'");
-            if (row1.Length != 1)
+            DataRow[] firstCheckRows = PrintCode93.CodeCollection.Select("Position = '" + checkCode % 47 + "'");
+            if (firstCheckRows.Length != 1)
             {
                 errorInfo = String.Format(BRIRITOR.Common.Properties.Resources.B_002, checkCode % 47);
                 return null;
             }
 
             // 添加校验码
-            barCode += row1[0][2].ToString();
+            barCode += firstCheckRows[0][2].ToString();
 
             // 计算校验码
             checkCode = 0;
@@ -164,15 +164,15 @@ namespace BRIRITOR.Common.BarCode.PrintImplement
             }
 
             // 搜索校验码
-            DataRow[] row2 = PrintCode93.CodeCollection.Select("Position = '" + checkCode % 47 + "'");
-            if (row2.Length != 1)
+            DataRow[] secondCheckRows = PrintCode93.CodeCollection.Select("Position = '" + checkCode % 47 + "'");
+            if (secondCheckRows.Length != 1)
             {
                 errorInfo = String.Format(BRIRITOR.Common.Properties.Resources.B_002, checkCode % 47);
                 return null;
             }
 
             // 添加校验码
-            barCode += row2[0][2].ToString();
+            barCode += secondCheckRows[0][2].ToString();
 
             // Stop pattern. It must come last, after both check patterns.
             barCode += "101001110";

@@ -624,13 +624,13 @@ namespace BRIRITOR.Common.DBUtility.RJEntity
         /// </summary>
         private object FormatValueOfDecimal(object myObject)
         {
-            decimal IsDecimal;
-            bool flag = decimal.TryParse(myObject.ToString(), out IsDecimal);
+            decimal dataRacial;
+            bool IsDecimal = decimal.TryParse(myObject.ToString(), out dataRacial);
 
             //如果转换成功
-            if (flag)
+            if (IsDecimal)
             {
-                return IsDecimal;
+                return dataRacial;
             }
             else
             {
