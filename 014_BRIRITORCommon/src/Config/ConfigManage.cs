@@ -43,8 +43,7 @@ namespace BRIRITOR.Common.Config
         {
             // This reads the running executable's own config, not the mapped file, and returns
             // null for a missing key.
-            string str = ConfigurationManager.AppSettings[key];
-            return str;
+            return ConfigurationManager.AppSettings[key];
         }
 
         /// <summary>

@@ -127,7 +127,7 @@ namespace BRIRITOR.Common.Text
         /// <param name="customFormat">格式化字符串 如:{Address},{Num}等</param>
         public string GetFormatText<T>(T myClass, string customFormat) where T : class
         {
-            if ((object)myClass == null)
+            if (myClass == null)
                 throw new TextException(ExceptionType.ArgumentNull, "myClass");
             if (string.IsNullOrEmpty(customFormat))
                 throw new TextException(ExceptionType.ArgumentNull, "customFormat");
@@ -154,7 +154,7 @@ namespace BRIRITOR.Common.Text
         /// <param name="attributeName">属性名</param>
         public object GetAttributeValue<T>(T myClass, string attributeName) where T : class
         {
-            if ((object)myClass == null)
+            if (myClass == null)
                 throw new TextException(ExceptionType.ArgumentNull, "myClass");
             if (string.IsNullOrEmpty(attributeName))
                 throw new TextException(ExceptionType.ArgumentNull, "attributeName");
@@ -173,7 +173,7 @@ namespace BRIRITOR.Common.Text
         /// <param name="attributeValue">属性值</param>
         public void SetAttributeValue<T>(T myClass, string attributeName, object attributeValue) where T : class
         {
-            if ((object)myClass == null)
+            if (myClass == null)
                 throw new TextException(ExceptionType.ArgumentNull, "myClass");
             if (string.IsNullOrEmpty(attributeName))
                 throw new TextException(ExceptionType.ArgumentNull, "attributeName");
@@ -191,7 +191,7 @@ namespace BRIRITOR.Common.Text
         /// <param name="attributeValue">属性值</param>
         public void SetAttributeValueWithConvert<T>(T myClass, string attributeName, object attributeValue) where T : class
         {
-            if ((object)myClass == null)
+            if (myClass == null)
                 throw new TextException(ExceptionType.ArgumentNull, "myClass");
             if (string.IsNullOrEmpty(attributeName))
                 throw new TextException(ExceptionType.ArgumentNull, "attributeName");
