@@ -67,16 +67,16 @@ namespace BRIRITOR.Common.XmlEngine.ReportBll
                 {
                     continue;
                 }
-                object obj = info.GetValue(myObject, null);
+                object propertyValue = info.GetValue(myObject, null);
                 //如果特性类型为泛型类型
                 if (info.PropertyType.IsGenericType)
                 {
                     //可空类型按值字段处理
                     if (info.PropertyType.GetGenericTypeDefinition() == typeof(Nullable<>))
-                        tableAttributes.Add(info, obj);
+                        tableAttributes.Add(info, propertyValue);
                     else
                     {
-                        IList subObjects = obj as IList;
+                        IList subObjects = propertyValue as IList;
                         if (subObjects == null)
                         {
                             continue;
@@ -88,13 +88,13 @@ namespace BRIRITOR.Common.XmlEngine.ReportBll
                 else
                 {
                     //如果特性类型为子模型类，说明该子模型对应的字段存储在子类对应的表中，故采用递归分析
-                    DBUtility.RJEntity.IModelOperate subModel = obj as DBUtility.RJEntity.IModelOperate;
+                    DBUtility.RJEntity.IModelOperate subModel = propertyValue as DBUtility.RJEntity.IModelOperate;
                     //值类型且不存储数据子类表中
                     if (subModel == null)
-                        tableAttributes.Add(info, obj);
+                        tableAttributes.Add(info, propertyValue);
                     else
                         //值类型且存储在数据子类表中，采用递归
-                        SubFormatObjectSource(obj);
+                        SubFormatObjectSource(propertyValue);
                 }
             }
             //存储信息

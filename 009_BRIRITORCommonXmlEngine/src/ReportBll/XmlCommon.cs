@@ -53,13 +53,13 @@ namespace BRIRITOR.Common.XmlEngine.ReportBll
                 //判断是否包含关联字段
                 if (parentSource.Table.Columns.Contains(relationFldName))
                 {
-                    object obj = parentSource[relationFldName];
-                    if (obj == null || obj.ToString() == string.Empty)
+                    object relationValue = parentSource[relationFldName];
+                    if (relationValue == null || relationValue.ToString() == string.Empty)
                     {
                         string strMsg = string.Format(Resources.ERR017, tableNode.DataTableName, relationFldName);
                         throw new ReportEngineException(strMsg, ExceptionType.Error);
                     }
-                    parentRelationValues.Add(relation.NodeName, obj.ToString());
+                    parentRelationValues.Add(relation.NodeName, relationValue.ToString());
                 }
                 else
                 {
