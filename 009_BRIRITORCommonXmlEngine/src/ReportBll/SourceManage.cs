@@ -154,8 +154,7 @@ namespace BRIRITOR.Common.XmlEngine.ReportBll
         /// <returns></returns>
         public object GetFieldValue(TempletNode myNode, object values)
         {
-            object obj = m_FieldInstance.GetFieldValue(myNode,values);
-            return obj;
+            return m_FieldInstance.GetFieldValue(myNode,values);
         }
 
         /// <summary>
