@@ -785,26 +785,26 @@ namespace BRIRITOR.UStyle
 			{
 				if (m_BindManager != null && e.KeyCode == Keys.Return)
 				{
-					int num;
+					int recordNumber;
 					// Text such as "3/12" is cut at the slash, so only "3" is parsed.
 					if (t_txt_CurRecord.Text.Contains("/"))
 					{
-						int num2 = t_txt_CurRecord.Text.IndexOf("/");
-						t_txt_CurRecord.Text = t_txt_CurRecord.Text.Remove(num2);
+						int slashIndex = t_txt_CurRecord.Text.IndexOf("/");
+						t_txt_CurRecord.Text = t_txt_CurRecord.Text.Remove(slashIndex);
 					}
-					num = Convert.ToInt32(t_txt_CurRecord.Text);
+					recordNumber = Convert.ToInt32(t_txt_CurRecord.Text);
 					// Clamps the typed number to 1..Count. For example, with Count 12, typing 0
 					// moves to record 1 and typing 40 moves to record 12 (Position 11).
-					num = ((num == 0) ? 1 : ((num <= m_BindManager.Count) ? num : m_BindManager.Count));
+					recordNumber = ((recordNumber == 0) ? 1 : ((recordNumber <= m_BindManager.Count) ? recordNumber : m_BindManager.Count));
 					// Setting Position to its current value raises no PositionChanged, so the box
 					// is reset by hand. Otherwise a clamped entry like 40 would stay on screen.
-					if (m_BindManager.Position == num - 1)
+					if (m_BindManager.Position == recordNumber - 1)
 					{
 						t_txt_CurRecord.Text = CurrRecord.ToString();
 					}
 					else
 					{
-						m_BindManager.Position = num - 1;
+						m_BindManager.Position = recordNumber - 1;
 					}
 				}
 			}
@@ -984,20 +984,20 @@ namespace BRIRITOR.UStyle
 				if (m_DataType == BindDataTypes.DataTable)
 				{
 					DataTable dataTable = m_NavigatorSource.BindSource as DataTable;
-					DataRow dataRow = dataTable.DefaultView[m_BindManager.Position].Row;
-					DataRow dataRow2 = dataTable.NewRow();
+					DataRow sourceRow = dataTable.DefaultView[m_BindManager.Position].Row;
+					DataRow newRow = dataTable.NewRow();
 					for (int i = 0; i < dataTable.Columns.Count; i++)
 					{
 						string columnName = dataTable.Columns[i].ColumnName;
-						dataRow2[columnName] = dataRow[columnName];
+						newRow[columnName] = sourceRow[columnName];
 					}
-					dataTable.Rows.Add(dataRow2);
+					dataTable.Rows.Add(newRow);
 					// The copy is always appended at the end, not placed after its source, and
 					// becomes current.
 					m_BindManager.Position = m_BindManager.Count - 1;
 					if (AfterCopyRecord != null)
 					{
-						AfterCopyRecord(dataRow, dataRow2);
+						AfterCopyRecord(sourceRow, newRow);
 					}
 				}
 				else
@@ -1005,23 +1005,23 @@ namespace BRIRITOR.UStyle
 					int position = m_BindManager.Position;
 					m_BindManager.AddNew();
 					// AddNew appends, so the source object is still at its old index.
-					object obj = m_BindManager.List[position];
+					object sourceItem = m_BindManager.List[position];
 					object current = m_BindManager.Current;
-					Type type = obj.GetType();
+					Type type = sourceItem.GetType();
 					PropertyInfo[] properties = type.GetProperties();
 					foreach (PropertyInfo propertyInfo in properties)
 					{
 						// The property named "Key" is not copied to the new object.
 						if (!(propertyInfo.Name == "Key"))
 						{
-							object value = propertyInfo.GetValue(obj, null);
+							object value = propertyInfo.GetValue(sourceItem, null);
 							FormatText.Instance.SetAttributeValueWithConvert<object>(current, propertyInfo.Name, value);
 						}
 					}
 					m_BindManager.Position = m_BindManager.Count - 1;
 					if (AfterCopyRecord != null)
 					{
-						AfterCopyRecord(obj, current);
+						AfterCopyRecord(sourceItem, current);
 					}
 				}
 				m_IsNoScroll = false;
@@ -1057,7 +1057,7 @@ namespace BRIRITOR.UStyle
 						return;
 					}
 				}
-				object obj;
+				object deletedRecord;
 				if (m_DataType == BindDataTypes.DataTable)
 				{
 					DataTable dataTable = m_NavigatorSource.BindSource as DataTable;
@@ -1070,11 +1070,11 @@ namespace BRIRITOR.UStyle
 						string columnName = dataTable.Columns[i].ColumnName;
 						dataRow[columnName] = dataTable.DefaultView[m_BindManager.Position][columnName];
 					}
-					obj = dataRow;
+					deletedRecord = dataRow;
 				}
 				else
 				{
-					obj = m_BindManager.List[m_BindManager.Position];
+					deletedRecord = m_BindManager.List[m_BindManager.Position];
 				}
 				TotalRecord--;
 				m_BindManager.RemoveAt(m_BindManager.Position);
@@ -1082,7 +1082,7 @@ namespace BRIRITOR.UStyle
 				{
 					// The position passed here is the one after removal, not the index of the
 					// deleted record.
-					AfterDeleteRecord(obj, m_BindManager.Position);
+					AfterDeleteRecord(deletedRecord, m_BindManager.Position);
 				}
 				m_BindManager_PositionChanged(null, null);
 			}
@@ -1349,75 +1349,75 @@ namespace BRIRITOR.UStyle
 		private bool IsEmptyOfDataTable(List<UNavigatorItem> myCollection, bool includeHide = false)
 		{
 			DataTable dataTable = m_NavigatorSource.BindSource as DataTable;
-			bool flag = false;
-			UNavigatorItem uNavigatorItem = null;
-			List<Control> list = new List<Control>();
+			bool hasEmpty = false;
+			UNavigatorItem emptyItem = null;
+			List<Control> ignoredControls = new List<Control>();
 			for (int i = 0; i < dataTable.DefaultView.Count; i++)
 			{
 				if (IgnoreValidate != null)
 				{
-					list = IgnoreValidate(i);
+					ignoredControls = IgnoreValidate(i);
 				}
 				foreach (UNavigatorItem item in myCollection)
 				{
 					// DBNull.ToString() is empty, so DBNull counts as a missing value, as does
 					// whitespace.
-					object obj = dataTable.DefaultView[i][item.FieldName];
-					if (obj == null || string.IsNullOrEmpty(obj.ToString().Trim()))
+					object fieldValue = dataTable.DefaultView[i][item.FieldName];
+					if (fieldValue == null || string.IsNullOrEmpty(fieldValue.ToString().Trim()))
 					{
 						// Controls returned by IgnoreValidate for this row are skipped for this
 						// row only. The list is fetched again for every row.
-						if (list.Count != 0 && list.Contains(item.BindControl))
+						if (ignoredControls.Count != 0 && ignoredControls.Contains(item.BindControl))
 						{
 							continue;
 						}
-						flag = true;
-						uNavigatorItem = item;
+						hasEmpty = true;
+						emptyItem = item;
 						break;
 					}
 				}
 				// Stops at the first row with a missing required value. That row is made current,
 				// and the offending control's own IsEmptyValue is called.
-				if (flag)
+				if (hasEmpty)
 				{
 					m_BindManager.Position = i;
-					(uNavigatorItem.BindControl as IUStyleEntering).IsEmptyValue(includeHide);
+					(emptyItem.BindControl as IUStyleEntering).IsEmptyValue(includeHide);
 					break;
 				}
 			}
-			return flag;
+			return hasEmpty;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private bool IsEmptyOfBindingListT(List<UNavigatorItem> myCollection, bool includeHide = false)
 		{
 			bool result = false;
-			UNavigatorItem uNavigatorItem = null;
-			List<Control> list = new List<Control>();
+			UNavigatorItem emptyItem = null;
+			List<Control> ignoredControls = new List<Control>();
 			for (int i = 0; i < m_BindManager.List.Count; i++)
 			{
 				if (IgnoreValidate != null)
 				{
-					list = IgnoreValidate(i);
+					ignoredControls = IgnoreValidate(i);
 				}
 				foreach (UNavigatorItem item in myCollection)
 				{
 					bool flag = IsControlEmptyValue(item, i);
 					if (flag)
 					{
-						if (list.Count != 0 && list.Contains(item.BindControl))
+						if (ignoredControls.Count != 0 && ignoredControls.Contains(item.BindControl))
 						{
 							continue;
 						}
 						result = true;
-						uNavigatorItem = item;
+						emptyItem = item;
 						break;
 					}
 				}
 				if (result)
 				{
 					m_BindManager.Position = i;
-					(uNavigatorItem.BindControl as IUStyleEntering).IsEmptyValue(includeHide);
+					(emptyItem.BindControl as IUStyleEntering).IsEmptyValue(includeHide);
 					break;
 				}
 			}
@@ -1436,10 +1436,10 @@ namespace BRIRITOR.UStyle
 			ControlTypes bindControlType = myItem.BindControlType;
 			if (bindControlType == ControlTypes.UDateTimePicker || bindControlType == ControlTypes.UDateTimeText)
 			{
-				bool flag = DateTime.TryParse(attributeValue.ToString(), out DateTime result2);
+				bool parsed = DateTime.TryParse(attributeValue.ToString(), out DateTime date);
 				// A date counts as empty when it does not parse, equals DateTime.MinValue, or is
 				// the first day of 1900.
-				result = ((!flag || !(result2 != DateTime.MinValue) || (result2.Year == 1900 && result2.Month == 1 && result2.Day == 1)) ? true : false);
+				result = ((!parsed || !(date != DateTime.MinValue) || (date.Year == 1900 && date.Month == 1 && date.Day == 1)) ? true : false);
 			}
 			return result;
 		}
@@ -1778,15 +1778,15 @@ namespace BRIRITOR.UStyle
 			{
 				// Null or DBNull is shown as the item's DefaultValue when one is set. The stored
 				// value is not changed.
-				object obj = (DataType != BindDataTypes.DataTable) ? FormatText.Instance.GetAttributeValue<object>(m_BindManager.Current, item.FieldName) : dataTable.DefaultView[m_BindManager.Position][item.FieldName];
-				if (obj == null || obj == DBNull.Value)
+				object fieldValue = (DataType != BindDataTypes.DataTable) ? FormatText.Instance.GetAttributeValue<object>(m_BindManager.Current, item.FieldName) : dataTable.DefaultView[m_BindManager.Position][item.FieldName];
+				if (fieldValue == null || fieldValue == DBNull.Value)
 				{
 					if (item.DefaultValue != null)
 					{
-						obj = item.DefaultValue;
+						fieldValue = item.DefaultValue;
 					}
 				}
-				BindControlValue(item, obj);
+				BindControlValue(item, fieldValue);
 			}
 		}
 

@@ -148,10 +148,10 @@ namespace BRIRITOR.UStyle.ControlEx {
             if (string.IsNullOrEmpty(this.BindCache.Value))
                 picker.SetEmptyValue();
             else {
-                DateTime now;
-                bool flag = DateTime.TryParse(this.BindCache.Value, out now);
-                if (flag)
-                    picker.Value = now;
+                DateTime date;
+                bool parsed = DateTime.TryParse(this.BindCache.Value, out date);
+                if (parsed)
+                    picker.Value = date;
                 else
                     picker.SetEmptyValue();
             }
