@@ -52,7 +52,7 @@ namespace BRIRITOR.CysaRel.Manage
                 #region 初始化欢迎界面
                 // A null theme image keeps the designer's default.
                 if(FlowParam.StartThemeManager.WelcomeFormBackground != null)
-                    t_pl_Image.BackgroundImage = (Image)FlowParam.StartThemeManager.WelcomeFormBackground;
+                    t_pl_Image.BackgroundImage = FlowParam.StartThemeManager.WelcomeFormBackground;
                 if(FlowParam.StartThemeManager.WelcomeFormRoll != null)
                     t_pb_Roll.Image = FlowParam.StartThemeManager.WelcomeFormRoll;
                 #endregion

@@ -59,7 +59,7 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.UserPopedom
             if (myUser.RoleList == null) return strName;
             foreach (MUserRole tmpUserRole in myUser.RoleList)
             {
-                MRoleDefine aRoleModel = myRoleCollection.Find(myItem => myItem.RoleId == ((MRoleDefine)tmpUserRole).RoleId);
+                MRoleDefine aRoleModel = myRoleCollection.Find(myItem => myItem.RoleId == tmpUserRole.RoleId);
                 if (aRoleModel == null) continue;
                 strName = strName + aRoleModel.RoleName + Constants.C_Split;
             }

@@ -345,7 +345,7 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.UserPopedom
                 // Each granted module is searched for under every root node.
                 foreach (TreeNode myNode in t_tvw_Module.Nodes)
                 {
-                    SetModuleTreeCheck(myNode, ((MModuleDefine)module).ModuleId);
+                    SetModuleTreeCheck(myNode, module.ModuleId);
                 }
             }
         }
