@@ -89,15 +89,15 @@ namespace BRIRITOR.UStyle
         {
             get
             {
-                bool flag = true;
+                bool display = true;
                 // With no handler subscribed the panel always opens.
                 if (ValidateDiaplayDropMenu != null)
                 {
                     // With several handlers attached, the delegate call returns only the last
                     // handler's result, so earlier handlers cannot veto the panel.
-                    flag = ValidateDiaplayDropMenu();
+                    display = ValidateDiaplayDropMenu();
                 }
-                return flag;
+                return display;
             }
         }
         #endregion

@@ -1279,10 +1279,10 @@ namespace BRIRITOR.UStyle
                 }
                 else
                 {
-                    BindingSource source2 = this.DataBindings[0].DataSource as BindingSource;
-                    if (source2 != null)
+                    BindingSource bindingSource = this.DataBindings[0].DataSource as BindingSource;
+                    if (bindingSource != null)
                     {
-                        this.SetObjectBindValue(source2, forciblyEmpty);
+                        this.SetObjectBindValue(bindingSource, forciblyEmpty);
                     }
                 }
             }
@@ -1295,7 +1295,7 @@ namespace BRIRITOR.UStyle
                 string bindingField = this.DataBindings[0].BindingMemberInfo.BindingField;
                 if (!string.IsNullOrEmpty(bindingField) && (this.BindDataGridView.CurrentRow != null))
                 {
-                    object objA = null;
+                    object bindValue = null;
                     if (!forciblyEmpty)
                     {
                         DataRowView dataBoundItem = this.BindDataGridView.CurrentRow.DataBoundItem as DataRowView;
@@ -1303,15 +1303,15 @@ namespace BRIRITOR.UStyle
                         {
                             return;
                         }
-                        objA = dataBoundItem[this.ValueMember];
+                        bindValue = dataBoundItem[this.ValueMember];
                     }
                     DataRowView current = this.DataBindings[0].BindingManagerBase.Current as DataRowView;
                     // The value is written and the edit ended only when it differs, so re-picking
                     // the same value leaves the bound row untouched. When forciblyEmpty is set,
                     // the written value is null.
-                    if ((current != null) && !object.Equals(current[bindingField], objA))
+                    if ((current != null) && !object.Equals(current[bindingField], bindValue))
                     {
-                        current[bindingField] = objA;
+                        current[bindingField] = bindValue;
                         current.EndEdit();
                     }
                 }

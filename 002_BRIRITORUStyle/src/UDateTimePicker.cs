@@ -412,29 +412,29 @@ namespace BRIRITOR.UStyle
         private bool SpecialKeyControl(char keyChar, char[] arrText)
         {
             int selectionStart = this.SelectionStart;
-            bool flag = true;
+            bool continueHandling = true;
             int keyValueCode = Convert.ToInt32(keyChar);
             // Character code 8 is Backspace and 22 is Ctrl+V. Both make their own edit and stop
             // further handling. Any other non-digit is dropped with no change.
             if (keyValueCode == 8)
             {
                 this.Text = GetBeforeDeleteText(arrText, ref selectionStart);
-                flag = false;
+                continueHandling = false;
             }
             else if (keyValueCode == 22)
             {
                 selectionStart = 0;
                 GetTextFromClipboard();
-                flag = false;
+                continueHandling = false;
             }
             else if (keyValueCode < 48 || keyValueCode > 57) return false;
 
-            if (!flag)
+            if (!continueHandling)
             {
                 this.SelectionLength = 0;
                 this.SelectionStart = selectionStart;
             }
-            return flag;
+            return continueHandling;
         }
         /// <summary>
         /// 用于控制进行数字按键的控制  2012-06-04

@@ -63,7 +63,7 @@ namespace BRIRITOR.UStyle.ControlEx
             }
             else
             {
-                int num = 9;
+                int visibleRows = 9;
                 if (Environment.OSVersion.Version.Major > 5)
                 {
                     // 0x150 x 0xd0 = 336 x 208, the designer size, so newer systems keep the
@@ -78,7 +78,7 @@ namespace BRIRITOR.UStyle.ControlEx
                     this.t_lsb_Minute.Height = 0x90;
                     this.t_btn_Enter.Location = new Point(0xf5, 150);
                     this.t_btn_Cancel.Location = new Point(0x13c, 150);
-                    num = 7;
+                    visibleRows = 7;
                     base.Size = new Size(0x1ab, 0xc4);
                 }
                 List<string> valueList = new List<string>();
@@ -87,14 +87,14 @@ namespace BRIRITOR.UStyle.ControlEx
                 {
                     valueList.Add(i.ToString(EnumUtil.DTFormatString));
                 }
-                this.t_lsb_Hour.Init(valueList, num, 0);
+                this.t_lsb_Hour.Init(valueList, visibleRows, 0);
                 valueList = new List<string>();
                 // 0x3b = 59, giving 60 minute rows.
                 for (int j = 0; j <= 0x3b; j++)
                 {
                     valueList.Add(j.ToString(EnumUtil.DTFormatString));
                 }
-                this.t_lsb_Minute.Init(valueList, num, 0);
+                this.t_lsb_Minute.Init(valueList, visibleRows, 0);
             }
         }
 

@@ -125,24 +125,24 @@ namespace BRIRITOR.UStyle.PageContainerEx
 
         private Bitmap GetPageLogo(string url)
         {
-            string str = string.Empty;
+            string iconUrl = string.Empty;
             if (url.IndexOf("http://", StringComparison.CurrentCultureIgnoreCase) >= 0)
             {
-                str = url + "/favicon.ico";
+                iconUrl = url + "/favicon.ico";
             }
             else
             {
-                str = string.Format(ResourcesEx.H_046, url);
+                iconUrl = string.Format(ResourcesEx.H_046, url);
             }
-            Stream str2 = null;
+            Stream responseStream = null;
             HttpWebResponse resp = null;
             try
             {
-                HttpWebRequest req = (HttpWebRequest) WebRequest.Create(str);
+                HttpWebRequest req = (HttpWebRequest) WebRequest.Create(iconUrl);
                 resp = (HttpWebResponse) req.GetResponse();
-                str2 = resp.GetResponseStream();
+                responseStream = resp.GetResponseStream();
                 Bitmap bmp;
-                using (Bitmap tmp = new Bitmap(str2))
+                using (Bitmap tmp = new Bitmap(responseStream))
                 {
                     bmp = new Bitmap(tmp);
                 }
@@ -154,10 +154,10 @@ namespace BRIRITOR.UStyle.PageContainerEx
             }
             finally
             {
-                if (str2 != null)
+                if (responseStream != null)
                 {
-                    str2.Close();
-                    str2.Dispose();
+                    responseStream.Close();
+                    responseStream.Dispose();
                 }
                 if (resp != null)
                 {

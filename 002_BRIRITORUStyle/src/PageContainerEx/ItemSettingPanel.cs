@@ -173,10 +173,10 @@ namespace BRIRITOR.UStyle.PageContainerEx
             // another group, it is selected there and not moved.
             for (int i = 0; i < this.t_tvShow.Nodes.Count; i++)
             {
-                TreeNode node2 = this.FindNode(myItem, this.t_tvShow.Nodes[i].Nodes);
-                if (node2 != null)
+                TreeNode foundNode = this.FindNode(myItem, this.t_tvShow.Nodes[i].Nodes);
+                if (foundNode != null)
                 {
-                    item = node2;
+                    item = foundNode;
                     break;
                 }
             }
@@ -217,44 +217,44 @@ namespace BRIRITOR.UStyle.PageContainerEx
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void BindShowTreeByGroup(MPageSource model)
         {
-            TreeNode node = null;
+            TreeNode selectedNode = null;
             // Stays true while no group has a visible item.
-            bool flag = true;
+            bool noneVisible = true;
             foreach (MPageGroup group in model.GroupCollection)
             {
-                TreeNode node2 = this.CreateGroupNode(group, this.t_tvShow);
+                TreeNode groupNode = this.CreateGroupNode(group, this.t_tvShow);
                 foreach (MPageItem item in group.Items)
                 {
                     if (!item.IsVisible)
                     {
                         continue;
                     }
-                    TreeNode node3 = this.CreateItemNode(item, ObfuscatorStrings.StringTable.Get(14804));
-                    node2.Nodes.Add(node3);
+                    TreeNode itemNode = this.CreateItemNode(item, ObfuscatorStrings.StringTable.Get(14804));
+                    groupNode.Nodes.Add(itemNode);
                 }
                 // Groups without visible items are left out of the tree.
-                if (node2.Nodes.Count > 0)
+                if (groupNode.Nodes.Count > 0)
                 {
-                    flag = false;
-                    this.t_tvShow.Nodes.Add(node2);
+                    noneVisible = false;
+                    this.t_tvShow.Nodes.Add(groupNode);
                 }
                 // The group whose id equals GroupId becomes the selection target.
                 if (group.GroupId == this.GroupId)
                 {
-                    node = node2;
+                    selectedNode = groupNode;
                 }
             }
             this.t_tvShow.ExpandAll();
             // When nothing is visible, one empty DefaultGroup node is added so items have a group
             // to go into. It also becomes the selection.
-            if (flag)
+            if (noneVisible)
             {
-                node = this.CreateGroupNode(model.DefaultGroup, this.t_tvShow);
-                this.t_tvShow.Nodes.Add(node);
+                selectedNode = this.CreateGroupNode(model.DefaultGroup, this.t_tvShow);
+                this.t_tvShow.Nodes.Add(selectedNode);
             }
-            if (node != null)
+            if (selectedNode != null)
             {
-                this.t_tvShow.SelectedNode = node;
+                this.t_tvShow.SelectedNode = selectedNode;
             }
         }
 
@@ -457,27 +457,27 @@ namespace BRIRITOR.UStyle.PageContainerEx
         [MethodImpl(MethodImplOptions.NoInlining)]
         private MPageSource CreateSourceByGroup()
         {
-            MPageGroup group2;
-            int num;
+            MPageGroup group;
+            int i;
             // BindData must have run first. The new source keeps the bound SourceId and default
             // group id.
             MPageSource source = new MPageSource(this.m_BindSource.SourceId, this.m_BindSource.DefaultGroup.GroupId);
             source.IsGroup = true;
-            for (num = 0; num < this.t_tvShow.Nodes.Count; num++)
+            for (i = 0; i < this.t_tvShow.Nodes.Count; i++)
             {
-                MPageGroup tag = this.t_tvShow.Nodes[num].Tag as MPageGroup;
-                group2 = new MPageGroup(tag.GroupId, tag.Title, tag.Describle);
+                MPageGroup tag = this.t_tvShow.Nodes[i].Tag as MPageGroup;
+                group = new MPageGroup(tag.GroupId, tag.Title, tag.Describle);
                 // Indexes follow tree order. For example, the second item of the third group gets
                 // Index 1 in a group with Index 2.
-                group2.Index = num;
-                for (int j = 0; j < this.t_tvShow.Nodes[num].Nodes.Count; j++)
+                group.Index = i;
+                for (int j = 0; j < this.t_tvShow.Nodes[i].Nodes.Count; j++)
                 {
-                    MPageItem item = this.t_tvShow.Nodes[num].Nodes[j].Tag as MPageItem;
+                    MPageItem item = this.t_tvShow.Nodes[i].Nodes[j].Tag as MPageItem;
                     // Index is written onto the shared MPageItem objects from the bound source.
                     item.Index = j;
-                    group2.Add(item);
+                    group.Add(item);
                 }
-                source.Add(group2);
+                source.Add(group);
             }
             // Hidden items are appended after all shown ones.
             this.AddNoShowPageItems(source);
@@ -487,15 +487,15 @@ namespace BRIRITOR.UStyle.PageContainerEx
         [MethodImpl(MethodImplOptions.NoInlining)]
         private MPageSource CreateSourceByNoGroup()
         {
-            MPageItem item2;
-            int num;
+            MPageItem item;
+            int i;
             MPageSource source = new MPageSource(this.m_BindSource.SourceId, this.m_BindSource.DefaultGroup.GroupId);
             source.IsGroup = false;
-            for (num = 0; num < this.t_tvShow.Nodes.Count; num++)
+            for (i = 0; i < this.t_tvShow.Nodes.Count; i++)
             {
-                item2 = this.t_tvShow.Nodes[num].Tag as MPageItem;
-                item2.Index = num;
-                source.Add(item2);
+                item = this.t_tvShow.Nodes[i].Tag as MPageItem;
+                item.Index = i;
+                source.Add(item);
             }
             this.AddNoShowPageItems(source);
             return source;
@@ -507,22 +507,22 @@ namespace BRIRITOR.UStyle.PageContainerEx
             // A bound item whose ItemName is missing from the new source is re-added with
             // visibility false. Removing an item from the tree therefore hides it rather than
             // dropping it. The match takes a nested loop over both lists.
-            List<MPageItem> list = mySource.GetPageItems();
-            List<MPageItem> list2 = this.m_BindSource.GetPageItems();
-            foreach (MPageItem item in list2)
+            List<MPageItem> newItems = mySource.GetPageItems();
+            List<MPageItem> boundItems = this.m_BindSource.GetPageItems();
+            foreach (MPageItem boundItem in boundItems)
             {
-                bool flag = false;
-                foreach (MPageItem item2 in list)
+                bool found = false;
+                foreach (MPageItem newItem in newItems)
                 {
-                    if (item.ItemName == item2.ItemName)
+                    if (boundItem.ItemName == newItem.ItemName)
                     {
-                        flag = true;
+                        found = true;
                         break;
                     }
                 }
-                if (!flag)
+                if (!found)
                 {
-                    mySource.Add(item.ItemName, item.Title, item.Hint, item.Image, false, item.State, item.IsAsyncClick);
+                    mySource.Add(boundItem.ItemName, boundItem.Title, boundItem.Hint, boundItem.Image, false, boundItem.State, boundItem.IsAsyncClick);
                 }
             }
         }
