@@ -126,17 +126,17 @@ namespace BRIRITOR.CysaRel.Manage.MainForm
                     return;
                 }
                 //如果不是显示关闭窗体的情况下，那么就直接退出---------------------
-                bool b1 = IsShowExitForm();
+                bool isShowExitForm = IsShowExitForm();
                 // When the exit manager says not to show the exit prompt, the close goes ahead
                 // without asking.
-                if (!b1)
+                if (!isShowExitForm)
                 {
                     return;
                 }
 
                 //如果过放弃退出操作，那么就取消关闭操作-------
-                bool b2 = ShowCloseAskBox();
-                if (!b2)
+                bool exitConfirmed = ShowCloseAskBox();
+                if (!exitConfirmed)
                 {
                     // Only a refused question cancels the close. An exception in this chain is
                     // reported and the close still goes ahead.

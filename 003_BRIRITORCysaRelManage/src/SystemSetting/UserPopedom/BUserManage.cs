@@ -186,10 +186,10 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.UserPopedom
         public void UpdateLoginCachePassword(string password)
         {
             var acode = LoginMnaager.UserPasswordEncrypt(password);
-            StringBuilder sql2 = new StringBuilder();
-            sql2.AppendFormat(@"UPDATE T_SD_OFF_LOGGER SET STATE = 0,UserPassword = '{0}' WHERE ", SqlText(acode));
-            sql2.AppendFormat(@"UserId = '{0}' ", SqlText(UserPersonalize.UserInfo.UserId));
-            LocalConfigHelper.DbHelper.ExecuteCommand(sql2.ToString());
+            StringBuilder sql = new StringBuilder();
+            sql.AppendFormat(@"UPDATE T_SD_OFF_LOGGER SET STATE = 0,UserPassword = '{0}' WHERE ", SqlText(acode));
+            sql.AppendFormat(@"UserId = '{0}' ", SqlText(UserPersonalize.UserInfo.UserId));
+            LocalConfigHelper.DbHelper.ExecuteCommand(sql.ToString());
         }
 
         /// <summary>

@@ -432,8 +432,8 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.UserPopedom
 
             // The frame starts at least at 1 so its border, drawn one pixel outside, stays within
             // the panel.
-            int x1 = this.m_ImageOffsetX > 1 ? this.m_ImageOffsetX : 1;
-            int y1 = this.m_ImageOffsetY > 1 ? this.m_ImageOffsetY : 1;
+            int frameX = this.m_ImageOffsetX > 1 ? this.m_ImageOffsetX : 1;
+            int frameY = this.m_ImageOffsetY > 1 ? this.m_ImageOffsetY : 1;
 
             // The starting frame side is the shorter image side capped at 96, and halved when
             // below 96. 300x246 gives 96; 80x60 gives 30.
@@ -441,7 +441,7 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.UserPopedom
             size = Math.Min(size, 96);
             if (size < 96) size /= 2;
 
-            this.m_ImageRect = new Rectangle(x1, y1, size, size);
+            this.m_ImageRect = new Rectangle(frameX, frameY, size, size);
         }
 
         /// <summary>
