@@ -1183,8 +1183,7 @@ namespace BRIRITOR.UStyle
                 }
                 return false;
             }
-            bool found = this.GoToFilterRecord(UMultiSelectForm.Instance.SelectedResult);
-            return found;
+            return this.GoToFilterRecord(UMultiSelectForm.Instance.SelectedResult);
         }
 
         private void ReSetMultiSelectForm()
@@ -1244,8 +1243,7 @@ namespace BRIRITOR.UStyle
             {
                 // In non-validation mode the handler's result becomes SelectedValue, even if it is
                 // null, and the typed text is kept.
-                object queryResult = this.OnCustomQueryRecord(ref text);
-                this.m_SelectedValue = queryResult;
+                this.m_SelectedValue = this.OnCustomQueryRecord(ref text);
                 this.m_SelectedText = text;
                 this.m_LastOperate = 2;
                 return true;

@@ -378,8 +378,7 @@ namespace BRIRITOR.UStyle
         private void DealKeyPress(char keyChar)
         {
             char[] arrText = GetSelectionDate();
-            bool flag = SpecialKeyControl(keyChar, arrText);
-            if (!flag) return;
+            if (!SpecialKeyControl(keyChar, arrText)) return;
             NumericKeyControl(keyChar, arrText);
         }
         /// <summary>

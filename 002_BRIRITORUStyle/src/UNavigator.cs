@@ -906,8 +906,7 @@ namespace BRIRITOR.UStyle
 					BeforeMoveRecordEvent();
 					if (BeforeInsertRecord != null)
 					{
-						bool flag = BeforeInsertRecord();
-						if (!flag)
+						if (!BeforeInsertRecord())
 						{
 							return;
 						}
@@ -1051,8 +1050,7 @@ namespace BRIRITOR.UStyle
 				}
 				if (BeforeDeleteRecord != null)
 				{
-					bool flag = BeforeDeleteRecord(m_BindManager.Current);
-					if (!flag)
+					if (!BeforeDeleteRecord(m_BindManager.Current))
 					{
 						return;
 					}
@@ -1402,8 +1400,7 @@ namespace BRIRITOR.UStyle
 				}
 				foreach (UNavigatorItem item in myCollection)
 				{
-					bool flag = IsControlEmptyValue(item, i);
-					if (flag)
+					if (IsControlEmptyValue(item, i))
 					{
 						if (ignoredControls.Count != 0 && ignoredControls.Contains(item.BindControl))
 						{
@@ -1521,8 +1518,7 @@ namespace BRIRITOR.UStyle
 				BeforeMoveRecordEvent();
 				if (BeforeAddRecord != null)
 				{
-					bool flag = BeforeAddRecord();
-					if (!flag)
+					if (!BeforeAddRecord())
 					{
 						return;
 					}
@@ -1828,8 +1824,7 @@ namespace BRIRITOR.UStyle
 					{
 						// The value is parsed from its string form. Anything that does not parse
 						// clears the picker.
-						bool flag = DateTime.TryParse(myValue.ToString(), out DateTime result);
-						if (flag)
+						if (DateTime.TryParse(myValue.ToString(), out DateTime result))
 						{
 							uDateTimePicker.Value = result;
 							break;

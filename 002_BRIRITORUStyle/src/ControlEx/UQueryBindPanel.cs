@@ -149,8 +149,7 @@ namespace BRIRITOR.UStyle.ControlEx {
                 picker.SetEmptyValue();
             else {
                 DateTime date;
-                bool parsed = DateTime.TryParse(this.BindCache.Value, out date);
-                if (parsed)
+                if (DateTime.TryParse(this.BindCache.Value, out date))
                     picker.Value = date;
                 else
                     picker.SetEmptyValue();

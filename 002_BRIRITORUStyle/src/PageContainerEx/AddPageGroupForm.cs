@@ -47,8 +47,7 @@ namespace BRIRITOR.UStyle.PageContainerEx
             {
                 // When this reports a missing value, nothing below runs, so the dialog stays open
                 // and DialogResult is left unset.
-                bool flag = this.t_gbGroup.IsEmptyValue(false);
-                if (!flag)
+                if (!this.t_gbGroup.IsEmptyValue(false))
                 {
                     if (this.GroupInfo == null)
                     {

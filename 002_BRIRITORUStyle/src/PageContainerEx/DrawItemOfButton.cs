@@ -92,8 +92,7 @@ namespace BRIRITOR.UStyle.PageContainerEx
                 base.TitleRect = new Rectangle(x, titleTop, (int)sizeF.Width + 1, titleHeight);
                 return false;
             }
-            int titleLeft = base.SelectRect.Left;
-            base.TitleRect = new Rectangle(titleLeft, titleTop, base.SelectRect.Width, titleHeight);
+            base.TitleRect = new Rectangle(base.SelectRect.Left, titleTop, base.SelectRect.Width, titleHeight);
             return true;
         }
 

@@ -126,8 +126,7 @@ namespace BRIRITOR.UStyle.PaginationEx.DataAccess
                 throw new UStyleException(BRIRITOR.Common.ExceptionType.OtherError, "获取行数量事件未定义");
             // The same alias rule applies; without "as TempTable" the count query would not parse.
             string sqlText = string.Format("select count(*) from ({0}) as TempTable", m_CurrentConfig.DataSource);
-            int num = m_CurrentConfig.OnGetNumber(sqlText.ToString());
-            return num;
+            return m_CurrentConfig.OnGetNumber(sqlText.ToString());
         }
 
 

@@ -116,8 +116,7 @@ namespace BRIRITOR.UStyle.PaginationEx.DataAccess
             // Counting over the whole DataSource as a subquery keeps the count consistent with the
             // rows GetAllRecord returns.
             string sqlText = string.Format("select count(*) from ({0})", m_CurrentConfig.DataSource);
-            int num = m_CurrentConfig.OnGetNumber(sqlText);
-            return num;
+            return m_CurrentConfig.OnGetNumber(sqlText);
         }
 
 

@@ -196,8 +196,7 @@ namespace BRIRITOR.UStyle.PaginationEx.DataAccess
             if (!string.IsNullOrEmpty(conditionStr))
                 sb.Append(conditionStr);
 
-            int num = m_CurrentConfig.OnGetNumber(sb.ToString());
-            return num;
+            return m_CurrentConfig.OnGetNumber(sb.ToString());
         }
 
 
