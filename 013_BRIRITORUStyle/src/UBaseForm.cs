@@ -102,18 +102,18 @@ namespace BRIRITOR.UStyle
 					// The icon shrinks to fit the caption. With CaptionHeight 24, BorderWidth 1
 					// and a 16-pixel small icon, 24-1-4=19, so it stays 16 and the centred rect is
 					// (6,4,16,16).
-					int num = SystemInformation.SmallIconSize.Width;
-					if (CaptionHeight - BorderWidth - 4 < num)
+					int iconSize = SystemInformation.SmallIconSize.Width;
+					if (CaptionHeight - BorderWidth - 4 < iconSize)
 					{
-						num = CaptionHeight - BorderWidth - 4;
+						iconSize = CaptionHeight - BorderWidth - 4;
 					}
 					if (IsTitleCenter)
 					{
-						return new Rectangle(BorderWidth + 5, BorderWidth + (CaptionHeight - BorderWidth - num) / 2, num, num);
+						return new Rectangle(BorderWidth + 5, BorderWidth + (CaptionHeight - BorderWidth - iconSize) / 2, iconSize, iconSize);
 					}
 					// When not centred, the vertical centre uses 35 instead of CaptionHeight. With
 					// BorderWidth 1 and a 16-pixel icon, Y is 1+(35-1-16)/2=10.
-					return new Rectangle(BorderWidth + 5, BorderWidth + (35 - BorderWidth - num) / 2, num, num);
+					return new Rectangle(BorderWidth + 5, BorderWidth + (35 - BorderWidth - iconSize) / 2, iconSize, iconSize);
 				}
 				// When ShowIcon is false or no Icon is set, the rect is Empty, so it never
 				// contains a hit-test point.
@@ -820,16 +820,16 @@ namespace BRIRITOR.UStyle
 			// rather than starting a drag.
 			if (point.Y < CaptionHeight)
 			{
-				bool flag;
+				bool outsideControlBoxes;
 				if (!UFormControlBox.CloseBoxRect.Contains(point) && !UFormControlBox.MaximizeBoxRect.Contains(point))
 				{
-					flag = !UFormControlBox.MinimizeBoxRect.Contains(point);
+					outsideControlBoxes = !UFormControlBox.MinimizeBoxRect.Contains(point);
 				}
 				else
 				{
-					flag = false;
+					outsideControlBoxes = false;
 				}
-				if (flag)
+				if (outsideControlBoxes)
 				{
 					foreach (UFormCustom item in UFormCustomBox.Items)
 					{

@@ -209,9 +209,9 @@ namespace BRIRITOR.UStyle
             base.OnPaintBackground(e);
 
             Graphics g = e.Graphics;
-            Rectangle rectangle1;
-            Rectangle rectangle2;
-            this.CalculateCheckBoxRect(out rectangle1, out rectangle2);
+            Rectangle buttonRect;
+            Rectangle textRect;
+            this.CalculateCheckBoxRect(out buttonRect, out textRect);
             // Frame index in the check-box skin strip. The mouse state or disabled frame 4 is
             // shifted by 4 for Checked and by 8 for Indeterminate. For example, disabled and
             // checked gives frame 8.
@@ -221,18 +221,18 @@ namespace BRIRITOR.UStyle
                 offset += 4;
             else if (this.CheckState == CheckState.Indeterminate)
                 offset += 8;
-            SkinDrawManage.DrawImageByOriginal(g, SkinStyleManage.CurrentSkin.CurrentCheckBox, rectangle1, offset);
+            SkinDrawManage.DrawImageByOriginal(g, SkinStyleManage.CurrentSkin.CurrentCheckBox, buttonRect, offset);
             // Disabled text uses the system gray text colour. ReadOnly maps onto Enabled, so a
             // read-only box is grayed as well.
-            Color color1 = this.Enabled ? this.ForeColor : SystemColors.GrayText;
-            TextRenderer.DrawText(g, this.Text, this.Font, rectangle2, color1);
+            Color textColor = this.Enabled ? this.ForeColor : SystemColors.GrayText;
+            TextRenderer.DrawText(g, this.Text, this.Font, textRect, textColor);
             if (this.Focused)
             {
                 // Shrinks the focus rectangle by 2 in width and 1 in height, so that its right and
                 // bottom edges fall inside the text area.
-                rectangle2.Width -= 2;
-                rectangle2.Height -= 1;
-                g.DrawRectangle(SkinDrawManage.PenControlText, rectangle2);
+                textRect.Width -= 2;
+                textRect.Height -= 1;
+                g.DrawRectangle(SkinDrawManage.PenControlText, textRect);
             }
         }
         #endregion

@@ -192,13 +192,13 @@ namespace BRIRITOR.UStyle
         {
             if (!Enabled || ReadOnly || !MustInput) return false;
             if (!Visible && !includeHide) return false;
-            bool flag = SelectedIndex < 0 && string.IsNullOrEmpty(Text.Trim());
-            if (!DesignMode && flag)
+            bool isEmpty = SelectedIndex < 0 && string.IsNullOrEmpty(Text.Trim());
+            if (!DesignMode && isEmpty)
             {
                 Focus();
                 EmptyHitInstance.ShowHit();
             }
-            return flag;
+            return isEmpty;
         }
         #endregion
 

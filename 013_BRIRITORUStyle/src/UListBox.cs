@@ -240,9 +240,9 @@ namespace BRIRITOR.UStyle
             // top 45% of the row, so a 19-pixel rectangle gets an 8-pixel band.
             if (color.A > 80)
             {
-                Rectangle rect2 = rect;
-                rect2.Height = (int) (rect2.Height * point);
-                g.FillRectangle(SkinDrawManage.BrushAlpha, rect2);
+                Rectangle glossRect = rect;
+                glossRect.Height = (int) (glossRect.Height * point);
+                g.FillRectangle(SkinDrawManage.BrushAlpha, glossRect);
             }
             g.DrawRectangle(SkinStyleManage.CurrentSkin.BoderDefaultColor, rect);
             // A white inner border is drawn one pixel inside the skin's border colour.

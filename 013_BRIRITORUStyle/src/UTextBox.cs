@@ -357,8 +357,8 @@ namespace BRIRITOR.UStyle
             if (!Visible && !includeHide) return false;
 
             // Whitespace-only text counts as empty.
-            bool flag = string.IsNullOrEmpty(Text.Trim());
-            if (!DesignMode && flag)
+            bool isEmpty = string.IsNullOrEmpty(Text.Trim());
+            if (!DesignMode && isEmpty)
             {
                 // Side effect: an empty required box takes focus and shows the warning hint. This
                 // is skipped at design time.
@@ -366,7 +366,7 @@ namespace BRIRITOR.UStyle
                 EmptyHitInstance.ShowHit();
             }
 
-            return flag;
+            return isEmpty;
         }
 
         #endregion

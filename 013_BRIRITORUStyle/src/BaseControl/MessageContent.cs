@@ -180,8 +180,8 @@ internal class MessageContent : UUserControl
                 this.ParentForm.Size = s_StandardSize;
                 break;
         }
-        bool flag;
-        SetMessageContent(showContent, out flag, singleMode);
+        bool parentModal;
+        SetMessageContent(showContent, out parentModal, singleMode);
         SetShowContentRectangle(messageType);
         SetUpDownButton();
         if (createButton)
@@ -191,7 +191,7 @@ internal class MessageContent : UUserControl
         }
         // The up and down buttons are only revealed for a modeless dialog holding more than one
         // message. They are never hidden here, so they stay visible from an earlier call.
-        if (!flag && m_MessageContent.Count > 1)
+        if (!parentModal && m_MessageContent.Count > 1)
         {
             this.t_btnUp.Visible = true;
             this.t_btnDown.Visible = true;
@@ -206,42 +206,42 @@ internal class MessageContent : UUserControl
         CustomCheckBox.Visible = true;
         CustomCheckBox.Text = checkText;
         CustomCheckBox.Checked = CustomCheckValue;
-        int num = 15;
-        int buttonLeft = this.CustomCheckBox.Right + num;
+        int margin = 15;
+        int buttonLeft = this.CustomCheckBox.Right + margin;
         UButton[] showButtons = GetShowButtons(messageType);
-        int num2 = 0;
+        int buttonsWidth = 0;
         for (int i = 0; i < showButtons.Length; i++)
         {
-            num2 += showButtons[i].Width;
+            buttonsWidth += showButtons[i].Width;
         }
         // The checkbox and buttons share one row only when the buttons, centered, would start
         // right of the checkbox. Otherwise the buttons keep their standard placement.
-        bool flag = buttonLeft < (Width - num2) / 2;
-        if (flag)
+        bool buttonsBesideCheckBox = buttonLeft < (Width - buttonsWidth) / 2;
+        if (buttonsBesideCheckBox)
         {
-            int num3 = ButtonInstance.SetButtonLocation(buttonLeft, showButtons);
+            int buttonsRight = ButtonInstance.SetButtonLocation(buttonLeft, showButtons);
             // The form grows to the right edge of the last button plus a 35 pixel margin.
-            this.ParentForm.Width = num3 + 35;
+            this.ParentForm.Width = buttonsRight + 35;
         }
         else
         {
             ButtonInstance.SetButtonLocation(this, showButtons);
         }
-        bool flag2;
-        SetMessageContent(showContent, out flag2, false);
+        bool parentModal;
+        SetMessageContent(showContent, out parentModal, false);
         SetShowContentRectangle(messageType);
         // Placement runs after SetShowContentRectangle because that may change the form height and
         // so Bottom.
-        this.CustomCheckBox.Location = new Point(num, Bottom - 27);
-        if (flag)
+        this.CustomCheckBox.Location = new Point(margin, Bottom - 27);
+        if (buttonsBesideCheckBox)
         {
             // The buttons start 15 pixels right of the checkbox with a 7 pixel gap between them.
             // For example, a checkbox ending at 120 and two 75 wide buttons gives x = 135 and 217.
-            int num4 = buttonLeft + num;
+            int buttonX = buttonLeft + margin;
             foreach (UButton current in showButtons)
             {
-                current.Location = new Point(num4, Bottom - 30);
-                num4 += current.Width + 7;
+                current.Location = new Point(buttonX, Bottom - 30);
+                buttonX += current.Width + 7;
             }
         }
     }
@@ -288,14 +288,14 @@ internal class MessageContent : UUserControl
     private void ResetTextRectangle(MessageBoxTypes messageType)
     {
         // The Enter layout leaves 40 pixels below the text; other types leave 60.
-        int num = messageType == MessageBoxTypes.Enter ? Height - 40 : Height - 60;
+        int textHeight = messageType == MessageBoxTypes.Enter ? Height - 40 : Height - 60;
         if (ShowIcon)
         {
-            m_TextRectangle = new Rectangle(80, 16, Width - 100, num);
+            m_TextRectangle = new Rectangle(80, 16, Width - 100, textHeight);
         }
         else
         {
-            m_TextRectangle = new Rectangle(16, 8, Width - 32, num);
+            m_TextRectangle = new Rectangle(16, 8, Width - 32, textHeight);
         }
     }
 
@@ -322,9 +322,9 @@ internal class MessageContent : UUserControl
         ParentForm.Height = m_TextRectangle.Height + 120;
         if (ParentForm.Height < 159)
         {
-            int num = 159 - ParentForm.Height;
+            int shortfall = 159 - ParentForm.Height;
             ParentForm.Height = 159;
-            m_TextRectangle.Height += num;
+            m_TextRectangle.Height += shortfall;
         }
     }
 

@@ -462,15 +462,15 @@ namespace BRIRITOR.UStyle.StyleManage
 
             // The middle is drawn only when the tab is wider than the two caps. When it is not,
             // the two caps overlap or meet and the middle is skipped.
-            int num = myRect.Width - 2 * WidthIndex;
+            int middleWidth = myRect.Width - 2 * WidthIndex;
 
-            if (num > 0)
+            if (middleWidth > 0)
 
             {
 
                 src1 = new Rectangle(LeftIndex, TopIndex, WidthIndex, obj.Height);
 
-                dist1 = new Rectangle(lef, myRect.Top, num, myRect.Height);
+                dist1 = new Rectangle(lef, myRect.Top, middleWidth, myRect.Height);
 
                 g.DrawImage(obj.ButtonBackImage, dist1, src1, GraphicsUnit.Pixel);
 
