@@ -81,13 +81,13 @@ namespace BRIRITOR.UStyle
         this.m_MustInput = value;
         // Children are updated before the event fires, so handlers already see the new
         // required-input state on the contained controls.
-        BContainerValidate.Instance.SetChildControlMustInput((System.Windows.Forms.Control) this, value);
+        BContainerValidate.Instance.SetChildControlMustInput(this, value);
         // The handler is copied to a local first so a concurrent unsubscribe cannot make it null
         // between the check and the call.
         EventHandler handler = this.m_MustInputChanged;
         if (handler == null)
           return;
-        handler((object) this, EventArgs.Empty);
+        handler(this, EventArgs.Empty);
       }
     }
 
@@ -109,11 +109,11 @@ namespace BRIRITOR.UStyle
         this.m_ReadOnly = value;
         // Children are updated before ReadOnlyChanged fires, so handlers see the contained
         // controls already switched.
-        BContainerValidate.Instance.SetChildControlReadOnly((System.Windows.Forms.Control) this, value);
+        BContainerValidate.Instance.SetChildControlReadOnly(this, value);
         EventHandler handler = this.m_ReadOnlyChanged;
         if (handler == null)
           return;
-        handler((object) this, EventArgs.Empty);
+        handler(this, EventArgs.Empty);
       }
     }
 
@@ -132,7 +132,7 @@ namespace BRIRITOR.UStyle
         if (this.m_ReadOnlyColor == value)
           return;
         this.m_ReadOnlyColor = value;
-        BContainerValidate.Instance.SetChildControlReadOnlyColor((System.Windows.Forms.Control) this, value);
+        BContainerValidate.Instance.SetChildControlReadOnlyColor(this, value);
       }
     }
 
@@ -154,7 +154,7 @@ namespace BRIRITOR.UStyle
         if (this.m_IsGotoNext == value)
           return;
         this.m_IsGotoNext = value;
-        BContainerValidate.Instance.SetChildControlAutoGoToNext((System.Windows.Forms.Control) this, value);
+        BContainerValidate.Instance.SetChildControlAutoGoToNext(this, value);
       }
     }
 
@@ -172,7 +172,7 @@ namespace BRIRITOR.UStyle
         do
         {
           comparand = eventHandler;
-          EventHandler obj = (EventHandler) Delegate.Combine((Delegate) comparand, (Delegate) value);
+          EventHandler obj = (EventHandler) Delegate.Combine(comparand, value);
           // Lock-free subscribe: if another thread changed the handler list between the read and
           // the swap, CompareExchange returns the newer value and the loop retries with it, so no
           // subscription is lost.
@@ -187,7 +187,7 @@ namespace BRIRITOR.UStyle
         do
         {
           comparand = eventHandler;
-          EventHandler source = (EventHandler) Delegate.Remove((Delegate) comparand, (Delegate) value);
+          EventHandler source = (EventHandler) Delegate.Remove(comparand, value);
           // Same retry loop for unsubscribe; removing a handler that was never added leaves the
           // list unchanged and ends the loop after one pass.
           eventHandler = Interlocked.CompareExchange<EventHandler>(ref this.m_ReadOnlyChanged, source, comparand);
@@ -210,7 +210,7 @@ namespace BRIRITOR.UStyle
         do
         {
           comparand = eventHandler;
-          EventHandler obj = (EventHandler) Delegate.Combine((Delegate) comparand, (Delegate) value);
+          EventHandler obj = (EventHandler) Delegate.Combine(comparand, value);
           eventHandler = Interlocked.CompareExchange<EventHandler>(ref this.m_MustInputChanged, obj, comparand);
         }
         while (eventHandler != comparand);
@@ -222,7 +222,7 @@ namespace BRIRITOR.UStyle
         do
         {
           comparand = eventHandler;
-          EventHandler source = (EventHandler) Delegate.Remove((Delegate) comparand, (Delegate) value);
+          EventHandler source = (EventHandler) Delegate.Remove(comparand, value);
           eventHandler = Interlocked.CompareExchange<EventHandler>(ref this.m_MustInputChanged, source, comparand);
         }
         while (eventHandler != comparand);
@@ -230,10 +230,10 @@ namespace BRIRITOR.UStyle
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    public System.Windows.Forms.Control GetEmptyMustInputControl(bool includeHide = false) => BContainerValidate.Instance.GetEmptyMustInputControl((System.Windows.Forms.Control) this, true, includeHide);
+    public System.Windows.Forms.Control GetEmptyMustInputControl(bool includeHide = false) => BContainerValidate.Instance.GetEmptyMustInputControl(this, true, includeHide);
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    public bool IsEmptyValue(bool includeHide = false) => BContainerValidate.Instance.IsContainEmptyMustInputControl((System.Windows.Forms.Control) this, includeHide);
+    public bool IsEmptyValue(bool includeHide = false) => BContainerValidate.Instance.IsContainEmptyMustInputControl(this, includeHide);
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     protected override void WndProc(ref Message m)

@@ -114,7 +114,7 @@ namespace BRIRITOR.UStyle.StyleManage
 			get { return m_CustomConfig; }
 			set {
 
-				if ((object)m_CustomConfig == (object)value) return;
+				if (m_CustomConfig == value) return;
 				m_CustomConfig = value;
 				// The handler is attached only to a non-null config; the old
 				// config's handler is never detached and can still trigger repaints.
