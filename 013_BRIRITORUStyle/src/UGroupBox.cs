@@ -475,8 +475,7 @@ namespace BRIRITOR.UStyle
         {
             // The container's own lookup is asked for the first child required field that is
             // empty, optionally counting hidden ones.
-            Control control = BContainerValidate.Instance.GetEmptyMustInputControl(this, true, includeHide);
-            return control;
+            return BContainerValidate.Instance.GetEmptyMustInputControl(this, true, includeHide);
         }
 
         public bool IsEmptyValue(bool includeHide = false)

@@ -433,8 +433,7 @@ namespace BRIRITOR.UStyle
         /// <param name="mySize">弹出框的尺寸</param>
         public static DialogResult Ask(string myMessage, DialogSizes mySize = DialogSizes.Standard)
         {
-            DialogResult result = Ask(myMessage, mySize, null);
-            return result;
+            return Ask(myMessage, mySize, null);
         }
         /// <summary>
         /// 提示框-自定义尺寸-标题:【询问】
@@ -488,8 +487,7 @@ namespace BRIRITOR.UStyle
         /// <param name="myMessage">消息内容</param>
         public static DialogResult Ask(string myMessage, string checkText, ref bool checkValue)
         {
-            DialogResult result = Ask(myMessage, checkText, ref checkValue, null);
-            return result;
+            return Ask(myMessage, checkText, ref checkValue, null);
         }
         /// <summary>
         /// 消息框(自绘式)-标题:【询问】
@@ -528,8 +526,7 @@ namespace BRIRITOR.UStyle
         /// <param name="mySize">弹出框的尺寸</param>
         public static DialogResult Select(string myMessage, DialogSizes mySize = DialogSizes.Standard)
         {
-            DialogResult result = Select(myMessage, mySize, null);
-            return result;
+            return Select(myMessage, mySize, null);
         }
         /// <summary>
         /// 提示框-自定义尺寸-标题:【选择】
@@ -559,8 +556,7 @@ namespace BRIRITOR.UStyle
         /// <param name="myMessage">消息内容</param>
         public static DialogResult Select(string myMessage, string checkText, ref bool checkValue)
         {
-            DialogResult result = Select(myMessage, checkText, ref checkValue, null);
-            return result;
+            return Select(myMessage, checkText, ref checkValue, null);
         }
         /// <summary>
         /// 消息框(自绘式)-标题:【选择】
