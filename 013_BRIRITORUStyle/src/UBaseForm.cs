@@ -695,25 +695,25 @@ namespace BRIRITOR.UStyle
 		{
 			if (UFormControlBox.CloseBoxVisible)
 			{
-				int showImageIndex = GetShowImageIndex(UFormControlBox.CloseBoxState);
-				SkinDrawManage.DrawImageByOriginal(e.Graphics, SkinStyleManage.CurrentSkin.CurrentFormClose, UFormControlBox.CloseBoxRect, showImageIndex);
+				int closeImageIndex = GetShowImageIndex(UFormControlBox.CloseBoxState);
+				SkinDrawManage.DrawImageByOriginal(e.Graphics, SkinStyleManage.CurrentSkin.CurrentFormClose, UFormControlBox.CloseBoxRect, closeImageIndex);
 			}
 			if (UFormControlBox.MinimizeBoxVisible)
 			{
-				int showImageIndex2 = GetShowImageIndex(UFormControlBox.MinimizeBoxState);
-				SkinDrawManage.DrawImageByOriginal(e.Graphics, SkinStyleManage.CurrentSkin.CurrentFormMinimize, UFormControlBox.MinimizeBoxRect, showImageIndex2);
+				int minimizeImageIndex = GetShowImageIndex(UFormControlBox.MinimizeBoxState);
+				SkinDrawManage.DrawImageByOriginal(e.Graphics, SkinStyleManage.CurrentSkin.CurrentFormMinimize, UFormControlBox.MinimizeBoxRect, minimizeImageIndex);
 			}
 			if (UFormControlBox.MaximizeBoxVisible)
 			{
-				int showImageIndex3 = GetShowImageIndex(UFormControlBox.MaximizeBoxState);
+				int maximizeImageIndex = GetShowImageIndex(UFormControlBox.MaximizeBoxState);
 				// When maximized, the maximize slot shows the skin's restore image instead.
 				if (base.WindowState == FormWindowState.Maximized)
 				{
-					SkinDrawManage.DrawImageByOriginal(e.Graphics, SkinStyleManage.CurrentSkin.CurrentFormNormal, UFormControlBox.MaximizeBoxRect, showImageIndex3);
+					SkinDrawManage.DrawImageByOriginal(e.Graphics, SkinStyleManage.CurrentSkin.CurrentFormNormal, UFormControlBox.MaximizeBoxRect, maximizeImageIndex);
 				}
 				else
 				{
-					SkinDrawManage.DrawImageByOriginal(e.Graphics, SkinStyleManage.CurrentSkin.CurrentFormMaximize, UFormControlBox.MaximizeBoxRect, showImageIndex3);
+					SkinDrawManage.DrawImageByOriginal(e.Graphics, SkinStyleManage.CurrentSkin.CurrentFormMaximize, UFormControlBox.MaximizeBoxRect, maximizeImageIndex);
 				}
 			}
 		}
@@ -853,10 +853,10 @@ namespace BRIRITOR.UStyle
 		{
 			// The MINMAXINFO is copied out of lParam, so edits only take effect once
 			// StructureToPtr writes it back at the end.
-			WindowsAPI.MINMAXINFO mINMAXINFO = (WindowsAPI.MINMAXINFO)Marshal.PtrToStructure(m.LParam, typeof(WindowsAPI.MINMAXINFO));
+			WindowsAPI.MINMAXINFO minMaxInfo = (WindowsAPI.MINMAXINFO)Marshal.PtrToStructure(m.LParam, typeof(WindowsAPI.MINMAXINFO));
 			if (base.MaximumSize != Size.Empty)
 			{
-				mINMAXINFO.maxTrackSize = base.MaximumSize;
+				minMaxInfo.maxTrackSize = base.MaximumSize;
 			}
 			else
 			{
@@ -864,21 +864,21 @@ namespace BRIRITOR.UStyle
 				// borders in width and one in height. With a 1920x1040 work area at 0,0 and
 				// BorderWidth 1, that gives position (-1,0) and size 1922x1041.
 				Rectangle workingArea = Screen.GetWorkingArea(this);
-				mINMAXINFO.maxPosition = new Point(workingArea.X - BorderWidth, workingArea.Y);
-				mINMAXINFO.maxTrackSize = new Size(workingArea.Width + BorderWidth * 2, workingArea.Height + BorderWidth);
+				minMaxInfo.maxPosition = new Point(workingArea.X - BorderWidth, workingArea.Y);
+				minMaxInfo.maxTrackSize = new Size(workingArea.Width + BorderWidth * 2, workingArea.Height + BorderWidth);
 			}
 			if (base.MinimumSize != Size.Empty)
 			{
-				mINMAXINFO.minTrackSize = base.MinimumSize;
+				minMaxInfo.minTrackSize = base.MinimumSize;
 			}
 			else
 			{
 				// The minimum width adds the three box widths, the offset, two gaps, a small icon,
 				// both borders and 3. OnSizeChanged empties the box rectangles, and while they are
 				// empty they add nothing to this sum.
-				mINMAXINFO.minTrackSize = new Size(UFormControlBox.CloseBoxRect.Width + UFormControlBox.MinimizeBoxRect.Width + UFormControlBox.MaximizeBoxRect.Width + ControlBoxOffset.X + UFormControlBox.ControlBoxSpace * 2 + SystemInformation.SmallIconSize.Width + BorderWidth * 2 + 3, CaptionHeight);
+				minMaxInfo.minTrackSize = new Size(UFormControlBox.CloseBoxRect.Width + UFormControlBox.MinimizeBoxRect.Width + UFormControlBox.MaximizeBoxRect.Width + ControlBoxOffset.X + UFormControlBox.ControlBoxSpace * 2 + SystemInformation.SmallIconSize.Width + BorderWidth * 2 + 3, CaptionHeight);
 			}
-			Marshal.StructureToPtr(mINMAXINFO, m.LParam, fDeleteOld: false);
+			Marshal.StructureToPtr(minMaxInfo, m.LParam, fDeleteOld: false);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

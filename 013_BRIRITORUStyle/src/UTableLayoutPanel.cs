@@ -172,11 +172,11 @@ namespace BRIRITOR.UStyle
         do
         {
           comparand = eventHandler;
-          EventHandler obj = (EventHandler) Delegate.Combine(comparand, value);
+          EventHandler combined = (EventHandler) Delegate.Combine(comparand, value);
           // Lock-free subscribe: if another thread changed the handler list between the read and
           // the swap, CompareExchange returns the newer value and the loop retries with it, so no
           // subscription is lost.
-          eventHandler = Interlocked.CompareExchange<EventHandler>(ref this.m_ReadOnlyChanged, obj, comparand);
+          eventHandler = Interlocked.CompareExchange<EventHandler>(ref this.m_ReadOnlyChanged, combined, comparand);
         }
         while (eventHandler != comparand);
       }
@@ -187,10 +187,10 @@ namespace BRIRITOR.UStyle
         do
         {
           comparand = eventHandler;
-          EventHandler source = (EventHandler) Delegate.Remove(comparand, value);
+          EventHandler remaining = (EventHandler) Delegate.Remove(comparand, value);
           // Same retry loop for unsubscribe; removing a handler that was never added leaves the
           // list unchanged and ends the loop after one pass.
-          eventHandler = Interlocked.CompareExchange<EventHandler>(ref this.m_ReadOnlyChanged, source, comparand);
+          eventHandler = Interlocked.CompareExchange<EventHandler>(ref this.m_ReadOnlyChanged, remaining, comparand);
         }
         while (eventHandler != comparand);
       }
@@ -210,8 +210,8 @@ namespace BRIRITOR.UStyle
         do
         {
           comparand = eventHandler;
-          EventHandler obj = (EventHandler) Delegate.Combine(comparand, value);
-          eventHandler = Interlocked.CompareExchange<EventHandler>(ref this.m_MustInputChanged, obj, comparand);
+          EventHandler combined = (EventHandler) Delegate.Combine(comparand, value);
+          eventHandler = Interlocked.CompareExchange<EventHandler>(ref this.m_MustInputChanged, combined, comparand);
         }
         while (eventHandler != comparand);
       }
@@ -222,8 +222,8 @@ namespace BRIRITOR.UStyle
         do
         {
           comparand = eventHandler;
-          EventHandler source = (EventHandler) Delegate.Remove(comparand, value);
-          eventHandler = Interlocked.CompareExchange<EventHandler>(ref this.m_MustInputChanged, source, comparand);
+          EventHandler remaining = (EventHandler) Delegate.Remove(comparand, value);
+          eventHandler = Interlocked.CompareExchange<EventHandler>(ref this.m_MustInputChanged, remaining, comparand);
         }
         while (eventHandler != comparand);
       }
