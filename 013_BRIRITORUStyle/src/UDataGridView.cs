@@ -1,6 +1,7 @@
 #region 引用空间
 using System;
 using System.Collections.Generic;
+using BRIRITOR.UStyle.Common;
 using BRIRITOR.UStyle.StyleManage;
 using System.Windows.Forms;
 using System.Drawing;
@@ -283,10 +284,10 @@ namespace BRIRITOR.UStyle
             //改变控件默认非客户区域
             base.WndProc(ref m);
 
-            // 0x0F is WM_PAINT. The border is drawn only after base.WndProc has painted, so it
+            // The border is drawn only after base.WndProc has painted, so it
             // lands on top of the grid's own output and is redrawn on every paint, including
             // paints caused by scrolling.
-            if (m.Msg != 0x0F) return;
+            if (m.Msg != WindowsAPI.WM_PAINT) return;
             if (SkinStyleManage.StyleType == StyleTypes.SystemTheme) return;
             // 3D效果,不绘制边框
             if (this.BorderStyle == BorderStyle.Fixed3D) return;

@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Forms;
 using System.Drawing;
+using BRIRITOR.UStyle.Common;
 using BRIRITOR.UStyle.StyleManage;
 using System.ComponentModel;
 using BRIRITOR.UStyle.Model;
@@ -303,10 +304,10 @@ namespace BRIRITOR.UStyle
 				case 770://禁止粘贴
 					if (this.DisablePaste == false) base.WndProc(ref m);
 					break;
-				// 0xF is WM_PAINT. The native control has to paint first; the placeholder is then
+				// The native control has to paint first; the placeholder is then
 				// drawn on top through a window DC, because RichTextBox does not route its
 				// painting through OnPaint.
-				case 0xf://绘制空文本提示
+				case WindowsAPI.WM_PAINT://绘制空文本提示
 					base.WndProc(ref m);
 					using (Graphics g = Graphics.FromHwnd(this.Handle))
 					{

@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using System.ComponentModel;
 using System.Drawing.Drawing2D;
 using System.Text.RegularExpressions;
+using BRIRITOR.UStyle.Common;
 using BRIRITOR.UStyle.Model;
 using BRIRITOR.UStyle.StyleManage;
 using BRIRITOR.Common.Text;
@@ -378,7 +379,7 @@ namespace BRIRITOR.UStyle
         {
             switch (m.Msg)
             {
-                case 0xf: //WM_PAINT
+                case WindowsAPI.WM_PAINT:
                     // Base painting runs first so the tip, border and button are drawn over the
                     // native text box.
                     base.WndProc(ref m);

@@ -162,10 +162,10 @@ namespace BRIRITOR.UStyle
         /// </summary>
         protected override void WndProc(ref Message m)
         {
-            // 0x000F is WM_PAINT and 0x0203 is WM_LBUTTONDBLCLK.
+            // 0x0203 is WM_LBUTTONDBLCLK.
             switch (m.Msg)
             {
-                case 0x00F:
+                case WindowsAPI.WM_PAINT:
                     // Under the system theme the native border is left as is.
                     if (SkinStyleManage.StyleType == StyleTypes.SystemTheme)
                     {
@@ -816,7 +816,7 @@ namespace BRIRITOR.UStyle
                 return;
 
             //图像信息
-            IntPtr iconPtr = WindowsAPI.ImageList_GetIcon(this.ImageList.Handle, imageIndex, 4);
+            IntPtr iconPtr = WindowsAPI.ImageList_GetIcon(this.ImageList.Handle, imageIndex, (int)WindowsAPI.ImageListDrawItemConstants.ILD_SELECTED);
             Rectangle imgRect = e.Node.Bounds;
             // The icon is placed three pixels left of the text and centred vertically within the
             // node's row.
