@@ -365,8 +365,8 @@ namespace BRIRITOR.CysaRel.Manage.MainForm
         /// <returns>是否退出</returns>
         protected virtual bool ShowCloseAskBox()
         {
-            string btnText = string.Format(Properties.Resources.H_216, FrameRunConfig.SoftwareDefine.AppTitle);
-            DialogResult result = UStyle.UMessageBox.Ask(btnText, UStyle.Model.DialogSizes.Standard);
+            string askText = string.Format(Properties.Resources.H_216, FrameRunConfig.SoftwareDefine.AppTitle);
+            DialogResult result = UStyle.UMessageBox.Ask(askText, UStyle.Model.DialogSizes.Standard);
             // Only Yes exits. Any other answer, including closing the box, keeps the form open and
             // resets ExitType.
             if (result == System.Windows.Forms.DialogResult.Yes)

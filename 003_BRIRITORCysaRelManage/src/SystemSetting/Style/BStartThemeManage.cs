@@ -89,7 +89,7 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.Style
         /// <returns>所有特殊主题</returns>
         private List<MStartTheme> GetSpecialThemeList(List<MStartTheme> myCollection)
         {
-            List<MStartTheme> tempConnection = new List<MStartTheme>();
+            List<MStartTheme> tempSpecialThemes = new List<MStartTheme>();
             foreach (MStartTheme item in myCollection)
             {
                 // Only month and day are used, compared without the year; a period whose end comes
@@ -102,10 +102,10 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.Style
                 if (tempBegin <= tempEnd && (tempBegin > tempToday || tempEnd < tempToday)) continue;
                 if (tempBegin > tempEnd && tempBegin > tempToday && tempEnd < tempToday) continue;
 
-                tempConnection.Add(item);
+                tempSpecialThemes.Add(item);
             }
 
-            return tempConnection;
+            return tempSpecialThemes;
         }
 
         /// <summary>
@@ -121,7 +121,7 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.Style
             var tempNodes = tempDom.Descendants("Theme").Descendants("StartTheme").Descendants("Properties");
             if (tempNodes == null) return null;
 
-            List<MStartTheme> tempConnection = new List<MStartTheme>();
+            List<MStartTheme> tempThemes = new List<MStartTheme>();
             foreach (var tempNode in tempNodes)
             {
                 MStartTheme model = new MStartTheme();
@@ -136,10 +136,10 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.Style
                 model.StartDate = DateTime.Parse(tempNode.Descendants("StartDate").Single().Value);
                 model.EndDate = DateTime.Parse(tempNode.Descendants("EndDate").Single().Value);
 
-                tempConnection.Add(model);
+                tempThemes.Add(model);
             }
 
-            return tempConnection;
+            return tempThemes;
         }
 
         /// <summary>
