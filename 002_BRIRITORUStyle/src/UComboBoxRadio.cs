@@ -327,7 +327,7 @@ namespace BRIRITOR.UStyle
             WindowsAPI.SetControlReadOnly(this.m_EditHandle, true);
             if (base.ReadOnlyType == ReadOnlyTypes.ButtonExc)
             {
-                this.m_DropButtonStatus = 1;
+                this.m_DropButtonStatus = DropButtonStatuses.Normal;
             }
 
             this.Invalidate(this.ButtonRect);

@@ -35,7 +35,7 @@ namespace BRIRITOR.UStyle
         {
             // These defaults match the DefaultValue attributes on DropMenuHeight and
             // DropMenuWidth.
-            this.m_DropButtonStatus = 1;
+            this.m_DropButtonStatus = DropButtonStatuses.Normal;
             this.m_DropMenuHeight = 200;
             this.m_DropMenuWidth = 350;
             this.m_IsShoDropMenu = false;
@@ -45,7 +45,7 @@ namespace BRIRITOR.UStyle
 
         public UMultiEditorBox(IContainer container)
         {
-            this.m_DropButtonStatus = 1;
+            this.m_DropButtonStatus = DropButtonStatuses.Normal;
             this.m_DropMenuHeight = 200;
             this.m_DropMenuWidth = 350;
             this.m_IsShoDropMenu = false;
@@ -177,7 +177,7 @@ namespace BRIRITOR.UStyle
             // Resets the open flag when the drop-down closes by itself, for example on a click
             // elsewhere, so the next button click opens it again.
             this.m_IsShoDropMenu = false;
-            this.m_DropButtonStatus = 1;
+            this.m_DropButtonStatus = DropButtonStatuses.Normal;
             base.Invalidate(this.ButtonRect);
             this.UpdateTextValue();
         }
@@ -195,9 +195,9 @@ namespace BRIRITOR.UStyle
         {
             base.OnGotFocus(e);
             // Focus always returns the button to its normal look.
-            if (this.m_DropButtonStatus != 1)
+            if (this.m_DropButtonStatus != DropButtonStatuses.Normal)
             {
-                this.m_DropButtonStatus = 1;
+                this.m_DropButtonStatus = DropButtonStatuses.Normal;
                 base.Invalidate(this.ButtonRect);
             }
         }
@@ -268,9 +268,9 @@ namespace BRIRITOR.UStyle
                 else
                 {
                     base.Cursor = Cursors.Default;
-                    if (this.m_DropButtonStatus != 1)
+                    if (this.m_DropButtonStatus != DropButtonStatuses.Normal)
                     {
-                        this.m_DropButtonStatus = 1;
+                        this.m_DropButtonStatus = DropButtonStatuses.Normal;
                         base.Invalidate(this.ButtonRect);
                     }
                 }

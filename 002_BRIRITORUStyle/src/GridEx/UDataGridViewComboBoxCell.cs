@@ -127,7 +127,7 @@ namespace BRIRITOR.UStyle.GridEx
             textBounds.Width = SkinStyleManage.CurrentSkin.CurrentDrop.Width;
             textBounds.Height = SkinStyleManage.CurrentSkin.CurrentDrop.Height;
 
-            SkinDrawManage.DrawImageByOriginal(graphics, SkinStyleManage.CurrentSkin.CurrentDrop, textBounds, 1);
+            SkinDrawManage.DrawImageByOriginal(graphics, SkinStyleManage.CurrentSkin.CurrentDrop, textBounds, DropButtonStatuses.Normal);
 
             // text
             textBounds = cellBounds;
