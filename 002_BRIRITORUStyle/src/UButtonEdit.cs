@@ -345,7 +345,7 @@ namespace BRIRITOR.UStyle
             // The image key is the style name appended to ButtonEditImage, with 4 frames. The
             // status value picks the frame.
             var myImage = SkinStyleManage.CurrentSkin.ReadImageObject(SkinStyleNodes.ButtonEditImage + m_ButtonType.ToString(), 4);
-            SkinDrawManage.DrawImageByOriginal(g, myImage, Rect, (int)m_DropButtonStatus);
+            SkinDrawManage.DrawImageByOriginal(g, myImage, Rect, m_DropButtonStatus);
         }
 
         /// <summary>
