@@ -1111,8 +1111,8 @@ namespace BRIRITOR.CysaRel.Forms
             if (myCommonQuery == null) throw new CysaRelException(ExceptionType.Notice, Resources.H_2099);
 
             //获取ModuleId和Status
-            string myStatus, myModuleId0;
-            t_tvw_Module.GetModuleNodeId(t_tvw_Module.SelectedNode, out myStatus, out myModuleId0);
+            string myStatus, myModuleId;
+            t_tvw_Module.GetModuleNodeId(t_tvw_Module.SelectedNode, out myStatus, out myModuleId);
 
             //进行选择画面的查询逻辑
             FrmCommonQuery myFormQuery = new FrmCommonQuery();
@@ -1127,7 +1127,7 @@ namespace BRIRITOR.CysaRel.Forms
             // Without a module config, the query is limited to this form's own ModuleId.
             if (t_tvw_Module.CurrentConfig.ModuleConfig != null)
             {
-                myFormQuery.CurrentModuleId = myModuleId0;
+                myFormQuery.CurrentModuleId = myModuleId;
                 myFormQuery.ModuleNodeConfig = t_tvw_Module.CurrentConfig.ModuleConfig.MappingNames;
                 myFormQuery.ExistModules = t_tvw_Module.ExistCollection;
             }

@@ -276,10 +276,10 @@ namespace BRIRITOR.CysaRel.Forms.BillsManage
         private List<ToolStripItem> CreatePluginMenus( string moduleId, string stateId )
         {
             var myItem = this.m_PluginMenuList.Find(
-                delegate( PluginConfig myItem2 )
+                delegate( PluginConfig candidate )
                 {
-                    return myItem2.ModuleId == moduleId
-                            && myItem2.StateId == stateId;
+                    return candidate.ModuleId == moduleId
+                            && candidate.StateId == stateId;
                 } );
             if( myItem == null )
             {

@@ -229,12 +229,12 @@ namespace BRIRITOR.CysaRel.Forms.BizBills
             #region ----弹出后续操作提示框
             // None means no follow-up action was chosen, so the bill form gets focus back. Any
             // other choice closes the rule hint box and is passed to the caller.
-            BillsOperations result3 = ShowSaveHintBox();
-            if (result3 != BillsOperations.None)
+            BillsOperations followOperation = ShowSaveHintBox();
+            if (followOperation != BillsOperations.None)
                 this.CloseTipBox();
             else
                 CurrentForm.Activate();
-            return result3;
+            return followOperation;
             #endregion
         }
 

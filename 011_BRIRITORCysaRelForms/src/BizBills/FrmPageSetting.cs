@@ -130,11 +130,11 @@ namespace BRIRITOR.CysaRel.Forms.BizBills
 
             if (canMove)
             {
-                MLoadConfig colStyle2 = this.t_dgvGrid.Rows[newIndex].DataBoundItem as MLoadConfig;
+                MLoadConfig neighbourStyle = this.t_dgvGrid.Rows[newIndex].DataBoundItem as MLoadConfig;
                 // Swaps ShowIndex with the neighbour, e.g. moving row 2 up gives it 1 and gives
                 // the neighbour 2.
                 colStyle.ShowIndex = newIndex;
-                colStyle2.ShowIndex = oldIndex;
+                neighbourStyle.ShowIndex = oldIndex;
                 List<MLoadConfig> dataList = this.t_dgvGrid.DataSource as List<MLoadConfig>;
                 // Removing and then inserting at newIndex works both ways, so list order keeps
                 // matching ShowIndex.

@@ -149,13 +149,13 @@ namespace BRIRITOR.CysaRel.Forms.EnterControl
             }
             // Groups are stored under the first two characters of the module id, e.g. "0102" uses
             // "01". Ids shorter than two characters make Substring throw.
-            string source = string.Format("SELECT * FROM Sys_C_Control_Group WHERE Module_Id = '{0}' ORDER BY Group_Seq", EscapeSqlValue(moduleId.Substring(0, 2)));
-            List<MControlGroup> list2 = DataAccess.BizEntityHelper.GetList<MControlGroup>(source, false, false);
-            if (list2 == null)
+            string groupSql = string.Format("SELECT * FROM Sys_C_Control_Group WHERE Module_Id = '{0}' ORDER BY Group_Seq", EscapeSqlValue(moduleId.Substring(0, 2)));
+            List<MControlGroup> groups = DataAccess.BizEntityHelper.GetList<MControlGroup>(groupSql, false, false);
+            if (groups == null)
             {
-                list2 = new List<MControlGroup>();
+                groups = new List<MControlGroup>();
             }
-            return list2;
+            return groups;
         }
 
         /// <summary>
