@@ -667,10 +667,10 @@ namespace BRIRITOR.CysaRel.Forms
         private string GetAfterDropStateId(DragEventArgs e)
         {
             //当前鼠标位置
-            Point myPoint = ((TreeView)t_tvw_Module).PointToClient(new Point(e.X, e.Y));
+            Point myPoint = t_tvw_Module.PointToClient(new Point(e.X, e.Y));
 
             //在tree指定位置查找对应的节点
-            TreeNode myNode = ((TreeView)t_tvw_Module).GetNodeAt(myPoint);
+            TreeNode myNode = t_tvw_Module.GetNodeAt(myPoint);
             // DragEventArgs X and Y are screen coordinates, hence the PointToClient above. A drop
             // outside any node gives an empty state id, which the caller ignores.
             if (myNode == null) return string.Empty;

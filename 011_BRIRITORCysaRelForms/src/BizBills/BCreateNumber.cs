@@ -882,7 +882,7 @@ namespace BRIRITOR.CysaRel.Forms.BizBills
                 return;
 
             //更新生成的编号信息...
-            DataAccess.BizEntityHelper.UpdateModel((IModelOperate)m_MaxCode);
+            DataAccess.BizEntityHelper.UpdateModel(m_MaxCode);
         }
     }
 }

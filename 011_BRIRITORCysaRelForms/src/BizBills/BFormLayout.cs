@@ -311,13 +311,13 @@ namespace BRIRITOR.CysaRel.Forms.BizBills
             int myFormWidth = BizContainer.Width + BizContainer.Left + 2;
             // Extra width is added when a tab control exists.
             if (this.m_BindTabControl != null) myFormWidth += 12;
-            ((BizCertBase)this.CurrentForm).MinimumSize = System.Drawing.Size.Empty;
-            ((BizCertBase)this.CurrentForm).MaximumSize = System.Drawing.Size.Empty;
+            this.CurrentForm.MinimumSize = System.Drawing.Size.Empty;
+            this.CurrentForm.MaximumSize = System.Drawing.Size.Empty;
             // Min and Max are cleared first so they cannot clamp the new size. Setting both to the
             // result then locks the window at that size.
             this.CurrentForm.Size = new System.Drawing.Size(myFormWidth, myFormHeight);
-            ((BizCertBase)this.CurrentForm).MinimumSize = this.CurrentForm.Size;
-            ((BizCertBase)this.CurrentForm).MaximumSize = this.CurrentForm.Size;
+            this.CurrentForm.MinimumSize = this.CurrentForm.Size;
+            this.CurrentForm.MaximumSize = this.CurrentForm.Size;
         }
 
         /// <summary>
@@ -468,7 +468,7 @@ namespace BRIRITOR.CysaRel.Forms.BizBills
         /// </summary>
         private void BindTabControl_Selecting(object sender, TabControlCancelEventArgs e)
         {                                                                                                
-            UserControl uctrl = ((ContainerControl)this.CurrentForm).ActiveControl as UserControl;
+            UserControl uctrl = this.CurrentForm.ActiveControl as UserControl;
             if (uctrl == null) return;
             UComboBoxBase comboBox = uctrl.ActiveControl as UComboBoxBase;
             if (comboBox == null) return;
@@ -663,7 +663,7 @@ namespace BRIRITOR.CysaRel.Forms.BizBills
                 throw new CysaRelException(Resources.H_2142, ExceptionType.BizCert);
             //添加控件
             TabPage tabPage = new TabPage();
-            tabPage.BackColor = ((BizCertBase)this.CurrentForm).BackColor;
+            tabPage.BackColor = this.CurrentForm.BackColor;
             tabPage.Name = "p" + pageTitle;
             tabPage.Text = pageTitle;
             tabPage.AutoScroll = true;
@@ -715,7 +715,7 @@ namespace BRIRITOR.CysaRel.Forms.BizBills
             IBizGroup group = sender as IBizGroup;
             // Controls that are not IBizGroup are added but get no owner.
             if (group == null) return;
-            group.Owner = (IBizForm)this.CurrentForm;
+            group.Owner = this.CurrentForm;
         }
         #endregion
 

@@ -159,7 +159,7 @@ namespace BRIRITOR.CysaRel.Forms.BizBills.BizRule
             // moves. At index 1 of 3 the label reads "(2/3)".
             if (this.RuleResult[this.m_MessageIndex] != null)
             {
-                this.t_txt_Message.Text = ((MConclusionResult)this.RuleResult[this.m_MessageIndex]).Message;
+                this.t_txt_Message.Text = this.RuleResult[this.m_MessageIndex].Message;
                 if (this.AfterChangedRuleResult != null)
                 {
                     this.AfterChangedRuleResult(this.RuleResult[this.m_MessageIndex]);
