@@ -23,8 +23,8 @@ namespace BRIRITOR.CysaRel.Forms.BaseData
             // The user id comes from local config, so only the current user's codes are read, in
             // creation order.
             string userID = UserLocalConfig.GetCurrentBaseDataUserId();
-            string strMsg = string.Format("CodeType='{0}' And UserId='{1}' order by CreateTime" , EscapeSqlValue(myCode), EscapeSqlValue(userID));
-            List<MUserCode> codeList = BRIRITOR.CysaRel.DataAccess.BizEntityHelper.GetList<MUserCode>(strMsg, false, true);
+            string condition = string.Format("CodeType='{0}' And UserId='{1}' order by CreateTime" , EscapeSqlValue(myCode), EscapeSqlValue(userID));
+            List<MUserCode> codeList = BRIRITOR.CysaRel.DataAccess.BizEntityHelper.GetList<MUserCode>(condition, false, true);
             return codeList;
         }
 
@@ -65,9 +65,9 @@ namespace BRIRITOR.CysaRel.Forms.BaseData
 
             // Only the key value is quoted and escaped. tableName and primaryFieldName are placed
             // as given, so they must be valid identifiers.
-            string strMsg = string.Format("delete from {0} Where {1}='{2}'", tableName, primaryFieldName, EscapeSqlValue(primaryId));
+            string deleteSql = string.Format("delete from {0} Where {1}='{2}'", tableName, primaryFieldName, EscapeSqlValue(primaryId));
 
-            DataAccess.BizEntityHelper.DbHelper.ExecuteCommand(strMsg);
+            DataAccess.BizEntityHelper.DbHelper.ExecuteCommand(deleteSql);
         }
         #endregion
 

@@ -53,8 +53,8 @@ namespace BRIRITOR.CysaRel.Forms.BizTemplate
 			{
 				foreach (DataRowView dataRowView in myCollect)
 				{
-					string text = string.Format("delete from Sys_Biz_Template_User where UUID='{0}'", dataRowView["UUID"].ToString().Replace("'", "''"));
-					myHelper.DbHelper.ExecuteCommand(text, new object[0]);
+					string deleteSql = string.Format("delete from Sys_Biz_Template_User where UUID='{0}'", dataRowView["UUID"].ToString().Replace("'", "''"));
+					myHelper.DbHelper.ExecuteCommand(deleteSql, new object[0]);
 				}
 			});
 		}
