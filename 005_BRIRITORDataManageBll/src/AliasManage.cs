@@ -54,11 +54,11 @@ namespace BRIRITOR.DataManage.Bll
             {
                 string columnName = myTable.Columns[i].ColumnName;
                 // Column i gets the letter 'A'+i, so index 0 gives "A" and index 25 gives "Z".
-                string str2 = ((char) (0x41 + i)).ToString();
-                MColumnInfo info = new MColumnInfo(columnName, str2, myTable.Columns[i].DataType.ToString(), myTable.Columns[i].MaxLength);
+                string aliasName = ((char) (0x41 + i)).ToString();
+                MColumnInfo info = new MColumnInfo(columnName, aliasName, myTable.Columns[i].DataType.ToString(), myTable.Columns[i].MaxLength);
                 // This renames the caller's column. Original names must not match another column's
                 // alias, or the rename collides with an existing name.
-                myTable.Columns[i].ColumnName = str2;
+                myTable.Columns[i].ColumnName = aliasName;
                 mapping.FieldMapping.Add(columnName, info);
             }
             return mapping;
@@ -69,26 +69,25 @@ namespace BRIRITOR.DataManage.Bll
         {
             MAliasMapping mapping = new MAliasMapping();
             mapping.TableName = myConfig.TableName;
-            string str = string.Empty;
-            int num2 = 0;
+            string prefix = string.Empty;
+            int letterIndex = 0;
             for (int i = 0; i < myTable.Columns.Count; i++)
             {
                 string columnName = myTable.Columns[i].ColumnName;
                 // Columns from index 26 on get a prefix letter plus a suffix letter. For example,
                 // i=26 gives "AA", i=27 gives "AB", and i=52 gives "BA". Earlier columns keep a
-                // single letter because str is still empty.
+                // single letter because prefix is still empty.
                 if (i >= 0x1a)
                 {
-                    num2 = (i / 0x1a) - 1;
-                    int num4 = num2 + 0x41;
-                    str = ((char) num4).ToString();
-                    num2 = i % 0x1a;
+                    letterIndex = (i / 0x1a) - 1;
+                    prefix = ((char) (letterIndex + 0x41)).ToString();
+                    letterIndex = i % 0x1a;
                 }
                 else
                 {
-                    num2 = i;
+                    letterIndex = i;
                 }
-                string aliasName = str + ((char) (0x41 + num2)).ToString();
+                string aliasName = prefix + ((char) (0x41 + letterIndex)).ToString();
                 MColumnInfo info = new MColumnInfo(columnName, aliasName, myTable.Columns[i].DataType.ToString(), myTable.Columns[i].MaxLength);
                 myTable.Columns[i].ColumnName = aliasName;
                 mapping.FieldMapping.Add(columnName, info);
@@ -129,12 +128,12 @@ namespace BRIRITOR.DataManage.Bll
             // Aliases that are not found in the table are skipped. Columns that are not in the
             // mapping keep their current names.
             myTable.TableName = myMapping.TableName;
-            foreach (string str in myMapping.FieldMapping.Keys)
+            foreach (string columnName in myMapping.FieldMapping.Keys)
             {
-                string aliasName = myMapping.FieldMapping[str].AliasName;
+                string aliasName = myMapping.FieldMapping[columnName].AliasName;
                 if (myTable.Columns.Contains(aliasName))
                 {
-                    myTable.Columns[aliasName].ColumnName = str;
+                    myTable.Columns[aliasName].ColumnName = columnName;
                 }
             }
             return myTable;
@@ -143,10 +142,10 @@ namespace BRIRITOR.DataManage.Bll
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void UpdateFieldAlias(DataTable myTable, MAliasMapping myModel)
         {
-            foreach (string str in myModel.FieldMapping.Keys)
+            foreach (string columnName in myModel.FieldMapping.Keys)
             {
                 // A missing original name makes the indexer return null, so the rename fails.
-                myTable.Columns[str].ColumnName = myModel.FieldMapping[str].AliasName;
+                myTable.Columns[columnName].ColumnName = myModel.FieldMapping[columnName].AliasName;
             }
         }
 

@@ -42,8 +42,8 @@ namespace BRIRITOR.DataManage.Bll
                 do
                 {
                     handle = current;
-                    LogTextEventHandle handle3 = (LogTextEventHandle) Delegate.Combine(handle, value);
-                    current = Interlocked.CompareExchange<LogTextEventHandle>(ref this.m_OnCreateLogText, handle3, handle);
+                    LogTextEventHandle combined = (LogTextEventHandle) Delegate.Combine(handle, value);
+                    current = Interlocked.CompareExchange<LogTextEventHandle>(ref this.m_OnCreateLogText, combined, handle);
                 }
                 while (current != handle);
             }
@@ -56,8 +56,8 @@ namespace BRIRITOR.DataManage.Bll
                 do
                 {
                     handle = current;
-                    LogTextEventHandle handle3 = (LogTextEventHandle) Delegate.Remove(handle, value);
-                    current = Interlocked.CompareExchange<LogTextEventHandle>(ref this.m_OnCreateLogText, handle3, handle);
+                    LogTextEventHandle remaining = (LogTextEventHandle) Delegate.Remove(handle, value);
+                    current = Interlocked.CompareExchange<LogTextEventHandle>(ref this.m_OnCreateLogText, remaining, handle);
                 }
                 while (current != handle);
             }
@@ -224,12 +224,12 @@ namespace BRIRITOR.DataManage.Bll
         [MethodImpl(MethodImplOptions.NoInlining)]
         private MExecuteLog CreateRecoveryExecuteLog(MRecoveryConfig myConfig, string totalTime)
         {
-            bool flag = false;
+            bool isRemote = false;
             // For restores, IsRemote is derived from the data type. It is true only for a chosen
             // server file (Setting) or the latest server chain (Remote).
             if ((myConfig.DataType == BackupDataTypes.Setting) || (myConfig.DataType == BackupDataTypes.Remote))
             {
-                flag = true;
+                isRemote = true;
             }
             this.LogId = LocalCodeManage.CreateUUID();
             MExecuteLog item = new MExecuteLog();
@@ -242,7 +242,7 @@ namespace BRIRITOR.DataManage.Bll
             item.CloudAccount = RunConfig.MainAppConfig.AuthUserName;
             item.CreateDate = DateTime.Now;
             item.DBVersion = RunConfig.MainAppConfig.DBVersionNo;
-            item.IsRemote = flag;
+            item.IsRemote = isRemote;
             item.IsHand = true;
             item.TableCount = 0;
             item.TotalTime = totalTime;
@@ -276,8 +276,8 @@ namespace BRIRITOR.DataManage.Bll
         internal MExecuteLog GetLastedBackupLog(BackupTypes myBackupType, bool isRemote)
         {
             // The flag is written into the condition as 1 or 0.
-            int num = isRemote ? 1 : 0;
-            string condition = string.Format(ObfuscatorStrings.StringTable.Get(240), (int) myBackupType, num);
+            int remoteFlag = isRemote ? 1 : 0;
+            string condition = string.Format(ObfuscatorStrings.StringTable.Get(240), (int) myBackupType, remoteFlag);
             MExecuteLog modelByCondition = RunConfig.MainAppConfig.DbEntityHelper.GetModelByCondition<MExecuteLog>(condition, true, true);
             return modelByCondition;
         }
@@ -293,9 +293,9 @@ namespace BRIRITOR.DataManage.Bll
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal void StartRecovery(bool isRemoateBackup)
+        internal void StartRecovery(bool isRemoteRecovery)
         {
-            string str = isRemoateBackup ? Properties.Resources.L_211 : Properties.Resources.L_210;
+            string str = isRemoteRecovery ? Properties.Resources.L_211 : Properties.Resources.L_210;
             this.AddProccessLogContent(str, BizLogTypes.BizNormal);
             str = string.Format(Properties.Resources.L_028, str);
             this.AddProccessLogContent(str, BizLogTypes.BizNormal);
