@@ -162,7 +162,7 @@ namespace BRIRITOR.DataManage.Bll
             int maxLogDays = manage.GetMaxLogDays();
             // The cutoff keeps the current time of day. For example, with 30 days the boundary is
             // exactly 30×24 hours before now. A value of 0 puts the cutoff at the current moment.
-            DateTime time = DateTime.Now.AddDays((double) (0 - maxLogDays));
+            DateTime time = DateTime.Now.AddDays(0 - maxLogDays);
             // The comparison text is built for the configured database type, so the date literal
             // matches that dialect.
             string filterSqlCompare = DateTimeScript.Instance.GetFilterSqlCompare(RunConfig.MainAppConfig.DbHelper.DatabaseType, ObfuscatorStrings.StringTable.Get(0x238), ObfuscatorStrings.StringTable.Get(0x252), time);
@@ -217,8 +217,7 @@ namespace BRIRITOR.DataManage.Bll
         [MethodImpl(MethodImplOptions.NoInlining)]
         private string CreateRecoveryExtendParams(MRecoveryConfig myConfig)
         {
-            string str = Serializer.SerializeObjectOfString(myConfig);
-            return str;
+            return Serializer.SerializeObjectOfString(myConfig);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -268,8 +267,7 @@ namespace BRIRITOR.DataManage.Bll
             }
             // This suffix is appended in both branches.
             condition = condition + ObfuscatorStrings.StringTable.Get(510);
-            List<MExecuteLog> list = RunConfig.MainAppConfig.DbEntityHelper.GetList<MExecuteLog>(condition, false, false);
-            return list;
+            return RunConfig.MainAppConfig.DbEntityHelper.GetList<MExecuteLog>(condition, false, false);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -278,8 +276,7 @@ namespace BRIRITOR.DataManage.Bll
             // The flag is written into the condition as 1 or 0.
             int remoteFlag = isRemote ? 1 : 0;
             string condition = string.Format(ObfuscatorStrings.StringTable.Get(240), (int) myBackupType, remoteFlag);
-            MExecuteLog modelByCondition = RunConfig.MainAppConfig.DbEntityHelper.GetModelByCondition<MExecuteLog>(condition, true, true);
-            return modelByCondition;
+            return RunConfig.MainAppConfig.DbEntityHelper.GetModelByCondition<MExecuteLog>(condition, true, true);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
