@@ -135,13 +135,13 @@ namespace EmbeddedAssemblies
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private static string GetShortName(string s)
 		{
-			string text = s.Trim();
-			int num = text.IndexOf(',');
-			if (num >= 0)
+			string shortName = s.Trim();
+			int commaIndex = shortName.IndexOf(',');
+			if (commaIndex >= 0)
 			{
-				text = text.Substring(0, num);
+				shortName = shortName.Substring(0, commaIndex);
 			}
-			return text;
+			return shortName;
 		}
 
 		private static Hashtable loadedAssemblies = new Hashtable();

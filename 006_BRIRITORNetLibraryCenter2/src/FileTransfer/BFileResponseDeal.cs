@@ -21,12 +21,12 @@ namespace BRIRITOR.NetLibrary.Center2.FileTransfer
 			{
 				uploadBatch.BatchId = this.ReadNodeToString(myParentNode, "BatchInfo/BatchId");
 				uploadBatch.Url = this.ReadNodeToString(myParentNode, "Url");
-				string text = this.ReadNodeToString(myParentNode, "State");
+				string stateText = this.ReadNodeToString(myParentNode, "State");
 				// Enum.Parse is case-sensitive and throws on a missing node or an unknown name, so
 				// a bad State aborts the whole reply.
-				uploadBatch.State = (TransferStates)Enum.Parse(typeof(TransferStates), text);
-				string text2 = this.ReadNodeToString(myParentNode, "TransferMode");
-				uploadBatch.TransferMode = (TransferModes)Enum.Parse(typeof(TransferModes), text2);
+				uploadBatch.State = (TransferStates)Enum.Parse(typeof(TransferStates), stateText);
+				string transferModeText = this.ReadNodeToString(myParentNode, "TransferMode");
+				uploadBatch.TransferMode = (TransferModes)Enum.Parse(typeof(TransferModes), transferModeText);
 				uploadBatch.DownloadCode = this.ReadNodeToString(myParentNode, "DownloadCode");
 				// A completed batch needs no file or block details, so Items is left exactly as it
 				// was sent.
@@ -183,10 +183,10 @@ namespace BRIRITOR.NetLibrary.Center2.FileTransfer
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private MBatchInfo ReadBatchInfo(XmlNode myParentNode)
 		{
-			string value = this.ReadNodeToString(myParentNode, "ActionType");
+			string actionTypeText = this.ReadNodeToString(myParentNode, "ActionType");
 			// ActionType is parsed before anything else, so an unknown value throws before any
 			// field is read.
-			BatchActionTypes actionType = (BatchActionTypes)Enum.Parse(typeof(BatchActionTypes), value);
+			BatchActionTypes actionType = (BatchActionTypes)Enum.Parse(typeof(BatchActionTypes), actionTypeText);
 			MBatchInfo mBatchInfo = new MBatchInfo();
 			mBatchInfo.MessageId = this.ReadNodeToString(myParentNode, "MessageId");
 			mBatchInfo.SourceApp = this.ReadNodeToString(myParentNode, "SourceApp");
@@ -202,17 +202,17 @@ namespace BRIRITOR.NetLibrary.Center2.FileTransfer
 			mBatchInfo.BizField3 = this.ReadNodeToString(myParentNode, "BizField3");
 			mBatchInfo.ActionType = actionType;
 			mBatchInfo.Url = this.ReadNodeToString(myParentNode, "Url");
-			string value2 = this.ReadNodeToString(myParentNode, "TransferMode");
-			mBatchInfo.TransferMode = (TransferModes)Enum.Parse(typeof(TransferModes), value2);
+			string transferModeText = this.ReadNodeToString(myParentNode, "TransferMode");
+			mBatchInfo.TransferMode = (TransferModes)Enum.Parse(typeof(TransferModes), transferModeText);
 			mBatchInfo.Items = new List<MFileInfo>();
 			XmlNodeList xmlNodeList = myParentNode.SelectNodes("FileInfo");
 			if (xmlNodeList == null)
 			{
 				throw new CenterException(string.Format(Properties.Resources.H002, "BatchInfo"), ExceptionTypes.FormatException);
 			}
-			foreach (XmlNode myParentNode2 in xmlNodeList)
+			foreach (XmlNode fileNode in xmlNodeList)
 			{
-				MFileInfo item = this.ReadFileInfo(myParentNode2);
+				MFileInfo item = this.ReadFileInfo(fileNode);
 				mBatchInfo.Items.Add(item);
 			}
 			return mBatchInfo;
@@ -227,12 +227,12 @@ namespace BRIRITOR.NetLibrary.Center2.FileTransfer
 			mFileInfo.FileMd5 = this.ReadNodeToString(myParentNode, "FileMd5");
 			// FileSize is kept as the raw text and is not parsed.
 			mFileInfo.FileSize = this.ReadNodeToString(myParentNode, "FileSize");
-			string value = this.ReadNodeToString(myParentNode, "FileType");
-			mFileInfo.FileType = (FileTypes)Enum.Parse(typeof(FileTypes), value);
-			string text = this.ReadNodeToString(myParentNode, "IsCompressTranfer");
+			string fileTypeText = this.ReadNodeToString(myParentNode, "FileType");
+			mFileInfo.FileType = (FileTypes)Enum.Parse(typeof(FileTypes), fileTypeText);
+			string isCompressText = this.ReadNodeToString(myParentNode, "IsCompressTranfer");
 			// Only the exact text "1" turns compression on; "true", "0" or a missing node all give
 			// false.
-			mFileInfo.IsCompressTranfer = (text == "1");
+			mFileInfo.IsCompressTranfer = (isCompressText == "1");
 			mFileInfo.ReportType = this.ReadNodeToString(myParentNode, "ReportType");
 			mFileInfo.Attributes = this.ReadNodeToString(myParentNode, "FileParam");
 			return mFileInfo;
@@ -252,10 +252,10 @@ namespace BRIRITOR.NetLibrary.Center2.FileTransfer
 				if (mFileInfo != null)
 				{
 					mFileInfo.FileId = this.ReadNodeToString(myParentNode, "FileId");
-					string value = this.ReadNodeToString(myParentNode, "State");
-					mFileInfo.State = (TransferStates)Enum.Parse(typeof(TransferStates), value);
-					XmlNodeList myCollection2 = myParentNode.SelectNodes("Block");
-					mFileInfo.Items = this.ReadBlockInfoList(myCollection2);
+					string stateText = this.ReadNodeToString(myParentNode, "State");
+					mFileInfo.State = (TransferStates)Enum.Parse(typeof(TransferStates), stateText);
+					XmlNodeList blockNodes = myParentNode.SelectNodes("Block");
+					mFileInfo.Items = this.ReadBlockInfoList(blockNodes);
 					list.Add(mFileInfo);
 				}
 			}
