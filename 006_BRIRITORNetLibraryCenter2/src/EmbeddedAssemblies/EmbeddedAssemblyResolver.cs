@@ -29,7 +29,6 @@ namespace EmbeddedAssemblies
 		private static Assembly ResolveAssembly(object source, ResolveEventArgs e)
 		{
 			Hashtable table = EmbeddedAssemblyResolver.loadedAssemblies;
-			Assembly result;
 			// Cache reads and inserts all happen under this lock.
 			lock (table)
 			{
@@ -108,8 +107,7 @@ namespace EmbeddedAssemblies
 								{
 									EmbeddedAssemblyResolver.loadedAssemblies.Add(requestedName, loaded);
 								}
-								result = loaded;
-								return result;
+								return loaded;
 							}
 							catch
 							{
@@ -122,14 +120,12 @@ namespace EmbeddedAssemblies
 				}
 				else
 				{
-					result = (Assembly)cached;
-					return result;
+					return (Assembly)cached;
 				}
 			}
 			// Any failure above is swallowed, so the runtime gets null and treats the load as
 			// failed.
-			result = null;
-			return result;
+			return null;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

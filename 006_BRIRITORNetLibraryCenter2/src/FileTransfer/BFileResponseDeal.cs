@@ -17,7 +17,7 @@ namespace BRIRITOR.NetLibrary.Center2.FileTransfer
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public MBatchInfo FormatUploadRequestResult(MBatchInfo uploadBatch, string myResponse)
 		{
-			MCenterResult mCenterResult = this.ReadResponseXml(myResponse, delegate(XmlNode myParentNode)
+			this.ReadResponseXml(myResponse, delegate(XmlNode myParentNode)
 			{
 				uploadBatch.BatchId = this.ReadNodeToString(myParentNode, "BatchInfo/BatchId");
 				uploadBatch.Url = this.ReadNodeToString(myParentNode, "Url");
@@ -46,7 +46,7 @@ namespace BRIRITOR.NetLibrary.Center2.FileTransfer
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void AnalyseResult(string myResponse)
 		{
-			MCenterResult mCenterResult = this.ReadResponseXml(myResponse, null);
+			this.ReadResponseXml(myResponse, null);
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public List<MBatchInfo> FormatDownloadRequestResult(string myResponse)
@@ -54,7 +54,7 @@ namespace BRIRITOR.NetLibrary.Center2.FileTransfer
 			// The list is created outside the callback, so a reply with no BatchInfo elements
 			// returns an empty list.
 			List<MBatchInfo> myBatchCollection = new List<MBatchInfo>();
-			MCenterResult mCenterResult = this.ReadResponseXml(myResponse, delegate(XmlNode myParentNode)
+			this.ReadResponseXml(myResponse, delegate(XmlNode myParentNode)
 			{
 				XmlNodeList xmlNodeList = myParentNode.SelectNodes("BatchInfo");
 				if (xmlNodeList == null)
@@ -73,7 +73,7 @@ namespace BRIRITOR.NetLibrary.Center2.FileTransfer
 		public string AnalyseConfirmResult(string myResponse)
 		{
 			string myDownloadCode = string.Empty;
-			MCenterResult mCenterResult = this.ReadResponseXml(myResponse, delegate(XmlNode myParentNode)
+			this.ReadResponseXml(myResponse, delegate(XmlNode myParentNode)
 			{
 				// A missing DownloadCode node overwrites the empty default with null.
 				myDownloadCode = this.ReadNodeToString(myParentNode, "DownloadCode");
@@ -84,7 +84,7 @@ namespace BRIRITOR.NetLibrary.Center2.FileTransfer
 		public MStorageCollection FormatStorageQueryResult(string myResponse)
 		{
 			MStorageCollection myModel = new MStorageCollection();
-			MCenterResult mCenterResult = this.ReadResponseXml(myResponse, delegate(XmlNode myParentNode)
+			this.ReadResponseXml(myResponse, delegate(XmlNode myParentNode)
 			{
 				myModel.PageNo = this.ReadNodeToInt(myParentNode, "PageNo");
 				myModel.PageCount = this.ReadNodeToInt(myParentNode, "PageCount");
@@ -177,8 +177,7 @@ namespace BRIRITOR.NetLibrary.Center2.FileTransfer
 				// throw.
 				return 0;
 			}
-			int result = int.Parse(xmlNode.InnerText);
-			return result;
+			return int.Parse(xmlNode.InnerText);
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private MBatchInfo ReadBatchInfo(XmlNode myParentNode)
