@@ -33,36 +33,36 @@ namespace BRIRITOR.DataManage
                 UMessageBox.Waring(Properties.Resources.H_261);
                 return;
             }
-            string _vc = string.Empty;
+            string loginArgument = string.Empty;
             RunConfig.StartMode = StartModes.Normal;
             try
             {
                 // If another instance is running, bring it forward and exit.
-                Process _id = StartProcess.GetSameProcessInstance();
-                if (_id != null)
+                Process runningInstance = StartProcess.GetSameProcessInstance();
+                if (runningInstance != null)
                 {
                     StartProcess.ShowCurrentInstance();
                     return;
                 }
                 // Relative paths then resolve from the program folder, whatever the launch folder.
                 Directory.SetCurrentDirectory(AppDomain.CurrentDomain.BaseDirectory);
-                _vc = SetStartConfig(argv);
-                string _uf = string.Empty;
+                loginArgument = SetStartConfig(argv);
+                string loginValidateCode = string.Empty;
                 // In any mode but Normal, the second argument is the login validation code for the
                 // flow, and Start gets an empty string instead.
                 if (RunConfig.StartMode != StartModes.Normal)
                 {
-                    _uf = _vc;
-                    _vc = string.Empty;
+                    loginValidateCode = loginArgument;
+                    loginArgument = string.Empty;
                 }
                 else { Program.DisplayWelComeForm = true; }
 
                 ManageConfig.StartThemeDirectory = AppDomain.CurrentDomain.BaseDirectory + Constant.ThemeDirectory;
-                BFlowManage _db = new BFlowManage();
-                _db.LoginValidateCode = _uf;
+                BFlowManage flowManager = new BFlowManage();
+                flowManager.LoginValidateCode = loginValidateCode;
                 // Arguments after the third are ignored.
-                if (argv.Length > 2) _db.InitParams = argv[2];
-                bool whatever = _db.Start(_vc);
+                if (argv.Length > 2) flowManager.InitParams = argv[2];
+                bool whatever = flowManager.Start(loginArgument);
             }
             catch (Exception exp)
             {
@@ -82,15 +82,15 @@ namespace BRIRITOR.DataManage
 
         static string SetStartConfig(params string[] arsgv)
         {
-            string _vc = string.Empty;
-            string _vh = arsgv[0];
-            if (_vh == Constant.InnerSystemMode) RunConfig.StartMode = StartModes.Normal;
-            else if (_vh == Constant.OutterCVDLMode) RunConfig.StartMode = StartModes.VisitCloud;
-            else if (_vh == Constant.OutterTVDLMode) RunConfig.StartMode = StartModes.VisitInnerCompany;
-            else if (_vh == Constant.OutterSVDLMode) RunConfig.StartMode = StartModes.VisitInnerSystem;
+            string loginArgument = string.Empty;
+            string startMode = arsgv[0];
+            if (startMode == Constant.InnerSystemMode) RunConfig.StartMode = StartModes.Normal;
+            else if (startMode == Constant.OutterCVDLMode) RunConfig.StartMode = StartModes.VisitCloud;
+            else if (startMode == Constant.OutterTVDLMode) RunConfig.StartMode = StartModes.VisitInnerCompany;
+            else if (startMode == Constant.OutterSVDLMode) RunConfig.StartMode = StartModes.VisitInnerSystem;
             else throw new DataManageException(Properties.Resources.H_261, ExceptionType.ParamsError);
-            _vc = arsgv[1];
-            return _vc;
+            loginArgument = arsgv[1];
+            return loginArgument;
         }
         static void Application_ThreadException(object sender, System.Threading.ThreadExceptionEventArgs e)
         {
@@ -107,12 +107,12 @@ namespace BRIRITOR.DataManage
         {
             if (myMode == Constant.InnerSystemMode)//正常模块
             {
-                MStartCache _oh = new MStartCache();
-                _oh.AccountName = myAccount;
-                _oh.AccountPassword = myPassword;
-                _oh.IsCloud = isCloud;
-                string _vm = Serializer.SerializeObjectOfString(_oh);
-                return new string[] { myMode, _vm };
+                MStartCache startCache = new MStartCache();
+                startCache.AccountName = myAccount;
+                startCache.AccountPassword = myPassword;
+                startCache.IsCloud = isCloud;
+                string startCacheText = Serializer.SerializeObjectOfString(startCache);
+                return new string[] { myMode, startCacheText };
             }
             else return new string[] { myMode, Irreversible.GetMd5(myAccount) };
         }
