@@ -62,7 +62,7 @@ namespace BRIRITOR.DataManage
                 flowManager.LoginValidateCode = loginValidateCode;
                 // Arguments after the third are ignored.
                 if (argv.Length > 2) flowManager.InitParams = argv[2];
-                bool whatever = flowManager.Start(loginArgument);
+                flowManager.Start(loginArgument);
             }
             catch (Exception exp)
             {
@@ -82,15 +82,13 @@ namespace BRIRITOR.DataManage
 
         static string SetStartConfig(params string[] arsgv)
         {
-            string loginArgument = string.Empty;
             string startMode = arsgv[0];
             if (startMode == Constant.InnerSystemMode) RunConfig.StartMode = StartModes.Normal;
             else if (startMode == Constant.OutterCVDLMode) RunConfig.StartMode = StartModes.VisitCloud;
             else if (startMode == Constant.OutterTVDLMode) RunConfig.StartMode = StartModes.VisitInnerCompany;
             else if (startMode == Constant.OutterSVDLMode) RunConfig.StartMode = StartModes.VisitInnerSystem;
             else throw new DataManageException(Properties.Resources.H_261, ExceptionType.ParamsError);
-            loginArgument = arsgv[1];
-            return loginArgument;
+            return arsgv[1];
         }
         static void Application_ThreadException(object sender, System.Threading.ThreadExceptionEventArgs e)
         {
