@@ -550,7 +550,7 @@ namespace BRIRITOR.ClientUpdate.Bll
         /// </summary>
         /// <param name="myConfig"></param>
         /// <returns></returns>
-        private static List<MToolDefine> TODOReadTool(MAppConfig myConfig)
+        private static List<MToolDefine> ReadTool(MAppConfig myConfig)
         {
             // Only the "JxdzClient" app type gets tools; every other type returns null.
             if (myConfig.AppType != "JxdzClient")
