@@ -266,8 +266,8 @@ namespace BRIRITOR.ClientUpdate.Bll.FileUpdate
                 foreach (MAssembleInfo tool in toolCollection) 
                 { 
                     string toolTempDir = m_AppConfig.ToolTempDir + tool.AssemblyId + @"\";
-                    MAssembleInfo a = m_FileManager.DownloadPolicyFile(UpgradeTarget.Tool, tool, toolTempDir); 
-                    CreateToolPolity(a, toolTempDir);
+                    MAssembleInfo policyFile = m_FileManager.DownloadPolicyFile(UpgradeTarget.Tool, tool, toolTempDir); 
+                    CreateToolPolity(policyFile, toolTempDir);
                 }
             }
             //根据配置参数，移除下载的临时文件 
@@ -283,8 +283,8 @@ namespace BRIRITOR.ClientUpdate.Bll.FileUpdate
             // them must run first. On script failure this returns before any file is copied.
             if (m_IsNeedUpgradeScript)
             {
-                bool flag = m_ScriptManager.UpdateScript(m_LatestScriptVersion);
-                if (!flag)
+                bool scriptUpdated = m_ScriptManager.UpdateScript(m_LatestScriptVersion);
+                if (!scriptUpdated)
                     return ExecResultTypes.Failure; // 更新数据脚本异常
             }
 

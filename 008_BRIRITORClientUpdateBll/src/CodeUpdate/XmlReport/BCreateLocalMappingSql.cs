@@ -102,8 +102,8 @@ namespace BRIRITOR.ClientUpdate.Bll.CodeUpdate.XmlReport
             string sql = string.Format(Resources.XmlSele_CreateMapping, TableConfig.MappingTableName,
                 TableConfig.TablePrimary, EscapeSqlValue(primaryValue), TableConfig.LocalSortName, EscapeSqlValue(sortValue));
             string objString = AppConfig.BizDBHelper.DbHelper.GetObject(sql).ToString();
-            int num = int.Parse(objString);
-            if(num > 0)
+            int mappingCount = int.Parse(objString);
+            if(mappingCount > 0)
                 return true;
             return false;
         }
