@@ -143,14 +143,14 @@ namespace BRIRITOR.ClientUpdate.Bll
                 // Any failure returns null, not a partial list, so callers must check for null.
                 return null;
             }
-            catch (ClientUpdateException ex2)
+            catch (ClientUpdateException ex)
             {
-                this.m_LogManager.AddExceptionLogContent(ex2.Message, ex2.ToString());
+                this.m_LogManager.AddExceptionLogContent(ex.Message, ex.ToString());
                 return null;
             }
-            catch (Exception ex3)
+            catch (Exception ex)
             {
-                this.m_LogManager.AddExceptionLogContent(Resources.H_306, ex3.ToString());
+                this.m_LogManager.AddExceptionLogContent(Resources.H_306, ex.ToString());
                 return null;
             }
         }
@@ -196,16 +196,16 @@ namespace BRIRITOR.ClientUpdate.Bll
                 this.m_LogManager.AddExceptionLogContent(Resources.H_031, ex.ToString());
                 return null;
             }
-            catch (ClientUpdateException ex2)
+            catch (ClientUpdateException ex)
             {
-                execInfo = ex2.Message + Environment.NewLine + ex2.ToString();
-                this.m_LogManager.AddExceptionLogContent(ex2.Message, ex2.ToString());
+                execInfo = ex.Message + Environment.NewLine + ex.ToString();
+                this.m_LogManager.AddExceptionLogContent(ex.Message, ex.ToString());
                 return null;
             }
-            catch (Exception ex3)
+            catch (Exception ex)
             {
-                execInfo = Resources.H_306 + Environment.NewLine + ex3.ToString();
-                this.m_LogManager.AddExceptionLogContent(Resources.H_306, ex3.ToString());
+                execInfo = Resources.H_306 + Environment.NewLine + ex.ToString();
+                this.m_LogManager.AddExceptionLogContent(Resources.H_306, ex.ToString());
                 return null;
             }
         }
@@ -251,16 +251,16 @@ namespace BRIRITOR.ClientUpdate.Bll
                 this.m_LogManager.AddExceptionLogContent(Resources.H_031, ex.ToString());
                 return null;
             }
-            catch (ClientUpdateException ex2)
+            catch (ClientUpdateException ex)
             {
-                execInfo = ex2.Message + Environment.NewLine + ex2.ToString();
-                this.m_LogManager.AddExceptionLogContent(ex2.Message, ex2.ToString());
+                execInfo = ex.Message + Environment.NewLine + ex.ToString();
+                this.m_LogManager.AddExceptionLogContent(ex.Message, ex.ToString());
                 return null;
             }
-            catch (Exception ex3)
+            catch (Exception ex)
             {
-                execInfo = Resources.H_306 + Environment.NewLine + ex3.ToString();
-                this.m_LogManager.AddExceptionLogContent(Resources.H_306, ex3.ToString());
+                execInfo = Resources.H_306 + Environment.NewLine + ex.ToString();
+                this.m_LogManager.AddExceptionLogContent(Resources.H_306, ex.ToString());
                 return null;
             }
         }
@@ -1658,8 +1658,8 @@ namespace BRIRITOR.ClientUpdate.Bll
                 // 通过文件是否被锁住判断
                 else
                 {
-                    List<Process> myCollect2 = Common.IO.FileInfo.GetLockingProcess(client);
-                    if (myCollect2 != null && myCollect2.Count > 0) return true;
+                    List<Process> lockingProcesses = Common.IO.FileInfo.GetLockingProcess(client);
+                    if (lockingProcesses != null && lockingProcesses.Count > 0) return true;
                 }
             }
 
@@ -1687,8 +1687,8 @@ namespace BRIRITOR.ClientUpdate.Bll
                 // 通过文件是否被锁住判断
                 else
                 {
-                    List<Process> myCollect2 = Common.IO.FileInfo.GetLockingProcess(client);
-                    process = myCollect2.ToArray();
+                    List<Process> lockingProcesses = Common.IO.FileInfo.GetLockingProcess(client);
+                    process = lockingProcesses.ToArray();
                 }
 
 

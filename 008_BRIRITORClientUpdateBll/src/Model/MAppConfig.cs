@@ -335,10 +335,10 @@ namespace BRIRITOR.ClientUpdate.Bll.Model
             }
             else
             {
-                string myName2 = UpdateParams.EnterpriseSign.ToString() + "(BRIRITOR)" + BizRunConfig.MachineCode;
-                MUpgradeParams myModel2 = GetUpgradeParams(myName2,"");
-                myModel2.ParamsValue = myModel.ParamsValue;
-                BizDBHelper.UpdateModel(myModel2);
+                string machineParamName = UpdateParams.EnterpriseSign.ToString() + "(BRIRITOR)" + BizRunConfig.MachineCode;
+                MUpgradeParams machineModel = GetUpgradeParams(machineParamName,"");
+                machineModel.ParamsValue = myModel.ParamsValue;
+                BizDBHelper.UpdateModel(machineModel);
             }
         }
         /// <summary>
@@ -359,9 +359,9 @@ namespace BRIRITOR.ClientUpdate.Bll.Model
                 // The per-machine tool key joins the tool id and the machine code with "~".
                 // GetToolEnterpriseSign must build the same text.
                 myName = string.Format(UpdateParams.WorkTool.ToString() + "(BRIRITOR){0}~{1}", myToolId, BizRunConfig.MachineCode);
-                MUpgradeParams myModel2 = GetUpgradeParams(myName, "");
-                myModel2.ParamsValue = myModel.ParamsValue;
-                BizDBHelper.UpdateModel(myModel2);
+                MUpgradeParams machineModel = GetUpgradeParams(myName, "");
+                machineModel.ParamsValue = myModel.ParamsValue;
+                BizDBHelper.UpdateModel(machineModel);
             }
         }
         /// <summary>
