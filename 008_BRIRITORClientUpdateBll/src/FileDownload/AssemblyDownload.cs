@@ -6,6 +6,7 @@ using BRIRITOR.Log;
 using BRIRITOR.Common.IO;
 using BRIRITOR.Common.Compress;
 using BRIRITOR.NetLibrary;
+using BRIRITOR.ClientUpdate.Bll.Implement;
 using FileInfo = System.IO.FileInfo;
 
 namespace BRIRITOR.ClientUpdate.Bll.FileDownload
@@ -348,7 +349,7 @@ namespace BRIRITOR.ClientUpdate.Bll.FileDownload
 
             MUnifiedParams myParams = new MUnifiedParams();
             myParams.AppType = m_AppConfig.AppType;
-            myParams.StartMode = myType == 1 ? StartModes.MainClient : StartModes.ExtendTools;
+            myParams.StartMode = myType == UpgradeTarget.MainClient ? StartModes.MainClient : StartModes.ExtendTools;
             myParams.AssemblyId = myAssembly.AssemblyId;
 
             BConfigInfo.ClientHelper.DownloadPolicyFile(myParams, tempSaveDir);

@@ -26,7 +26,7 @@ namespace BRIRITOR.ClientUpdate.Bll.Model
             get { return m_ResultCode; }
             // Only the exact string "1000" marks the result validated. Any other value, including
             // null, clears IsValidated.
-            set { m_ResultCode = value; if (m_ResultCode == "1000") IsValidated = true; else IsValidated = false; }
+            set { m_ResultCode = value; if (m_ResultCode == RJSpecialString.SUCCESS_RESULT) IsValidated = true; else IsValidated = false; }
         }
 
         /// <summary>
