@@ -58,7 +58,7 @@ namespace BRIRITOR.ClientUpdate.Bll.CodeUpdate.XmlReport
         protected string FormatFieldValue(MCodeField myField, string msg)
         {
             string result = string.Empty;
-            switch((FieldTypes)myField.FieldType)
+            switch(myField.FieldType)
             {
                 case FieldTypes.String:
                     result = QuoteSqlValue(msg);
