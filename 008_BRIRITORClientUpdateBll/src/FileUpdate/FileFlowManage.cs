@@ -532,12 +532,12 @@ namespace BRIRITOR.ClientUpdate.Bll.FileUpdate
 
             // 拷贝 配置文件 Client.xml 至 "RJCustom/ClientUpdate/PolicyConfig/Assembly" 文件下
             // 为单独从客户端更新服务器 升级客户端
-            string myTempDir = m_AppConfig.AssemblyTempDir + "Client.xml";
-            string myTargetDir = m_AppConfig.AssemblyPolicyDir + "Client.xml";
+            string myTempFile = m_AppConfig.AssemblyTempDir + "Client.xml";
+            string myTargetFile = m_AppConfig.AssemblyPolicyDir + "Client.xml";
 
             // Client.xml must already be in AssemblyTempDir; File.Copy throws if it is missing,
             // after Model.xml was written.
-            File.Copy(myTempDir, myTargetDir, true);
+            File.Copy(myTempFile, myTargetFile, true);
         }
 
         /// <summary>
@@ -581,12 +581,12 @@ namespace BRIRITOR.ClientUpdate.Bll.FileUpdate
             string xmlModelPath = polityToolsDir + "Model.xml";
             File.WriteAllBytes(xmlModelPath, bb);
 
-            string targetDir = polityToolsDir + "Client.xml";
-            string sourceDir = myTempDir + "Client.xml";
+            string targetFile = polityToolsDir + "Client.xml";
+            string sourceFile = myTempDir + "Client.xml";
 
             // Client.xml must be in the tool's temp folder; the copy overwrites the previous
             // record.
-            File.Copy(sourceDir, targetDir, true);
+            File.Copy(sourceFile, targetFile, true);
         }
         /// <summary>
         /// 开始升级工程文件
