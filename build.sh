@@ -7,13 +7,12 @@ set -euo pipefail
 cd "$(dirname "$0")"
 ROOT=$(pwd)
 # The parts in the build, in order of dependence (see README).
-PARTS="014 004 001 009 013 002 012 008 006 005 007 011 003 010"
+PARTS="BRIRITOR.Common BRIRITOR.NetLibrary BRIRITOR.Log BRIRITOR.Common.XmlEngine BRIRITOR.UStyle BRIRITOR.UStyle.Extend BRIRITOR.CysaRel BRIRITOR.ClientUpdate.Bll BRIRITOR.NetLibrary.Center2 BRIRITOR.DataManage.Bll BRIRITOR.DataBaseTool BRIRITOR.CysaRel.Forms BRIRITOR.CysaRel.Manage BRIRITOR.DataManage"
 CONF=${CONF:-Release}
 export MONO_IOMAP=all
 
 for p in $PARTS; do
-  dir=$(ls -d ${p}_*/ | head -1); dir=${dir%/}
-  dotnet build "$dir/$dir.csproj" -c "$CONF" -nologo -v q -clp:ErrorsOnly
+  dotnet build "$p/$p.csproj" -c "$CONF" -nologo -v q -clp:ErrorsOnly
 done
 # The stand-ins in stubs/ that run beside the program (see README).
 dotnet build stubs/CenterServer/CenterServer.csproj -c "$CONF" -nologo -v q -clp:ErrorsOnly

@@ -18,7 +18,7 @@ namespace BRIRITOR.DataManage.Biz
         public static int Main(string[] args)
         {
             string folder = AppDomain.CurrentDomain.BaseDirectory;
-            string program = Path.GetFullPath(Path.Combine(folder, "..", "010_BRIRITORDataManage", "BRIRITOR.DataManage.exe"));
+            string program = Path.GetFullPath(Path.Combine(folder, "..", "BRIRITOR.DataManage", "BRIRITOR.DataManage.exe"));
             var settings = ConfigurationManager.OpenExeConfiguration(Path.Combine(folder, "BRIRITOR.DataManage.Biz.dll")).AppSettings.Settings;
             string mode = args.Length > 0 ? args[0] : "InnerSystemMode";
             // The program's assemblies are found in its own folder.
