@@ -48,21 +48,21 @@ namespace BRIRITOR.Common.XmlEngine.Loader
             {
                 Assembly assemblyByName;
                 // The cache key is the full requested name, trimmed.
-                string str = args.Name.Trim();
-                object obj2 = loadedAssemblies[str];
-                if (obj2 == null)
+                string fullName = args.Name.Trim();
+                object cached = loadedAssemblies[fullName];
+                if (cached == null)
                 {
                     try
                     {
                         // Match an assembly already in the AppDomain by simple name, ignoring
                         // case. This avoids loading a second copy. A hit here is returned without
                         // being cached.
-                        string str2 = GetSimpleName(str);
-                        foreach (Assembly assembly2 in AppDomain.CurrentDomain.GetAssemblies())
+                        string simpleName = GetSimpleName(fullName);
+                        foreach (Assembly loaded in AppDomain.CurrentDomain.GetAssemblies())
                         {
-                            if (assembly2.GetName().Name.ToUpper() == str2.ToUpper())
+                            if (loaded.GetName().Name.ToUpper() == simpleName.ToUpper())
                             {
-                                return assembly2;
+                                return loaded;
                             }
                         }
                     }
@@ -70,18 +70,18 @@ namespace BRIRITOR.Common.XmlEngine.Loader
                     {
                     }
                 }
-                if (obj2 == null)
+                if (cached == null)
                 {
                     try
                     {
                         // This is a process-wide static. It affects every RSACryptoServiceProvider
                         // in the AppDomain, not just this lookup.
                         System.Security.Cryptography.RSACryptoServiceProvider.UseMachineKeyStore = true;
-                        string str3 = GetSimpleName(str);
+                        string simpleName = GetSimpleName(fullName);
                         // The resource name is built from the UTF-16 bytes of the simple name.
                         // Those bytes go through the two helpers and Base64, after a fixed prefix.
                         // A renamed or differently cased request will not find the resource.
-                        byte[] bytes = System.Text.Encoding.Unicode.GetBytes(str3);
+                        byte[] bytes = System.Text.Encoding.Unicode.GetBytes(simpleName);
                         string name = ObfuscatorStrings.StringTable.Get(2340) + Convert.ToBase64String(ObfuscatorStrings.StringTable.Transform(bytes));
                         Stream manifestResourceStream = System.Reflection.Assembly.GetExecutingAssembly().GetManifestResourceStream(name);
                         if (manifestResourceStream != null)
@@ -96,7 +96,7 @@ namespace BRIRITOR.Common.XmlEngine.Loader
                                 reader.Close();
                                 // Load from bytes first. If the image cannot be loaded from
                                 // memory, the code falls back to a copy on disk.
-                                bool flag = false;
+                                bool loadFailed = false;
                                 Assembly self = null;
                                 try
                                 {
@@ -104,30 +104,30 @@ namespace BRIRITOR.Common.XmlEngine.Loader
                                 }
                                 catch (FileLoadException)
                                 {
-                                    flag = true;
+                                    loadFailed = true;
                                 }
                                 catch (BadImageFormatException)
                                 {
-                                    flag = true;
+                                    loadFailed = true;
                                 }
-                                if (flag)
+                                if (loadFailed)
                                 {
                                     // The temp folder is named after the resource name. An
                                     // existing file is reused only when its contents match.
-                                    string str5 = Path.Combine(Path.GetTempPath(), name);
-                                    string str6 = Path.Combine(str5, str3 + ObfuscatorStrings.StringTable.Get(2372));
-                                    if (!File.Exists(str6) || Convert.ToBase64String(File.ReadAllBytes(str6)) != Convert.ToBase64String(buffer))
+                                    string tempFolder = Path.Combine(Path.GetTempPath(), name);
+                                    string tempFile = Path.Combine(tempFolder, simpleName + ObfuscatorStrings.StringTable.Get(2372));
+                                    if (!File.Exists(tempFile) || Convert.ToBase64String(File.ReadAllBytes(tempFile)) != Convert.ToBase64String(buffer))
                                     {
-                                        Directory.CreateDirectory(Path.GetDirectoryName(str6));
-                                        FileStream stream2 = new FileStream(str6, FileMode.Create, FileAccess.Write);
-                                        stream2.Write(buffer, 0, buffer.Length);
-                                        stream2.Close();
+                                        Directory.CreateDirectory(Path.GetDirectoryName(tempFile));
+                                        FileStream fileStream = new FileStream(tempFile, FileMode.Create, FileAccess.Write);
+                                        fileStream.Write(buffer, 0, buffer.Length);
+                                        fileStream.Close();
                                     }
-                                    self = System.Reflection.Assembly.LoadFile(str6);
-                                    loadedAssemblies.Add(str, self);
+                                    self = System.Reflection.Assembly.LoadFile(tempFile);
+                                    loadedAssemblies.Add(fullName, self);
                                     return self;
                                 }
-                                loadedAssemblies.Add(str, self);
+                                loadedAssemblies.Add(fullName, self);
                                 return self;
                             }
                             catch
@@ -141,7 +141,7 @@ namespace BRIRITOR.Common.XmlEngine.Loader
                 }
                 else
                 {
-                    assemblyByName = (Assembly)obj2;
+                    assemblyByName = (Assembly)cached;
                     return assemblyByName;
                 }
                 // Reached when no resource matched or any step threw, since all errors are
@@ -155,15 +155,15 @@ namespace BRIRITOR.Common.XmlEngine.Loader
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private static string GetSimpleName(string o)
+        private static string GetSimpleName(string fullName)
         {
-            int num2;
-            string str = o.Trim();
-            if ((num2 = str.IndexOf(',')) >= 0)
+            int commaIndex;
+            string name = fullName.Trim();
+            if ((commaIndex = name.IndexOf(',')) >= 0)
             {
-                str = str.Substring(0, num2);
+                name = name.Substring(0, commaIndex);
             }
-            return str;
+            return name;
         }
     }
 }

@@ -83,26 +83,26 @@ namespace AssemblyLoader
                                     reader.Read(buffer, 0, buffer.Length);
                                     reader.Close();
 
-                                    bool flag = false;
+                                    bool loadFailed = false;
                                     Assembly assembly = null;
                                     try
                                     {
                                         // A FileLoadException or BadImageFormatException here sets
-                                        // the flag that switches to writing the bytes to disk and
+                                        // the loadFailed that switches to writing the bytes to disk and
                                         // loading that file.
                                         assembly = System.Reflection.Assembly.Load(buffer);
                                     }
                                     catch (System.IO.FileLoadException)
                                     {
-                                        flag = true;
+                                        loadFailed = true;
                                     }
                                     catch (System.BadImageFormatException)
                                     {
-                                        flag = true;
+                                        loadFailed = true;
                                     }
 
                                     //从磁盘加载程序集
-                                    if (flag)
+                                    if (loadFailed)
                                     {
                                         // Each resource gets its own folder under the temp path.
                                         // The file is written only when absent, so a file already
