@@ -59,12 +59,10 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.UserPopedom
 		{
 			try
 			{
-				bool flag = this.t_grp_Account.IsEmptyValue(false);
-				if (!flag)
+				if (!this.t_grp_Account.IsEmptyValue(false))
 				{
 					// Ordinal, case-sensitive comparison.
-					bool flag2 = this.t_txt_NewPass.Text != this.t_txt_RNewPass.Text;
-					if (flag2)
+					if (this.t_txt_NewPass.Text != this.t_txt_RNewPass.Text)
 					{
 						UMessageBox.Waring(Resources.H_284, DialogSizes.Standard);
 					}
@@ -104,8 +102,7 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.UserPopedom
 		{
 			// If the local change is refused, the dialog stays open with focus on the current
 			// password.
-			bool flag = !this.m_UserManager.ModifyLocalUserPassword(this.t_txt_Password.Text, this.t_txt_NewPass.Text);
-			if (flag)
+			if (!this.m_UserManager.ModifyLocalUserPassword(this.t_txt_Password.Text, this.t_txt_NewPass.Text))
 			{
 				UMessageBox.Waring(Resources.H_332, DialogSizes.Standard);
 				this.t_txt_Password.Focus();
@@ -167,8 +164,7 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.UserPopedom
 					{
 						// Only the first two characters of the result code decide success; any
 						// other code keeps the dialog open and shows the service's description.
-						bool flag2 = model.ResultCode.Substring(0, 2) == EncryptedStrings.Get(22998);
-						if (flag2)
+						if (model.ResultCode.Substring(0, 2) == EncryptedStrings.Get(22998))
 						{
 							// The new sign is copied to the user only after the service accepts
 							// the change, and UpdateModifySign then saves it.
@@ -183,8 +179,7 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.UserPopedom
 							}
 							else
 							{
-								bool flag3 = !this.t_txt_Password.ReadOnly;
-								if (flag3)
+								if (!this.t_txt_Password.ReadOnly)
 								{
 									this.m_UserManager.UpdateLoginCachePassword(this.t_txt_NewPass.Text);
 								}
@@ -209,8 +204,7 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.UserPopedom
 		{
 			// The event reports the signed-in user's account name, not the text in the account
 			// box.
-			bool flag = FormManage.AfterPasswordChanged == null;
-			if (!flag)
+			if (FormManage.AfterPasswordChanged != null)
 			{
 				MLoginAccount mLoginAccount = new MLoginAccount();
 				mLoginAccount.AccountName = UserPersonalize.UserInfo.UserAccount;
@@ -223,8 +217,7 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.UserPopedom
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected override void Dispose(bool disposing)
 		{
-			bool flag = disposing && this.components != null;
-			if (flag)
+			if (disposing && this.components != null)
 			{
 				this.components.Dispose();
 			}

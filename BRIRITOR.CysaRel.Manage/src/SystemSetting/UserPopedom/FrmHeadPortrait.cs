@@ -725,11 +725,9 @@ namespace BRIRITOR.CysaRel.Manage.SystemSetting.UserPopedom
         /// <returns></returns>
         private CursorPositionTypes GetNormalCursorType(int x, int y)
         {
-            bool flag = false;
             // Order matters: the corner zone overlaps both edge bands and the interior, so it is
             // tested first, then the bottom edge, then the right edge, then the inside.
-            flag = this.IsCornerCatchCursor(x, y, this.m_SelectedRect.Right, this.m_SelectedRect.Bottom);
-            if (flag)
+            if (this.IsCornerCatchCursor(x, y, this.m_SelectedRect.Right, this.m_SelectedRect.Bottom))
             {
                 return CursorPositionTypes.RightBottom;
             }
