@@ -447,24 +447,24 @@ namespace BRIRITOR.UStyle
         {
             // Header and cell text share these flags: one line, vertically centred, ending in an
             // ellipsis when cut, with & shown literally.
-            TextFormatFlags flag = TextFormatFlags.EndEllipsis | TextFormatFlags.NoPrefix | TextFormatFlags.SingleLine | TextFormatFlags.VerticalCenter;
+            TextFormatFlags textFlags = TextFormatFlags.EndEllipsis | TextFormatFlags.NoPrefix | TextFormatFlags.SingleLine | TextFormatFlags.VerticalCenter;
 
             switch (myHeader.TextAlign)
             {
                 case HorizontalAlignment.Center:
-                    flag |= TextFormatFlags.HorizontalCenter;
+                    textFlags |= TextFormatFlags.HorizontalCenter;
                     break;
 
                 case HorizontalAlignment.Right:
-                    flag |= TextFormatFlags.Right;
+                    textFlags |= TextFormatFlags.Right;
                     break;
 
                 case HorizontalAlignment.Left:
-                    flag |= TextFormatFlags.Default;
+                    textFlags |= TextFormatFlags.Default;
                     break;
             }
 
-            return flag;
+            return textFlags;
         }
         #endregion
 

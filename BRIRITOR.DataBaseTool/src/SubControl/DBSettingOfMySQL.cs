@@ -80,8 +80,8 @@ namespace BRIRITOR.DataBaseTool.SubControl
             }
             else
             {
-                string[] array = myModel.ConnectString.Split(';');
-                foreach (string item in array)
+                string[] connectParts = myModel.ConnectString.Split(';');
+                foreach (string item in connectParts)
                 {
                     string[] strValue = item.Split('=');
                     // Parts without '=' are skipped. A value that itself contains '=' keeps only

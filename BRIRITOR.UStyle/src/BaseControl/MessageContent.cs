@@ -368,26 +368,26 @@ internal class MessageContent : UUserControl
                 Controls[i].Visible = false;
             }
         }
-        UButton[] array = null;
+        UButton[] buttons = null;
         switch (messageType)
         {
             case MessageBoxTypes.Enter:
             case MessageBoxTypes.Warning:
             case MessageBoxTypes.Error:
-                array = new UButton[]
+                buttons = new UButton[]
                 {
                     ButtonInstance.EnterButton
                 };
                 break;
             case MessageBoxTypes.Ask:
-                array = new UButton[]
+                buttons = new UButton[]
                 {
                     ButtonInstance.YesButton,
                     ButtonInstance.NoButton
                 };
                 break;
             case MessageBoxTypes.Select:
-                array = new UButton[]
+                buttons = new UButton[]
                 {
                     ButtonInstance.YesButton,
                     ButtonInstance.NoButton,
@@ -395,24 +395,24 @@ internal class MessageContent : UUserControl
                 };
                 break;
         }
-        if (array == null)
+        if (buttons == null)
         {
             return null;
         }
-        for (int j = 0; j < array.Length; j++)
+        for (int j = 0; j < buttons.Length; j++)
         {
-            if (Controls.Contains(array[j]))
+            if (Controls.Contains(buttons[j]))
             {
-                array[j].Visible = true;
+                buttons[j].Visible = true;
             }
             else
             {
-                Controls.Add(array[j]);
+                Controls.Add(buttons[j]);
             }
         }
         // The first button, Enter or Yes, gets focus as the default.
-        ActiveControl = array[0];
-        return array;
+        ActiveControl = buttons[0];
+        return buttons;
     }
 
     protected override void Dispose(bool disposing)
