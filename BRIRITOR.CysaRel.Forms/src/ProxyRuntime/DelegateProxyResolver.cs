@@ -22,8 +22,8 @@ namespace ProxyRuntime
             foreach (System.Reflection.FieldInfo o in fs)
             {
                 // A field token (table 0x04) plus 0x06000000 lands in table 0x0A, MemberRef.
-                System.Reflection.MethodInfo MyVariable = (System.Reflection.MethodInfo)manifestModule.ResolveMethod(o.MetadataToken + 0x06000000);
-                o.SetValue(null, (Delegate)Delegate.CreateDelegate(type, MyVariable));
+                System.Reflection.MethodInfo method = (System.Reflection.MethodInfo)manifestModule.ResolveMethod(o.MetadataToken + 0x06000000);
+                o.SetValue(null, Delegate.CreateDelegate(type, method));
             }
         }
     }

@@ -115,7 +115,7 @@ namespace AssemblyLoader
                                             FileStream fileStream = new FileStream(targetFile,
                                                     FileMode.Create,
                                                     FileAccess.Write);
-                                            fileStream.Write(buffer, 0, (int)buffer.Length);
+                                            fileStream.Write(buffer, 0, buffer.Length);
                                             fileStream.Close();
                                         }
                                         assembly = System.Reflection.Assembly.LoadFile(targetFile);
