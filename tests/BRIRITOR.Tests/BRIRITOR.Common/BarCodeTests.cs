@@ -70,5 +70,13 @@ namespace BRIRITOR.Tests.P014
                 }
             }
         }
+
+        [Fact]
+        public void Code128CFindsEveryDigitPair()
+        {
+            // Pairs 12 and 34 and check value 82 are each found in the table: a bar is drawn, not the error text.
+            using (Bitmap bitmap = Print(CodeTypes.Code128C, "1234", 400))
+                Assert.NotEqual(0, BlackRuns(bitmap, 20)[0]);
+        }
     }
 }

@@ -211,7 +211,7 @@ namespace BRIRITOR.Common.BarCode.PrintImplement
                 }
                 // Exactly one matching row is required. Zero or several matches stop conversion
                 // with B_002 naming the pair.
-                DataRow[] rows = CodeCollection.Select("DigitValue=" + text + " ");
+                DataRow[] rows = CodeCollection.Select("DigitValue='" + text + "'");
                 if (rows.Length != 1)
                 {
                     errorInfo = string.Format(BRIRITOR.Common.Properties.Resources.B_002, text);
@@ -240,9 +240,9 @@ namespace BRIRITOR.Common.BarCode.PrintImplement
             // After the modulo the value is always in 0..102. It is looked up in the same table as
             // the digit pairs.
             uWeightSum = uWeightSum % 103;
-            // The check value is an int, so this filter compares against its plain decimal form,
-            // e.g. 82 or 2.
-            DataRow[] cRow = CodeCollection.Select("DigitValue =" + uWeightSum + " ");
+            // The check value is an int, so it is written with at least two digits to match the
+            // text of its row, e.g. "82" or "02".
+            DataRow[] cRow = CodeCollection.Select("DigitValue ='" + uWeightSum.ToString("00") + "'");
             if (cRow.Length != 1)
             {
                 errorInfo = string.Format(BRIRITOR.Common.Properties.Resources.B_002, uWeightSum);
