@@ -78,5 +78,14 @@ namespace BRIRITOR.Tests.P014
             using (Bitmap bitmap = Print(CodeTypes.Code128C, "1234", 400))
                 Assert.NotEqual(0, BlackRuns(bitmap, 20)[0]);
         }
+
+        [Fact]
+        public void Code128CCheckValues100And101AreFound()
+        {
+            // (105 + 98) % 103 = 100 and (105 + 99) % 103 = 101: a bar is drawn, not the error text.
+            foreach (string value in new[] { "98", "99" })
+                using (Bitmap bitmap = Print(CodeTypes.Code128C, value, 400))
+                    Assert.NotEqual(0, BlackRuns(bitmap, 20)[0]);
+        }
     }
 }

@@ -151,6 +151,8 @@ namespace BRIRITOR.Common.BarCode.PrintImplement
                     m_CodeCollection.Rows.Add(new object[] { "97", "97", "" });
                     m_CodeCollection.Rows.Add(new object[] { "98", "98", "" });
                     m_CodeCollection.Rows.Add(new object[] { "99", "99", "" });
+                    m_CodeCollection.Rows.Add(new object[] { "100", "100", "" });
+                    m_CodeCollection.Rows.Add(new object[] { "101", "101", "" });
 
                     // Value 102 is the one ConvertToBarCode adds to the weighted sum in EAN mode.
                     m_CodeCollection.Rows.Add(new object[] { "102", "3344", "" });
