@@ -24,6 +24,16 @@ namespace BRIRITOR.Tests.P014
             return runs;
         }
 
+        private static List<int> ModuleRuns(string modules, int unit)
+        {
+            // Expected runs of a pattern written one character per module, '1' a bar and '0' a space.
+            List<int> runs = new List<int>();
+            for (int i = 0; i < modules.Length; i++)
+                if (i > 0 && modules[i] == modules[i - 1]) runs[runs.Count - 1] += unit;
+                else runs.Add(unit);
+            return runs;
+        }
+
         private static Bitmap Print(CodeTypes type, string value, int width)
         {
             IPrintBarCode printer = new BarCodeFactory().CreateBarCodePrinter(type);
@@ -86,6 +96,15 @@ namespace BRIRITOR.Tests.P014
             foreach (string value in new[] { "98", "99" })
                 using (Bitmap bitmap = Print(CodeTypes.Code128C, value, 400))
                     Assert.NotEqual(0, BlackRuns(bitmap, 20)[0]);
+        }
+
+        [Fact]
+        public void Code93EndsWithStopAndTerminationBar()
+        {
+            // Start, "1" (value 1), check C = 1, check K = 1*2 + 1*1 = 3, stop and termination bar: 46 modules.
+            string modules = "101011110" + "101001000" + "101001000" + "101000010" + "1010111101";
+            using (Bitmap bitmap = Print(CodeTypes.Code93, "1", 46 * 3))
+                Assert.Equal(ModuleRuns(modules, 3), BlackRuns(bitmap, 20));
         }
     }
 }

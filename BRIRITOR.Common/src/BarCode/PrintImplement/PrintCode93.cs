@@ -174,8 +174,9 @@ namespace BRIRITOR.Common.BarCode.PrintImplement
             // 添加校验码
             barCode += secondCheckRows[0][2].ToString();
 
-            // Stop pattern. It must come last, after both check patterns.
-            barCode += "101001110";
+            // Stop pattern (the start pattern again) and the termination bar. They must come last,
+            // after both check patterns.
+            barCode += "1010111101";
 
             return barCode;
         }
