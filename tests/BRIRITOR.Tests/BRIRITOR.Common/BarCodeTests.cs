@@ -106,5 +106,14 @@ namespace BRIRITOR.Tests.P014
             using (Bitmap bitmap = Print(CodeTypes.Code93, "1", 46 * 3))
                 Assert.Equal(ModuleRuns(modules, 3), BlackRuns(bitmap, 20));
         }
+
+        [Fact]
+        public void Code93EncodesLetters()
+        {
+            // Start, "A" (value 10), check C = 10, check K = 10*2 + 10*1 = 30 ("U"), stop and termination bar.
+            string modules = "101011110" + "110101000" + "110101000" + "110010110" + "1010111101";
+            using (Bitmap bitmap = Print(CodeTypes.Code93, "a", 46 * 3))
+                Assert.Equal(ModuleRuns(modules, 3), BlackRuns(bitmap, 20));
+        }
     }
 }
