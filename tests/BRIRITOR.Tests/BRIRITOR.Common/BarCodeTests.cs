@@ -115,5 +115,14 @@ namespace BRIRITOR.Tests.P014
             using (Bitmap bitmap = Print(CodeTypes.Code93, "a", 46 * 3))
                 Assert.Equal(ModuleRuns(modules, 3), BlackRuns(bitmap, 20));
         }
+
+        [Fact]
+        public void Code93Value41HasItsOwnPattern()
+        {
+            // Start, "+" (value 41), check C = 41, check K = (41*2 + 41*1) % 47 = 29 ("T"), stop and termination bar.
+            string modules = "101011110" + "101110110" + "101110110" + "110100110" + "1010111101";
+            using (Bitmap bitmap = Print(CodeTypes.Code93, "+", 46 * 3))
+                Assert.Equal(ModuleRuns(modules, 3), BlackRuns(bitmap, 20));
+        }
     }
 }

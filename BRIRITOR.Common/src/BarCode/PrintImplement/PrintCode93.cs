@@ -75,7 +75,7 @@ namespace BRIRITOR.Common.BarCode.PrintImplement
                     PrintCode93.m_CodeCollection.Rows.Add(new Object[] { 38, " ", "111010010" });
                     PrintCode93.m_CodeCollection.Rows.Add(new Object[] { 39, "$", "111001010" });
                     PrintCode93.m_CodeCollection.Rows.Add(new Object[] { 40, "/", "101101110" });
-                    PrintCode93.m_CodeCollection.Rows.Add(new Object[] { 41, "+", "101101110" });
+                    PrintCode93.m_CodeCollection.Rows.Add(new Object[] { 41, "+", "101110110" });
                     PrintCode93.m_CodeCollection.Rows.Add(new Object[] { 42, "%", "110101110" });
                     PrintCode93.m_CodeCollection.Rows.Add(new Object[] { 43, 43, "100100110" });
                     PrintCode93.m_CodeCollection.Rows.Add(new Object[] { 44, 44, "111011010" });
