@@ -34,6 +34,17 @@ namespace BRIRITOR.Tests.P014
             return runs;
         }
 
+        private static List<int> Code39Runs(string value, int unit)
+        {
+            // Expected runs of a Code 39 value: each character's nine elements ('1' wide, three units)
+            // and a narrow gap, the start and stop '*' (010010100) included.
+            Dictionary<char, string> elements = new Dictionary<char, string> { { '*', "010010100" }, { '1', "100100001" } };
+            List<int> runs = new List<int>();
+            foreach (char c in value)
+                foreach (char e in elements[c] + "0") runs.Add(e == '1' ? 3 * unit : unit);
+            return runs;
+        }
+
         private static Bitmap Print(CodeTypes type, string value, int width)
         {
             IPrintBarCode printer = new BarCodeFactory().CreateBarCodePrinter(type);
@@ -123,6 +134,14 @@ namespace BRIRITOR.Tests.P014
             string modules = "101011110" + "101110110" + "101110110" + "110100110" + "1010111101";
             using (Bitmap bitmap = Print(CodeTypes.Code93, "+", 46 * 3))
                 Assert.Equal(ModuleRuns(modules, 3), BlackRuns(bitmap, 20));
+        }
+
+        [Fact]
+        public void Code39DrawsTheStandardPatterns()
+        {
+            // "*1*": three characters of 15 units and a one-unit gap each, 48 units of 2 pixels.
+            using (Bitmap bitmap = Print(CodeTypes.Code39, "1", 48 * 2))
+                Assert.Equal(Code39Runs("*1*", 2), BlackRuns(bitmap, 20));
         }
     }
 }

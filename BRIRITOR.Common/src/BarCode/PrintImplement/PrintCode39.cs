@@ -103,7 +103,7 @@ namespace BRIRITOR.Common.BarCode.PrintImplement
         /// </summary>
         /// <remarks>
         /// Key为文本，Value为条码值
-        /// ，说明：1代表全1，0代表0001
+        /// ，说明：依次为5条4空共9个单元，0代表窄单元，1代表宽单元
         /// </remarks>
         private static Dictionary<string, string> CodeCollection
         {
@@ -115,47 +115,47 @@ namespace BRIRITOR.Common.BarCode.PrintImplement
                 if (m_CodeCollection == null)
                 {
                     m_CodeCollection = new Dictionary<string, string>();
-                    //照搬提供的资料(由于001=3位，所以使用B0代替)
-                    m_CodeCollection.Add("0", "B00010010001");
-                    m_CodeCollection.Add("1", "B11110000000");
-                    m_CodeCollection.Add("2", "B00110000000");
-                    m_CodeCollection.Add("3", "B10110000000");
-                    m_CodeCollection.Add("4", "B01110000000");
-                    m_CodeCollection.Add("5", "B11100000000");
-                    m_CodeCollection.Add("6", "B00010100001");
-                    m_CodeCollection.Add("7", "B11010000000");
-                    m_CodeCollection.Add("8", "B00010000001");
-                    m_CodeCollection.Add("9", "B10010000000");
-                    m_CodeCollection.Add("A", "B00011110000");
-                    m_CodeCollection.Add("B", "B10011000000");
-                    m_CodeCollection.Add("C", "B00011100000");
-                    m_CodeCollection.Add("D", "B00110000001");
-                    m_CodeCollection.Add("E", "B10010000001");
-                    m_CodeCollection.Add("F", "B00010010000");
-                    m_CodeCollection.Add("G", "B00111000000");
-                    m_CodeCollection.Add("H", "B10010010000");
-                    m_CodeCollection.Add("I", "B00010110000");
-                    m_CodeCollection.Add("J", "B00011010000");
-                    m_CodeCollection.Add("K", "B11101000000");
-                    m_CodeCollection.Add("L", "B01111000000");
-                    m_CodeCollection.Add("M", "B10110010000");
-                    m_CodeCollection.Add("N", "B01110010000");
-                    m_CodeCollection.Add("O", "B11100100000");
-                    m_CodeCollection.Add("P", "B00110100000");
-                    m_CodeCollection.Add("Q", "B10100110000");
-                    m_CodeCollection.Add("R", "B01100110000");
-                    m_CodeCollection.Add("S", "B11000110000");
-                    m_CodeCollection.Add("T", "B01100010000");
-                    m_CodeCollection.Add("U", "B11000111000");
-                    m_CodeCollection.Add("V", "B01100011000");
-                    m_CodeCollection.Add("W", "B11000000111");
-                    m_CodeCollection.Add("X", "B01100000111");
-                    m_CodeCollection.Add("Y", "B11000001110");
-                    m_CodeCollection.Add("Z", "B01100001110");
-                    m_CodeCollection.Add("-", "B01100000110");
-                    m_CodeCollection.Add(" ", "B11000001100");
-                    m_CodeCollection.Add("/", "B01101100000");
-                    m_CodeCollection.Add("*", "B01100101000");//启用和停止符
+                    //Code 39标准的条空宽度（9个单元中3个为宽单元）
+                    m_CodeCollection.Add("0", "000110100");
+                    m_CodeCollection.Add("1", "100100001");
+                    m_CodeCollection.Add("2", "001100001");
+                    m_CodeCollection.Add("3", "101100000");
+                    m_CodeCollection.Add("4", "000110001");
+                    m_CodeCollection.Add("5", "100110000");
+                    m_CodeCollection.Add("6", "001110000");
+                    m_CodeCollection.Add("7", "000100101");
+                    m_CodeCollection.Add("8", "100100100");
+                    m_CodeCollection.Add("9", "001100100");
+                    m_CodeCollection.Add("A", "100001001");
+                    m_CodeCollection.Add("B", "001001001");
+                    m_CodeCollection.Add("C", "101001000");
+                    m_CodeCollection.Add("D", "000011001");
+                    m_CodeCollection.Add("E", "100011000");
+                    m_CodeCollection.Add("F", "001011000");
+                    m_CodeCollection.Add("G", "000001101");
+                    m_CodeCollection.Add("H", "100001100");
+                    m_CodeCollection.Add("I", "001001100");
+                    m_CodeCollection.Add("J", "000011100");
+                    m_CodeCollection.Add("K", "100000011");
+                    m_CodeCollection.Add("L", "001000011");
+                    m_CodeCollection.Add("M", "101000010");
+                    m_CodeCollection.Add("N", "000010011");
+                    m_CodeCollection.Add("O", "100010010");
+                    m_CodeCollection.Add("P", "001010010");
+                    m_CodeCollection.Add("Q", "000000111");
+                    m_CodeCollection.Add("R", "100000110");
+                    m_CodeCollection.Add("S", "001000110");
+                    m_CodeCollection.Add("T", "000010110");
+                    m_CodeCollection.Add("U", "110000001");
+                    m_CodeCollection.Add("V", "011000001");
+                    m_CodeCollection.Add("W", "111000000");
+                    m_CodeCollection.Add("X", "010010001");
+                    m_CodeCollection.Add("Y", "110010000");
+                    m_CodeCollection.Add("Z", "011010000");
+                    m_CodeCollection.Add("-", "010000101");
+                    m_CodeCollection.Add(" ", "011000100");
+                    m_CodeCollection.Add("/", "010100010");
+                    m_CodeCollection.Add("*", "010010100");//启用和停止符
                 }
 
                 return m_CodeCollection;
