@@ -38,7 +38,8 @@ namespace BRIRITOR.Tests.P014
         {
             // Expected runs of a Code 39 value: each character's nine elements ('1' wide, three units)
             // and a narrow gap, the start and stop '*' (010010100) included.
-            Dictionary<char, string> elements = new Dictionary<char, string> { { '*', "010010100" }, { '1', "100100001" } };
+            Dictionary<char, string> elements = new Dictionary<char, string> { { '*', "010010100" }, { '1', "100100001" },
+                { '/', "010100010" }, { 'A', "100001001" }, { '7', "000100101" } };
             List<int> runs = new List<int>();
             foreach (char c in value)
                 foreach (char e in elements[c] + "0") runs.Add(e == '1' ? 3 * unit : unit);
@@ -142,6 +143,14 @@ namespace BRIRITOR.Tests.P014
             // "*1*": three characters of 15 units and a one-unit gap each, 48 units of 2 pixels.
             using (Bitmap bitmap = Print(CodeTypes.Code39, "1", 48 * 2))
                 Assert.Equal(Code39Runs("*1*", 2), BlackRuns(bitmap, 20));
+        }
+
+        [Fact]
+        public void Code39CheckCharacterHasItsStandardValue()
+        {
+            // "A" is 10 and "/" is 40, (10 + 40) % 43 = 7: "*A/7*", 80 units of 2 pixels.
+            using (Bitmap bitmap = Print(CodeTypes.Code39Check, "A/", 80 * 2))
+                Assert.Equal(Code39Runs("*A/7*", 2), BlackRuns(bitmap, 20));
         }
     }
 }

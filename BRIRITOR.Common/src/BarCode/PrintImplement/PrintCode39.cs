@@ -40,8 +40,8 @@ namespace BRIRITOR.Common.BarCode.PrintImplement
         /// </remarks>
         private static Dictionary<string, int> CheckCollection
         {
-            // The values 0 to 42 are the modulo-43 results. Each value maps back to exactly one
-            // key, and the lookup after the modulo depends on that.
+            // The values 0 to 42 are the modulo-43 results. Each value maps back to one key; '*'
+            // shares 42 with '%', which is added first and so is the key the lookup finds.
             get
             {
                 //首次调用时，需要进行初始化
@@ -86,11 +86,12 @@ namespace BRIRITOR.Common.BarCode.PrintImplement
                     m_CheckCollection.Add("Y", 34);
                     m_CheckCollection.Add("Z", 35);
                     m_CheckCollection.Add("-", 36);
-                    m_CheckCollection.Add(" ", 37);
-                    m_CheckCollection.Add("$", 38);
-                    m_CheckCollection.Add("/", 39);
-                    m_CheckCollection.Add("+", 40);
-                    m_CheckCollection.Add("%", 41);
+                    m_CheckCollection.Add(".", 37);
+                    m_CheckCollection.Add(" ", 38);
+                    m_CheckCollection.Add("$", 39);
+                    m_CheckCollection.Add("/", 40);
+                    m_CheckCollection.Add("+", 41);
+                    m_CheckCollection.Add("%", 42);
                     m_CheckCollection.Add("*", 42);
                 }
 
@@ -205,8 +206,8 @@ namespace BRIRITOR.Common.BarCode.PrintImplement
                 //第三步：从校验库里对应出校验码
                 foreach (KeyValuePair<string, int> check in CheckCollection)
                 {
-                    // The sum is already reduced to 0..42 by the modulo, so exactly one entry
-                    // matches. Dictionary enumeration order does not change which key is found.
+                    // The sum is already reduced to 0..42 by the modulo, so an entry matches;
+                    // for 42 the first one added, '%', is found before '*'.
                     if (check.Value == myValue)
                     {
                         //将校验码追加到原条码值后面
