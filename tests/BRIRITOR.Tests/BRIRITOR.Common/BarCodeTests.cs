@@ -39,7 +39,8 @@ namespace BRIRITOR.Tests.P014
             // Expected runs of a Code 39 value: each character's nine elements ('1' wide, three units)
             // and a narrow gap, the start and stop '*' (010010100) included.
             Dictionary<char, string> elements = new Dictionary<char, string> { { '*', "010010100" }, { '1', "100100001" },
-                { '/', "010100010" }, { 'A', "100001001" }, { '7', "000100101" } };
+                { '/', "010100010" }, { 'A', "100001001" }, { '7', "000100101" },
+                { 'Z', "011010000" }, { '4', "000110001" }, { '$', "010101000" } };
             List<int> runs = new List<int>();
             foreach (char c in value)
                 foreach (char e in elements[c] + "0") runs.Add(e == '1' ? 3 * unit : unit);
@@ -151,6 +152,14 @@ namespace BRIRITOR.Tests.P014
             // "A" is 10 and "/" is 40, (10 + 40) % 43 = 7: "*A/7*", 80 units of 2 pixels.
             using (Bitmap bitmap = Print(CodeTypes.Code39Check, "A/", 80 * 2))
                 Assert.Equal(Code39Runs("*A/7*", 2), BlackRuns(bitmap, 20));
+        }
+
+        [Fact]
+        public void Code39CheckCharacterIsDrawn()
+        {
+            // (35 + 4) % 43 = 39, the check character "$": "*Z4$*", 80 units of 2 pixels.
+            using (Bitmap bitmap = Print(CodeTypes.Code39Check, "Z4", 80 * 2))
+                Assert.Equal(Code39Runs("*Z4$*", 2), BlackRuns(bitmap, 20));
         }
     }
 }

@@ -154,8 +154,12 @@ namespace BRIRITOR.Common.BarCode.PrintImplement
                     m_CodeCollection.Add("Y", "110010000");
                     m_CodeCollection.Add("Z", "011010000");
                     m_CodeCollection.Add("-", "010000101");
+                    m_CodeCollection.Add(".", "110000100");
                     m_CodeCollection.Add(" ", "011000100");
+                    m_CodeCollection.Add("$", "010101000");
                     m_CodeCollection.Add("/", "010100010");
+                    m_CodeCollection.Add("+", "010001010");
+                    m_CodeCollection.Add("%", "000101010");
                     m_CodeCollection.Add("*", "010010100");//启用和停止符
                 }
 
