@@ -161,5 +161,13 @@ namespace BRIRITOR.Tests.P014
             using (Bitmap bitmap = Print(CodeTypes.Code39Check, "Z4", 80 * 2))
                 Assert.Equal(Code39Runs("*Z4$*", 2), BlackRuns(bitmap, 20));
         }
+
+        [Fact]
+        public void Code39RefusesACharacterOutsideItsSet()
+        {
+            // "#" has no Code 39 pattern: the error text is drawn instead of bars, nothing is thrown.
+            using (Bitmap bitmap = Print(CodeTypes.Code39Check, "A#1", 200))
+                Assert.Equal(new List<int> { 0, 200 }, BlackRuns(bitmap, 20));
+        }
     }
 }

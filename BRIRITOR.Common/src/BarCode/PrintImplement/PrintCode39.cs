@@ -187,6 +187,15 @@ namespace BRIRITOR.Common.BarCode.PrintImplement
                 errorInfo = Resources.B_009;
                 return null;
             }
+            //码值须在Code 39字符集内
+            foreach (char thisChar in codeValue)
+            {
+                if (!CodeCollection.ContainsKey(thisChar.ToString()))
+                {
+                    errorInfo = string.Format(Resources.B_002, thisChar);
+                    return null;
+                }
+            }
 
             /****这里开始是关键步骤。处理校验码: 
              * 校验码值 为 传入码值 所有字母对应的数值（参照上述资料）的总和，再除以43取其余数，得出的余数再从校验库里对应出校验码，标准业界称为：Mod 43校验码，结果附加到条码上。
@@ -201,8 +210,8 @@ namespace BRIRITOR.Common.BarCode.PrintImplement
                 //第一步：条码值相加
                 foreach (char thisChar in codeValue)
                 {
-                    // A character missing from CheckCollection throws KeyNotFoundException here.
-                    // For example, "12" sums to 1 + 2 = 3, and 3 % 43 = 3, so "3" is appended.
+                    // Every character was found in the table above. For example, "12" sums to
+                    // 1 + 2 = 3, and 3 % 43 = 3, so "3" is appended.
                     myValue += CheckCollection[thisChar.ToString()];
                 }
                 //第二步：除以43取余数
