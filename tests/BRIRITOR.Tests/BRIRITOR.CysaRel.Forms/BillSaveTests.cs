@@ -1,11 +1,13 @@
 using System;
 using System.Collections.Generic;
+using System.Reflection;
 using System.Windows.Forms;
 using BRIRITOR.Common.DBUtility.RJEntity;
 using BRIRITOR.Common.DBUtility.RJEntity.CustomAttribute;
 using BRIRITOR.CysaRel;
 using BRIRITOR.CysaRel.Forms;
 using BRIRITOR.CysaRel.Forms.BizBills;
+using BRIRITOR.CysaRel.Forms.BizBills.Group;
 using BRIRITOR.UStyle;
 using Xunit;
 
@@ -43,6 +45,23 @@ namespace BRIRITOR.Tests.P011
         public void Activate() { }
         public bool JudgeIsChanged() { return true; }
         public void LoadOuterData(object mySource) { }
+    }
+
+    /// <summary>A group bill's panel whose submit fails while Fail is set.</summary>
+    internal sealed class GroupPanel : IGroupBills
+    {
+        public bool Fail;
+        public int Submits;
+        public string ModuleId { get; set; }
+        public Control BindPanel { get { return null; } }
+        public MBillsConfig CurrentConfig { get; set; }
+        public IModelOperate CurrentModel { get; set; }
+        public void RefreshData() { }
+        public void SubmitData()
+        {
+            if (Fail) throw new InvalidOperationException("submit failed");
+            Submits++;
+        }
     }
 
     public class BillSaveTests
@@ -122,6 +141,54 @@ namespace BRIRITOR.Tests.P011
                 customer.Text = "A";
                 Assert.Equal(BillsOperations.None, manager.Save(false));
                 Assert.Equal(1L, db.Scalar("select count(*) from T_Bill"));
+            }
+        }
+
+        /// <summary>
+        /// A group bill's tabs: when the page being left cannot submit its edits, the error is shown and the
+        /// user stays on that page, so the next switch submits it rather than the page switched to.
+        /// </summary>
+        [Fact]
+        public void GroupTabs_AFailedSubmit_KeepsThePageItsEditsAreOn()
+        {
+            using (Form form = new Form())
+            using (Timer boxes = new Timer { Interval = 50 })
+            {
+                int shown = 0;
+                boxes.Tick += (sender, e) =>
+                {
+                    foreach (Form open in Application.OpenForms)
+                    {
+                        if (open.GetType().Name != "UExceptionBox") continue;
+                        shown++;
+                        open.Close();
+                        break;
+                    }
+                };
+                boxes.Start();
+                UTabControl tabs = new UTabControl();
+                GroupPanel first = new GroupPanel { ModuleId = "A", Fail = true };
+                GroupPanel second = new GroupPanel { ModuleId = "B" };
+                TabPage pageA = new TabPage { Tag = new MLoadConfig { BillModuleId = "A", BindPanel = first } };
+                TabPage pageB = new TabPage { Tag = new MLoadConfig { BillModuleId = "B", BindPanel = second } };
+                tabs.TabPages.Add(pageA);
+                tabs.TabPages.Add(pageB);
+                form.Controls.Add(tabs);
+                form.Show();
+                BBizPanelManage manager = new BBizPanelManage();
+                manager.BindContainer = tabs;
+                typeof(BBizPanelManage).GetField("m_PreviousPage", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .SetValue(manager, pageA);
+
+                tabs.SelectedTab = pageB;
+                Assert.Equal(1, shown);
+                Assert.Same(pageA, tabs.SelectedTab);
+
+                first.Fail = false;
+                tabs.SelectedTab = pageB;
+                Assert.Same(pageB, tabs.SelectedTab);
+                Assert.Equal(1, first.Submits);
+                Assert.Equal(0, second.Submits);
             }
         }
     }

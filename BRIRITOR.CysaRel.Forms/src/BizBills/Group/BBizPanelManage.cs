@@ -369,12 +369,13 @@ namespace BRIRITOR.CysaRel.Forms.BizBills.Group
                     myConfig.BindPanel.RefreshData(); 
                 }
                 // Reached only when submit and refresh succeed. On an exception the error is shown
-                // and the switch still goes ahead, since e.Cancel is never set.
+                // and the switch is cancelled, so the user stays on the page whose edits failed.
                 this.m_PreviousPage = e.TabPage;
             }
             catch (Exception ex)
             {
                 UMessageBox.Exception(ex);
+                e.Cancel = true;
             }
 
         }
