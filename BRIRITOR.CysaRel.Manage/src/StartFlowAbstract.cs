@@ -281,6 +281,10 @@ namespace BRIRITOR.CysaRel.Manage
         /// <param name="myConfig"></param>
         protected virtual MClientConnect ReadClientConnectionConfig(MStartCache myConfig)
         {
+            // Without a start cache (an empty share name) there is no connection to read; null
+            // makes InstallInfo report the missing connection.
+            if (myConfig == null)
+                return null;
             MClientConnect connConfig = new MClientConnect();
             connConfig.IsServer = myConfig.IsServer;
             connConfig.DbType = (DatabaseTypes)myConfig.DBType;

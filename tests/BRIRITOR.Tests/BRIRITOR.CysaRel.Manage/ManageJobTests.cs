@@ -6,6 +6,7 @@ using System.Linq;
 using System.Windows.Forms;
 using BRIRITOR.CysaRel;
 using BRIRITOR.CysaRel.AuthInfo;
+using BRIRITOR.CysaRel.FlowManage;
 using BRIRITOR.CysaRel.Manage;
 using BRIRITOR.CysaRel.Manage.SoftwareAuth;
 using BRIRITOR.CysaRel.Manage.SystemSetting.Links;
@@ -101,6 +102,40 @@ namespace BRIRITOR.Tests.P003
                 activate.ReadMainTheadControl = () => null;
 
                 Assert.False(activate.BeginRemoteAccountActivate(null));
+            }
+        }
+    }
+
+    [Collection("P003")]
+    public class StartFlowTests
+    {
+        /// <summary>A software that takes its connection from the start flow (database configuration).</summary>
+        sealed class DatabaseConfigFlow : StartFlowAbstract
+        {
+            protected override MSoftwareDefine DeclareSoftware()
+            {
+                MSoftwareDefine software = new MSoftwareDefine { ConfigFrom = ConfigTypes.DatabaseConfig, MainExeName = "BRIRITOR.CysaRel.Manage.dll" };
+                software.ResetRunDirectory(typeof(StartFlowAbstract).Assembly.Location);
+                return software;
+            }
+
+            protected override Form CreateMainForm()
+            {
+                return null;
+            }
+
+            protected override MFlowDefine ReadFlowDefine()
+            {
+                return new MFlowDefine { DisplayWelComeForm = false, AccountType = LoginAccountTypes.Local };
+            }
+        }
+
+        [Fact]
+        public void Start_WithAnEmptyShareName_ReportsTheMissingConnection()
+        {
+            using (new ManageDatabase())
+            {
+                Assert.Throws<CysaRelException>(() => new DatabaseConfigFlow().Start(""));
             }
         }
     }
