@@ -175,6 +175,9 @@ namespace BRIRITOR.UStyle.BaseControl
                     }
                     break;
                 case ExContainerLocations.Bottom:
+                    // As in Top, Orientation is set before SplitterDistance, so the distance counts
+                    // vertically and is not cut to the width.
+                    t_scList.Orientation = Orientation.Horizontal;
                     t_scList.Panel1.Controls.Add(myControl);
 
                     if (myExtend != null)
@@ -192,7 +195,6 @@ namespace BRIRITOR.UStyle.BaseControl
                         this.Height = myHeight;
                     }
                     this.Width = myWidth;
-                    t_scList.Orientation = Orientation.Horizontal;
                     break;
                 case ExContainerLocations.Left:
                     t_scList.Panel2.Controls.Add(myControl);

@@ -433,6 +433,37 @@ namespace BRIRITOR.Tests.P002
             public void PressEnter() { OnKeyDown(new KeyEventArgs(Keys.Enter)); }
         }
 
+        /// <summary>
+        /// Lays out a drop-down body as the radio combo box does: the list of the given size on top, the extension
+        /// control below it.
+        /// </summary>
+        private static SplitContainer LayOutBelow(Control body, Size list, Size extension)
+        {
+            body.GetType().GetMethod("InitInterface", new[] { typeof(UTableLayoutPanel), typeof(Control), typeof(ExContainerLocations) })
+                .Invoke(body, new object[] { new UTableLayoutPanel { Size = list }, new UPanel { Size = extension }, ExContainerLocations.Bottom });
+            return (SplitContainer)body.Controls.Find("t_scList", true).Single();
+        }
+
+        private static Control NewDropBody()
+        {
+            return (Control)Activator.CreateInstance(typeof(UComboBoxGrid).Assembly.GetType("BRIRITOR.UStyle.BaseControl.UComboBoxPanel"));
+        }
+
+        [Fact]
+        public void DropBodyKeepsTheFullHeightOfAListTallerThanItIsWide()
+        {
+            UiThread.Run(() =>
+            {
+                using (Control body = NewDropBody())
+                {
+                    // 600 is more than the body's width before the layout
+                    SplitContainer split = LayOutBelow(body, new Size(200, 600), new Size(100, 30));
+
+                    Assert.Equal(600, split.Panel1.Height);
+                }
+            });
+        }
+
         [Fact]
         public void DateTimePickerTakesATypedDate()
         {
