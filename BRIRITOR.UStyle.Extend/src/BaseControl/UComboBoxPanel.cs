@@ -179,6 +179,8 @@ namespace BRIRITOR.UStyle.BaseControl
                     // vertically and is not cut to the width.
                     t_scList.Orientation = Orientation.Horizontal;
                     t_scList.Panel1.Controls.Add(myControl);
+                    // The main control's width, set first so that a wider extension below widens it.
+                    this.Width = myWidth;
 
                     if (myExtend != null)
                     {
@@ -194,7 +196,6 @@ namespace BRIRITOR.UStyle.BaseControl
                         t_scList.Panel2Collapsed = true;
                         this.Height = myHeight;
                     }
-                    this.Width = myWidth;
                     break;
                 case ExContainerLocations.Left:
                     t_scList.Panel2.Controls.Add(myControl);

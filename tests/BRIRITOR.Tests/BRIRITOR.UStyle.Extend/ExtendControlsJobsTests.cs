@@ -465,6 +465,20 @@ namespace BRIRITOR.Tests.P002
         }
 
         [Fact]
+        public void DropBodyIsAsWideAsAnExtensionWiderThanTheList()
+        {
+            UiThread.Run(() =>
+            {
+                using (Control body = NewDropBody())
+                {
+                    LayOutBelow(body, new Size(200, 100), new Size(300, 30));
+
+                    Assert.Equal(300, body.Width);
+                }
+            });
+        }
+
+        [Fact]
         public void DateTimePickerTakesATypedDate()
         {
             UiThread.Run(() =>
