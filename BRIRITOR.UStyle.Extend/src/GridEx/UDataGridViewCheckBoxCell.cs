@@ -28,16 +28,15 @@ namespace BRIRITOR.UStyle.GridEx
             if (!GetContentBounds(e.RowIndex).Contains(e.Location)) return;
 
             // Toggles between TrueValue and FalseValue; any value other than TrueValue, null
-            // included, switches to TrueValue. A null target leaves Value unchanged.
-            if (TrueValue != null && TrueValue.Equals(this.Value))
+            // included, switches to TrueValue. As in the base cell, a TrueValue or FalseValue left
+            // null stands for true or false.
+            if ((TrueValue ?? true).Equals(this.Value))
             {
-                if (FalseValue != null)
-                    this.Value = FalseValue;
+                this.Value = FalseValue ?? false;
             }
             else
             {
-                if (TrueValue != null)
-                    this.Value = TrueValue;
+                this.Value = TrueValue ?? true;
             }
 
             DataGridViewCellEventArgs evt = new DataGridViewCellEventArgs(e.ColumnIndex, e.RowIndex);
@@ -87,8 +86,9 @@ namespace BRIRITOR.UStyle.GridEx
 
             int checkboxIndex = 1;
 
-            // Frame 5 is drawn when the value equals TrueValue, frame 1 for anything else.
-            if (this.TrueValue != null && this.TrueValue.Equals(value))
+            // Frame 5 is drawn when the value equals TrueValue (true when TrueValue is null), frame
+            // 1 for anything else.
+            if ((this.TrueValue ?? true).Equals(value))
             {
                 checkboxIndex = 5;
             }

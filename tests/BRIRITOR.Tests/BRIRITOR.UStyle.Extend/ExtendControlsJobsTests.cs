@@ -634,6 +634,41 @@ namespace BRIRITOR.Tests.P002
             }
         }
 
+        [Fact]
+        public void CheckBoxColumnWithoutTrueValueTogglesACheckedBooleanCell()
+        {
+            UiThread.Run(() =>
+            {
+                DataTable table = new DataTable("Tasks");
+                table.Columns.Add("Done", typeof(bool));
+                table.Rows.Add(true);
+                DataGridViewStyleConfig style = new DataGridViewStyleConfig();
+                // a check box column of the general Add, whose TrueValue and FalseValue stay null
+                style.Add("Done", "Done", 60, false, ColumnTypes.CheckBox, false);
+                style.BindSource = table;
+                ClickableGrid grid = new ClickableGrid { Dock = DockStyle.Fill };
+                Form form = NewForm(grid);
+                form.Show();
+                grid.BindGridStyle = style;
+                UiThread.Pump();
+
+                grid.ClickBox(0, 0);
+
+                Assert.Equal(false, grid.Rows[0].Cells[0].Value);
+                form.Close();
+            });
+        }
+
+        private sealed class ClickableGrid : UDataGridViewExtend
+        {
+            public void ClickBox(int column, int row)
+            {
+                Rectangle box = Rows[row].Cells[column].ContentBounds;
+                Point at = new Point(box.X + box.Width / 2, box.Y + box.Height / 2);
+                OnCellMouseUp(new DataGridViewCellMouseEventArgs(column, row, at.X, at.Y, new MouseEventArgs(MouseButtons.Left, 1, at.X, at.Y, 0)));
+            }
+        }
+
         /// <summary>Answers the save dialog with the file name, then "No" to opening the file.</summary>
         private static Timer AnswerSaveDialog(string xlsFile)
         {
