@@ -712,6 +712,11 @@ namespace BRIRITOR.UStyle
         private void NumericKeyControl(char keyChar, char[] arrText)
         {
             int arrValueLenth = this.SelectionStart;
+
+            // A digit typed at or past the end of the text does nothing, as Delete does: an empty
+            // text, or the caret after the day of a date-only text, has no place for it.
+            if (arrText.Length <= arrValueLenth)
+                return;
          
             //年份替换操作
             if (this.SelectionStart < 4)

@@ -183,6 +183,48 @@ namespace BRIRITOR.Tests.P013
             });
         }
 
+        /// <summary>Shows a date text box on a form and runs the typing on it.</summary>
+        private static void OnDateText(Action<TypingDateText> typing)
+        {
+            UiThread.Run(() =>
+            {
+                using (Form form = new Form { ShowInTaskbar = false })
+                {
+                    TypingDateText box = new TypingDateText();
+                    form.Controls.Add(box);
+                    form.Show();
+                    typing(box);
+                    form.Close();
+                }
+            });
+        }
+
+        [Fact]
+        public void DateTextIgnoresADigitTypedPastItsEnd()
+        {
+            OnDateText(box =>
+            {
+                box.Text = "2026-12-10";
+                box.SelectionStart = 9;
+
+                // the last day digit puts the caret at the end of this date-only text
+                box.Type("31");
+
+                Assert.Equal("2026-12-13", box.Text);
+            });
+        }
+
+        [Fact]
+        public void DateTextWithoutAValueIgnoresATypedDigit()
+        {
+            OnDateText(box =>
+            {
+                box.Type("2");
+
+                Assert.Equal("", box.Text);
+            });
+        }
+
         [Fact]
         public void RequiredFieldCheckFindsTheFirstEmptyFieldInTabOrder()
         {
@@ -232,6 +274,14 @@ namespace BRIRITOR.Tests.P013
                     Assert.Equal("010101", tree.Nodes["01"].Nodes["0101"].Nodes[0].Name);
                 }
             });
+        }
+
+        private sealed class TypingDateText : UDateTimeText
+        {
+            public void Type(string keys)
+            {
+                foreach (char c in keys) OnKeyPress(new KeyPressEventArgs(c));
+            }
         }
 
         /// <summary>
