@@ -1005,9 +1005,9 @@ namespace BRIRITOR.UStyle
             if (!isDate)
             {
                 this.EmptyHitInstance.ShowHit(BRIRITOR.UStyle.Properties.Resources.H_022);
-                // If the clipboard text is not a date, the text held before the key press is
-                // parsed again and written back through Value, which also raises ValueChanged.
-                this.Value = DateTime.Parse(m_OldDateValue);
+                // If the clipboard text is not a date, the text held before the key press is put
+                // back as it was; it may be empty or the empty mask, which parse as no date.
+                this.Text = m_OldDateValue;
             }
             else
             {

@@ -226,6 +226,20 @@ namespace BRIRITOR.Tests.P013
         }
 
         [Fact]
+        public void DateTextWithoutAValueKeepsItsTextWhenTheClipboardHoldsNoDate()
+        {
+            OnDateText(box =>
+            {
+                Clipboard.SetText("no date");
+
+                // Ctrl+V
+                box.Type("\u0016");
+
+                Assert.Equal("", box.Text);
+            });
+        }
+
+        [Fact]
         public void RequiredFieldCheckFindsTheFirstEmptyFieldInTabOrder()
         {
             UiThread.Run(() =>
