@@ -896,9 +896,9 @@ namespace BRIRITOR.UStyle
             if (keyChar == '0' || keyChar == '1' || keyChar == '2')
             {
                 arrText[11] = keyChar;
-                // A first hour digit of 2 resets the second digit to '0' when it is above 3, so 29
-                // becomes 20.
-                if (keyChar == '2' && Convert.ToInt32(arrText[12].ToString()) > 3)
+                // A first hour digit of 2 resets the second digit to '0' when it is above 3 or not
+                // yet typed ('_'), so 29 becomes 20.
+                if (keyChar == '2' && arrText[12] > '3')
                     arrText[12] = '0';
 
                 arrValueLenth = 12;

@@ -240,6 +240,20 @@ namespace BRIRITOR.Tests.P013
         }
 
         [Fact]
+        public void EmptyDateTextTakesAnHourFrom20On()
+        {
+            OnDateText(box =>
+            {
+                box.SetEmptyValue();
+                box.SelectionStart = 0;
+
+                box.Type("2026121320");
+
+                Assert.Equal("2026-12-13 20:__:__", box.Text);
+            });
+        }
+
+        [Fact]
         public void RequiredFieldCheckFindsTheFirstEmptyFieldInTabOrder()
         {
             UiThread.Run(() =>
