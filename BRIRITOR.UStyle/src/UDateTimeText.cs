@@ -1047,9 +1047,9 @@ namespace BRIRITOR.UStyle
             for (int i = 0; i < 4; i++)
                 strYear += arrText[i].ToString();
 
-            // The first four characters must all be digits here; other text would make
-            // Convert.ToInt32 throw.
-            int year = Convert.ToInt32(strYear);
+            // A year not yet typed in full (the '_' of the empty mask) is taken as no leap year.
+            int year;
+            if (!int.TryParse(strYear, out year)) return false;
             // Gregorian rule: a year divisible by 400, or by 4 but not by 100. For example 2000
             // and 2024 are leap years, 1900 is not.
             if ((year % 400 == 0) || (year % 4 == 0 && year % 100 != 0))

@@ -254,6 +254,20 @@ namespace BRIRITOR.Tests.P013
         }
 
         [Fact]
+        public void EmptyDateTextTakesADayTypedBeforeTheYear()
+        {
+            OnDateText(box =>
+            {
+                box.SetEmptyValue();
+                box.SelectionStart = 8;
+
+                box.Type("1");
+
+                Assert.Equal("____-__-1_ __:__:__", box.Text);
+            });
+        }
+
+        [Fact]
         public void RequiredFieldCheckFindsTheFirstEmptyFieldInTabOrder()
         {
             UiThread.Run(() =>
