@@ -24,6 +24,8 @@ namespace BRIRITOR.UStyle.BaseForm
         #endregion
 
         private ExecuteEventHandler m_BizMethod;
+        // What the business method threw, kept by CloseCurrentForm for BeginExecute to throw.
+        private Exception m_BizError;
         /// <summary>
         /// 开始执行线程
         /// </summary>
@@ -41,14 +43,21 @@ namespace BRIRITOR.UStyle.BaseForm
             // This must be assigned before ShowDialog, because the Load handler starts the
             // operation as soon as the dialog opens.
             m_BizMethod = myExecuteMothed;
+            m_BizError = null;
             // This blocks until CloseCurrentForm closes the form after the operation finishes.
             this.ShowDialog(owner);
+            // A failed operation reaches the caller here, on the caller's thread, instead of a Tag
+            // that this run did not set.
+            if (m_BizError != null) System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(m_BizError).Throw();
         }
         /// <summary>
         /// 关闭本窗体
         /// </summary>
         private void CloseCurrentForm(IAsyncResult sender)
         {
+            // EndInvoke ends the call and throws what the business method threw.
+            try { ((AnonymityEventHandle)sender.AsyncState).EndInvoke(sender); }
+            catch (System.Exception myEx) { m_BizError = myEx; }
             AnonymityEventHandle myHandle = delegate()
             {
                 this.Close();
@@ -122,7 +131,7 @@ namespace BRIRITOR.UStyle.BaseForm
                 };
                 // The delegate runs asynchronously so the dialog stays responsive, and
                 // CloseCurrentForm is the completion callback.
-                myHandle.BeginInvoke(CloseCurrentForm, null);
+                myHandle.BeginInvoke(CloseCurrentForm, myHandle);
             }
             catch (System.Exception myEx)
             {

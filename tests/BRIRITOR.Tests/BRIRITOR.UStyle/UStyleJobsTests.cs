@@ -183,6 +183,17 @@ namespace BRIRITOR.Tests.P013
             });
         }
 
+        [Fact]
+        public void WaitBoxPassesTheWorkersExceptionToTheCaller()
+        {
+            UiThread.Run(() =>
+            {
+                UThreadWatingBox box = new UThreadWatingBox();
+                InvalidOperationException thrown = Assert.Throws<InvalidOperationException>(() => box.Start(args => { throw new InvalidOperationException("disk full"); }));
+                Assert.Equal("disk full", thrown.Message);
+            });
+        }
+
         /// <summary>Shows a date text box on a form and runs the typing on it.</summary>
         private static void OnDateText(Action<TypingDateText> typing)
         {
