@@ -273,7 +273,7 @@ namespace BRIRITOR.NetLibrary.Center2.Bll
             byte[] contentBuffer = Convert.FromBase64String(myRow["BUFFER"].ToString());
             string receiveBuffer = Encoding.UTF8.GetString(contentBuffer);
             // The decoded BUFFER is itself an XML document whose MESSAGE element carries the
-            // report header.
+            // report header and, in BODY, the report body.
             DataSet myDataSet = this.ReadResponseDataSet(receiveBuffer);
 
             DataTable resultTable = myDataSet.Tables["MESSAGE"];
@@ -312,13 +312,13 @@ namespace BRIRITOR.NetLibrary.Center2.Bll
             if (resultTable.Columns.Contains("ORI_MESSAGE_ID"))
                 myReport.OriMessageId = resultTable.Rows[0]["ORI_MESSAGE_ID"].ToString();
 
-            byte[] buffer = Convert.FromBase64String(myRow["BUFFER"].ToString());
-            // The comparison is exact and case-sensitive. Any other format, for example "gzip", is
-            // kept as the raw decoded bytes.
+            string body = resultTable.Rows[0]["BODY"].ToString();
+            // The comparison is exact and case-sensitive. A GZIP body is Base64 of the compressed
+            // bytes; any other format, for example "gzip", is kept as the UTF-8 bytes of its text.
             if (myReport.MessageFormat == "GZIP")
-                myReport.Body = m_Compressor.DeCompress(buffer);
+                myReport.Body = m_Compressor.DeCompress(Convert.FromBase64String(body));
             else
-                myReport.Body = buffer;
+                myReport.Body = Encoding.UTF8.GetBytes(body);
 
             return myReport;
         }

@@ -34,7 +34,7 @@ namespace BRIRITOR.Tests.P006
             Assert.Equal("R1", back.ReportType);
             Assert.Equal("f1", back.BizField1);
             Assert.Equal(report.ActionType, back.ActionType);
-            Assert.Contains("&lt;data&gt;hello&lt;/data&gt;", Encoding.UTF8.GetString(back.Body));
+            Assert.Equal("<data>hello</data>", Encoding.UTF8.GetString(back.Body));
             Assert.Equal(1, messager.GetReportCount(query));
 
             messager.DeleteReport(new List<MCenterDelete> { new MCenterDelete { DestinationId = "acc2", MessageIds = "m1" } });
