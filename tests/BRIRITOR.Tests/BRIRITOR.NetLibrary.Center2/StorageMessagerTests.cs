@@ -1,6 +1,8 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Threading;
 using BRIRITOR.Common.Security;
 using BRIRITOR.NetLibrary;
 using BRIRITOR.NetLibrary.Center2;
@@ -97,6 +99,31 @@ namespace BRIRITOR.Tests.P006
             var missing = Assert.Throws<CenterException>(() => Messager("tester", "secret").StorageFileDelete(new MStorageDownloadParam { SourceApp = "DM", PhysicsId = "none" }));
             Assert.Equal(ExceptionTypes.BizDeal, missing.ExceptionType);
             Assert.Contains("no stored file none", missing.Message);
+        }
+
+        /// <summary>
+        /// A download worker reads an empty queue, and Start signals before the worker waits (here
+        /// from inside that read): the worker still reads the queue again.
+        /// </summary>
+        [Fact]
+        public void DownloadWorker_ReadsAgainWhenStartCameAfterAnEmptyRead()
+        {
+            Assembly center = typeof(StorageMessager).Assembly;
+            Type type = center.GetType("BRIRITOR.NetLibrary.Center2.FileTransfer.Download.BDownloadThread");
+            object worker = Activator.CreateInstance(type, true);
+            int reads = 0;
+            var readAgain = new ManualResetEvent(false);
+            Func<MFileInfo> read = () =>
+            {
+                if (Interlocked.Increment(ref reads) == 1) type.GetMethod("Start").Invoke(worker, null);
+                else readAgain.Set();
+                return null;
+            };
+            type.GetProperty("OnReadFile").SetValue(worker, Delegate.CreateDelegate(center.GetType("BRIRITOR.NetLibrary.Center2.ReadFileEventHandle"), read.Target, read.Method));
+
+            type.GetMethod("Init").Invoke(worker, null);
+
+            Assert.True(readAgain.WaitOne(5000));
         }
     }
 }

@@ -53,10 +53,12 @@ namespace BRIRITOR.NetLibrary.Center2.FileTransfer.Download
             {
                 while (true)
                 {
+                    // Reset before the queue is read, so a Start that comes after an empty read
+                    // leaves the event set and the wait below returns.
+                    m_ThreadReset.Reset();
                     MFileInfo item = OnReadFile();
                     if (item == null)
                     {
-                        m_ThreadReset.Reset();
                         m_ThreadReset.WaitOne();
                     }
                     else
