@@ -212,6 +212,28 @@ namespace BRIRITOR.Tests.P009
             Assert.Equal(DataRowState.Modified, mySaved.Find(myTable => myTable.TableName == "T_Note").Rows[0].RowState);
         }
 
+        // The update flag field of the template names no node; the order is saved with it set to "0".
+        [Fact]
+        public void UpdateFlagFieldIsSavedWithTheOrderAsZero()
+        {
+            string myFile = Path.Combine(m_Dir, "order_flag.xml");
+            File.WriteAllText(myFile, TEMPLATE.Replace("<Report>", @"<Report UpdateFieldName=""Is_Imported"">"));
+            IReportTemplate myTemplate = TemplateManage.ReadReportTemplet(myFile);
+            ReportManage myEngine = new ReportManage();
+            byte[] myReport = myEngine.CreateXmlReport(myTemplate, CreateOrder("A1", "Tom", "Pen"), null);
+
+            List<DataTable> mySaved = null;
+            myEngine.OnGetRecordCount = sqlText => 0;
+            myEngine.OnLoadData = (sqlText, tableName) => new DataTable(tableName);
+            myEngine.OnUpdateData = (updateSql, tables, condition) => mySaved = tables;
+            myEngine.DataUpdateMode = ReportUpdateType.I;
+            myEngine.ImportXmlReport(myTemplate, myReport, null);
+
+            DataTable myOrder = mySaved.Find(myTable => myTable.TableName == "T_Order");
+            Assert.True(myOrder.Columns.Contains("Is_Imported"));
+            Assert.Equal("0", myOrder.Rows[0]["Is_Imported"]);
+        }
+
         [Fact]
         public void DeleteModeDeletesTheOrderAndItsLinesAndSavesNoTable()
         {

@@ -234,11 +234,12 @@ namespace BRIRITOR.Common.XmlEngine.ReportBll.WriteToDB
                 // 维护子表的外键字段值
 				m_RelationManageInstance.SetChildTableRelationFieldValue(myDataSet);
 
-                // 设置导入标记字段默认值（初始值为"0"）
-				this.SetUpdateSign(myDataSet, tableTemplet);
-
                 // 删除多余字段（子表关联字段）和不定义字段
 				this.DeleteSurplusField(myDataSet);
+
+                // 设置导入标记字段默认值（初始值为"0"）
+				// After the removal above, which drops every column that maps to no node.
+				this.SetUpdateSign(myDataSet, tableTemplet);
 
                 // 设置表名和字段名
 				this.SetTableAndFieldName(myDataSet);
