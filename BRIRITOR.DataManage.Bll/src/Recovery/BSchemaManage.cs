@@ -9,16 +9,18 @@ using BRIRITOR.DataManage.Model;
 namespace BRIRITOR.DataManage.Bll.Recovery
 {
     /// <summary>
-    /// Builds DataSets from exported table XML. It caches one generated schema, keyed only by the
-    /// schema path.
+    /// Builds DataSets from exported table XML. It caches one generated schema, keyed by the
+    /// schema path and the mapping it was generated from.
     /// </summary>
     public static class BSchemaManage
     {
         /// <summary>
-        /// Path the cached schema body was generated for. The body is rebuilt only when the path
-        /// changes, so later files of the same table reuse it whatever mapping is passed.
+        /// Path and mapping the cached schema body was generated for. The body is rebuilt when
+        /// either changes, so the partition files of one table reuse it, and a later backup whose
+        /// alias names other columns gets its own.
         /// </summary>
         private static string m_SchemaName;
+        private static MAliasMapping m_SchemaMapping;
         private static string m_SchemaBody;
 
         #region -- SwitchColumnType 将列类型进行对换 --
@@ -102,9 +104,10 @@ namespace BRIRITOR.DataManage.Bll.Recovery
             }
             else
             {
-                if (schemaFilePath != m_SchemaName)
+                if (schemaFilePath != m_SchemaName || myMapping != m_SchemaMapping)
                 {
                     m_SchemaName = schemaFilePath;
+                    m_SchemaMapping = myMapping;
                     m_SchemaBody = CreateSchemaManage(myMapping);
                 }
                 if (!string.IsNullOrEmpty(m_SchemaBody)) 

@@ -139,6 +139,29 @@ namespace BRIRITOR.Tests.P005
             }
         }
 
+        /// <summary>
+        /// A second restore in the same run reads its backup with that backup's own columns: a column
+        /// added to the table since the first backup is restored, not dropped.
+        /// </summary>
+        [Fact]
+        public void CoverRecovery_OfANewerBackupKeepsTheColumnAddedSince()
+        {
+            using (BizDatabase db = new BizDatabase())
+            {
+                new CoverRun().Run(db.Config, db.Table, Unpack(db, BackupWithValidAlias(db)));
+                // The flows clear their temp folders when they end.
+                Directory.Delete(db.Config.BackupTempDirectory, true);
+                Directory.Delete(db.Config.RecoveryTempDirectory, true);
+                db.Exec("ALTER TABLE orders ADD COLUMN note TEXT");
+                db.Exec("UPDATE orders SET note = 'kept'");
+                MAliasMapping mapping = Unpack(db, BackupWithValidAlias(db));
+
+                new CoverRun().Run(db.Config, db.Table, mapping);
+
+                Assert.Equal("kept", db.Config.DbHelper.GetDataTable("SELECT note FROM orders WHERE order_id = 'O1'").Rows[0][0]);
+            }
+        }
+
         [Fact]
         public void IntelligentRecovery_MergesByPrimaryKeyAndBusinessDate()
         {
