@@ -211,7 +211,7 @@ namespace BRIRITOR.Tests.P013
         }
 
         [Fact]
-        public void DateTextIgnoresADigitTypedPastItsEnd()
+        public void DateTextIgnoresADigitTypedWhereItHasNoPlace()
         {
             OnDateText(box =>
             {
@@ -222,16 +222,10 @@ namespace BRIRITOR.Tests.P013
                 box.Type("31");
 
                 Assert.Equal("2026-12-13", box.Text);
-            });
-        }
 
-        [Fact]
-        public void DateTextWithoutAValueIgnoresATypedDigit()
-        {
-            OnDateText(box =>
-            {
+                // a text without a value has no place for a digit either
+                box.Text = "";
                 box.Type("2");
-
                 Assert.Equal("", box.Text);
             });
         }
