@@ -111,30 +111,15 @@ namespace BRIRITOR.Tests.P014
                     Assert.NotEqual(0, BlackRuns(bitmap, 20)[0]);
         }
 
-        [Fact]
-        public void Code93EndsWithStopAndTerminationBar()
+        // Start, the value, check C, check K, then the stop pattern and the termination bar: 46 modules.
+        [Theory]
+        [InlineData("1", "101001000" + "101001000" + "101000010")] // value 1, C = 1, K = 1*2 + 1*1 = 3: the stop
+        [InlineData("a", "110101000" + "110101000" + "110010110")] // "A" is 10, C = 10, K = 30 ("U"): letters
+        [InlineData("+", "101110110" + "101110110" + "110100110")] // value 41, C = 41, K = 123 % 47 = 29 ("T"): 41's own pattern
+        public void Code93DrawsStartValueChecksAndStop(string value, string valueAndChecks)
         {
-            // Start, "1" (value 1), check C = 1, check K = 1*2 + 1*1 = 3, stop and termination bar: 46 modules.
-            string modules = "101011110" + "101001000" + "101001000" + "101000010" + "1010111101";
-            using (Bitmap bitmap = Print(CodeTypes.Code93, "1", 46 * 3))
-                Assert.Equal(ModuleRuns(modules, 3), BlackRuns(bitmap, 20));
-        }
-
-        [Fact]
-        public void Code93EncodesLetters()
-        {
-            // Start, "A" (value 10), check C = 10, check K = 10*2 + 10*1 = 30 ("U"), stop and termination bar.
-            string modules = "101011110" + "110101000" + "110101000" + "110010110" + "1010111101";
-            using (Bitmap bitmap = Print(CodeTypes.Code93, "a", 46 * 3))
-                Assert.Equal(ModuleRuns(modules, 3), BlackRuns(bitmap, 20));
-        }
-
-        [Fact]
-        public void Code93Value41HasItsOwnPattern()
-        {
-            // Start, "+" (value 41), check C = 41, check K = (41*2 + 41*1) % 47 = 29 ("T"), stop and termination bar.
-            string modules = "101011110" + "101110110" + "101110110" + "110100110" + "1010111101";
-            using (Bitmap bitmap = Print(CodeTypes.Code93, "+", 46 * 3))
+            string modules = "101011110" + valueAndChecks + "1010111101";
+            using (Bitmap bitmap = Print(CodeTypes.Code93, value, 46 * 3))
                 Assert.Equal(ModuleRuns(modules, 3), BlackRuns(bitmap, 20));
         }
 

@@ -152,20 +152,7 @@ namespace BRIRITOR.Tests.P011
         public void GroupTabs_AFailedSubmit_KeepsThePageItsEditsAreOn()
         {
             using (Form form = new Form())
-            using (Timer boxes = new Timer { Interval = 50 })
             {
-                int shown = 0;
-                boxes.Tick += (sender, e) =>
-                {
-                    foreach (Form open in Application.OpenForms)
-                    {
-                        if (open.GetType().Name != "UExceptionBox") continue;
-                        shown++;
-                        open.Close();
-                        break;
-                    }
-                };
-                boxes.Start();
                 UTabControl tabs = new UTabControl();
                 GroupPanel first = new GroupPanel { ModuleId = "A", Fail = true };
                 GroupPanel second = new GroupPanel { ModuleId = "B" };
@@ -180,8 +167,7 @@ namespace BRIRITOR.Tests.P011
                 typeof(BBizPanelManage).GetField("m_PreviousPage", BindingFlags.NonPublic | BindingFlags.Instance)
                     .SetValue(manager, pageA);
 
-                tabs.SelectedTab = pageB;
-                Assert.Equal(1, shown);
+                Assert.NotNull(ExceptionBoxes.Watch(() => tabs.SelectedTab = pageB));
                 Assert.Same(pageA, tabs.SelectedTab);
 
                 first.Fail = false;

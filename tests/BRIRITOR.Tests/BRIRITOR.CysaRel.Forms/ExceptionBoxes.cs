@@ -12,6 +12,14 @@ namespace BRIRITOR.Tests.P011
     {
         public static void Run(Action step, Func<bool> waitFor = null)
         {
+            string error = Watch(step, waitFor);
+            Assert.True(error == null, error);
+            if (waitFor != null) Assert.True(waitFor());
+        }
+
+        /// <summary>Runs the step, closing each exception box it shows; gives the last box's text, or null.</summary>
+        public static string Watch(Action step, Func<bool> waitFor = null)
+        {
             string error = null;
             using (Timer watch = new Timer { Interval = 50 })
             {
@@ -34,8 +42,7 @@ namespace BRIRITOR.Tests.P011
                     System.Threading.Thread.Sleep(10);
                 }
             }
-            Assert.True(error == null, error);
-            if (waitFor != null) Assert.True(waitFor());
+            return error;
         }
 
         private static string AllText(Control sender)

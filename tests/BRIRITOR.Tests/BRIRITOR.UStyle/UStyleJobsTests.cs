@@ -244,31 +244,20 @@ namespace BRIRITOR.Tests.P013
             });
         }
 
-        [Fact]
-        public void EmptyDateTextTakesAnHourFrom20On()
+        // Digits typed into the empty mask: an hour from 20 on, and a day before the year is typed.
+        [Theory]
+        [InlineData(0, "2026121320", "2026-12-13 20:__:__")]
+        [InlineData(8, "1", "____-__-1_ __:__:__")]
+        public void EmptyDateTextTakesTypedDigits(int caret, string digits, string expected)
         {
             OnDateText(box =>
             {
                 box.SetEmptyValue();
-                box.SelectionStart = 0;
+                box.SelectionStart = caret;
 
-                box.Type("2026121320");
+                box.Type(digits);
 
-                Assert.Equal("2026-12-13 20:__:__", box.Text);
-            });
-        }
-
-        [Fact]
-        public void EmptyDateTextTakesADayTypedBeforeTheYear()
-        {
-            OnDateText(box =>
-            {
-                box.SetEmptyValue();
-                box.SelectionStart = 8;
-
-                box.Type("1");
-
-                Assert.Equal("____-__-1_ __:__:__", box.Text);
+                Assert.Equal(expected, box.Text);
             });
         }
 
