@@ -187,6 +187,40 @@ namespace BRIRITOR.Tests.P014
         }
 
         [Fact]
+        public void LinesChangedUnderAnUnchangedBillAreSavedWithTheirCustomer()
+        {
+            m_Helper.DbHelper.ExecuteCommand(MOrder.SQLITE);
+            m_Helper.DbHelper.ExecuteCommand(MCustomer.SQLITE);
+            MCustomer customer = new MCustomer(true);
+            customer.CustomerId = "C1";
+            MOrder order = new MOrder(true);
+            order.OrderId = "O1";
+            order.Lines = new List<MOrderLine>();
+            foreach (int qty in new[] { 1, 2 })
+            {
+                MOrderLine line = new MOrderLine(true);
+                line.LineId = "L" + qty;
+                line.OrderId = order.OrderId;
+                line.Qty = qty;
+                order.Lines.Add(line);
+            }
+            customer.Orders = new List<MOrder> { order };
+            m_Helper.UpdateModel(customer);
+
+            // The bill itself is unchanged; only its lines are changed, removed and added.
+            order.Lines[0].Qty = 5;
+            order.Lines.RemoveAt(1);
+            MOrderLine added = new MOrderLine(true);
+            added.LineId = "L3";
+            added.OrderId = order.OrderId;
+            added.Qty = 3;
+            order.Lines.Add(added);
+            Assert.Equal(RecordStates.None, order.ModelInstance.State);
+            m_Helper.UpdateModel(customer);
+            Assert.Equal(new[] { 3, 5 }, m_Helper.GetModel<MOrder>("O1").Lines.ConvertAll(l => l.Qty).OrderBy(q => q).ToArray());
+        }
+
+        [Fact]
         public void BillCopiedFromDataSetGetsNewKeysLinkedToItsLines()
         {
             DataSet source = new DataSet();

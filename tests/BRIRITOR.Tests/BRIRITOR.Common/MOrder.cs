@@ -79,4 +79,41 @@ namespace BRIRITOR.Tests.P014
         [DBField("Qty")]
         public int Qty { get; set; }
     }
+
+    /// <summary>
+    /// A customer holding its bills, one more level above the bill's detail lines.
+    /// </summary>
+    [DBTable("T_Customer")]
+    public class MCustomer : IModelOperate
+    {
+        private ModelManage m_ModelInstance;
+
+        public MCustomer() { }
+
+        public MCustomer(bool isSetAdd)
+        {
+            if (isSetAdd) ModelInstance.SetAdd();
+        }
+
+        public ModelManage ModelInstance
+        {
+            get
+            {
+                if (m_ModelInstance == null)
+                {
+                    m_ModelInstance = new ModelManage();
+                    m_ModelInstance.SetObject(this);
+                }
+                return m_ModelInstance;
+            }
+        }
+
+        [DBField("Customer_Id", DBFieldUsages.PrimaryKey)]
+        public string CustomerId { get; set; }
+
+        [DBRelation(false, true)]
+        public List<MOrder> Orders { get; set; }
+
+        public const string SQLITE = "create table T_Customer (Customer_Id varchar(36) primary key)";
+    }
 }

@@ -115,9 +115,8 @@ namespace BRIRITOR.Common.DBUtility.RJEntity.Ado
                 IModelOperate iSender = myList[i] as IModelOperate;
                 if (iSender == null)
                     continue;
-                // Unchanged items are skipped, and their own relations are not walked either.
-                if (iSender.ModelInstance.State == RecordStates.None)
-                    continue;
+                // Unchanged items are walked too: SubCreateSql writes no statement for them, only
+                // the changes of their own relations.
                 List<MUpdateInfo> relationUpdate = SubCreateSql(iSender);
                 relationUpdateList.AddRange(relationUpdate);
             }
