@@ -155,9 +155,9 @@ namespace BRIRITOR.Common.Drawing
                             newpixel = Math.Max(newpixel, pixelColor.B);
                             break;
                         case 2:
-                            // The weights sum to 1.0, and each term is truncated separately, so
-                            // the result stays within 0..255.
-                            newpixel = (int)(0.7 * pixelColor.R) + (int)(0.2 * pixelColor.G) + (int)(0.1 * pixelColor.B);
+                            // The standard luminance weights (green most, blue least) sum to 1.0, and
+                            // each term is truncated separately, so the result stays within 0..255.
+                            newpixel = (int)(0.299 * pixelColor.R) + (int)(0.587 * pixelColor.G) + (int)(0.114 * pixelColor.B);
                             break;
                     }
                     resultbmp.SetPixel(i, j, Color.FromArgb(pixelColor.A, newpixel, newpixel, newpixel));

@@ -1,5 +1,7 @@
 using System;
 using System.Data;
+using System.Drawing;
+using BRIRITOR.Common.Drawing;
 using BRIRITOR.Common.Security;
 using BRIRITOR.Common.Text;
 using Xunit;
@@ -24,6 +26,18 @@ namespace BRIRITOR.Tests.P014
             Assert.Equal(5, FormatText.Instance.GetCharCountByString("a\u4E2D\u6587"));
             Assert.Equal("a", FormatText.Instance.GetAppointCharCount("a\u4E2D\u6587", 2));
             Assert.Throws<TextException>(() => FormatText.Instance.GetFormatText(item, ""));
+        }
+
+        [Fact]
+        public void WeightedGrayShowsGreenBrighterThanRed()
+        {
+            using (Bitmap source = new Bitmap(2, 1))
+            {
+                source.SetPixel(0, 0, Color.FromArgb(255, 0, 0));
+                source.SetPixel(1, 0, Color.FromArgb(0, 255, 0));
+                using (Bitmap gray = ImageEffect.GetBAndWEffect(source))
+                    Assert.True(gray.GetPixel(1, 0).R > gray.GetPixel(0, 0).R);
+            }
         }
 
         [Fact]
