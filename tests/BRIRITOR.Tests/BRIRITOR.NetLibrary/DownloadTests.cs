@@ -94,6 +94,31 @@ namespace BRIRITOR.Tests.P004
         }
 
         [Fact]
+        public void FileDownload_HostReachableOnlyThroughTheProxy_DownloadsThroughTheProxy()
+        {
+            byte[] data = Data(50000);
+            const string url = "http://no-such-host.invalid/files/d.bin";
+            using (var proxy = new LoopbackHttpServer((req, stream, socket) =>
+            {
+                // the test server is the proxy: a proxied request carries the absolute URL in its request line
+                if (req.Path != url) { LoopbackHttpServer.Reply(stream, 502, "text/plain", new byte[0]); return; }
+                long[] span = LoopbackHttpServer.ReplyFileHead(stream, req, data.Length);
+                stream.Write(data, (int)span[0], (int)(span[1] - span[0] + 1));
+            }))
+            {
+                string target = Path.Combine(m_Dir, "d.bin");
+                IDownloader downloader = DownloaderFactory.CreateDownloader(DownloaderType.HttpWeb);
+                var port = new Uri(proxy.BaseUrl).Port;
+                downloader.Proxy = new BRIRITOR.NetLibrary.MNetProxy { ProxyType = BRIRITOR.NetLibrary.ProxyTypes.CustomProxy, HostName = "127.0.0.1", HostPort = port };
+
+                downloader.FileDownload(url, target);
+
+                Assert.True(data.SequenceEqual(File.ReadAllBytes(target)));
+                Assert.True(downloader.IsBreakpoint());
+            }
+        }
+
+        [Fact]
         public void FileDownloadAsync_CancelledThenStartedAgain_FetchesOnlyTheMissingPartsOfEachBlock()
         {
             byte[] data = Data(3 * 1024 * 1024 + 17);

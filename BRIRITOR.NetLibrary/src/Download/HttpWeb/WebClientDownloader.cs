@@ -42,7 +42,10 @@ namespace BRIRITOR.NetLibrary.Download.HttpWeb
             long fileLength = 0;
             try
             {
-                myResp = ((HttpWebRequest)WebRequest.Create(url)).GetResponse();
+                HttpWebRequest httpReq = (HttpWebRequest)WebRequest.Create(url);
+                if (m_Proxy != null)
+                    httpReq.Proxy = m_Proxy.GetWebProxy();
+                myResp = httpReq.GetResponse();
                 fileLength = myResp.ContentLength;
             }
             finally
@@ -91,6 +94,8 @@ namespace BRIRITOR.NetLibrary.Download.HttpWeb
             try
             {
                 HttpWebRequest httpReq = (HttpWebRequest)HttpWebRequest.Create(url);
+                if (m_Proxy != null)
+                    httpReq.Proxy = m_Proxy.GetWebProxy();
                 httpReq.AddRange(0);
                 myResp = httpReq.GetResponse();
                 fileLength = myResp.ContentLength;
@@ -100,7 +105,10 @@ namespace BRIRITOR.NetLibrary.Download.HttpWeb
             catch
             {
                 isBreakpoint = false;
-                myResp = ((HttpWebRequest)WebRequest.Create(url)).GetResponse();
+                HttpWebRequest httpReq = (HttpWebRequest)WebRequest.Create(url);
+                if (m_Proxy != null)
+                    httpReq.Proxy = m_Proxy.GetWebProxy();
+                myResp = httpReq.GetResponse();
                 fileLength = myResp.ContentLength;
             }
             finally
