@@ -244,6 +244,22 @@ namespace BRIRITOR.Tests.P013
             });
         }
 
+        [Fact]
+        public void DateTextBackspaceAfterTheSpaceKeepsTheSpace()
+        {
+            OnDateText(box =>
+            {
+                box.Text = "2026-12-13 20:15:30";
+                box.SelectionStart = 11;
+
+                // Backspace
+                box.Type("\b");
+
+                Assert.Equal("2026-12-13 20:15:30", box.Text);
+                Assert.Equal(10, box.SelectionStart);
+            });
+        }
+
         // Digits typed into the empty mask: an hour from 20 on, and a day before the year is typed.
         [Theory]
         [InlineData(0, "2026121320", "2026-12-13 20:__:__")]
