@@ -680,6 +680,11 @@ namespace BRIRITOR.UStyle
             }
             else if (asicode == 22)
             {
+                // With DisablePaste, Ctrl+V is dropped like any other non-digit key: the clipboard
+                // is not read and the text and caret stay as they were.
+                if (DisablePaste)
+                    return false;
+
                 // After Ctrl+V the caret is placed at 0, since the whole text has been replaced by
                 // the pasted date.
                 arrValueLenth = 0;

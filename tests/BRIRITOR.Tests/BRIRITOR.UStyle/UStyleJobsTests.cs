@@ -260,6 +260,24 @@ namespace BRIRITOR.Tests.P013
             });
         }
 
+        [Fact]
+        public void DateTextWithPasteDisabledIgnoresCtrlV()
+        {
+            OnDateText(box =>
+            {
+                box.Text = "2026-12-13 20:15:30";
+                box.DisablePaste = true;
+                box.SelectionStart = 5;
+                Clipboard.SetText("2020-01-02 03:04:05");
+
+                // Ctrl+V
+                box.Type("\u0016");
+
+                Assert.Equal("2026-12-13 20:15:30", box.Text);
+                Assert.Equal(5, box.SelectionStart);
+            });
+        }
+
         // Digits typed into the empty mask: an hour from 20 on, and a day before the year is typed.
         [Theory]
         [InlineData(0, "2026121320", "2026-12-13 20:__:__")]
