@@ -436,8 +436,12 @@ namespace BRIRITOR.UStyle
             if (!this.Created)
                 return;
 
-            // Checking only happens once the text has been captured on lost focus; an empty mask
-            // passes without a parse.
+            // A move by keyboard (Tab, or Enter with GoToNextControlByEnter) validates before
+            // LostFocus, so a box that still has the focus and holds a text captures it here.
+            // Checking only happens once the text has been captured; an empty mask passes without a parse.
+            if (this.Focused && this.Text.Length > 0)
+                m_TmpDateValue = this.Text;
+
             if (m_TmpDateValue == null)
                 return;
 

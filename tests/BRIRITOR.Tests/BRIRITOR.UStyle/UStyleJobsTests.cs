@@ -278,6 +278,27 @@ namespace BRIRITOR.Tests.P013
             });
         }
 
+        [Fact]
+        public void DateTextTypedThenLeftByKeyboardTakesTheTypedValue()
+        {
+            OnDateText(box =>
+            {
+                Form form = box.FindForm();
+                form.Controls.Add(new TextBox());
+                box.Value = new DateTime(2026, 12, 13, 20, 15, 30);
+                box.Focus();
+                Application.DoEvents();
+                box.SelectionStart = 0;
+
+                box.Type("2020");
+                // as Tab (or Enter with GoToNextControlByEnter) moves on: Validating comes before LostFocus
+                form.SelectNextControl(box, true, true, true, true);
+                Application.DoEvents();
+
+                Assert.Equal(new DateTime(2020, 12, 13, 20, 15, 30), box.Value);
+            });
+        }
+
         // Digits typed into the empty mask: an hour from 20 on, and a day before the year is typed.
         [Theory]
         [InlineData(0, "2026121320", "2026-12-13 20:__:__")]
