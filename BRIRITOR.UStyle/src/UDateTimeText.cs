@@ -985,9 +985,10 @@ namespace BRIRITOR.UStyle
         private string GetBeforeDeleteText(char[] arrText, ref int arrValueLenth)
         {
 
-            // Backspace puts '0' on the character before the caret unless it is a separator ('-',
-            // ' ' or ':', as for Delete), so the text keeps its fixed layout.
-            if (arrValueLenth > 0 && (arrText[arrValueLenth - 1] != '-' && arrText[arrValueLenth - 1] != ' ' && arrText[arrValueLenth - 1] != ':'))
+            // With nothing selected, Backspace puts '0' on the character before the caret unless it
+            // is a separator ('-', ' ' or ':', as for Delete), so the text keeps its fixed layout;
+            // a selection clears only itself (in GetSelectionDate).
+            if (arrValueLenth > 0 && !(this.SelectionLength > 0) && (arrText[arrValueLenth - 1] != '-' && arrText[arrValueLenth - 1] != ' ' && arrText[arrValueLenth - 1] != ':'))
                 arrText[arrValueLenth - 1] = '0';
 
             // The caret only moves back one place when nothing was selected; a selection has

@@ -244,19 +244,23 @@ namespace BRIRITOR.Tests.P013
             });
         }
 
-        [Fact]
-        public void DateTextBackspaceAfterTheSpaceKeepsTheSpace()
+        // Backspace right after the space between date and time, and on the selected second minute digit.
+        [Theory]
+        [InlineData(11, 0, "2026-12-13 20:15:30", 10)]
+        [InlineData(15, 1, "2026-12-13 20:10:30", 15)]
+        public void DateTextBackspaceClearsOnlyTheDigitItShould(int caret, int selected, string expected, int caretAfter)
         {
             OnDateText(box =>
             {
                 box.Text = "2026-12-13 20:15:30";
-                box.SelectionStart = 11;
+                box.SelectionStart = caret;
+                box.SelectionLength = selected;
 
                 // Backspace
                 box.Type("\b");
 
-                Assert.Equal("2026-12-13 20:15:30", box.Text);
-                Assert.Equal(10, box.SelectionStart);
+                Assert.Equal(expected, box.Text);
+                Assert.Equal(caretAfter, box.SelectionStart);
             });
         }
 
