@@ -62,6 +62,7 @@ namespace BRIRITOR.UStyle
 
         private ULabel m_CustomFilterButton;
         private string m_PreFilterValue;
+        private string m_PreFixedExpression = string.Empty;
         private string m_DefaultExpression;
         private List<string> m_FilterCollection;
         private List<int> m_LocateCollection;
@@ -895,11 +896,12 @@ namespace BRIRITOR.UStyle
         private void ProcessFilter(string filterValue,string fixedExpression = "")
         {
             // Nothing happens when there are no string columns and no fixed expression, or when
-            // the value equals the previous one. Null and empty are different values here.
+            // the value and the fixed expression both equal the previous ones. Null and empty are
+            // different values here.
             if ((FilterCollection == null || FilterCollection.Count == 0) && string.IsNullOrEmpty(fixedExpression)) return;
 
             //当输入值与之前不相同时，开始执行查询过滤
-            if (m_PreFilterValue == filterValue) return;
+            if (m_PreFilterValue == filterValue && m_PreFixedExpression == fixedExpression) return;
 
             //查询过滤时限制特殊字符输入
             if (!string.IsNullOrEmpty(filterValue))
@@ -914,6 +916,7 @@ namespace BRIRITOR.UStyle
             }
 
             m_PreFilterValue = filterValue; 
+            m_PreFixedExpression = fixedExpression;
             DataTable dataSource =  DataSource as DataTable;
             string exp = string.Empty;
             // Single quotes are doubled to fit DataView expression literal syntax, so O'Brien

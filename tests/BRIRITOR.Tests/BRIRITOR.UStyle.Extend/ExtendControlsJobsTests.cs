@@ -730,6 +730,32 @@ namespace BRIRITOR.Tests.P002
         }
 
         [Fact]
+        public void ExtendedGridFiltersTheSameTextByANewFixedExpression()
+        {
+            UiThread.Run(() =>
+            {
+                DataTable table = CodeTable("01", "Alpha", "02", "Beta", "03", "Gamma");
+                DataGridViewStyleConfig style = new DataGridViewStyleConfig();
+                style.Add("Code", "Code", 80);
+                style.Add("Name", "Name", 120);
+                style.BindSource = table;
+                foreach (DataGridViewColumn column in style.Items) column.ValueType = typeof(string);
+                UDataGridViewExtend grid = new UDataGridViewExtend { Dock = DockStyle.Fill };
+                Form form = NewForm(grid);
+                form.Show();
+                grid.BindGridStyle = style;
+                UiThread.Pump();
+
+                // the same typed text, first within one fixed range, then within another
+                grid.DataFilter("a", "Code <> '03'");
+                grid.DataFilter("a", "Code <> '01'");
+
+                Assert.Equal(new[] { "Beta", "Gamma" }, table.DefaultView.Cast<DataRowView>().Select(r => (string)r["Name"]).ToArray());
+                form.Close();
+            });
+        }
+
+        [Fact]
         public void DateTimePickerKeepsADateTypedAndLeftWithTab()
         {
             UiThread.Run(() =>
