@@ -519,8 +519,8 @@ namespace BRIRITOR.UStyle.GridEx
                     // 填充行内容
                     string cellData = string.Empty;
 
-                    // DataTable sources are read by row index. Other sources are read from the
-                    // grid row's bound item.
+                    // DataTable sources are read through their default view, list sources by
+                    // row index, and other sources from the grid row's bound item.
                     if (m_CurrentGridView.DataType == BindDataTypes.DataTable) cellData = CreateCellDataByDataTable(mySource, myColumn, j);
                     else cellData = CreateCellDataByListT(mySource, myColumn, j);
 
@@ -558,8 +558,11 @@ namespace BRIRITOR.UStyle.GridEx
         /// </summary>
         private string CreateCellDataByListT(object mySource, ExportExcelMapped myColumn, int rowNo)
         {
-            // Reads the item behind the grid row, so values follow the grid's current row order.
-            object item = m_CurrentGridView.Rows[rowNo].DataBoundItem;
+            // Reads the item at the grid row's index in the source, which is the grid's own list
+            // unless the before-export hook replaced it, so values follow the grid's current row
+            // order. A source that is no list falls back to the item behind the grid row.
+            System.Collections.IList list = mySource as System.Collections.IList;
+            object item = list != null ? list[rowNo] : m_CurrentGridView.Rows[rowNo].DataBoundItem;
             object value = FormatText.Instance.GetAttributeValue<object>(item, myColumn.ColumnName);
             if (value == null) return null;
             else return value.ToString();

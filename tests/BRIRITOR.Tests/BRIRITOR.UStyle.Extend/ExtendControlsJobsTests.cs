@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
 using System.Drawing;
@@ -631,6 +632,59 @@ namespace BRIRITOR.Tests.P002
             {
                 foreach (string f in new[] { xlsFile, part1, part2, xlsFile.Replace(".xls", "_1"), xlsFile.Replace(".xls", "_2") })
                     if (File.Exists(f)) File.Delete(f);
+            }
+        }
+
+        public sealed class CodeItem
+        {
+            public string Code { get; set; }
+            public string Name { get; set; }
+        }
+
+        private static List<CodeItem> CodeList(params string[] codeNamePairs)
+        {
+            List<CodeItem> list = new List<CodeItem>();
+            for (int i = 0; i < codeNamePairs.Length; i += 2) list.Add(new CodeItem { Code = codeNamePairs[i], Name = codeNamePairs[i + 1] });
+            return list;
+        }
+
+        [Fact]
+        public void ExtendedGridOverAListExportsTheSourceThatTheBeforeExportHookGives()
+        {
+            string xlsFile = Path.Combine(Path.GetTempPath(), "p002_hook_" + Guid.NewGuid().ToString("N") + ".xls");
+            try
+            {
+                UiThread.Run(() =>
+                {
+                    DataGridViewStyleConfig style = new DataGridViewStyleConfig();
+                    style.Add("Code", "Code", 80);
+                    style.Add("Name", "Name", 120);
+                    style.BindSource = CodeList("01", "Alpha", "02", "Beta", "03", "Gamma");
+
+                    string exported = null;
+                    ExportExcelConfig excel = new ExportExcelConfig { ExcelDefaultName = "codes" };
+                    // the hook hands over the rows to write in place of those the grid shows
+                    excel.BeforeExportData = (ref object source, CancelEventArgs e) => source = CodeList("11", "Kilo", "12", "Lima", "13", "Mike");
+                    excel.AfterExportData = path => exported = path;
+                    UDataGridViewExtend grid = new UDataGridViewExtend { Dock = DockStyle.Fill };
+                    Form form = NewForm(grid);
+                    form.Show();
+                    grid.ExcelExportConfig = excel;
+                    grid.BindGridStyle = style;
+                    UiThread.Pump();
+
+                    Timer answer = AnswerSaveDialog(xlsFile);
+                    grid.ContextMenuStrip.Items.OfType<ToolStripMenuItem>().First(m => m.Name == "ColumnMenu_Excel_").PerformClick();
+                    Assert.True(UiThread.PumpUntil(() => exported != null && Application.OpenForms.Cast<Form>().All(f => !f.Modal), 20000, false), "export did not finish");
+                    answer.Stop();
+                    form.Close();
+                });
+
+                Assert.Equal(new[] { "11", "12", "13" }, XlsFirstColumn(xlsFile));
+            }
+            finally
+            {
+                if (File.Exists(xlsFile)) File.Delete(xlsFile);
             }
         }
 
