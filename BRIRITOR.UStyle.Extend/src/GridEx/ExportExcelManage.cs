@@ -507,7 +507,9 @@ namespace BRIRITOR.UStyle.GridEx
 
             for (int j = startRowNo; j < m_CurrentGridView.RowCount; j++)
             {
-                if (j >= endRowCount)
+                // The row for a new record, last when the user may add rows, holds no data and
+                // ends the rows too.
+                if (j >= endRowCount || j == m_CurrentGridView.NewRowIndex)
                 {
                     break;
                 }

@@ -688,6 +688,65 @@ namespace BRIRITOR.Tests.P002
             }
         }
 
+        /// <summary>
+        /// Binds the style to a grid with the Excel menu, exports to the file through the menu and gives the text of
+        /// the exception box that the export showed (closed), or null.
+        /// </summary>
+        private static string ExportThroughMenu(DataGridViewStyleConfig style, string xlsFile)
+        {
+            string error = null;
+            UiThread.Run(() =>
+            {
+                string exported = null;
+                ExportExcelConfig excel = new ExportExcelConfig { ExcelDefaultName = "codes" };
+                excel.AfterExportData = path => exported = path;
+                UDataGridViewExtend grid = new UDataGridViewExtend { Dock = DockStyle.Fill };
+                Form form = NewForm(grid);
+                form.Show();
+                grid.ExcelExportConfig = excel;
+                grid.BindGridStyle = style;
+                UiThread.Pump();
+
+                Timer answer = AnswerSaveDialog(xlsFile);
+                Timer closeError = new Timer { Interval = 100 };
+                closeError.Tick += (s, e) =>
+                {
+                    Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "UExceptionBox" && f.Visible);
+                    if (box == null) return;
+                    error = string.Join(" | ", UiThread.Descendants(box).Select(c => c.Text).Where(t => !string.IsNullOrEmpty(t)));
+                    box.Close();
+                };
+                closeError.Start();
+                grid.ContextMenuStrip.Items.OfType<ToolStripMenuItem>().First(m => m.Name == "ColumnMenu_Excel_").PerformClick();
+                Assert.True(UiThread.PumpUntil(() => exported != null && Application.OpenForms.Cast<Form>().All(f => !f.Modal), 20000, false), "export did not finish");
+                answer.Stop();
+                closeError.Stop();
+                form.Close();
+            });
+            return error;
+        }
+
+        [Fact]
+        public void EditableExtendedGridExportsItsRowsWithoutTheNewRecordRow()
+        {
+            string xlsFile = Path.Combine(Path.GetTempPath(), "p002_editable_" + Guid.NewGuid().ToString("N") + ".xls");
+            try
+            {
+                // an editable column: the grid shows the row for a new record below the three rows
+                DataGridViewStyleConfig style = new DataGridViewStyleConfig();
+                style.Add("Code", "Code", 80, false);
+                style.Add("Name", "Name", 120);
+                style.BindSource = CodeTable("01", "Alpha", "02", "Beta", "03", "Gamma");
+
+                Assert.Null(ExportThroughMenu(style, xlsFile));
+                Assert.Equal(new[] { "01", "02", "03" }, XlsFirstColumn(xlsFile));
+            }
+            finally
+            {
+                if (File.Exists(xlsFile)) File.Delete(xlsFile);
+            }
+        }
+
         [Fact]
         public void CheckBoxColumnWithoutTrueValueTogglesACheckedBooleanCell()
         {
