@@ -560,6 +560,9 @@ namespace BRIRITOR.UStyle.GridEx
         /// </summary>
         private string CreateCellDataByListT(object mySource, ExportExcelMapped myColumn, int rowNo)
         {
+            // A column bound to no property, such as the select column, gives an empty cell, as a
+            // column missing from a DataTable does.
+            if (string.IsNullOrEmpty(myColumn.ColumnName)) return null;
             // Reads the item at the grid row's index in the source, which is the grid's own list
             // unless the before-export hook replaced it, so values follow the grid's current row
             // order. A source that is no list falls back to the item behind the grid row.

@@ -748,6 +748,32 @@ namespace BRIRITOR.Tests.P002
         }
 
         [Fact]
+        public void ExtendedGridOverAListWithASelectColumnExportsItsRows()
+        {
+            string xlsFile = Path.Combine(Path.GetTempPath(), "p002_select_" + Guid.NewGuid().ToString("N") + ".xls");
+            try
+            {
+                DataGridViewStyleConfig style = new DataGridViewStyleConfig();
+                style.AddSelectedColumn();
+                style.Add("Code", "Code", 80);
+                style.Add("Name", "Name", 120);
+                style.BindSource = CodeList("01", "Alpha", "02", "Beta", "03", "Gamma");
+
+                Assert.Null(ExportThroughMenu(style, xlsFile));
+                // the select column, bound to no property, comes first and is empty
+                using (FileStream stream = File.OpenRead(xlsFile))
+                {
+                    NPOI.SS.UserModel.ISheet sheet = new HSSFWorkbook(stream).GetSheetAt(0);
+                    Assert.Equal(new[] { "Alpha", "Beta", "Gamma" }, Enumerable.Range(1, sheet.LastRowNum).Select(i => sheet.GetRow(i).GetCell(2).ToString()).ToArray());
+                }
+            }
+            finally
+            {
+                if (File.Exists(xlsFile)) File.Delete(xlsFile);
+            }
+        }
+
+        [Fact]
         public void CheckBoxColumnWithoutTrueValueTogglesACheckedBooleanCell()
         {
             UiThread.Run(() =>
