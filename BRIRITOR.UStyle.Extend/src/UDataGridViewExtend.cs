@@ -920,8 +920,9 @@ namespace BRIRITOR.UStyle
             DataTable dataSource =  DataSource as DataTable;
             string exp = string.Empty;
             // Single quotes are doubled to fit DataView expression literal syntax, so O'Brien
-            // becomes O''Brien inside Like '%...%'.
-            string likeValue = filterValue == null ? null : filterValue.Replace("'", "''");
+            // becomes O''Brien inside Like '%...%'. Brackets and the wildcards * and % are
+            // enclosed in brackets, so A[1] becomes A[[]1[]] and matches itself.
+            string likeValue = filterValue == null ? null : Regex.Replace(filterValue.Replace("'", "''"), "[\\[\\]*%]", "[$0]");
 
             foreach (string fil in FilterCollection)
             {

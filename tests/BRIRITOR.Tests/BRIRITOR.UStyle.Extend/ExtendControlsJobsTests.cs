@@ -894,6 +894,33 @@ namespace BRIRITOR.Tests.P002
             });
         }
 
+        [Theory]
+        [InlineData("[1", "A[1]")]
+        [InlineData("B*2", "B*2")]
+        public void ExtendedGridFiltersByTextHoldingABracketOrAWildcard(string typed, string shown)
+        {
+            UiThread.Run(() =>
+            {
+                DataTable table = CodeTable("01", "A[1]", "02", "B*2", "03", "C");
+                DataGridViewStyleConfig style = new DataGridViewStyleConfig();
+                style.Add("Code", "Code", 80);
+                style.Add("Name", "Name", 120);
+                style.BindSource = table;
+                foreach (DataGridViewColumn column in style.Items) column.ValueType = typeof(string);
+                UDataGridViewExtend grid = new UDataGridViewExtend { Dock = DockStyle.Fill };
+                Form form = NewForm(grid);
+                form.Show();
+                grid.BindGridStyle = style;
+                UiThread.Pump();
+
+                // the text is looked for as typed, its brackets and wildcards as plain characters
+                grid.DataFilter(typed, "");
+
+                Assert.Equal(new[] { shown }, table.DefaultView.Cast<DataRowView>().Select(r => (string)r["Name"]).ToArray());
+                form.Close();
+            });
+        }
+
         [Fact]
         public void DateTimePickerKeepsADateTypedAndLeftWithTab()
         {
