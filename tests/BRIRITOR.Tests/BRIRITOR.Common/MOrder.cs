@@ -81,32 +81,14 @@ namespace BRIRITOR.Tests.P014
     }
 
     /// <summary>
-    /// A customer holding its bills, one more level above the bill's detail lines.
+    /// A customer holding its bills, one more level above the bill's detail lines; built on the parts' own base model.
     /// </summary>
     [DBTable("T_Customer")]
-    public class MCustomer : IModelOperate
+    public class MCustomer : BRIRITOR.CysaRel.MObjectAbstract
     {
-        private ModelManage m_ModelInstance;
-
         public MCustomer() { }
 
-        public MCustomer(bool isSetAdd)
-        {
-            if (isSetAdd) ModelInstance.SetAdd();
-        }
-
-        public ModelManage ModelInstance
-        {
-            get
-            {
-                if (m_ModelInstance == null)
-                {
-                    m_ModelInstance = new ModelManage();
-                    m_ModelInstance.SetObject(this);
-                }
-                return m_ModelInstance;
-            }
-        }
+        public MCustomer(bool isSetAdd) : base(isSetAdd) { }
 
         [DBField("Customer_Id", DBFieldUsages.PrimaryKey)]
         public string CustomerId { get; set; }

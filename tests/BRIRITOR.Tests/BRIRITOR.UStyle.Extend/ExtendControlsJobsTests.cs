@@ -654,31 +654,13 @@ namespace BRIRITOR.Tests.P002
             string xlsFile = Path.Combine(Path.GetTempPath(), "p002_hook_" + Guid.NewGuid().ToString("N") + ".xls");
             try
             {
-                UiThread.Run(() =>
-                {
-                    DataGridViewStyleConfig style = new DataGridViewStyleConfig();
-                    style.Add("Code", "Code", 80);
-                    style.Add("Name", "Name", 120);
-                    style.BindSource = CodeList("01", "Alpha", "02", "Beta", "03", "Gamma");
+                DataGridViewStyleConfig style = new DataGridViewStyleConfig();
+                style.Add("Code", "Code", 80);
+                style.Add("Name", "Name", 120);
+                style.BindSource = CodeList("01", "Alpha", "02", "Beta", "03", "Gamma");
 
-                    string exported = null;
-                    ExportExcelConfig excel = new ExportExcelConfig { ExcelDefaultName = "codes" };
-                    // the hook hands over the rows to write in place of those the grid shows
-                    excel.BeforeExportData = (ref object source, CancelEventArgs e) => source = CodeList("11", "Kilo", "12", "Lima", "13", "Mike");
-                    excel.AfterExportData = path => exported = path;
-                    UDataGridViewExtend grid = new UDataGridViewExtend { Dock = DockStyle.Fill };
-                    Form form = NewForm(grid);
-                    form.Show();
-                    grid.ExcelExportConfig = excel;
-                    grid.BindGridStyle = style;
-                    UiThread.Pump();
-
-                    Timer answer = AnswerSaveDialog(xlsFile);
-                    grid.ContextMenuStrip.Items.OfType<ToolStripMenuItem>().First(m => m.Name == "ColumnMenu_Excel_").PerformClick();
-                    Assert.True(UiThread.PumpUntil(() => exported != null && Application.OpenForms.Cast<Form>().All(f => !f.Modal), 20000, false), "export did not finish");
-                    answer.Stop();
-                    form.Close();
-                });
+                // the hook hands over the rows to write in place of those the grid shows
+                ExportThroughMenu(style, xlsFile, (ref object source, CancelEventArgs e) => source = CodeList("11", "Kilo", "12", "Lima", "13", "Mike"));
 
                 Assert.Equal(new[] { "11", "12", "13" }, XlsFirstColumn(xlsFile));
             }
@@ -690,15 +672,15 @@ namespace BRIRITOR.Tests.P002
 
         /// <summary>
         /// Binds the style to a grid with the Excel menu, exports to the file through the menu and gives the text of
-        /// the exception box that the export showed (closed), or null.
+        /// the exception box that the export showed (closed), or null. A before-export hook may be given.
         /// </summary>
-        private static string ExportThroughMenu(DataGridViewStyleConfig style, string xlsFile)
+        private static string ExportThroughMenu(DataGridViewStyleConfig style, string xlsFile, BeforeExportDataEventHandler beforeExport = null)
         {
             string error = null;
             UiThread.Run(() =>
             {
                 string exported = null;
-                ExportExcelConfig excel = new ExportExcelConfig { ExcelDefaultName = "codes" };
+                ExportExcelConfig excel = new ExportExcelConfig { ExcelDefaultName = "codes", BeforeExportData = beforeExport };
                 excel.AfterExportData = path => exported = path;
                 UDataGridViewExtend grid = new UDataGridViewExtend { Dock = DockStyle.Fill };
                 Form form = NewForm(grid);
@@ -841,12 +823,11 @@ namespace BRIRITOR.Tests.P002
 
         #region controls directly in BRIRITOR.UStyle.Extend/src
 
-        [Fact]
-        public void ExtendedGridFiltersItsRowsByTheTypedText()
+        /// <summary>Shows the table in an extended grid over a Code and a Name column and hands the grid to the filter calls.</summary>
+        private static void FilterCodeGrid(DataTable table, Action<UDataGridViewExtend> filter)
         {
             UiThread.Run(() =>
             {
-                DataTable table = CodeTable("01", "Alpha", "02", "Beta", "03", "Gamma");
                 DataGridViewStyleConfig style = new DataGridViewStyleConfig();
                 style.Add("Code", "Code", 80);
                 style.Add("Name", "Name", 120);
@@ -859,38 +840,36 @@ namespace BRIRITOR.Tests.P002
                 grid.BindGridStyle = style;
                 UiThread.Pump();
 
+                filter(grid);
+                form.Close();
+            });
+        }
+
+        [Fact]
+        public void ExtendedGridFiltersItsRowsByTheTypedText()
+        {
+            DataTable table = CodeTable("01", "Alpha", "02", "Beta", "03", "Gamma");
+            FilterCodeGrid(table, grid =>
+            {
                 // as the bill list's filter box calls it: a typed value and no fixed expression
                 grid.DataFilter("Bet", "");
 
                 Assert.Equal(1, table.DefaultView.Count);
                 Assert.Equal("Beta", table.DefaultView[0]["Name"]);
-                form.Close();
             });
         }
 
         [Fact]
         public void ExtendedGridFiltersTheSameTextByANewFixedExpression()
         {
-            UiThread.Run(() =>
+            DataTable table = CodeTable("01", "Alpha", "02", "Beta", "03", "Gamma");
+            FilterCodeGrid(table, grid =>
             {
-                DataTable table = CodeTable("01", "Alpha", "02", "Beta", "03", "Gamma");
-                DataGridViewStyleConfig style = new DataGridViewStyleConfig();
-                style.Add("Code", "Code", 80);
-                style.Add("Name", "Name", 120);
-                style.BindSource = table;
-                foreach (DataGridViewColumn column in style.Items) column.ValueType = typeof(string);
-                UDataGridViewExtend grid = new UDataGridViewExtend { Dock = DockStyle.Fill };
-                Form form = NewForm(grid);
-                form.Show();
-                grid.BindGridStyle = style;
-                UiThread.Pump();
-
                 // the same typed text, first within one fixed range, then within another
                 grid.DataFilter("a", "Code <> '03'");
                 grid.DataFilter("a", "Code <> '01'");
 
                 Assert.Equal(new[] { "Beta", "Gamma" }, table.DefaultView.Cast<DataRowView>().Select(r => (string)r["Name"]).ToArray());
-                form.Close();
             });
         }
 
@@ -899,25 +878,13 @@ namespace BRIRITOR.Tests.P002
         [InlineData("B*2", "B*2")]
         public void ExtendedGridFiltersByTextHoldingABracketOrAWildcard(string typed, string shown)
         {
-            UiThread.Run(() =>
+            DataTable table = CodeTable("01", "A[1]", "02", "B*2", "03", "C");
+            FilterCodeGrid(table, grid =>
             {
-                DataTable table = CodeTable("01", "A[1]", "02", "B*2", "03", "C");
-                DataGridViewStyleConfig style = new DataGridViewStyleConfig();
-                style.Add("Code", "Code", 80);
-                style.Add("Name", "Name", 120);
-                style.BindSource = table;
-                foreach (DataGridViewColumn column in style.Items) column.ValueType = typeof(string);
-                UDataGridViewExtend grid = new UDataGridViewExtend { Dock = DockStyle.Fill };
-                Form form = NewForm(grid);
-                form.Show();
-                grid.BindGridStyle = style;
-                UiThread.Pump();
-
                 // the text is looked for as typed, its brackets and wildcards as plain characters
                 grid.DataFilter(typed, "");
 
                 Assert.Equal(new[] { shown }, table.DefaultView.Cast<DataRowView>().Select(r => (string)r["Name"]).ToArray());
-                form.Close();
             });
         }
 
